@@ -1,0 +1,176 @@
+using System;
+
+namespace garribex
+{
+    public class VersionObj
+    {
+        private int mayorversion;
+        private int minorversion;
+        private int release;
+
+        public string Get()
+        {
+            return mayorversion.ToString() + "." + minorversion.ToString()+ "." + release.ToString();
+        }
+
+        public VersionObj()
+        {
+            mayorversion = 0;
+            minorversion = 0;
+            release = 0;
+        }
+
+        public VersionObj(string sVersion)
+        {
+            string[] sVersions = sVersion.Split('.');
+            if (sVersions.Length < 3)
+            {
+                mayorversion = 0;
+                minorversion = 0;
+                release = 0;
+                return;
+            }
+
+            try
+            {
+                mayorversion = Convert.ToInt32(sVersions[0]);
+                minorversion = Convert.ToInt32(sVersions[1]);
+                release = Convert.ToInt32(sVersions[2]);
+            }
+            catch
+            {
+                mayorversion = 0;
+                minorversion = 0;
+                release = 0;
+            }
+        }
+
+        public static bool operator <(VersionObj v1, VersionObj v2)
+        {
+            if (v1.mayorversion < v2.mayorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion < v2.minorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release < v2.release)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public static bool operator >(VersionObj v1, VersionObj v2)
+        {
+            if (v1.mayorversion > v2.mayorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion > v2.minorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release > v2.release)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public static bool operator <(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 < v2;
+        }
+
+        public static bool operator >(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 > v2;
+        }
+
+        public static bool operator <=(VersionObj v1, VersionObj v2)
+        {
+            if (v1.mayorversion < v2.mayorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion < v2.minorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release <= v2.release)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public static bool operator >=(VersionObj v1, VersionObj v2)
+        {
+            if (v1.mayorversion > v2.mayorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion > v2.minorversion)
+            {
+                return true;
+            }
+            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release >= v2.release)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public static bool operator <=(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 <= v2;
+        }
+
+        public static bool operator >=(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 >= v2;
+        }
+
+        public static bool operator ==(VersionObj v1, VersionObj v2)
+        {
+            return (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release == v2.release);
+        }
+
+        public static bool operator ==(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 == v2;
+        }
+
+        public static bool operator !=(VersionObj v1, VersionObj v2)
+        {
+            return (v1.mayorversion != v2.mayorversion | v1.minorversion != v2.minorversion | v1.release != v2.release);
+        }
+
+        public static bool operator !=(VersionObj v1, string sv2)
+        {
+            VersionObj v2 = new VersionObj(sv2);
+            return v1 != v2;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        public override bool Equals(object obj)
+        {
+            return base.Equals(obj);
+        }
+    }
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Xml;
+using System.Configuration;
+using System.Collections;
+using System.Collections.Specialized;
+using LogMessages;
+
+namespace TaskCounterGet
+{
+	class Program
+	{
+		private LogMessages.LogFile logTask;
+		private const string strLOGFILE="TaskCounterGet#.log";
+		[STAThread]
+		static void Main(string[] args)
+		{
+			Program p=new Program();
+			p.Run(args);
+		}
+		private void Run(string[] args)
+		{
+			try
+			{
+				string logFilePath=Path.Combine(AppPath(),strLOGFILE); 
+				logTask=new LogMessages.LogFile(logFilePath); 
+				string DirName="";
+				// Runs only when exactly one argument, the list file path, is given.
+				if(args.Length==1)
+				{	DirName=args[0];}
+				else
+					return;
+				ArrayList list=new ArrayList();
+				using(StreamReader reader = new StreamReader(DirName)) 
+				{
+					while(!reader.EndOfStream) 
+					{ 
+						string line=reader.ReadLine();
+						list.Add(line);
+					} 
+				} 
+				string[] getdays=new string[list.Count];
+				string[] dirnames=new string[list.Count];
+				for(int i=0;i<list.Count;i++)
+				{
+					string nowrow=list[i].ToString();
+					// Each line is split on '.', the part before the first dot naming the group
+					// and the part after it the subfolder; a line without a dot throws and ends
+					// the run.
+					string[] nowrows=nowrow.Split('.');
+					getdays[i]=nowrows[0];
+					dirnames[i]=nowrows[1];
+				}
+				ArrayList tagnames=new ArrayList();
+				for(int i=0;i<getdays.Length;i++)
+				{
+					Boolean flag=true;
+					for(int j=0;j<tagnames.Count;j++)
+					{
+						if(tagnames[j].ToString()==getdays[i])
+						{
+							flag=false;
+							break;
+						}
+					}
+					if(flag==true)
+						tagnames.Add(getdays[i]);
+				}
+				DateTime[] firstday=new DateTime[tagnames.Count];
+				DateTime[] finalday=new DateTime[tagnames.Count];
+				FolderCountFiles();
+				string folder=FilesDirectory;
+				string tag="";
+				int counter=-1;
+				// Groups are tracked by change of prefix between consecutive lines, so a prefix is
+				// assumed to appear in one contiguous run; a prefix that reappears later would
+				// advance counter past tagnames.Count.
+				for(int i=0;i<dirnames.Length;i++)
+				{
+					if(tag!=getdays[i])
+					{	
+						tag=getdays[i];
+						counter++;
+						firstday[counter]=DateTime.Now;
+						finalday[counter]=DateTime.Now;
+					}
+					string pathtof=folder+"\\"+getdays[i]+"\\"+dirnames[i]+"\\date.pgh";
+					string dateReadstr="";
+					if(File.Exists(pathtof))
+					{					
+						using(StreamReader reader = File.OpenText (pathtof)) 
+						{
+							dateReadstr=reader.ReadLine(); 
+						}
+						if(dateReadstr!=null && dateReadstr.Length==8)
+						{
+							// An eight-character line is read as yyyyMMdd, for example 20240105
+							// gives 5 January 2024; non-digits or an impossible day throw and end
+							// the whole run through the outer catch.
+							DateTime dt=new DateTime(Convert .ToInt32(dateReadstr.Substring(0,4)),Convert .ToInt32(dateReadstr.Substring(4,2)),Convert .ToInt32(dateReadstr.Substring(6,2)));
+							// Only dates earlier than today replace the start value, so a group
+							// with no readable date.pgh keeps today as its first day.
+							if(firstday[counter]>dt)
+								firstday[counter]=dt;
+						}
+					}
+					else
+						firstday[counter]=DateTime.Now.AddYears(-2);
+				}
+				string pathProrramPath=AppPath();
+				string pathcomon=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
+				DirName=Path.Combine(pathcomon,"counterget_at.pgt");
+				DateTime timecompare=DateTime.Now;
+				System.Diagnostics.ProcessStartInfo ProcessStartInfor=new ProcessStartInfo();
+				ProcessStartInfor.FileName=pathProrramPath+"\\cg_counterget.exe";
+				ProcessStartInfor.Arguments="/pcf:"+Path.Combine(pathcomon,"PostCommandsFinal.bat")+" /b:"+DirName+" /l:"+pathcomon;
+				ProcessStartInfor.CreateNoWindow=true;
+				ProcessStartInfor.WindowStyle=ProcessWindowStyle.Hidden;
+				using (Process p2 = Process.Start(ProcessStartInfor)) 
+				{
+					// Polls without sleeping until the counting program exits, killing it once it
+					// has run longer than 20 minutes.
+					while (!p2.HasExited) 
+					{
+						if(DateTime.Now-timecompare>new TimeSpan(1000))
+						{
+							timecompare=DateTime.Now;
+						}
+						try
+						{
+							if( DateTime.Now-p2.StartTime>new TimeSpan(0,20,0))
+								p2.Kill();
+						}
+						catch{}
+					}
+				}
+
+				string strPathclear=Path.Combine(pathcomon,"PostCommandsByPremises.bat"); 
+				for(int i=0;i<tagnames.Count;i++)
+				{
+					// Batch arguments are the quoted group name, the quoted group folder, then the
+					// first and final day as yyyyMMdd.
+					string strPathclearArg="\""+tagnames[i].ToString()+"\" \""+folder+"\\"+tagnames[i].ToString()+"\" "+firstday[i].ToString("yyyyMMdd")+" "+finalday[i].ToString("yyyyMMdd");
+					Process p1=new Process();
+					p1.StartInfo.FileName = strPathclear;
+					p1.StartInfo.Arguments=strPathclearArg;
+					p1.StartInfo.CreateNoWindow=true;
+					p1.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
+					p1.Start( );
+					// Each group's batch runs only after the previous one has finished.
+					p1.WaitForExit();
+				}	
+			}
+			catch(Exception e)
+			{
+				logTask.Out("Error:"+e.Message);
+			}
+		}
+		#region / Count Files Properties Get/
+		private bool FolderCountFiles()
+   		{
+   			try
+   			{
+				String filelogPath1 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
+				String pathconfig1=Path.Combine(filelogPath1,"countergraph.exe.config");
+   				if(!Directory.Exists(filelogPath1))
+   				{	return false;	}
+				XmlDocument doc = new XmlDocument(); 
+				if(File.Exists(pathconfig1))
+				{
+					doc.Load(pathconfig1); 
+					return GetFolder(doc);
+				}
+				else
+				{
+					return false;
+				}
+   			}
+   			catch
+   			{	return false;}
+			}
+		private bool GetFolder(XmlDocument doc)
+		{				
+			try
+			{
+				XmlNode node = doc.GetElementsByTagName("files").Item(0);
+				IConfigurationSectionHandler test = new NameValueSectionHandler();
+				NameValueCollection nvcEditors = (NameValueCollection)test.Create(null,null,node);   
+				FilesDirectory=nvcEditors["directory"];
+				// An empty directory setting falls back to the countfiles folder under common
+				// application data.
+				if(FilesDirectory == "")
+				{
+					FilesDirectory =Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+"\\Counter-Graph"+"\\countfiles";
+				}							
+				return true;
+			}
+			catch
+			{	return false;}
+		}
+		private string FilesDirectory = "";
+		#endregion
+		private string AppPath()
+		{
+			string appPath = "";
+			try
+			{
+				appPath=Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+				Uri uri = new Uri(Path.Combine(appPath,"TaskCounterGet.exe"));
+				appPath=Path.Combine(Path.GetDirectoryName(uri.LocalPath),"");	
+			}catch(Exception e)
+			{
+				appPath="";
+				logTask.Out("Error:"+e.Message);
+			}
+			return appPath;
+		}
+	}
+}
