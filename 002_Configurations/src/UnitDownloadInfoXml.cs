@@ -25,7 +25,7 @@ namespace Configurations
 
         public ScheduleFrequency GetFrequency ()
             {
-            ScheduleFrequency Fr = ScheduleFrequency.never;
+            ScheduleFrequency Fr = ScheduleFrequency.NoRepeat;
             try
                 {
                 if (!String.IsNullOrEmpty (frequency))
@@ -37,7 +37,7 @@ namespace Configurations
                 }
             catch
                 {
-                Fr = ScheduleFrequency.never;
+                Fr = ScheduleFrequency.NoRepeat;
                 }
             return Fr;
             }

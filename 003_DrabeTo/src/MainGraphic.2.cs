@@ -412,7 +412,7 @@ namespace DrabeTo
 					Miscellaneous.FormatSeriesTitles(TypeOfChart.Clustering, 0,
 						cnfg.LastClustering.HFrom, cnfg.LastClustering.HTo,
 						aViewInterval.dtFrom1, aViewInterval.dtTo1, aViewInterval.dtFrom1, aViewInterval.dtTo1,
-						strPremises1, "", strVariable1, "", out strTitle1, out strTitle2, TypePieChartInterval.Day);
+						strPremises1, "", strVariable1, "", out strTitle1, out strTitle2, TypePieChartInterval.Days);
 
 					// The requested level is read before VChartApply, because drawing the chart
 					// can reset the control. PosActualLevel then steps back to this value.
@@ -425,7 +425,7 @@ namespace DrabeTo
 						cnfg.LastClustering.HFrom, cnfg.LastClustering.HTo,
 						arrlCounters1,
 						arrlCounters1,
-						strTitle1, strTitle1, 0, "", TypeOfChart.Clustering, TypePieChartInterval.Day, false);
+						strTitle1, strTitle1, 0, "", TypeOfChart.Clustering, TypePieChartInterval.Days, false);
 					PosActualLevel(nudClusterLevelValue);
 
 					blnReturn = true;

@@ -253,19 +253,19 @@ namespace DrabeTo
             // Period count per interval. Hourly is 24 per day, so 3 days give 72 periods. Daily,
             // weekly and monthly use the totals passed in, and Weekday uses intNumDayWeekInterval.
             // Any other interval leaves the count at -1.
-            if (PieChartInterval == Configurations.TypePieChartInterval.Hourly)
+            if (PieChartInterval == Configurations.TypePieChartInterval.Hours)
             {
                 intNumPeriods = intHours * intTotalDays;
             }
-            else if (PieChartInterval == TypePieChartInterval.Daily)
+            else if (PieChartInterval == TypePieChartInterval.Days)
             {
                 intNumPeriods = intTotalDays;
             }
-            else if (PieChartInterval == TypePieChartInterval.Weekly)
+            else if (PieChartInterval == TypePieChartInterval.Weeks)
             {
                 intNumPeriods = intTotalWeeks;
             }
-            else if (PieChartInterval == TypePieChartInterval.Monthly)
+            else if (PieChartInterval == TypePieChartInterval.Months)
             {
                 intNumPeriods = intTotalMonths;
             }
@@ -342,7 +342,7 @@ namespace DrabeTo
             // Passes 0 as day of week and weekday count, because those only matter for the Weekday
             // interval.
             ArrayList serie1 = GetRatioSeries(intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref blError);
-            if ((PieChartInterval == Configurations.TypePieChartInterval.Hourly))
+            if ((PieChartInterval == Configurations.TypePieChartInterval.Hours))
             {
                 alXTableIdentifiers = FillXTableTexts(intTotalDays, intHours, config, dtFrom1, weekdays);
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
@@ -350,7 +350,7 @@ namespace DrabeTo
                 // FillXTableTexts.
                 chartMain.Series[0].YValueType = ChartValueTypes.Auto;
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Daily)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Days)
             {
                 alXTableIdentifiers = new ArrayList();
                 // When the hour range starts before the working-day start, labels begin one day
@@ -368,7 +368,7 @@ namespace DrabeTo
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Weekly)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Weeks)
             {
                 alXTableIdentifiers = new ArrayList();
                 if (hFrom < config.StartWorkingTime)
@@ -382,7 +382,7 @@ namespace DrabeTo
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Monthly)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Months)
             {
                 alXTableIdentifiers = new ArrayList();
                 if (hFrom < config.StartWorkingTime)
@@ -449,7 +449,7 @@ namespace DrabeTo
             bool blError = false;
             ArrayList serie1 = GetRatioSeries(intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref blError);
             ArrayList serie2 = GetRatioSeries(intIdVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref blError);
-            if ((PieChartInterval == Configurations.TypePieChartInterval.Hourly))
+            if ((PieChartInterval == Configurations.TypePieChartInterval.Hours))
             {
                 // Labels come from period 1 only. Period 2 is told apart only by its tooltip date.
                 alXTableTexts = FillXTableTexts(intTotalDays, intHours, config, dtFrom1, weekdays);
@@ -469,7 +469,7 @@ namespace DrabeTo
                 }
 
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Daily)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Days)
             {
                 alXTableTexts = new ArrayList();
                 if (hFrom < config.StartWorkingTime)
@@ -496,7 +496,7 @@ namespace DrabeTo
                 }
 
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Weekly)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Weeks)
             {
                 alXTableTexts = new ArrayList();
                 if (hFrom < config.StartWorkingTime)
@@ -510,7 +510,7 @@ namespace DrabeTo
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
                 VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
             }
-            else if (PieChartInterval == Configurations.TypePieChartInterval.Monthly)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Months)
             {
                 alXTableTexts = new ArrayList();
                 if (hFrom < config.StartWorkingTime)

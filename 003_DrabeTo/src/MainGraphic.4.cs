@@ -47,10 +47,10 @@ namespace DrabeTo
 			bool bParse2NumericsPartToDate = false;
 
 			//intMaxValueShop
-			if (PieChartInterval == TypePieChartInterval.HourlyInterval)
+			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				int intMaxValueShop = 24;
-				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.HourlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				// indxImported is passed by ref and set by GetCounterFiles, so it is reset before
 				// loading the files of the second period.
 				indxImported = -1;
@@ -58,7 +58,7 @@ namespace DrabeTo
 				// dtFrom2..dtTo2.
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.HourlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate2 = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
 				// ToArray with the string type is needed for the cast to string[] to succeed.
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
@@ -75,15 +75,15 @@ namespace DrabeTo
 					datePoint2D.ToolTip = datePoint2D.ToolTip + "\r" + dtFrom2.ToShortDateString();
 				}
 			}
-			else if (PieChartInterval == TypePieChartInterval.DailyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Days)
 			{
 				// Names are indexed by DayOfWeek, so Sunday must stay at index 0.
 				arrDays = new string[] { Language.Messages["LBL_SUNDAY"], Language.Messages["LBL_MONDAY"],Language.Messages["LBL_TUESDAY"],Language.Messages["LBL_WEDNESDAY"],Language.Messages["LBL_THURSDAY"], Language.Messages["LBL_FRIDAY"], Language.Messages["LBL_SATURDAY"] };
-				arrFinalDate = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.DailyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.DailyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate2 = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				// When the hour range starts before the configured working start, the labels begin
 				// one day earlier. The data above was already computed with the unshifted dtFrom1,
@@ -107,13 +107,13 @@ namespace DrabeTo
 					datePoint2D.ToolTip = datePoint2D.ToolTip + "\r" + dtFrom2.AddDays(i).ToShortDateString();
 				}
 			}
-			else if (PieChartInterval == TypePieChartInterval.WeeklyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Weeks)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.WeeklyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.WeeklyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate2 = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalWeeks; i++)
@@ -127,13 +127,13 @@ namespace DrabeTo
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 			}
-			else if (PieChartInterval == TypePieChartInterval.MonthlyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.MonthlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.MonthlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate2 = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalMonths; i++)
@@ -174,19 +174,19 @@ namespace DrabeTo
 			bool bParse2NumericsPartToDate = false;
 			string[] arrXTableTexts = null;
 			//intMaxValueShop
-			if (PieChartInterval == TypePieChartInterval.HourlyInterval)
+			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				int intMaxValueShop = 24;
-				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.HourlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				chartMain.Series[0].YValueType = Dundas.Charting.WinControl.ChartValueTypes.Auto;
 			}
-			else if (PieChartInterval == TypePieChartInterval.DailyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Days)
 			{
 				// The daily, weekly and monthly cases here pass offset 0, while the hourly case
 				// passes the caller's offset.
-				arrFinalDate = GetCalculateCountersVariable(intTotalDays, 0, pgSeries, indxImported, TypePieChartInterval.DailyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalDays, 0, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalDays; i++)
@@ -197,9 +197,9 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			else if (PieChartInterval == TypePieChartInterval.WeeklyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Weeks)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, 0, pgSeries, indxImported, TypePieChartInterval.WeeklyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, 0, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalWeeks; i++)
@@ -210,9 +210,9 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			else if (PieChartInterval == TypePieChartInterval.MonthlyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, 0, pgSeries, indxImported, TypePieChartInterval.MonthlyInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, 0, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalMonths; i++)
@@ -248,7 +248,7 @@ namespace DrabeTo
 			// dtFrom1 is passed by ref, so it may come back moved. The labels below step 7 days
 			// from the returned date, one per counted weekday.
 			int intCountDaysOfWeek = NumDayWeekOfInterval(ref dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek);
-			arrFinalDate = GetCalculateCountersVariable(intCountDaysOfWeek, 0, pgSeries, indxImported, TypePieChartInterval.DayOfWeekInterval, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdVariable1);
+			arrFinalDate = GetCalculateCountersVariable(intCountDaysOfWeek, 0, pgSeries, indxImported, TypePieChartInterval.Weekday, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdVariable1);
 			ArrayList arrTextTable = new ArrayList();
 			for (int i = 0; i < intCountDaysOfWeek; i++)
 			{
@@ -300,13 +300,13 @@ namespace DrabeTo
 			// order of these calls matters.
 			strShopPath = Path.Combine(config.FilesDirectory, strShopName2);
 			ArrayList arrFinalDate2 = GetRatioSeries(intIdVariable2, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref bParse2NumericsPartToDate);
-			if (PieChartInterval == TypePieChartInterval.HourlyInterval)
+			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				chartMain.Series[0].YValueType = Dundas.Charting.WinControl.ChartValueTypes.Auto;
 			}
-			else if (PieChartInterval == TypePieChartInterval.DailyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Days)
 			{
 				arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
@@ -318,7 +318,7 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			else if (PieChartInterval == TypePieChartInterval.WeeklyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Weeks)
 			{
 				arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
@@ -330,7 +330,7 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			else if (PieChartInterval == TypePieChartInterval.MonthlyInterval)
+			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
 				arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }

@@ -51,7 +51,7 @@ namespace DrabeTo
             ArrayList arrlXSeries = null;
             string[] series = null;
 
-            if (PieChartInterval == Configurations.TypePieChartInterval.TPCI_HOURS)
+            if (PieChartInterval == Configurations.TypePieChartInterval.Hours)
             {
                 // 24 slots per day, so the hour series has 24 × days points; for example, 3 days
                 // gives 72.
@@ -60,7 +60,7 @@ namespace DrabeTo
                     offset, 
                     pgSeries1, 
                     indxImported1, 
-                    Configurations.TypePieChartInterval.TPCI_HOURS, 
+                    Configurations.TypePieChartInterval.Hours, 
                     ref IsInteger,
                     arrlCountersVariable1,
                     dtFrom1, 
@@ -87,7 +87,7 @@ namespace DrabeTo
                     offset,
                     pgSeries2,
                     indxImported2,
-                    Configurations.TypePieChartInterval.TPCI_HOURS,
+                    Configurations.TypePieChartInterval.Hours,
                     ref IsInteger,
                     arrlCountersVariable2,
                     dtFrom1,
@@ -108,13 +108,13 @@ namespace DrabeTo
                 chartMain.Series[0].YValueType = ChartValueTypes.Auto;
             }
             #region TPCI_DAYS: Personas por día
-            else if (PieChartInterval == Configurations.TypePieChartInterval.TPCI_DAYS)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Days)
             {
                 arrlCountersSerieVariable1 = GetCalculateCountersVariable(intTotalDays,
                     offset, 
                     pgSeries1, 
                     indxImported1, 
-                    Configurations.TypePieChartInterval.TPCI_DAYS, 
+                    Configurations.TypePieChartInterval.Days, 
                     ref IsInteger,
                     arrlCountersVariable1, 
                     dtFrom1, 
@@ -136,7 +136,7 @@ namespace DrabeTo
                     offset, 
                     pgSeries2, 
                     indxImported2, 
-                    Configurations.TypePieChartInterval.TPCI_DAYS, 
+                    Configurations.TypePieChartInterval.Days, 
                     ref IsInteger,
                     arrlCountersVariable2, 
                     dtFrom1,
@@ -173,13 +173,13 @@ namespace DrabeTo
             }
             #endregion
             #region TPCI_WEEKS: Personas por semana
-            else if (PieChartInterval == Configurations.TypePieChartInterval.TPCI_WEEKS)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Weeks)
             {
                 arrlCountersSerieVariable1 = GetCalculateCountersVariable(intTotalWeeks, 
                     offset, 
                     pgSeries1, 
                     indxImported1, 
-                    Configurations.TypePieChartInterval.TPCI_WEEKS, 
+                    Configurations.TypePieChartInterval.Weeks, 
                     ref IsInteger,
                     arrlCountersVariable1, 
                     dtFrom1, 
@@ -200,7 +200,7 @@ namespace DrabeTo
                     offset, 
                     pgSeries2, 
                     indxImported2, 
-                    Configurations.TypePieChartInterval.TPCI_WEEKS, 
+                    Configurations.TypePieChartInterval.Weeks, 
                     ref IsInteger,
                     arrlCountersVariable2, 
                     dtFrom1, 
@@ -233,13 +233,13 @@ namespace DrabeTo
             }
             #endregion
             #region TPCI_MONTHS Personas por meses
-            else if (PieChartInterval == Configurations.TypePieChartInterval.TPCI_MONTHS)
+            else if (PieChartInterval == Configurations.TypePieChartInterval.Months)
             {
                 arrlCountersSerieVariable1 = GetCalculateCountersVariable(intTotalMonths, 
                     offset, 
                     pgSeries1, 
                     indxImported1, 
-                    Configurations.TypePieChartInterval.TPCI_MONTHS, 
+                    Configurations.TypePieChartInterval.Months, 
                     ref IsInteger,
                     arrlCountersVariable1, 
                     dtFrom1, 
@@ -260,7 +260,7 @@ namespace DrabeTo
                     offset, 
                     pgSeries2, 
                     indxImported2, 
-                    Configurations.TypePieChartInterval.TPCI_MONTHS, 
+                    Configurations.TypePieChartInterval.Months, 
                     ref IsInteger,
                     arrlCountersVariable2, 
                     dtFrom1, 

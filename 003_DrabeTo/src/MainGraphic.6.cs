@@ -156,53 +156,53 @@ namespace DrabeTo
                 fireChangesInCmbDetailLevel = false;
                 // This if has no braces, so the whole if/else-if/else chain below is its body. For
                 // ByWeekDaysOfWeek the combo stays empty.
-                if(PieChartInterval != Configurations.TypePieChartInterval.ByWeekDaysOfWeek)
+                if(PieChartInterval != Configurations.TypePieChartInterval.Weekday)
                     
                     if (intTotalSeries == 1)
                     {
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.ByDate));
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXHOURS"], Configurations.TypePieChartInterval.HourlyOneDay));
-                        cmbDetailLevel.SelectedItem = PieChartInterval == Configurations.TypePieChartInterval.ByDate ? cmbDetailLevel.Items[0] : cmbDetailLevel.Items[1];
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXHOURS"], Configurations.TypePieChartInterval.Hours));
+                        cmbDetailLevel.SelectedItem = PieChartInterval == Configurations.TypePieChartInterval.Days ? cmbDetailLevel.Items[0] : cmbDetailLevel.Items[1];
                     }
                     else if (intTotalSeries <= 15)
                     {
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.ByDate));
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXHOURS"], Configurations.TypePieChartInterval.HourlyOneDay));
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXHOURS"], Configurations.TypePieChartInterval.Hours));
                         // The Weeks entry appears only from 7 days up, so Items[2] exists only
                         // then. The ByPeriodsOfMonth case reads Items[3], which this branch never
                         // adds.
                         if (intTotalSeries >= 7)
                         {
-                            cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.DailySeveralDays));
+                            cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.Weeks));
                         }
                         switch (PieChartInterval)
                         {
-                            case Configurations.TypePieChartInterval.DailySeveralDays:
+                            case Configurations.TypePieChartInterval.Weeks:
                                 cmbDetailLevel.SelectedItem = cmbDetailLevel.Items[2];
                                 break;
-                            case Configurations.TypePieChartInterval.ByDate:
+                            case Configurations.TypePieChartInterval.Days:
                                 cmbDetailLevel.SelectedItem = cmbDetailLevel.Items[0];
                                 break;
-                            case Configurations.TypePieChartInterval.HourlyOneDay:
+                            case Configurations.TypePieChartInterval.Hours:
                                 cmbDetailLevel.SelectedItem = cmbDetailLevel.Items[1];
                                 break;
-                            case Configurations.TypePieChartInterval.ByPeriodsOfMonth:
+                            case Configurations.TypePieChartInterval.Months:
                                 cmbDetailLevel.SelectedItem = cmbDetailLevel.Items[3];
                                 break;
                         }
                     }
                     else
                     {
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.ByDate));
-                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.DailySeveralDays));
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
+                        cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.Weeks));
                         // Months is offered only from 28 days. Any interval other than Weeks or
                         // Days falls to Items[2] in the selection below, and that item exists only
                         // in this case.
                         if (intTotalSeries >= 28)
                         {
-                            cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_MONTHS"], Configurations.TypePieChartInterval.ByPeriodsOfMonth));
+                            cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_MONTHS"], Configurations.TypePieChartInterval.Months));
                         }
-                        cmbDetailLevel.SelectedItem = (PieChartInterval == Configurations.TypePieChartInterval.DailySeveralDays ? cmbDetailLevel.Items[1] : (PieChartInterval == Configurations.TypePieChartInterval.ByDate ? cmbDetailLevel.Items[0] : cmbDetailLevel.Items[2]));
+                        cmbDetailLevel.SelectedItem = (PieChartInterval == Configurations.TypePieChartInterval.Weeks ? cmbDetailLevel.Items[1] : (PieChartInterval == Configurations.TypePieChartInterval.Days ? cmbDetailLevel.Items[0] : cmbDetailLevel.Items[2]));
                     }
                 fireChangesInCmbDetailLevel = true;
                 // The second argument is the inverse of the saved ByCalendar setting.
@@ -563,7 +563,7 @@ namespace DrabeTo
                 // An hourly chart over several days is built one day at a time, 24 slots per day.
                 // Slot x*24+j holds hour j of day x. Example: with 72 series, hour 5 of the third
                 // day goes in slot 53.
-                if (typePieChartInterval == Configurations.TypePieChartInterval.HourlyOneDay && intTotalSeries > 24)
+                if (typePieChartInterval == Configurations.TypePieChartInterval.Hours && intTotalSeries > 24)
                 {
                     int intDays = intTotalSeries / 24;
                     for (int x = 0; x < intDays; x++)
@@ -599,16 +599,16 @@ namespace DrabeTo
                             idcounters.Add((int[])((DictionaryEntry)arrlCountersVariable[n]).Value);
                             switch (typePieChartInterval)
                             {
-                                case Configurations.TypePieChartInterval.HourlyOneDay:
+                                case Configurations.TypePieChartInterval.Hours:
                                     ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).HourlyOneDay(dtFrom, dtTo, offset, hFrom, hTo, out aux, idcounters);
                                     break;
-                                case Configurations.TypePieChartInterval.ByDate:
+                                case Configurations.TypePieChartInterval.Days:
                                     ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom, dtTo, hFrom, hTo, out aux, idcounters);
                                     break;
-                                case Configurations.TypePieChartInterval.ByWeekDaysOfWeek:
+                                case Configurations.TypePieChartInterval.Weekday:
                                     ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).OneWeekDayInSeveralDays(dtFrom, intTotalSeries, hFrom, hTo, out aux, intDayOfWeek, idcounters);
                                     break;
-                                case Configurations.TypePieChartInterval.DailySeveralDays:
+                                case Configurations.TypePieChartInterval.Weeks:
                                     // In the weekly mode intTotalSeries counts weeks. Week i runs
                                     // from dtFrom+7i to six days later, clipped to dtTo, and every
                                     // day it returns is added into slot i.
@@ -627,7 +627,7 @@ namespace DrabeTo
                                         }
                                     }
                                     break;
-                                case Configurations.TypePieChartInterval.ByPeriodsOfMonth:
+                                case Configurations.TypePieChartInterval.Months:
                                     for (int i = 0; i < intTotalSeries; i++)
                                     {
                                         DateTime dtFrom2 = dtFrom.AddMonths(i);
@@ -652,7 +652,7 @@ namespace DrabeTo
                             // In these modes the builder returns one value per slot, so aux is
                             // added slot by slot. This requires aux[0] to hold at least
                             // intTotalSeries values.
-                            if (typePieChartInterval != Configurations.TypePieChartInterval.DailySeveralDays && typePieChartInterval != Configurations.TypePieChartInterval.ByPeriodsOfMonth)
+                            if (typePieChartInterval != Configurations.TypePieChartInterval.Weeks && typePieChartInterval != Configurations.TypePieChartInterval.Months)
                             {
                                 for (int j = 0; j < intTotalSeries; j++)
                                 {
@@ -688,16 +688,16 @@ namespace DrabeTo
                                     idcounters.Add((int[])((DictionaryEntry)arrlCountersVariable[indxImported]).Value);
                                     switch (typePieChartInterval)
                                     {
-                                        case Configurations.TypePieChartInterval.HourlyOneDay:
+                                        case Configurations.TypePieChartInterval.Hours:
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[indxImported]).Value).HourlyOneDay(dtFrom, dtTo, offset, hFrom, hTo, out aux, idcounters);
                                             break;
-                                        case Configurations.TypePieChartInterval.ByDate:
+                                        case Configurations.TypePieChartInterval.Days:
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[indxImported]).Value).DailySeveralDays(dtFrom, dtTo, hFrom, hTo, out aux, idcounters);
                                             break;
-                                        case Configurations.TypePieChartInterval.ByWeekDaysOfWeek:
+                                        case Configurations.TypePieChartInterval.Weekday:
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[indxImported]).Value).OneWeekDayInSeveralDays(dtFrom, intTotalSeries, hFrom, hTo, out aux, intDayOfWeek, idcounters);
                                             break;
-                                        case Configurations.TypePieChartInterval.DailySeveralDays:
+                                        case Configurations.TypePieChartInterval.Weeks:
                                             for (int i = 0; i < intTotalSeries; i++)
                                             {
                                                 ArrayList arrlAux = new ArrayList();
@@ -710,7 +710,7 @@ namespace DrabeTo
                                                 aux.AddRange(arrlAux);
                                             }
                                             break;
-                                        case Configurations.TypePieChartInterval.ByPeriodsOfMonth:
+                                        case Configurations.TypePieChartInterval.Months:
                                             for (int i = 0; i < intTotalSeries; i++)
                                             {
                                                 ArrayList arrlAux = new ArrayList();

@@ -31,16 +31,16 @@ namespace DrabeTo
 				// plain keys such as "BackColor" are read.
 				switch (toc)
 				{
-					case TypeOfChart.EvaluationCounter:
+					case TypeOfChart.Counter_Evaluation:
 						graphicStyleName = "EvaluationCounter";
 						break;
-					case TypeOfChart.EvaluationDayOfWeek:
+					case TypeOfChart.Counter_EvaluationDayOfWeek:
 						graphicStyleName = "EvaluationDayOfWeek";
 						break;
-					case TypeOfChart.Comparison2Periods:
+					case TypeOfChart.Counter_Comparison2Periods:
 						graphicStyleName = "Comparison2Periods";
 						break;
-					case TypeOfChart.Comparison2Counters:
+					case TypeOfChart.Counter_Comparison2Counters:
 						graphicStyleName = "Comparison2Counters";
 						break;
 					case TypeOfChart.ManyShops:
@@ -49,10 +49,10 @@ namespace DrabeTo
 					case TypeOfChart.Clustering:
 						graphicStyleName = "Clustering";
 						break;
-					case TypeOfChart.ManyVariables:
+					case TypeOfChart.Many_Variables:
 						graphicStyleName = "ManyVariables";
 						break;
-					case TypeOfChart.AllGroups:
+					case TypeOfChart.ManyGroups:
 						graphicStyleName = "AllGroups";
 						break;
 				}

@@ -315,7 +315,7 @@ namespace DrabeTo
                         general.Load();
                         switch (general.LastChart.PieChartInterval)
                         {
-                            case TypePieChartInterval.BarDays:
+                            case TypePieChartInterval.Days:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_AXISXDAYS"] + ")");
                                 // LineIntervalBoth exports two date/value column pairs, one for
                                 // each compared interval. LineIntervalIndividual exports a second
@@ -345,7 +345,7 @@ namespace DrabeTo
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + variable;
                                 break;
-                            case TypePieChartInterval.BarHours:
+                            case TypePieChartInterval.Hours:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_AXISXHOURS"] + ")");
                                 if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
@@ -366,7 +366,7 @@ namespace DrabeTo
                         {
                             switch (general.LastChart.PieChartInterval)
                             {
-                                case TypePieChartInterval.BarDays:
+                                case TypePieChartInterval.Days:
                                     if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
@@ -395,7 +395,7 @@ namespace DrabeTo
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
                                     break;
-                                case TypePieChartInterval.BarHours:
+                                case TypePieChartInterval.Hours:
                                     if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                     {
                                         // Row n is n - 1 hours after the start. The hour goes in

@@ -917,19 +917,19 @@ namespace DrabeTo {
                     // Example: Day with N=7 from the 1st ends on the 7th; Week with N=2 ends 13
                     // days after the start; Month with N=3 from 1 January ends on 31 March.
                     switch (gc.LastChart.PieChartInterval) {
-                        case Configurations.TypePieChartInterval.Day:
+                        case Configurations.TypePieChartInterval.Days:
                             endGraph1 = gc.LastChart.StartDate1.AddDays(gc.LastChart.NumDuration - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddDays(gc.LastChart.NumDuration - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Week:
+                        case Configurations.TypePieChartInterval.Weeks:
                             endGraph1 = gc.LastChart.StartDate1.AddDays(gc.LastChart.NumDuration * 7 - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddDays(gc.LastChart.NumDuration * 7 - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Hour:
+                        case Configurations.TypePieChartInterval.Hours:
                             endGraph1 = gc.LastChart.StartDate1.AddHours(gc.LastChart.NumDuration - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddHours(gc.LastChart.NumDuration - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Month:
+                        case Configurations.TypePieChartInterval.Months:
                             endGraph1 = gc.LastChart.StartDate1.AddMonths(gc.LastChart.NumDuration);
                             endGraph1 = endGraph1.AddDays(-1);
                             endGraph2 = gc.LastChart.StartDate2.AddMonths(gc.LastChart.NumDuration);
@@ -945,7 +945,7 @@ namespace DrabeTo {
                         // they stay aligned to months. The month difference wraps across the year.
                         // Example: a start in November with today in February gives 2 + 12 - 11 =
                         // 3 months.
-                        if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Month &&
+                        if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Months &&
                             gc.LastChart.StartDate1.Day == 1) {
                                 int nextMonth = (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
                                 if (nextMonth < 0) {
@@ -955,7 +955,7 @@ namespace DrabeTo {
                                 gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddMonths(nextMonth);
                                 gc.LastChart.StartDate2 = gc.LastChart.StartDate2.AddMonths(nextMonth);
                         }
-                        else if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Hour) {
+                        else if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Hours) {
                             // Hourly ranges move one extra day. Each range moves by its own gap,
                             // and by at least one day.
                             gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddDays(Math.Max(1, sp.TotalDays + 1));
@@ -1016,7 +1016,7 @@ namespace DrabeTo {
         /// uses the interval last saved in the general settings.
         /// </summary>
         private Configurations.TypePieChartInterval GetSelectedInterval() {
-            Configurations.TypePieChartInterval interval = Configurations.TypePieChartInterval.Hour;
+            Configurations.TypePieChartInterval interval = Configurations.TypePieChartInterval.Hours;
 
             if (cmbDetailLevel.Visible && cmbDetailLevel.SelectedItem != null) {
                 interval = ((DetailLevelItems)cmbDetailLevel.SelectedItem).Interval;

@@ -2491,7 +2491,7 @@ namespace DrabeTo
                         batFile.DataBusiness = mdataBusiness;
                         // The batch file and scheduled task are rebuilt only when Check returns
                         // true for this shop.
-                        if (batFile.Check("counterget_at.pgt", eDownloadItemType.ByDownload, intIdShop))
+                        if (batFile.Check("counterget_at.pgt", eDownloadItemType.Shop, intIdShop))
                         {
                             batFile.Create();
                             batFile.CreateTask("TaskCounterGet_at.pgt");
@@ -2636,7 +2636,7 @@ namespace DrabeTo
                         batFile.DataBusiness = mdataBusiness;
                         // The check is taken before the shop is removed, and its result is acted
                         // on only after the list is refreshed.
-                        bool updateXML = batFile.Check("counterget_at.pgt", eDownloadItemType.ByDownload, idShopDel);
+                        bool updateXML = batFile.Check("counterget_at.pgt", eDownloadItemType.Shop, idShopDel);
 
 
                         mdataBusiness.RemoveShop(idShopDel);

@@ -171,16 +171,16 @@ namespace PeCoGraphDataBusinessLayer
             try
             {
                 string DownloadScheduleItemType = "";
-                Config.eDownloadItemType tDownloadScheduleItemType = Config.eDownloadItemType.NONE;
+                Config.eDownloadItemType tDownloadScheduleItemType = Config.eDownloadItemType.None;
 
                 DownloadScheduleItemType = mdataBusiness.GetParameter("DownloadScheduleItemType");
 
                 // Only "0" and "1" are recognised. Any other value leaves NONE, which still
                 // matches an ItemType of NONE.
                 if (DownloadScheduleItemType == "0")
-                    tDownloadScheduleItemType = Config.eDownloadItemType.SHOP;
+                    tDownloadScheduleItemType = Config.eDownloadItemType.Shop;
                 else if (DownloadScheduleItemType == "1")
-                    tDownloadScheduleItemType = Config.eDownloadItemType.SHOP_GROUP;
+                    tDownloadScheduleItemType = Config.eDownloadItemType.Group;
 
 
                 string DownloadScheduleItem = "";
@@ -202,8 +202,8 @@ namespace PeCoGraphDataBusinessLayer
                 {
                     // A shop also matches when the schedule targets a group and the shop's
                     // IdTienda is one of that group's shops.
-                    if (tDownloadScheduleItemType == Config.eDownloadItemType.SHOP_GROUP &&
-                        ItemType == Config.eDownloadItemType.SHOP)
+                    if (tDownloadScheduleItemType == Config.eDownloadItemType.Group &&
+                        ItemType == Config.eDownloadItemType.Shop)
                     {
                         DataRow[] rows;
 
@@ -221,19 +221,19 @@ namespace PeCoGraphDataBusinessLayer
 
                 if (Check)
                 {
-                    Config.eDownloadType tDownloadScheduleType = Config.eDownloadType.NONE;
+                    Config.eDownloadType tDownloadScheduleType = Config.eDownloadType.None;
                     // Only "1" turns on incremental download. Any other value, "0" included, gives
                     // a full download.
                     DownloadScheduleItemType = mdataBusiness.GetParameter("DownloadScheduleType");
                     if (DownloadScheduleItemType == "0")
-                        tDownloadScheduleType = Config.eDownloadType.TOTALER;
+                        tDownloadScheduleType = Config.eDownloadType.Full;
                     else if (DownloadScheduleItemType == "1")
-                        tDownloadScheduleType = Config.eDownloadType.INCREMENTAL;
+                        tDownloadScheduleType = Config.eDownloadType.Incremental;
 
                     mFileName = sFileName;
 
 
-                    if (tDownloadScheduleItemType == Config.eDownloadItemType.SHOP)
+                    if (tDownloadScheduleItemType == Config.eDownloadItemType.Shop)
                         blShop = true;
                     else
                         blShop = false;
@@ -241,7 +241,7 @@ namespace PeCoGraphDataBusinessLayer
                     // The id is kept as a string and parsed again in PeCoGetParams.
                     mstrId = intIdDownload.ToString();
 
-                    if (tDownloadScheduleType == Config.eDownloadType.INCREMENTAL)
+                    if (tDownloadScheduleType == Config.eDownloadType.Incremental)
                         blInc = true;
                     else
                         blInc = false;

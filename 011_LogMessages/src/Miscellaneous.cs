@@ -298,7 +298,7 @@ namespace LogMessages
 			switch(typeOfChart)
 			{
 				case TypeOfChart.PieTime:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + strDayOfWeek + ", " + dtFrom1.ToShortDateString();
 					else if(PieChartInterval == TypePieChartInterval.Interval)
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + strDayOfWeek + ", " + dtFrom1.ToShortDateString() + " " + Language.Messages["LBL_TO"] + " " + dtTo1.ToShortDateString();	
@@ -308,7 +308,7 @@ namespace LogMessages
 					strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + strDayOfWeek + "; " + dtFrom1.ToShortDateString() + " " + Language.Messages["LBL_TO"] + " " + dtTo1.ToShortDateString();
 					break;
 				case TypeOfChart.pCompareBar:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 					{
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
 						strTitleS2 = strShopName2 + "; " + strVariableName2 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
@@ -320,13 +320,13 @@ namespace LogMessages
 					}
 					break;
 				case TypeOfChart.LineTime:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
 					else
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + dtFrom1.ToShortDateString() + " " + Language.Messages["LBL_TO"] + " " + dtTo1.ToShortDateString();	
 					break;
 				case TypeOfChart.nBarTime:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 					{
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
 						strTitleS2 = strShopName1 + "; " + strVariableName1 + "; " + Language.Messages["LBL_" + dtFrom2.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom2.ToShortDateString();	
@@ -338,13 +338,13 @@ namespace LogMessages
 					}
 					break;
 				case TypeOfChart.Column:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 						strTitleS1 = strShopName1 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
 					else
 						strTitleS1 = strShopName1 + "; " + dtFrom1.ToShortDateString() + " " + Language.Messages["LBL_TO"] + " " + dtTo1.ToShortDateString();	
 					break;
 				case TypeOfChart.pCompareColumn:
-					if(PieChartInterval == TypePieChartInterval.Day)
+					if(PieChartInterval == TypePieChartInterval.Days)
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + Language.Messages["LBL_" + dtFrom1.DayOfWeek.ToString().ToUpper()] + ", " + dtFrom1.ToShortDateString();
 					else
 						strTitleS1 = strShopName1 + "; " + strVariableName1 + "; " + dtFrom1.ToShortDateString() + " " + Language.Messages["LBL_TO"] + " " + dtTo1.ToShortDateString();	

@@ -172,7 +172,7 @@ namespace PecoGraphService
             {
                 DownloadData.ReadFileFromDisk();
 
-                DownloadData.DownloadInfoXml.service_state = ServiceState.IDLE;
+                DownloadData.DownloadInfoXml.service_state = ServiceState.Idle;
                 DownloadData.DownloadInfoXml.download_percent = 0;
 
                 DownloadData.WriteFileInDisk();
@@ -232,17 +232,17 @@ namespace PecoGraphService
 								if(startFired)
 								{
 									numDownloads++;
-                                    DownloadData.DownloadInfoXml.service_state = ServiceState.DOWNLOADING;
+                                    DownloadData.DownloadInfoXml.service_state = ServiceState.Downloading;
 								}
 
 								// Set new execution dates.
                                 unit.SetLastExecution(DateTime.Now);
                                 unit.SetNextExecution(DownloadData.CalculateNextExexution(unit.GetFrequency(), unit.initHour, unit.initMinute, unit.endHour, unit.endMinute, unit.GetLastExecution(), unit.selectedDayName, unit.selectedDayNumber));
 
-                                if (unit.GetFrequency() == ScheduleFrequency.ONCE)
+                                if (unit.GetFrequency() == ScheduleFrequency.Once)
                                 {
                                     WriteTrace("Set frequency to none, only execute one time");
-                                    unit.frequency = ScheduleFrequency.NONE.ToString();
+                                    unit.frequency = ScheduleFrequency.NoRepeat.ToString();
                                 }
 
 
@@ -283,7 +283,7 @@ namespace PecoGraphService
 			{
                 DownloadData.ReadFileFromDisk();
 
-                DownloadData.DownloadInfoXml.service_state = ServiceState.STOPPED;
+                DownloadData.DownloadInfoXml.service_state = ServiceState.Stopped;
                 DownloadData.DownloadInfoXml.download_percent = 0;
 
                 DownloadData.WriteFileInDisk();
@@ -778,7 +778,7 @@ namespace PecoGraphService
                 if (numDownloads == 0)
                 {
                     DownloadData.DownloadInfoXml.download_percent = 0;
-                    DownloadData.DownloadInfoXml.service_state = ServiceState.IDLE;
+                    DownloadData.DownloadInfoXml.service_state = ServiceState.Idle;
 
                     // Remove pending downloads list.
                     if (pendingDownloads.Count > 0)

@@ -1,0 +1,40 @@
+namespace Configurations
+{
+	/// <summary>
+	///Druh grafu.
+	/// </summary>
+	public enum TypeOfChart
+	{
+		/// <summary>
+		/// Liniový
+		/// </summary>
+		LineChart,
+		/// <summary>
+		/// Stavový
+		/// </summary>
+		StateChart,
+		/// <summary>
+		/// Prirovnávaci
+		/// </summary>
+		CompareChart = 6,
+		/// <summary>
+		/// Více osý
+		/// </summary>
+		MultiAxialChart,
+		/// <summary>
+		/// Koláčový
+		/// </summary>
+		PieChart,
+		/// <summary>
+		/// Vlastní (Kalendář)
+		/// </summary>
+		NoYetChart,
+		// Charts of the main window (003) and of the series titles (011).
+		Graphic, Matrix, Dispersion, Statistics, Ranking, ShopComparison, Comparison,
+		Grouped, GroupByPremises, AccumulatedGrouped, Combined, ComparingPeriods, TotalAccumulatedAndByDayOfWeek,
+		Counter_Evaluation, Counter_EvaluationDayOfWeek, Counter_Comparison2Periods, Counter_Comparison2Counters,
+		ManyShops, Many_Variables, ManyGroups, Clustering,
+		BarClusterAdvers, BarClusterDatagraum, BarRanking, LineIntervalBoth, LineIntervalIndividual, MapClusters,
+		BarDay, PieTime, pCompareBar, LineTime, nBarTime, Column, pCompareColumn
+	};
+}
