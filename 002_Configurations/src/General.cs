@@ -108,8 +108,9 @@ namespace Configurations
             try
                 {
                 Directory.CreateDirectory(FileDataPath);
-                using (XmlTextWriter w = new XmlTextWriter(ConfigFile, Encoding.UTF8))
+                using (MemoryStream ms = new MemoryStream())
                     {
+                    XmlTextWriter w = new XmlTextWriter(ms, Encoding.UTF8);
                     w.Formatting = Formatting.Indented;
                     w.WriteStartElement("configuration");
                     foreach (string[] part in parts)
@@ -118,6 +119,8 @@ namespace Configurations
                     SetLastChart(w);
                     WriteSection(w, "clusterchart", LastClustering, FieldNames(LastClustering), 0);
                     w.WriteEndElement();
+                    w.Flush();
+                    File.WriteAllBytes(ConfigFile, ms.ToArray()); // written whole, or not at all
                     }
                 return true;
                 }
@@ -218,7 +221,10 @@ namespace Configurations
                 else if (t.IsEnum)
                     v = Enum.Parse(t, value, true);
                 else if (t == typeof(ArrayList))
-                    v = DecodeCounters(value, 0);
+                    {
+                    int pos = 0;
+                    v = DecodeCounters(value, ref pos);
+                    }
                 else
                     v = Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
                 f.SetValue(o, v);
@@ -248,7 +254,7 @@ namespace Configurations
             if (value is DateTime)
                 text = ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             else if (value is ArrayList)
-                text = EncodeCounters((ArrayList)value, 0);
+                text = EncodeCounters((ArrayList)value);
             else
                 text = Convert.ToString(value, CultureInfo.InvariantCulture);
             w.WriteStartElement("add");
@@ -257,31 +263,38 @@ namespace Configurations
             w.WriteEndElement();
             }
 
-        // A counter list holds DictionaryEntry(id, int[] mask), or DictionaryEntry(id, counter list) one level down:
-        // "id:m,m,…;id:*id/m,m|id/m,m".
-        private static string EncodeCounters (ArrayList list, int level)
+        // A counter list holds DictionaryEntry(id, int[] mask) or DictionaryEntry(id, counter list): "[id:m,m,…;id:[id:m,…]]".
+        private static string EncodeCounters (ArrayList list)
             {
             List<string> items = new List<string>();
             foreach (DictionaryEntry e in list)
-                {
-                string value = e.Value is ArrayList ? "*" + EncodeCounters((ArrayList)e.Value, level + 1)
-                                                    : string.Join(",", Array.ConvertAll((int[])e.Value, delegate (int n) { return n.ToString(); }));
-                items.Add(e.Key + ":/"[level].ToString() + value);
-                }
-            return string.Join(";|"[level].ToString(), items.ToArray());
+                items.Add(e.Key + ":" + (e.Value is ArrayList ? EncodeCounters((ArrayList)e.Value)
+                                                              : string.Join(",", Array.ConvertAll((int[])e.Value, delegate (int n) { return n.ToString(); }))));
+            return "[" + string.Join(";", items.ToArray()) + "]";
             }
 
-        private static ArrayList DecodeCounters (string text, int level)
+        private static ArrayList DecodeCounters (string text, ref int pos)
             {
             ArrayList list = new ArrayList();
-            foreach (string item in text.Split(new[] { ";|"[level] }, StringSplitOptions.RemoveEmptyEntries))
+            for (pos++; text[pos] != ']'; )
                 {
-                int i = item.IndexOf(":/"[level]);
-                string value = item.Substring(i + 1);
-                object v = value.StartsWith("*") ? (object)DecodeCounters(value.Substring(1), level + 1)
-                                                 : Array.ConvertAll(value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
-                list.Add(new DictionaryEntry(int.Parse(item.Substring(0, i)), v));
+                int colon = text.IndexOf(':', pos);
+                int key = int.Parse(text.Substring(pos, colon - pos));
+                object value;
+                pos = colon + 1;
+                if (text[pos] == '[')
+                    value = DecodeCounters(text, ref pos);
+                else
+                    {
+                    int end = text.IndexOfAny(new[] { ';', ']' }, pos);
+                    value = Array.ConvertAll(text.Substring(pos, end - pos).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+                    pos = end;
+                    }
+                list.Add(new DictionaryEntry(key, value));
+                if (text[pos] == ';')
+                    pos++;
                 }
+            pos++;
             return list;
             }
         }
