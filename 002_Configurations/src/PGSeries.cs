@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 
 namespace Configurations
@@ -14,11 +13,17 @@ namespace Configurations
     /// </summary>
     public class PGSeries
         {
-        private const string dateFormat = "yyyyMMddHH";
-        private readonly List<PGDataFle> data = new List<PGDataFle>();
+        private readonly List<KeyValuePair<DateTime, PGDataFle>> data = new List<KeyValuePair<DateTime, PGDataFle>>();
 
         /// <summary>The hours read, sorted by date and hour (datetime is yyyyMMddHH).</summary>
-        public IEnumerable<PGDataFle> pgDataFile { get { return data; } }
+        public IEnumerable<PGDataFle> pgDataFile
+            {
+            get
+                {
+                foreach (KeyValuePair<DateTime, PGDataFle> d in data)
+                    yield return d.Value;
+                }
+            }
 
         /// <summary>Reads the count files of the days from..to (a missing day is left out).</summary>
         public void LoadFiles (string unitFolder, DateTime from, DateTime to)
@@ -32,7 +37,7 @@ namespace Configurations
                 foreach (string file in Directory.GetFiles(folder, "*" + d.ToString("yyyyMMdd") + ".csv"))
                     ReadFile(file, d);
                 }
-            data.Sort();
+            data.Sort(delegate (KeyValuePair<DateTime, PGDataFle> x, KeyValuePair<DateTime, PGDataFle> y) { return x.Key.CompareTo(y.Key); });
             }
 
         private void ReadFile (string file, DateTime day)
@@ -52,32 +57,24 @@ namespace Configurations
                     long.TryParse(f[3 * p + 1], out v[2 * p]);
                     long.TryParse(f[3 * p + 2], out v[2 * p + 1]);
                     }
-                string dt = day.AddHours(int.Parse(f[0])).ToString(dateFormat);
-                data.Add(new PGDataFle(dt, v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8], v[9], v[10], v[11], v[12], v[13], v[14], v[15]));
+                DateTime t = day.AddHours(int.Parse(f[0]));
+                data.Add(new KeyValuePair<DateTime, PGDataFle>(t, new PGDataFle(t.ToString("yyyyMMddHH"), v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8], v[9], v[10], v[11], v[12], v[13], v[14], v[15])));
                 }
             }
 
         /// <summary>Adds to total the counts of the days from..to in the hour window.</summary>
         public void TotalDate (DateTime from, DateTime to, int hFrom, int hTo, ref double total, ArrayList indexes)
             {
-            foreach (PGDataFle d in data)
-                {
-                DateTime t = DateTime.ParseExact(d.datetime, dateFormat, CultureInfo.InvariantCulture);
-                if (t.Date >= from.Date && t.Date <= to.Date && InWindow(t.Hour, hFrom, hTo))
-                    total += Sum(d, indexes);
-                }
+            foreach (KeyValuePair<DateTime, double> c in Counts(from, to, hFrom, hTo, indexes))
+                total += c.Value;
             }
 
         /// <summary>res[0] is a double[24]: the counts of the days from..to by hour, hour hFrom in slot offset.</summary>
         public void HourlyOneDay (DateTime from, DateTime to, int offset, int hFrom, int hTo, out ArrayList res, ArrayList indexes)
             {
             double[] slots = new double[24];
-            foreach (PGDataFle d in data)
-                {
-                DateTime t = DateTime.ParseExact(d.datetime, dateFormat, CultureInfo.InvariantCulture);
-                if (t.Date >= from.Date && t.Date <= to.Date && InWindow(t.Hour, hFrom, hTo))
-                    slots[(t.Hour - hFrom + 24 + offset) % 24] += Sum(d, indexes);
-                }
+            foreach (KeyValuePair<DateTime, double> c in Counts(from, to, hFrom, hTo, indexes))
+                slots[(c.Key.Hour - hFrom + 24 + offset) % 24] += c.Value;
             res = new ArrayList { slots };
             }
 
@@ -85,21 +82,30 @@ namespace Configurations
         public void DailySeveralDays (DateTime from, DateTime to, int hFrom, int hTo, out ArrayList res, ArrayList indexes)
             {
             double[] days = new double[Math.Max(0, (to.Date - from.Date).Days + 1)];
-            for (int i = 0; i < days.Length; i++)
-                TotalDate(from.AddDays(i), from.AddDays(i), hFrom, hTo, ref days[i], indexes);
+            foreach (KeyValuePair<DateTime, double> c in Counts(from, to, hFrom, hTo, indexes))
+                days[(c.Key.Date - from.Date).Days] += c.Value;
             res = new ArrayList { days };
             }
 
         /// <summary>res[0] holds the totals of nSeries weeks' day dayOfWeek (1 = Monday .. 7 = Sunday), from the first one on or after from.</summary>
         public void OneWeekDayInSeveralDays (DateTime from, int nSeries, int hFrom, int hTo, out ArrayList res, int dayOfWeek, ArrayList indexes)
             {
-            double[] days = new double[nSeries];
-            DateTime d = from.Date;
-            while ((int)d.DayOfWeek != dayOfWeek % 7)
-                d = d.AddDays(1);
-            for (int i = 0; i < nSeries; i++, d = d.AddDays(7))
-                TotalDate(d, d, hFrom, hTo, ref days[i], indexes);
+            double[] days = new double[Math.Max(0, nSeries)];
+            DateTime first = from.Date;
+            while ((int)first.DayOfWeek != dayOfWeek % 7)
+                first = first.AddDays(1);
+            foreach (KeyValuePair<DateTime, double> c in Counts(first, first.AddDays(7 * (nSeries - 1)), hFrom, hTo, indexes))
+                if (c.Key.DayOfWeek == first.DayOfWeek)
+                    days[(c.Key.Date - first).Days / 7] += c.Value;
             res = new ArrayList { days };
+            }
+
+        // The time and masked sum of each hour read within the days from..to and the hour window.
+        private IEnumerable<KeyValuePair<DateTime, double>> Counts (DateTime from, DateTime to, int hFrom, int hTo, ArrayList indexes)
+            {
+            foreach (KeyValuePair<DateTime, PGDataFle> d in data)
+                if (d.Key.Date >= from.Date && d.Key.Date <= to.Date && InWindow(d.Key.Hour, hFrom, hTo))
+                    yield return new KeyValuePair<DateTime, double>(d.Key, Sum(d.Value, indexes));
             }
 
         private static bool InWindow (int hour, int hFrom, int hTo)
