@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Configurations;
@@ -24,7 +25,7 @@ namespace DrabeTo
             lblName.SetBounds(12, 12, 456, 30);
             Label lblInfo = new Label();
             lblInfo.Text = Language.Messages["LBL_VERSION"] + ": " + Assembly.GetExecutingAssembly().GetName().Version + "\n\n" +
-                Language.Messages["LBL_CONF_FILE"] + ": " + Miscellaneous.DataPath() + "\n" +
+                Language.Messages["LBL_CONF_FILE"] + ": " + Path.Combine(Miscellaneous.DataPath(), General.FileName) + "\n" +
                 Language.Messages["LBL_DBFILE"] + ": " + confg.DatabaseFile + "\n" +
                 Language.Messages["LBL_COUNTPATH"] + ": " + confg.FilesDirectory;
             lblInfo.SetBounds(12, 50, 456, 100);

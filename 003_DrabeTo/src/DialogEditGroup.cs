@@ -4,6 +4,7 @@ using System.Collections;
 using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
+using LogMessages;
 
 namespace DrabeTo
 {

@@ -11,7 +11,7 @@ namespace DrabeTo
 	{
 		private System.ComponentModel.IContainer components;
 
-		private MisaRelGraphDataBusinessLayer.MisaRelGraphDataBusiness mdataBusiness = null;
+		private PeCoGraphDataBusinessLayer.PeCoGraphDataBusiness mdataBusiness = null;
 		private int mintIdIPAddress = 0;
 		private int mintIdUnit = 0;
 
@@ -25,7 +25,7 @@ namespace DrabeTo
 
 		#region Properties
 
-		public MisaRelGraphDataBusinessLayer.MisaRelGraphDataBusiness DataBusiness
+		public PeCoGraphDataBusinessLayer.PeCoGraphDataBusiness DataBusiness
 		{
 			get { return mdataBusiness; }
 			set	{ mdataBusiness = value; }

@@ -379,17 +379,17 @@ namespace DrabeTo
 					// A type not listed below keeps an empty import text.
 					switch (eVariableType)
 					{
-						case PeCoGraphDataBusinessLayer.VariablesType.Counters:
+						case PeCoGraphDataBusinessLayer.VariablesType.Calculated:
 							
 							strImport = Languages.Language.Messages["LBL_VARIABLECOUNTS"];
 							break;
-						case PeCoGraphDataBusinessLayer.VariablesType.Sum:
+						case PeCoGraphDataBusinessLayer.VariablesType.CalculatedSumImported:
 							strImport = Languages.Language.Messages["LBL_VARIABLEIMPORTEDSUM"];
 							break;
-						case PeCoGraphDataBusinessLayer.VariablesType.Ratio1:
+						case PeCoGraphDataBusinessLayer.VariablesType.ImportedDivCalculated:
 							strImport = Languages.Language.Messages["LBL_VARIABLEIMPORTEDRATIO1"];
 							break;
-						case PeCoGraphDataBusinessLayer.VariablesType.Ratio2:
+						case PeCoGraphDataBusinessLayer.VariablesType.CalculatedDivImported:
 							strImport = Languages.Language.Messages["LBL_VARIABLEIMPORTEDRATIO2"];
 							break;
 						// Only Ratio and Differential reference two other variables. Each name is
@@ -624,7 +624,7 @@ namespace DrabeTo
 					// TotalClicks is a Counters variable linked to every counter whose name ends
 					// in "In" on each AxClick unit. The two trailing -1 values take the place of
 					// the operand variable ids that TotalRatio passes.
-					idTotalClicksVariable = mdataBusiness.AddVariable(mintIdShop, "TotalClicks", (int)PeCoGraphDataBusinessLayer.VariablesType.Counters, 0, 0, false, false, false, false, false, false, false, -1, -1);
+					idTotalClicksVariable = mdataBusiness.AddVariable(mintIdShop, "TotalClicks", (int)PeCoGraphDataBusinessLayer.VariablesType.Calculated, 0, 0, false, false, false, false, false, false, false, -1, -1);
 					// La añadimos a esta tienda
 					DataRow[] arrayUnits = mdataBusiness.GetUnitsShop(mintIdShop);
 
@@ -1062,7 +1062,7 @@ namespace DrabeTo
 						// A Daitem unit triggers a refresh of every unit's counters. Any other
 						// type sets its own counter count from numMoneyCounters, then rechecks the
 						// total variables using only whether this unit is AxClick.
-						if (uT == UnitType.Daitem)
+						if (uT == UnitType.None)
 						{
 							this.UpdateCounters(false, -1);
 						}

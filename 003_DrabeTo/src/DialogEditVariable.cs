@@ -249,7 +249,7 @@ namespace DrabeTo
             {
                 DataRow drVariable = mdataBusiness.GetVariable(mintIdVariable);
                 // A new variable has no row, so its labels use the Counter layout.
-                PeCoGraphDataBusinessLayer.VariablesType variableType = drVariable != null ? (PeCoGraphDataBusinessLayer.VariablesType)drVariable["IdTipoVariable"] : PeCoGraphDataBusinessLayer.VariablesType.Counter;
+                PeCoGraphDataBusinessLayer.VariablesType variableType = drVariable != null ? (PeCoGraphDataBusinessLayer.VariablesType)drVariable["IdTipoVariable"] : PeCoGraphDataBusinessLayer.VariablesType.Calculated;
                 // Labels
                 this.lblVariableName.Text = Languages.Language.Messages["LBL_NAME"];
                 this.gbxCounters.Text = Languages.Language.Messages["LBL_COUNTERS"];
@@ -779,7 +779,7 @@ namespace DrabeTo
                 }
                 // Every type after Counter, ratio and difference included, gets an external
                 // counter if it has none. Going back to Counter drops an existing one.
-                if (intIdTipoVariable > (int)PeCoGraphDataBusinessLayer.VariablesType.Counter)
+                if (intIdTipoVariable > (int)PeCoGraphDataBusinessLayer.VariablesType.Calculated)
                 {
                     if (!blImported)
                     {
@@ -815,7 +815,7 @@ namespace DrabeTo
                     {
                         strName = "Variable_Temp";
                     }
-                    blValue = this.SaveVariable(strName, (int)PeCoGraphDataBusinessLayer.VariablesType.Counter);
+                    blValue = this.SaveVariable(strName, (int)PeCoGraphDataBusinessLayer.VariablesType.Calculated);
                 }
                 else
                 {

@@ -6,18 +6,10 @@ using System.Data.OleDb;
 using System.Drawing.Text;
 using Microsoft.Win32;
 using Configurations;
-using FormsSupportingClasses;
 
-using CounterGraphDataBusinessLayer.BusinessLayer;
-using CounterGraphDataBusinessLayer.DataLayer.Configurations;
-using CounterGraphDataBusinessLayer.BusinessLayer.Configurations;
-using CounterGraphDataBusinessLayer.BusinessLayer.UseCases;
-using CounterGraphDataBusinessLayer.BusinessLayer.Stores;
-using CounterGraphDataBusinessLayer.BusinessLayer.Productivities;
 using Dundas.Charting.WinControl;
 using garribex;
 using CustomUIControls;
-using CustomUIControls.ProgressBarDlg;
 using Languages;
 using LogMessages;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using PeCoGraphDataBusinessLayer;
 using Languages;
+using LogMessages;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ namespace DrabeTo
 	using System.Windows.Forms;
 
 	using PeCoGraphDataBusinessLayer;
+	using LogMessages;
 
 	using Language = Languages.Language;
 	using MsgError = LogMessages.PecoMessages.MsgError;
@@ -1369,7 +1370,7 @@ namespace DrabeTo
                     // Only Ratio and Difference variables are built from two other variables.
                     // Their names are looked up by id, and a cell is left empty if either variable
                     // no longer exists.
-                    if ((VariablesType)row["IdTipoVariable"] == VariablesType.Ratio || (VariablesType)row["IdTipoVariable"] == VariablesType.Difference)
+                    if ((VariablesType)row["IdTipoVariable"] == VariablesType.Ratio || (VariablesType)row["IdTipoVariable"] == VariablesType.Differential)
                     {
                         int varA = (int)row["VariableA"];
                         int varB = (int)row["VariableB"];
@@ -1499,16 +1500,16 @@ namespace DrabeTo
 			{
 				switch (intIdVariableType)
 				{
-					case (int)VariablesType.Counter: 
+					case (int)VariablesType.Calculated: 
 						strType = Language.Messages["LBL_VARIABLECOUNTS"];
 						break;
-					case (int)VariablesType.ImportedSum: 
+					case (int)VariablesType.CalculatedSumImported: 
 						strType = Language.Messages["LBL_VARIABLEIMPORTEDSUM"];
 						break;
-					case (int)VariablesType.ImportedSumRatio1: 
+					case (int)VariablesType.ImportedDivCalculated: 
 						strType = Language.Messages["LBL_VARIABLEIMPORTEDRATIO1"];
 						break;
-					case (int)VariablesType.ImportedSumRatio2: 
+					case (int)VariablesType.CalculatedDivImported: 
 						strType = Language.Messages["LBL_VARIABLEIMPORTEDRATIO2"];
 						break;
                     case (int)VariablesType.Ratio:
@@ -1687,7 +1688,7 @@ namespace DrabeTo
 
                 // This relies on the numeric order of VariablesType: only ids strictly between
                 // Counter and Ratio get the external-count label.
-                if (intIdType > (int)VariablesType.Counter && intIdType < (int)VariablesType.Ratio)
+                if (intIdType > (int)VariablesType.Calculated && intIdType < (int)VariablesType.Ratio)
                 {
                     lblExternalCount.Visible = true;
                     lblExternalCount.Text = "*" + Language.Messages["LBL_EXTERNALCOUNT", mdataBusiness.GetNameExternalCountVariable(idVariable)];
@@ -2534,7 +2535,7 @@ namespace DrabeTo
             {
                 // Every variable type above Counter gets its own folder inside the shop folder,
                 // named by GetNameExternalCountVariable.
-                if (Convert.ToInt32(row["IdTipoVariable"]) > (int)VariablesType.Counter)
+                if (Convert.ToInt32(row["IdTipoVariable"]) > (int)VariablesType.Calculated)
                 {
                     string varDir = mdataBusiness.GetNameExternalCountVariable(Convert.ToInt32(row["IdVariable"]));
                     string varExternaExportDir = Path.Combine(shopDir, varDir);
