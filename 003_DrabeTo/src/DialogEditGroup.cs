@@ -72,7 +72,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "LoadChildsControls", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "LoadChildsControls", ex);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "LoadDataGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "LoadDataGroup", ex);
 			}
 		}
 				
@@ -103,7 +103,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ClearDataGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ClearDataGroup", ex);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "FillListBoxes", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "FillListBoxes", ex);
 			}
 
 		}
@@ -171,7 +171,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "RefreshLabels", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "RefreshLabels", ex);
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
 			}
 		}
 
@@ -233,7 +233,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
 			}
 		}
 
@@ -254,7 +254,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "DialogEditGroup_Load", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "DialogEditGroup_Load", ex);
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
 			}
 
 			return bresult;
@@ -306,7 +306,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
 			}
 			return bresult;
 		}
@@ -322,18 +322,18 @@ namespace DrabeTo
 				// name test is passed the current id, which is 0 for a new group.
 				if(this.txtGroupName.Text.Trim() == "")
 				{
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblGroupName.Text], 
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblGroupName.Text], 
                         Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
 				else if(mdataBusiness.ExistNameGroup(mintIdGroup, this.txtGroupName.Text))
 				{
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(
 						Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", this.lblGroupName.Text], 
 						Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 				}
                 else if (!Miscellaneous.IsAlphNumeric(txtGroupName.Text.Trim()))
                 {
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(
 						Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], 
 						Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
@@ -345,7 +345,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "VerifyGroupFields", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "VerifyGroupFields", ex);
 			}
 			return bresult;
 		}
@@ -365,7 +365,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnOK_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnOK_Click", ex);
 			}
 		}
 
@@ -378,7 +378,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnCancel_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnCancel_Click", ex);
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnAdd_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnAdd_Click", ex);
 			}
 
 		}
@@ -469,7 +469,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnDelete_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnDelete_Click", ex);
 			}
 		}
 		#region Código generado por el Diseñador de Windows Forms

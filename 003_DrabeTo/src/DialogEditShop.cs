@@ -128,7 +128,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadChildsControls", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadChildsControls", ex);
 			}
 
 		}
@@ -157,7 +157,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDataShop", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDataShop", ex);
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "ClearDataShop", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "ClearDataShop", ex);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "RefreshLabels", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "RefreshLabels", ex);
 			}
 		}
 
@@ -335,7 +335,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadUnitGrid", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadUnitGrid", ex);
 			}
 		}
 
@@ -451,7 +451,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadVariableGrid", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadVariableGrid", ex);
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "EnabledVariableButtons", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "EnabledVariableButtons", ex);
 			}
 		}
 
@@ -516,7 +516,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "EnabledUnitButtons", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "EnabledUnitButtons", ex);
 			}
 		}
 
@@ -571,7 +571,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "UpdateCounters", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "UpdateCounters", ex);
 			}
 			return blUpdateCounters;
 		}
@@ -708,7 +708,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "DialogEditShop_Load", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "DialogEditShop_Load", ex);
 			}
 		}
 
@@ -781,7 +781,7 @@ namespace DrabeTo
 								catch (IOException)
 								{
 									blSaveShop = false;
-									PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_SHOP_WITH_FILE_OPEN"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
+									MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_SHOP_WITH_FILE_OPEN"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
 								}
 							}
 						} 
@@ -807,7 +807,7 @@ namespace DrabeTo
 										catch (IOException)
 										{
 											blSaveShop = false;
-											PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_SHOP_WITH_FILE_OPEN"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
+											MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_SHOP_WITH_FILE_OPEN"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
 										}
 									}
 								}
@@ -822,7 +822,7 @@ namespace DrabeTo
 			{
 				blSaveShop = false;
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "SaveShop", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "SaveShop", ex);
 			}
 			return blSaveShop;
 		}
@@ -853,7 +853,7 @@ namespace DrabeTo
 			{
 				blSaveShop = false;
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "SaveShop", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "SaveShop", ex);
 			}
 			return blSaveShop;
 		}
@@ -873,15 +873,15 @@ namespace DrabeTo
 				if (this.txtShopName.Text.Trim() == "") 
 				{
 					// Show error
-					PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblShopName.Text], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+					MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblShopName.Text], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 				}
 				else if (this.mdataBusiness.ExistNameShop(this.mintIdShop, txtShopName.Text)) 
 				{
-					PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", this.txtShopName.Text], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+					MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", this.txtShopName.Text], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 				}
 				else if (!Miscellaneous.IsAlphNumeric(this.txtShopName.Text.Trim()))
 				{
-					PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+					MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 				}
 				else 
 				{
@@ -892,7 +892,7 @@ namespace DrabeTo
 			{
 				blVerify = false;
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "VerifyShopFields", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "VerifyShopFields", ex);
 			}
 			return blVerify;
 		}
@@ -954,7 +954,7 @@ namespace DrabeTo
 			{
 				blIsChanged = false;
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "IsChanged", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "IsChanged", ex);
 			}
 			return blIsChanged;
 		}
@@ -989,7 +989,7 @@ namespace DrabeTo
 				this.Cursor = Cursors.Default;
 
 				// Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnOK_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnOK_Click", ex);
 			}
 		}
 
@@ -1004,7 +1004,7 @@ namespace DrabeTo
 				// These checks only decide whether to ask first.
 				if (this.IsChanged() || this.mblUpdateCounters)
 				{
-					if (PecoMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_CANCEL_CHANGE"], Languages.Language.Messages["MSGBOXTEXT_CANCEL"]) == DialogResult.Yes)
+					if (MisarelMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_CANCEL_CHANGE"], Languages.Language.Messages["MSGBOXTEXT_CANCEL"]) == DialogResult.Yes)
 					{		
 						blCancel = true;
 					}
@@ -1022,7 +1022,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnCancel_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnCancel_Click", ex);
 			}
 		}
 
@@ -1117,7 +1117,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDialogEditUnit", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDialogEditUnit", ex);
 			}
 			return blIsChanged;
 		}
@@ -1134,7 +1134,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnNewUnit_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnNewUnit_Click", ex);
 			}
 		}
 
@@ -1147,7 +1147,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnEditUnit_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnEditUnit_Click", ex);
 			}
 		}
 
@@ -1160,7 +1160,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "dgUnits_DoubleClick", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "dgUnits_DoubleClick", ex);
 			}
 		}
 
@@ -1184,13 +1184,13 @@ namespace DrabeTo
 				else 
 				{
 					// Show Message
-					PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["ERR_MSGBOXTEXT_UNITNOTSELECTED"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
+					MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["ERR_MSGBOXTEXT_UNITNOTSELECTED"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
 				}
 			}
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "EditUnit", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "EditUnit", ex);
 			}
 		}
 
@@ -1213,11 +1213,11 @@ namespace DrabeTo
 							{
 								strTextVariablesWithUnit += "\n - " + strVariableName;
 							}
-							PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_LISTVARIABLESUNIT"] + strTextVariablesWithUnit, Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+							MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_LISTVARIABLESUNIT"] + strTextVariablesWithUnit, Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 						}
 						else 
 						{
-							if (PecoMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_DELETE"], Languages.Language.Messages["LBL_UNIT"]) == DialogResult.Yes)
+							if (MisarelMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_DELETE"], Languages.Language.Messages["LBL_UNIT"]) == DialogResult.Yes)
 							{
 								// Remove Unit
 								mdataBusiness.RemoveUnit(intIdUnit);
@@ -1235,7 +1235,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnDeleteUnit_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnDeleteUnit_Click", ex);
 			}
 		}
 
@@ -1248,7 +1248,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "dgUnits_CurrentCellChanged", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "dgUnits_CurrentCellChanged", ex);
 			}
 		}
 
@@ -1319,7 +1319,7 @@ namespace DrabeTo
 				this.Cursor = Cursors.Default;
 				blIsChanged = false;
 				// Show assert
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDialogEditVariable", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "LoadDialogEditVariable", ex);
 			}
 			return blIsChanged;
 		}
@@ -1348,7 +1348,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnNewVariable_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnNewVariable_Click", ex);
 			}
 		}
 
@@ -1361,7 +1361,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnEditVariable_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnEditVariable_Click", ex);
 			}
 		}
 
@@ -1374,7 +1374,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				//Show message error
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "dgVariables_DoubleClick", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "dgVariables_DoubleClick", ex);
 			}
 		}
 
@@ -1398,13 +1398,13 @@ namespace DrabeTo
 				else 
 				{
 					// Show Message
-					PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["ERR_MSGBOXTEXT_VARIABLENOTSELECTED"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
+					MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["ERR_MSGBOXTEXT_VARIABLENOTSELECTED"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
 				}
 			}
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "EditVariable", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "EditVariable", ex);
 			}
 		}
 
@@ -1414,7 +1414,7 @@ namespace DrabeTo
 			{
 				if (dgVariables.SelectedRows.Count > 0) 
 				{
-					if (PecoMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_DELETE"], Languages.Language.Messages["LBL_VARIABLE"]) == DialogResult.Yes)
+					if (MisarelMessages.MsgError.DisplayQuestion(Languages.Language.Messages["MSGBOXTEXT_DELETE"], Languages.Language.Messages["LBL_VARIABLE"]) == DialogResult.Yes)
 					{
 						int intIdVariable = Convert.ToInt32(dgVariables.SelectedRows[0].Cells[0].Value);
 						if (intIdVariable != 0)
@@ -1431,7 +1431,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "btnDeleteVariable_Click", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "btnDeleteVariable_Click", ex);
 			}
 		}
 
@@ -1444,7 +1444,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				// Show exception
-				PecoMessages.MsgError.UnexpectedError("DialogEditShop", "dgVariables_CurrentCellChanged", ex);
+				MisarelMessages.MsgError.UnexpectedError("DialogEditShop", "dgVariables_CurrentCellChanged", ex);
 			}
 		}
 

@@ -99,7 +99,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadChildsControls", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadChildsControls", ex);
             }
         }
         private void LoadDataUnit()
@@ -123,7 +123,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadDataUnit", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadDataUnit", ex);
             }
         }
         private void LoadNewUnit()
@@ -140,7 +140,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadNewUnit", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadNewUnit", ex);
             }
 
         }
@@ -158,7 +158,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "FillUserNameComboBox", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "FillUserNameComboBox", ex);
             }
         }
 
@@ -190,7 +190,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "RefreshLabels", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "RefreshLabels", ex);
             }
         }
 
@@ -226,7 +226,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadIPAddressGrid", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "LoadIPAddressGrid", ex);
             }
         }
 
@@ -363,7 +363,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 res = false;
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "SaveUnit", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "SaveUnit", ex);
             }
             return res;
         }
@@ -393,7 +393,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 res = false;
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "SaveUnit", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "SaveUnit", ex);
             }
 
             return res;
@@ -425,7 +425,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "DialogEditUnit_Load", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "DialogEditUnit_Load", ex);
             }
         }
 
@@ -446,7 +446,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "btnOK_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "btnOK_Click", ex);
             }
         }
 
@@ -459,7 +459,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "btnCancel_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "btnCancel_Click", ex);
             }
         }
 
@@ -474,7 +474,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "DialogEditUnit_FormClosing", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "DialogEditUnit_FormClosing", ex);
             }
         }
         #endregion
@@ -508,7 +508,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "cbxUnitUsername_SelectedIndexChanged", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "cbxUnitUsername_SelectedIndexChanged", ex);
             }
         }
         private bool VerifyUnitFields()
@@ -521,23 +521,23 @@ namespace DrabeTo
                 // name as typed, along with the current unit id.
                 if (txtUnitName.Text.Trim() == "")
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_EMPTY", lblUnitName.Text], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_EMPTY", lblUnitName.Text], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
                 else if (mdataBusiness.ExistNameUnit(mintIdShop, mintIdUnit, txtUnitName.Text))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", lblUnitName.Text], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", lblUnitName.Text], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
                 else if (!Miscellaneous.IsAlphNumeric(txtUnitName.Text.Trim()))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
                 else if (((txtPassCom.Text + txtConfirmCom.Text) == "") || (txtPassCom.Text != txtConfirmCom.Text))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_CONFIRMPWS"], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_CONFIRMPWS"], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
                 else if (string.IsNullOrEmpty(txtPrimaryAddr.Text))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_WHITHOUTIP"], Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_WHITHOUTIP"], Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
                 }
                 else
                 {
@@ -547,7 +547,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 res = false;
-                PecoMessages.MsgError.UnexpectedError("DialogEditUnit", "VerifyUnitFields", ex);
+                MisarelMessages.MsgError.UnexpectedError("DialogEditUnit", "VerifyUnitFields", ex);
             }
             return res;
         }

@@ -118,7 +118,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void LoadDataVariable()
@@ -222,7 +222,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void LoadNewVariable()
@@ -240,7 +240,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void RefreshLabels()
@@ -296,7 +296,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void FillUnitsCombobox()
@@ -323,18 +323,18 @@ namespace DrabeTo
                     // A nonzero TestScript setting uses the overload with an extra argument.
                     if (config.TestScript != 0)
                     {
-                        PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_ONLYVARIABLEEXTERNALCOUNTER"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"], 100);
+                        MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_ONLYVARIABLEEXTERNALCOUNTER"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"], 100);
                     }
                     else
                     {
-                        PecoMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_ONLYVARIABLEEXTERNALCOUNTER"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
+                        MisarelMessages.MsgError.DisplayInformation(Languages.Language.Messages["MSGBOXTEXT_ONLYVARIABLEEXTERNALCOUNTER"], Languages.Language.Messages["MSGBOXTEXT_INFORMATION"]);
                     }
                 }
 
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -448,7 +448,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void LoadCountersGrid()
@@ -486,7 +486,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -554,7 +554,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         #endregion
@@ -584,7 +584,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void cbxUnit_SelectedIndexChanged(object sender, EventArgs e)
@@ -595,7 +595,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         #endregion
@@ -618,7 +618,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void ComboBoxToolTip_ChangeItemListSelected(object sender, EventArgs e)
@@ -643,7 +643,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void ComboBoxToolTip_MouseMove(object sender, MouseEventArgs e)
@@ -667,7 +667,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -684,7 +684,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void ComboBoxToolTip_DropDownClosed(object sender, EventArgs e)
@@ -698,7 +698,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -794,7 +794,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 blValue = false;
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
             return blValue;
         }
@@ -826,7 +826,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 blValue = false;
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
             return blValue;
         }
@@ -838,22 +838,22 @@ namespace DrabeTo
                 // The name checks are chained, so only the first failure is reported.
                 if (txtVariableName.Text.Trim() == "") // verificar nombre
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblVariableName.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblVariableName.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                     blValue = false;
                 }
                 else if (this.mdataBusiness.ExistNameVariable(this.mintIdShop, mintIdVariable, txtVariableName.Text))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", new string[] { this.lblVariableName.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", new string[] { this.lblVariableName.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                     blValue = false;
                 }
                 else if (!Miscellaneous.IsAlphNumeric(txtVariableName.Text.Trim()))
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                     blValue = false;
                 }
                 else if (cbxVariableImport.SelectedIndex == -1) // verificar tipo de variable
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblVariableImport.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblVariableImport.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                     blValue = false;
                 }
                 // Verificar que tenga algo
@@ -865,13 +865,13 @@ namespace DrabeTo
                     {
                         if (dgVariableCounters.Rows.Count == 0 && this.txtVariableName.Text != "TotalIn" && txtVariableName.Text != "TotalClicks")
                         {
-                            PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ADDCOUNTER"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
+                            MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_ADDCOUNTER"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
                             blValue = false;
                         }
                     }
                     else if (cbxVariableImport.SelectedIndex >= 4 && this.cbxVariableA.Text == cbxVariableB.Text)
                     {
-                        PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_SAMEVARIABLE"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
+                        MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_SAMEVARIABLE"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
                         blValue = false;
                     }
                 }
@@ -879,7 +879,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 blValue = false;
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
             return blValue;
         }
@@ -901,7 +901,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void btnCancel_Click(object sender, EventArgs e)
@@ -913,7 +913,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void DialogEditVariable_FormClosing(object sender, FormClosingEventArgs e)
@@ -944,7 +944,7 @@ namespace DrabeTo
                     if (converted < 2)
                     {
                         cbxVariableImport.SelectedIndex = 0;
-                        PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_NEEDTWONONRATIOVARIABLES"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
+                        MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_NEEDTWONONRATIOVARIABLES"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
                     }
                     else
                     {
@@ -1006,7 +1006,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void RemovePeco(int intIdCounter)
@@ -1021,7 +1021,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void AddPeco(int intIdCounter)
@@ -1037,7 +1037,7 @@ namespace DrabeTo
                 }
                 else
                 {
-                    PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblUnit.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                    MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", new string[] { this.lblUnit.Text }], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
                 // SaveVariable may create the variable record here, so mintIdVariable can change
                 // before the counter is linked.
@@ -1065,13 +1065,13 @@ namespace DrabeTo
                     }
                     else
                     {
-                        PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_VARIABLEHASCOUNTER"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+                        MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_VARIABLEHASCOUNTER"], Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                     }
                 }
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         private void btnDelete_Click(object sender, EventArgs e)
@@ -1120,7 +1120,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
 
-                PecoMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
+                MisarelMessages.MsgError.UnexpectedError(this.Name, System.Reflection.MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>

@@ -7,7 +7,7 @@ using System.Data;
 using System.Drawing;
 using Languages;
 using System.Diagnostics;
-using MsgError = LogMessages.PecoMessages.MsgError;
+using static LogMessages.MisarelMessages;
 using garribex;
 using CustomUIControls;
 using PeCoGraphDataBusinessLayer;

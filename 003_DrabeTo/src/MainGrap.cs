@@ -21,7 +21,7 @@ using CustomUIControls.ProgressBarDlg;
 using Languages;
 using LogMessages;
 using System.Collections.Generic;
-using MsgError = LogMessages.PecoMessages.MsgError;
+using static LogMessages.MisarelMessages;
 
 namespace DrabeTo
 {

@@ -6,7 +6,7 @@ using System.Collections;
 
 using Dundas.Charting.WinControl;
 using GarriBex;
-using LogMessages.PecoMessages;
+using LogMessages;
 using Configurations;
 using Cluster;
 using DB;
@@ -193,7 +193,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				blnReturn = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "ViewChart", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ViewChart", ex);
 			}
 
 			return blnReturn;
@@ -366,7 +366,7 @@ namespace DrabeTo
 			}
 			catch (Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastClustering", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastClustering", ex);
 			}
 		}
 
@@ -438,7 +438,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				blnReturn = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "ViewClustering", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ViewClustering", ex);
 			}
 
 			return blnReturn;
@@ -473,7 +473,7 @@ namespace DrabeTo
 			}
 			catch (Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "PosActualLevel", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "PosActualLevel", ex);
 			}
 		}
 
@@ -515,7 +515,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				strReturn = "";
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "GetDayOfWeek", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "GetDayOfWeek", ex);
 			}
 
 			return strReturn;

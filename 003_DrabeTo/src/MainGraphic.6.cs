@@ -493,7 +493,7 @@ namespace DrabeTo
                 // The flag stays false after a failure, so later combo changes are not acted on
                 // until a successful apply sets it back to true.
                 fireChangesInCmbDetailLevel = false;
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "VChartApply", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "VChartApply", ex);
             }
         }
 
@@ -539,7 +539,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "ShowScrollBar", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ShowScrollBar", ex);
             }
         }
 
@@ -733,7 +733,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 // The name passed in the error report is spelled differently from the method name.
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "GetCalculteCountersVariable", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "GetCalculteCountersVariable", ex);
             }
             return series;
         }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using PeCoGraphDataBusinessLayer;
 using Configurations;
-using MsgError = LogMessages.PecoMessages.MsgError;
+using static LogMessages.MisarelMessages;
 using Dundas.Charting.WinControl;
 using Languages;
 

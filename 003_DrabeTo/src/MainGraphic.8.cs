@@ -84,7 +84,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "ExportToFile", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ExportToFile", ex);
             }
 
         }
@@ -426,7 +426,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToFile_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToFile_Click", ex);
             }
 
            
@@ -447,7 +447,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToImage_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToImage_Click", ex);
             }
         }
 
@@ -516,7 +516,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "ExportToImage", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ExportToImage", ex);
             }
         }
 
@@ -559,7 +559,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItCopy_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItCopy_Click", ex);
             }
         }
 
@@ -596,7 +596,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPreview_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPreview_Click", ex);
             }
         }
 
@@ -612,7 +612,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItSetupConfig_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItSetupConfig_Click", ex);
             }
         }
 
@@ -644,7 +644,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPrint_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPrint_Click", ex);
             }
         }
         #endregion
@@ -659,7 +659,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "printDocumentClust_PrintPage", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "printDocumentClust_PrintPage", ex);
             }
            
         }
@@ -723,7 +723,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "CaptureScreen", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "CaptureScreen", ex);
             }
         }
 
@@ -966,7 +966,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "FillGraph", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "FillGraph", ex);
             }
         }
         #endregion

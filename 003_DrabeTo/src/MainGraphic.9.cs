@@ -72,7 +72,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 blnRet = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "RestauraCalendario",
                     e
@@ -164,7 +164,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "MarcaSerie",
                     e
@@ -211,7 +211,7 @@ namespace DrabeTo {
 
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "DeleteSerie",
                     e
@@ -263,7 +263,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 ret = c;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "BrightnessColor",
                     e
@@ -305,7 +305,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 iRet = -1;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "BuscaFecha",
                     e
@@ -335,7 +335,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "ChangeClusterLevel",
                     e
@@ -354,7 +354,7 @@ namespace DrabeTo {
                 yearSelected = ((ZensaNor.Calendar)sender).SelectedDate.Year;
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "calendar_ClickDayEvent",
                     e
@@ -379,7 +379,7 @@ namespace DrabeTo {
                 ChangeClusterLevel(paint);
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_ValueChanged",
                     ex
@@ -397,7 +397,7 @@ namespace DrabeTo {
                 e.Handled = true;
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_KeyPress",
                     ex
@@ -410,7 +410,7 @@ namespace DrabeTo {
                 e.Handled = true;
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_KeyDown",
                     ex
@@ -433,7 +433,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "mnuItCalenSelect_Click",
                     ex
@@ -454,7 +454,7 @@ namespace DrabeTo {
                 mnuItCalenDay_Click(sender, e);
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "calendar_DoubleClickDayEvent",
                     ex
@@ -489,7 +489,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "mnuItCalenDay_Click",
                     ex
@@ -503,7 +503,7 @@ namespace DrabeTo {
                 RemoveSelectDay();
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItRemoveSelection_Click",
                    ex
@@ -531,7 +531,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "RemoveSelectGroup",
                    ex
@@ -547,7 +547,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "RemoveSelectGroup",
                    ex
@@ -624,7 +624,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenDelDay_Click",
                    ex
@@ -691,7 +691,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenAddDay_Click",
                    ex
@@ -743,7 +743,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenDelCluster_Click",
                    ex
@@ -756,7 +756,7 @@ namespace DrabeTo {
                 CalendarRestore();
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenRestore_Click",
                    ex
@@ -804,7 +804,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "CalendarRestore",
                     ex

@@ -240,7 +240,7 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 ret = false;
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "LoadControl", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "LoadControl", ex);
             }
 
             return ret;
@@ -312,7 +312,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "RefreshLabels", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "RefreshLabels", ex);
             }
         }//RefreshLabels
 
@@ -383,7 +383,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "CreateDBCharts", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "CreateDBCharts", ex);
             }
         }//CreateDBCharts
 
@@ -725,7 +725,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastChart", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastChart", ex);
             }
         }//LoadLastChart
 

@@ -70,7 +70,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
             }
             return blnRes;
         }
@@ -98,7 +98,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
             }
         }
 
@@ -153,7 +153,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadChildsControls", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadChildsControls", e);
             }
         }
 
@@ -184,7 +184,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RefreshLabels", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RefreshLabels", e);
             }
         }
 
@@ -199,7 +199,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "MainGroup_VisibleChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "MainGroup_VisibleChanged", ex);
             }
         } 
         
@@ -216,7 +216,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsFldsCBox", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsFldsCBox", ex);
             }
         }
         
@@ -232,7 +232,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", ex);
             }
         }
         
@@ -253,7 +253,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", e);
             }
             return blnRes;
         }
@@ -450,7 +450,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "SearchAction", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "SearchAction", e);
             }
         }
 
@@ -462,7 +462,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnSearch_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnSearch_Click", ex);
             }
 
         }
@@ -475,7 +475,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNoFilter_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNoFilter_Click", ex);
             }
         }
 
@@ -487,7 +487,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnFilter_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnFilter_Click", ex);
             }
         }
 
@@ -505,7 +505,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtkey_TextChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtkey_TextChanged", ex);
             }
         }
 
@@ -522,7 +522,7 @@ namespace DrabeTo
                     if (mintSearchPos >= mdvSearch.Count)
                     {
 
-                        if (LogMessages.PecoMessages.MsgError.DisplayQuestion(
+                        if (LogMessages.MisarelMessages.MsgError.DisplayQuestion(
                             Language.Messages["MSGBOXTEXT_STARTSEARCH"],
                             Language.Messages["MSGBOXTITLE_SEARCH"]) == DialogResult.Yes)
                         {
@@ -543,7 +543,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNext_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNext_Click", ex);
             }
         }
 
@@ -585,7 +585,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "CurrentCellChangedGroups", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "CurrentCellChangedGroups", e);
             }
         }
         private void ClearGroupTabFields()
@@ -600,7 +600,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "ClearGroupTabFields", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "ClearGroupTabFields", e);
             }
         }
         private bool GetGroupsFromDB()
@@ -629,7 +629,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GetGroupsFromDB", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GetGroupsFromDB", e);
             }
             return blnRes;
         }
@@ -651,7 +651,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RefreshDisplayGroup", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RefreshDisplayGroup", e);
             }
         }
         
@@ -669,7 +669,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_CurrentCellChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_CurrentCellChanged", ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadDialogEdit", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadDialogEdit", e);
             }
             return blnRes;
         }
@@ -754,7 +754,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RemoveGroup", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RemoveGroup", e);
             }
         }
 
@@ -774,7 +774,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnPrint_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnPrint_Click", ex);
             }
         }
 
@@ -811,7 +811,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnExport_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnExport_Click", ex);
             }
         }
 
@@ -887,7 +887,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNew_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNew_Click", ex);
             }
         }
 
@@ -899,7 +899,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnEdit_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnEdit_Click", ex);
             }
         }
 
@@ -911,7 +911,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_DoubleClick", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_DoubleClick", ex);
             }
 
         }
@@ -929,7 +929,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "EditGroup", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "EditGroup", ex);
             }
         }
 
@@ -937,7 +937,7 @@ namespace DrabeTo
         {
             try
             {
-                if (dgGroups.SelectedRows.Count > 0 && LogMessages.PecoMessages.MsgError.DisplayQuestion(Language.Messages["MSGBOXTEXT_DELETE"], Language.Messages["LBL_GROUP"]) == DialogResult.Yes)
+                if (dgGroups.SelectedRows.Count > 0 && LogMessages.MisarelMessages.MsgError.DisplayQuestion(Language.Messages["MSGBOXTEXT_DELETE"], Language.Messages["LBL_GROUP"]) == DialogResult.Yes)
                 {
                     int intIdGroup = Convert.ToInt32(dgGroups.SelectedRows[0].Cells[0].Value);
                    
@@ -969,7 +969,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnDelete_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnDelete_Click", ex);
             }
         }
 
@@ -983,7 +983,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Enter", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Enter", ex);
             }
         }
 
@@ -1001,7 +1001,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Leave", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Leave", ex);
             }
         }
 

@@ -13,7 +13,7 @@ namespace DrabeTo
 	using PeCoGraphDataBusinessLayer;
 
 	using Language = Languages.Language;
-	using MsgError = LogMessages.PecoMessages.MsgError;
+	using static LogMessages.MisarelMessages;
 	using General = Configurations.General;
 	using eDownloadItemType = Configurations.eDownloadItemType;
 

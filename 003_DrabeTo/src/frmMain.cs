@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Configurations;
 using PeCoGraphDataBusinessLayer;
-using LogMessages.PecoMessages;
+using LogMessages;
 using Languages;
 using System.Reflection;
 using System.IO;
@@ -247,7 +247,7 @@ namespace DrabeTo
                     if (!(bAux = mdataBusiness.ConnectDB(mConfg.DatabaseFile, mConfg.FilesDirectory, bResizeBD)))
                     {
                         // "El fichero de base de datos '{0}' no existe"
-                        PecoMessages.MsgError.DisplayError(
+                        MisarelMessages.MsgError.DisplayError(
                             Language.Messages["ERR_MSGBOXTEXT_DATABASE02", new object[] { mConfg.DatabaseFile }],
                             Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
                     }
@@ -303,7 +303,7 @@ namespace DrabeTo
             catch (Exception exception)
             {
                 bAux = false;
-                PecoMessages.MsgError.UnexpectedError("frmMain", "InitializeApplication", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "InitializeApplication", exception);
             }
             return bAux;
         }
@@ -513,7 +513,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "frmMain_FormClosing", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "frmMain_FormClosing", exception);
             }
 
         }
@@ -573,7 +573,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "frmMain_Load", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "frmMain_Load", exception);
             }
         }
 
@@ -594,7 +594,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "frmMain_Activated", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "frmMain_Activated", exception);
             }
         }
 
@@ -627,7 +627,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "tmrRefresh_Tick", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "tmrRefresh_Tick", exception);
             }
         }
 
@@ -663,7 +663,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "frmMain_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "frmMain_MouseMove", exception);
             }
         }
 
@@ -680,7 +680,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "pnlMenu_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "pnlMenu_MouseMove", exception);
             }
         }
 
@@ -697,7 +697,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "pnlBackGray_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "pnlBackGray_MouseMove", exception);
             }
         }
 
@@ -956,7 +956,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM1_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM1_MouseMove", exception);
             }
         }
 
@@ -971,7 +971,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM2_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM2_MouseMove", exception);
             }
         }
 
@@ -986,7 +986,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM3_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM3_MouseMove", exception);
             }
         }
 
@@ -1001,7 +1001,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM4_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM4_MouseMove", exception);
             }
         }
 
@@ -1020,13 +1020,13 @@ namespace DrabeTo
                 }
                 else
                 {
-                    PecoMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
+                    MisarelMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
                                                              Language.Messages["MSGBOXTEXT_INFORMATION"]);
                }
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM1_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM1_Click", exception);
             }
         }
 
@@ -1045,13 +1045,13 @@ namespace DrabeTo
                 }
                 else
                 {
-                    PecoMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
+                    MisarelMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
                                                          Language.Messages["MSGBOXTEXT_INFORMATION"]);
                 }
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM2_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM2_Click", exception);
             }
         }
 
@@ -1070,13 +1070,13 @@ namespace DrabeTo
                 }
                 else
                 {
-                    PecoMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
+                    MisarelMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
                                                          Language.Messages["MSGBOXTEXT_INFORMATION"]);
                  }
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM3_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM3_Click", exception);
             }
         }
 
@@ -1096,7 +1096,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblMM4_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblMM4_Click", exception);
             }
         }
 
@@ -1111,7 +1111,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM1_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM1_MouseMove", exception);
             }
         }
 
@@ -1126,7 +1126,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM2_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM2_MouseMove", exception);
             }
         }
 
@@ -1141,7 +1141,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM3_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM3_MouseMove", exception);
             }
         }
 
@@ -1159,7 +1159,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM1_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM1_Click", exception);
             }
         }
 
@@ -1180,13 +1180,13 @@ namespace DrabeTo
                 }
                 else
                 {
-                    PecoMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
+                    MisarelMessages.MsgError.DisplayInformation(Language.Messages["MSGBOXTEXT_ADDSHOPANDUNIT"],
                                                              Language.Messages["MSGBOXTEXT_INFORMATION"]);
                 }
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM2_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM2_Click", exception);
             }
         }
 
@@ -1204,7 +1204,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "lblCM3_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "lblCM3_Click", exception);
             }
         }
 
@@ -1225,7 +1225,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_MouseMove", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_MouseMove", exception);
             }
         }
 
@@ -1244,7 +1244,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_MouseLeave", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_MouseLeave", exception);
             }
         }
 
@@ -1261,7 +1261,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "pcbHelBtn_Click", exception);
             }
         }
 
@@ -1279,7 +1279,7 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "mnuItHelpAbout_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "mnuItHelpAbout_Click", exception);
             }
         }
 
@@ -1314,13 +1314,13 @@ namespace DrabeTo
                 {
                     // When the manual for the current language is missing, its full path is shown
                     // instead.
-                    PecoMessages.MsgError.DisplayInformation(Language.Messages["LBL_HELPNOTEXIST"] + ". " + 
+                    MisarelMessages.MsgError.DisplayInformation(Language.Messages["LBL_HELPNOTEXIST"] + ". " + 
                                                              file, Language.Messages["MNU_HELP"]);               
                 }
             }
             catch (Exception exception)
             {
-                PecoMessages.MsgError.UnexpectedError("frmMain", "mnuItHelpContent_Click", exception);
+                MisarelMessages.MsgError.UnexpectedError("frmMain", "mnuItHelpContent_Click", exception);
             }
         }
 

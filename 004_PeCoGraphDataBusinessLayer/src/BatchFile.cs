@@ -252,7 +252,7 @@ namespace PeCoGraphDataBusinessLayer
             catch (Exception ex)
             {
                 Check = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("Common.BatchFile", "Check", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("Common.BatchFile", "Check", ex);
             }
 
             return Check;
@@ -269,7 +269,7 @@ namespace PeCoGraphDataBusinessLayer
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("Common.BatchFile", "Create", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("Common.BatchFile", "Create", ex);
             }
         }
 
@@ -340,7 +340,7 @@ namespace PeCoGraphDataBusinessLayer
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("Common.BatchFile", "Create", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("Common.BatchFile", "Create", ex);
             }
         }
 
@@ -371,7 +371,7 @@ namespace PeCoGraphDataBusinessLayer
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("Common.BatchFile", "CreateTask", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("Common.BatchFile", "CreateTask", ex);
             }
 
         }
@@ -433,7 +433,7 @@ namespace PeCoGraphDataBusinessLayer
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("Common.BatchFile", "PeCoGetParams", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("Common.BatchFile", "PeCoGetParams", ex);
             }
 
             // Sorting here fixes the order shared by the command file, the task file, unit and

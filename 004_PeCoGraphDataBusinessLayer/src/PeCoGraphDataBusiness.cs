@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using Languages;
 using LogMessages;
-using LogMessages.PecoMessages;
+using static LogMessages.MisarelMessages;
 using PeCoGraphDataAccessLayer;
 using PeCoGraphDataAccessOldLayer;
 using Configuration;

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Diagnostics;
 using System.Reflection;
 
-using LogMessages.PecoMessages;
+using static LogMessages.MisarelMessages;
 using Languages;
 using Configurations;
 
