@@ -188,7 +188,7 @@ namespace pecoget
                                 {
                                     WriteTrace("CheckParam error1: " + exc.Message);
                                     arrlErrors.Add(Language.Messages["LOG_EXCEPTION", exc.Message]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
                                     blnResult = false;
                                 }
                                 break;
@@ -203,7 +203,7 @@ namespace pecoget
                                 else
                                 {
                                     arrlErrors.Add(Language.Messages["LOG_DATEFORMATERROR", cmdParam.Arguments[i].Value]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_DATEFORMATERROR"], cmdParam.Arguments[i].Value);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_DATEFORMATERROR"], cmdParam.Arguments[i].Value);
                                     blnResult = false;
                                 }
                                 break;
@@ -216,7 +216,7 @@ namespace pecoget
                                 else
                                 {
                                     arrlErrors.Add(Language.Messages["LOG_DATEFORMATERROR", cmdParam.Arguments[i].Value]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_DATEFORMATERROR"], cmdParam.Arguments[i].Value);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_DATEFORMATERROR"], cmdParam.Arguments[i].Value);
                                     blnResult = false;
                                 }
                                 break;
@@ -262,7 +262,7 @@ namespace pecoget
                                     if (!(File.Exists(cmdParam.Arguments[i].Value)))
                                     {
                                         arrlErrors.Add(Language.Messages["LOG_FILENOTEXIST", cmdParam.Arguments[i].Value]);
-                                        AddLog(TypeLogData.ERR, Language.Messages["LOG_FILENOTEXIST"], cmdParam.Arguments[i].Value);
+                                        AddLog(TypeLogData.Error, Language.Messages["LOG_FILENOTEXIST"], cmdParam.Arguments[i].Value);
                                         blnResult = false;
                                     }
                                     else
@@ -274,7 +274,7 @@ namespace pecoget
                                 {
                                     WriteTrace("CheckParam error2: " + exc.Message);
                                     arrlErrors.Add(Language.Messages["LOG_EXCEPTION", exc.Message]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
                                     blnResult = false;
                                 }
                                 break;
@@ -295,7 +295,7 @@ namespace pecoget
                                         {
                                             WriteTrace("CheckParam error3: " + exc.Message);
                                             arrlErrors.Add(Language.Messages["LOG_ERRORCREATEDIR", cmdParam.Arguments[i].Value]);
-                                            AddLog(TypeLogData.ERR, Language.Messages["LOG_ERRORCREATEDIR"], cmdParam.Arguments[i].Value);
+                                            AddLog(TypeLogData.Error, Language.Messages["LOG_ERRORCREATEDIR"], cmdParam.Arguments[i].Value);
                                             blnResult = false;
                                         }
                                     }
@@ -308,7 +308,7 @@ namespace pecoget
                                 {
                                     WriteTrace("CheckParam error4: " + exc.Message);
                                     arrlErrors.Add(Language.Messages["LOG_EXCEPTION", exc.Message]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
                                     blnResult = false;
                                 }
                                 break;
@@ -316,7 +316,7 @@ namespace pecoget
                                 if (cmdParam.Arguments[i].Value.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
                                 {
                                     arrlErrors.Add(Language.Messages["LOG_PREFIXINVALID"]);
-                                    AddLog(TypeLogData.ERR, Language.Messages["LOG_PREFIXINVALID"]);
+                                    AddLog(TypeLogData.Error, Language.Messages["LOG_PREFIXINVALID"]);
                                     blnResult = false;
                                 }
                                 else
@@ -336,7 +336,7 @@ namespace pecoget
                                 break;
                             default:
                                 arrlErrors.Add(Language.Messages["LOG_UNKNOWNPARAMETER", cmdParam.Arguments[i].Key]);
-                                AddLog(TypeLogData.ERR, Language.Messages["LOG_UNKNOWNPARAMETER"], cmdParam.Arguments[i].Key);
+                                AddLog(TypeLogData.Error, Language.Messages["LOG_UNKNOWNPARAMETER"], cmdParam.Arguments[i].Key);
                                 blnResult = false;
                                 break;
                         }
@@ -345,7 +345,7 @@ namespace pecoget
                     {
                         WriteTrace("CheckParam error5: " + exc.Message);
                         arrlErrors.Add(Language.Messages["LOG_EXCEPTION", exc.Message]);
-                        AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                        AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
                         blnResult = false;
                     }
                 }
@@ -372,18 +372,18 @@ namespace pecoget
                 // following check is not an else branch.
                 if (server == "" && username == "")
                 {
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_BOTHEMPTY"]);
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_BOTHEMPTY"]);
                 }
                 if (server == "")
                 {
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_SERVEREMPTY"]);
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_SERVEREMPTY"]);
                 }
                 else
                 {
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_USERNAMEEMPTY"]);
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_USERNAMEEMPTY"]);
                 }
             }
             else
@@ -512,7 +512,7 @@ namespace pecoget
                         {
                             WriteTrace("ImportRemoteFile error: " + exc.Message);
                             blnResult = false;
-                            AddLog(TypeLogData.ERR, exc.Message.Replace("\r", ""));
+                            AddLog(TypeLogData.Error, exc.Message.Replace("\r", ""));
                         }
                     }
                     // For units flagged in DoLogin the range is capped at 190 days back from
@@ -586,7 +586,7 @@ namespace pecoget
                             }
                             else
                             {
-                                if (GFFBelmeVia.LastError != ((int)TypeLastError.NotFileFound).ToString())
+                                if (GFFBelmeVia.LastError != ((int)TypeLastError.NotData).ToString())
                                 {
                                     if (GFFBelmeVia.LastError == ((int)TypeLastError.TimeOut).ToString())
                                     {
@@ -610,12 +610,12 @@ namespace pecoget
                                         if (iAttempts >= maxAttempts)
                                         {
                                             blnResult = false;
-                                            Result = TypeLogData.ERR;
-                                            AddLog(TypeLogData.WRN, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
+                                            Result = TypeLogData.Error;
+                                            AddLog(TypeLogData.Warning, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
                                             break;
                                         }
-                                        Result = TypeLogData.ERR;
-                                        AddLog(TypeLogData.WRN, Language.Messages["LOG_SERVERERROR_RETRY"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")));
+                                        Result = TypeLogData.Error;
+                                        AddLog(TypeLogData.Warning, Language.Messages["LOG_SERVERERROR_RETRY"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")));
                                         continue;						//vuelta a empezar.
                                     }
                                 }
@@ -673,8 +673,8 @@ namespace pecoget
                 else
                 {
                     blnResult = false;
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_WRONGVERSION"], (serverName == "" ? server : serverName));
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_WRONGVERSION"], (serverName == "" ? server : serverName));
                 }
                 // The flagged units are left connected; every other unit is logged out once its
                 // chunks are done.
@@ -686,8 +686,8 @@ namespace pecoget
             else if (!cancelDownload)
             {
                 blnResult = false;
-                Result = TypeLogData.ERR;
-                AddLog(TypeLogData.ERR, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(gsID.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
+                Result = TypeLogData.Error;
+                AddLog(TypeLogData.Error, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(gsID.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
             }
             // The per-unit command runs only if at least one chunk was converted, because only
             // ExtractDataToCsvs sets executePostCmds.
@@ -758,8 +758,8 @@ namespace pecoget
                 {
                     WriteTrace("ConvertBelmeViaToPecoGraph error: " + exc.Message);
                     blnResult = false;
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_FILENAMENOTORIGINAL"]);
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_FILENAMENOTORIGINAL"]);
                     f.Prefix = "";
                 }
             }
@@ -778,9 +778,9 @@ namespace pecoget
                 }
                 else
                 {
-                    Result = TypeLogData.ERR;
+                    Result = TypeLogData.Error;
                     blnResult = false;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_ERRORCONVERSION"]);
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_ERRORCONVERSION"]);
                 }
             }
             return blnResult;
@@ -815,13 +815,13 @@ namespace pecoget
                 }
                 else
                 {
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_FILEEMPTY"], filename);
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_FILEEMPTY"], filename);
                 }
             }
             catch (Exception exc)
             {
                 WriteTrace("GetBatchFile error: " + exc.Message);
-                AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTIONINFILE"], filename, exc.Message);
+                AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTIONINFILE"], filename, exc.Message);
             }
             return batchLines;
         }
@@ -888,8 +888,8 @@ namespace pecoget
             {
                 WriteTrace("ExtractDataToCsvs error1: " + exc.Message);
                 blnResult = false;
-                Result = TypeLogData.ERR;
-                AddLog(TypeLogData.ERR, Language.Messages["LOG_ERRORWRITEFILE"], (serverName == "" ? server : serverName), filenameVsSerial);
+                Result = TypeLogData.Error;
+                AddLog(TypeLogData.Error, Language.Messages["LOG_ERRORWRITEFILE"], (serverName == "" ? server : serverName), filenameVsSerial);
             }
             // This creation-time list is built but nothing below reads it. Still, a missing
             // targetpath throws here.
@@ -923,8 +923,8 @@ namespace pecoget
                 else
                 {
                     blnResult = false;
-                    Result = TypeLogData.ERR;
-                    AddLog(TypeLogData.ERR, Language.Messages["LOG_ERRORDOWNORCREATEFILE"], (serverName == "" ? server : serverName), targetpath);
+                    Result = TypeLogData.Error;
+                    AddLog(TypeLogData.Error, Language.Messages["LOG_ERRORDOWNORCREATEFILE"], (serverName == "" ? server : serverName), targetpath);
                 }
             }
             return blnResult;
@@ -1002,7 +1002,7 @@ namespace pecoget
             {
                 WriteTrace("ActualizeDateFile error: " + exc.Message);
                 blnResult = false;
-                AddLog(TypeLogData.ERR, exc.Message.Replace("\r", ""));
+                AddLog(TypeLogData.Error, exc.Message.Replace("\r", ""));
             }
             return blnResult;
         }
@@ -1039,7 +1039,7 @@ namespace pecoget
             int numOk = 0;
             for (int i = 0; i < arrayResults.Length; i++)
             {
-                if (arrayResults[i] == TypeLogData.ERR)
+                if (arrayResults[i] == TypeLogData.Error)
                 {
                     numError++;
                     // Errors and warnings trigger a mail if either option is on. Success triggers
@@ -1057,7 +1057,7 @@ namespace pecoget
                         blnSend = true;
                     }
                 }
-                if (arrayResults[i] == TypeLogData.WRN)
+                if (arrayResults[i] == TypeLogData.Warning)
                 {
                     numWarning++;
                     if (mail.WhenError || mail.WhenOK)
@@ -1093,7 +1093,7 @@ namespace pecoget
                 Body += "\r\n" + Language.Messages["MAIL_TOTAL_UNITS", arrayResults.Length] + ". " + Language.Messages["OK"] + ": " + numOk + ", " + Language.Messages["ERR_MSGBOXTITLE_ERROR"] + ": " + numError + ", " + Language.Messages["WARNING"] + ": " + numWarning + "\r\n\r\n";
                 for (int i = 0; i < arrayResults.Length; i++)
                 {
-                    if (arrayResults[i] == TypeLogData.ERR || arrayResults[i] == TypeLogData.WRN)
+                    if (arrayResults[i] == TypeLogData.Error || arrayResults[i] == TypeLogData.Warning)
                     {
                         // LogResult holds one entry per logged non-INF message, not per unit, so
                         // index i does not match unit i. This line only prints whatever entry is
@@ -1167,11 +1167,11 @@ namespace pecoget
                 {
                     strResult = Language.Messages["ERR_MSGBOXTEXT_ACCESDANIED"];
                 }
-                else if (errorType == TypeLastError.Connecting)
+                else if (errorType == TypeLastError.InvalidURL)
                 {
                     strResult = Language.Messages["LOG_INVALIDURL"];
                 }
-                else if (errorType == TypeLastError.NotFileFound)
+                else if (errorType == TypeLastError.NotData)
                 {
                     strResult = Language.Messages["LOG_NODATAFOUND"];
                 }
@@ -1226,7 +1226,7 @@ namespace pecoget
                 // argument count.
                 string message = string.Format(format, data);
                 // INF entries are kept out of LogResult, so they never appear in the mail summary.
-                if (type != TypeLogData.INF) LogResult.Add(local + "." + unit + ": " + message);
+                if (type != TypeLogData.Information) LogResult.Add(local + "." + unit + ": " + message);
                 logfile.AddLog(type, formatPeco, data);
                 WriteTrace("[" + NumDownload + "]: " + local + "." + unit + ": " + message);
                 if (EV_INFOSAVEDINLOG != null)
@@ -1491,7 +1491,7 @@ namespace pecoget
                 logfile = new LogFile(Path.Combine(targetlogpath, "logfile_" + System.DateTime.Now.Year.ToString("0000") + System.DateTime.Now.Month.ToString("00") + ".log"));
                 foreach (string strTextLog in arrlParamErrors)
                 {
-                    AddLog(TypeLogData.ERR, strTextLog);
+                    AddLog(TypeLogData.Error, strTextLog);
                 }
                 if (blnCheckParam)
                 {
@@ -1539,7 +1539,7 @@ namespace pecoget
                     totalUnitsDone = 0;
                     do
                     {
-                        TypeLogData blnSubResult = TypeLogData.ERR;
+                        TypeLogData blnSubResult = TypeLogData.Error;
                         try
                         {
                             if (blnBatchMode)
@@ -1568,8 +1568,8 @@ namespace pecoget
                         {
                             WriteTrace("Run error1: " + exc.Message);
                             blnResult = false;
-                            blnSubResult = TypeLogData.ERR;
-                            AddLog(TypeLogData.ERR, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), exc.Message, incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
+                            blnSubResult = TypeLogData.Error;
+                            AddLog(TypeLogData.Error, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), exc.Message, incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
                         }
                         // actualBatchLine is also the result slot. Outside batch mode the loop
                         // runs once and writes slot 0.
@@ -1598,7 +1598,7 @@ namespace pecoget
             {
                 WriteTrace("Run error2: " + exc.Message);
                 blnResult = false;
-                AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
             }
             if (!blnResult)
             {
@@ -1654,7 +1654,7 @@ namespace pecoget
             catch (Exception exc)
             {
                 WriteTrace("StartDownloadData error: " + exc.Message);
-                AddLog(TypeLogData.ERR, Language.Messages["LOG_EXCEPTION"], exc.Message);
+                AddLog(TypeLogData.Error, Language.Messages["LOG_EXCEPTION"], exc.Message);
             }
             Run();
         }
@@ -1664,7 +1664,7 @@ namespace pecoget
         /// </summary>
         public void AddValidateWarning(string warningStr, string local)
         {
-            AddToLog(TypeLogData.INF, warningStr, local, "-");
+            AddToLog(TypeLogData.Information, warningStr, local, "-");
             if (warnings == null)
             {
                 warnings = new List<ValidationData>();

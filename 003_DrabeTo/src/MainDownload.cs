@@ -1594,7 +1594,7 @@ namespace DrabeTo
 
 				if (File.Exists(Path))
 				{
-					downloader.AddToLog(TypeLogData.LogInfo, Language.Messages["ERR_MSGBOXTEXT_CANCELDOWNLOAD"], "", "");
+					downloader.AddToLog(TypeLogData.Information, Language.Messages["ERR_MSGBOXTEXT_CANCELDOWNLOAD"], "", "");
 					ViewLog();
 				}
 			}
@@ -1730,7 +1730,7 @@ namespace DrabeTo
 
 		void converter_DiffHeadersFired(string strParam)
 		{
-			downloader.AddToLog(TypeLogData.LogInf, strParam, "-", "-");
+			downloader.AddToLog(TypeLogData.Information, strParam, "-", "-");
 		}
 
 

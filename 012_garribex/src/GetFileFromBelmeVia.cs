@@ -10,6 +10,8 @@ namespace garribex
 	    NotData = 3,
 	    WithoutChallenge = 4,
 	    NotAuthorized = 5,
+	    TimeOut = 6,
+	    EmptyData = 7,
 	}
 	
 	public class GetFileFromBelmeVia

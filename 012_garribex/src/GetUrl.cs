@@ -13,6 +13,8 @@ namespace garribex
 		Error,
 		Warning,
 		ValidationWarning,
+		OK,
+		soft,
 	}
 	#endregion
 	

@@ -144,7 +144,7 @@ using System.Collections.Generic;
 						// The retry warning is logged only when there is another address to try
 						// and attempts are not used up.
 						if (this.dataToDownload.IpAddresses.Count > 1 && (loginTries < maxConnectionTries * this.dataToDownload.IpAddresses.Count)) {
-							AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_SERVERERROR_RETRY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, ipTried, this.dataToDownload.IpAddresses[this.addressIndex]);
+							AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_SERVERERROR_RETRY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, ipTried, this.dataToDownload.IpAddresses[this.addressIndex]);
 						}
 
 						// Waits 3 seconds before the next attempt. The cancel flag is checked only
@@ -181,7 +181,7 @@ using System.Collections.Generic;
 								} catch (Exception e) {
 									this.pecoDataDownloaderObject.WriteTrace("Start download error: " + e.Message);
 									storedDataInfo = false;
-									AddToLog(garribex.TypeLogData.warning, e.Message.Replace("\r", ""), this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
+									AddToLog(garribex.TypeLogData.Warning, e.Message.Replace("\r", ""), this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
 								}
 							}
 							// For units that must reconnect, the range is limited to the last 190
@@ -208,7 +208,7 @@ using System.Collections.Generic;
 							this.GFFBelmeVia = new garribex.GetFileFromBelmeVia();
 							int nTries = 0;
 							int maxTries = 3;
-							this.result = garribex.TypeLogData.info;
+							this.result = garribex.TypeLogData.Information;
 							Boolean correctEnd = false;
 							Boolean reconnectNeeded = false;
 							// Chunks run from datefrom to dateto, 30 days at a time, until the
@@ -236,13 +236,13 @@ using System.Collections.Generic;
 								if (!this.cancelDownload) {
 									if (pstrbuffer != null && pstrbuffer != "") {
 										storedDataInfo = storedDataInfo | this.ExtractDataToCsvs(pstrbuffer, ref executePostCmds, piniDate, pendDate);
-										result = garribex.TypeLogData.info;
+										result = garribex.TypeLogData.Information;
 									} else {
 										// A no-data reply counts as a finished chunk and moves on.
 										// Any other error retries the same dates until maxTries is
 										// reached.
-										if (this.GFFBelmeVia.LastError != ((int)garribex.TypeLastError.e_NODATA).ToString()) {
-											if (this.GFFBelmeVia.LastError == ((int)garribex.TypeLastError.e_SERVEROVERLOAD).ToString()) {
+										if (this.GFFBelmeVia.LastError != ((int)garribex.TypeLastError.NotData).ToString()) {
+											if (this.GFFBelmeVia.LastError == ((int)garribex.TypeLastError.TimeOut).ToString()) {
 												if (nTries >= maxTries) break;
 												// A server overload marks a reconnect, but DoLogin
 												// runs again only for units that must reconnect.
@@ -253,12 +253,12 @@ using System.Collections.Generic;
 											}
 											if (nTries >= maxTries) {
 												storedDataInfo = false;
-												this.result = garribex.TypeLogData.warning;
-												AddToLog(garribex.TypeLogData.error, Languages.Language.Messages["LOG_SERVEREXCEPTION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.GFFBelmeVia.LastError.Replace("\r\n", " ")), (this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]));
+												this.result = garribex.TypeLogData.Warning;
+												AddToLog(garribex.TypeLogData.Error, Languages.Language.Messages["LOG_SERVEREXCEPTION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.GFFBelmeVia.LastError.Replace("\r\n", " ")), (this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]));
 												break;
 											} else {
-												this.result = garribex.TypeLogData.warning;
-												AddToLog(garribex.TypeLogData.error, Languages.Language.Messages["LOG_SERVERERROR_RETRY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.GFFBelmeVia.LastError.Replace("\r\n", " ")));
+												this.result = garribex.TypeLogData.Warning;
+												AddToLog(garribex.TypeLogData.Error, Languages.Language.Messages["LOG_SERVERERROR_RETRY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.GFFBelmeVia.LastError.Replace("\r\n", " ")));
 											}
 											continue;
 										}
@@ -294,20 +294,20 @@ using System.Collections.Generic;
 									if (piniDate >= this.dateto) break;
 								}
 							}
-							if (this.result == garribex.TypeLogData.info && !this.cancelDownload) {
-								AddToLog(garribex.TypeLogData.info, Languages.Language.Messages["LOG_DOWNLOADSUCCESFUL"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]);
+							if (this.result == garribex.TypeLogData.Information && !this.cancelDownload) {
+								AddToLog(garribex.TypeLogData.Information, Languages.Language.Messages["LOG_DOWNLOADSUCCESFUL"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]);
 							}
 						} else {
 							storedDataInfo = false;
-							this.result = garribex.TypeLogData.warning;
-							AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_WRONGVERSION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName());
+							this.result = garribex.TypeLogData.Warning;
+							AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_WRONGVERSION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName());
 						}
 						//Desconectem sempre per lliberar el recurs de la connexió al peco.
 						if (!peco1MustReconnect) this.DisconnectUnit();
 					} else {
 						storedDataInfo = false;
-						this.result = garribex.TypeLogData.warning;
-						AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_SERVEREXCEPTION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.gsID.LastError.Replace("\r\n", " ")), (this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]));
+						this.result = garribex.TypeLogData.Warning;
+						AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_SERVEREXCEPTION"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), StringLastError(this.gsID.LastError.Replace("\r\n", " ")), (this.dataToDownload.Incremental ? Languages.Language.Messages["LBL_INCREMENT"] : Languages.Language.Messages["LBL_LAST2YEARS"]));
 					}
 				}
 				if (!this.cancelDownload) {
@@ -440,14 +440,14 @@ using System.Collections.Generic;
 
 			if (String.IsNullOrEmpty(this.dataToDownload.IpAddresses[this.addressIndex]) || String.IsNullOrEmpty(this.dataToDownload.User)) {
 				if (String.IsNullOrEmpty(this.dataToDownload.IpAddresses[this.addressIndex]) && String.IsNullOrEmpty(this.dataToDownload.User)) {
-					this.result = garribex.TypeLogData.warning;
-					AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_BOTHEMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
+					this.result = garribex.TypeLogData.Warning;
+					AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_BOTHEMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
 				} else if (String.IsNullOrEmpty(this.dataToDownload.IpAddresses[this.addressIndex])) {
-					this.result = garribex.TypeLogData.warning;
-					AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_SERVEREMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
+					this.result = garribex.TypeLogData.Warning;
+					AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_SERVEREMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
 				} else {
-					this.result = garribex.TypeLogData.warning;
-					AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_USERNAMEEMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
+					this.result = garribex.TypeLogData.Warning;
+					AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_USERNAMEEMPTY"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
 				}
 			} else {
 				if (!this.cancelDownload) {
@@ -488,19 +488,19 @@ using System.Collections.Generic;
 			// Non-numeric text is returned as it is.
 			if (this.IsNumeric(strLastError)) {
 				switch ((garribex.TypeLastError)Convert.ToInt32(strLastError)) {
-					case garribex.TypeLastError.e_ACCESDENIED:
+					case garribex.TypeLastError.AccessDenied:
 						strResult = Languages.Language.Messages["ERR_MSGBOXTEXT_ACCESDANIED"];
 						break;  //Posem aquest missatge d'error  // 1 = Access denied
 
-					case garribex.TypeLastError.e_INVALIDURL:
+					case garribex.TypeLastError.InvalidURL:
 						strResult = Languages.Language.Messages["LOG_INVALIDURL"];
 						break;  //Posem aquest missatge d'error  // 2=URL invalid
 
-					case garribex.TypeLastError.e_NODATA:
+					case garribex.TypeLastError.NotData:
 						strResult = Languages.Language.Messages["LOG_NODATAFOUND"];
 						break;
 
-					case garribex.TypeLastError.e_NODATANORELEASE:
+					case garribex.TypeLastError.EmptyData:
 						strResult = Languages.Language.Messages["LOG_NODATAFOUND"];
 						break;
 
@@ -559,8 +559,8 @@ using System.Collections.Generic;
 			} catch (Exception fe) {
 				this.pecoDataDownloaderObject.WriteTrace("ExtractDataToCsvs error1: " + fe.Message);
 				flagResult = false;
-				this.result = garribex.TypeLogData.warning; //altre exception
-				AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_ERRORWRITEFILE"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), sPecoFileName);
+				this.result = garribex.TypeLogData.Warning; //altre exception
+				AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_ERRORWRITEFILE"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), sPecoFileName);
 			}
 
 			//Guardem dades en un fitxer indicat (FORMAT BD)
@@ -575,13 +575,13 @@ using System.Collections.Generic;
 				// incremental run starts at this chunk's end date.
 				if (this.datesSaved != null) {
 					executePostCmds = true;
-					this.result = garribex.TypeLogData.info;
+					this.result = garribex.TypeLogData.Information;
 					// An OR means a failed date-file write does not clear the result.
 					flagResult = flagResult | this.ActualizeDateFile(endDate);
 				} else {
 					flagResult = false;
-					this.result = garribex.TypeLogData.warning; //altre exception
-					AddToLog(garribex.TypeLogData.warning, Languages.Language.Messages["LOG_ERRORDOWNORCREATEFILE"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), this.dataToDownload.Targetpath);
+					this.result = garribex.TypeLogData.Warning; //altre exception
+					AddToLog(garribex.TypeLogData.Warning, Languages.Language.Messages["LOG_ERRORDOWNORCREATEFILE"], this.dataToDownload.PremisesName, this.dataToDownload.UnitName, this.GetServerName(), this.dataToDownload.Targetpath);
 				}
 			}
 
@@ -636,7 +636,7 @@ using System.Collections.Generic;
 			} catch (Exception fe) {
 				this.pecoDataDownloaderObject.WriteTrace("ActualizeDateFile error: " + fe.Message);
 				flagResult = false;
-				AddToLog(garribex.TypeLogData.warning, fe.Message.Replace("\r", ""), this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
+				AddToLog(garribex.TypeLogData.Warning, fe.Message.Replace("\r", ""), this.dataToDownload.PremisesName, this.dataToDownload.UnitName);
 			}
 			return flagResult;
 		}
