@@ -206,9 +206,8 @@ namespace TaskCounterGet
 			string appPath = "";
 			try
 			{
-				appPath=Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
-				Uri uri = new Uri(Path.Combine(appPath,"TaskCounterGet.exe"));
-				appPath=Path.Combine(Path.GetDirectoryName(uri.LocalPath),"");	
+				Uri uri = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+				appPath=Path.GetDirectoryName(uri.LocalPath);
 			}catch(Exception e)
 			{
 				appPath="";
