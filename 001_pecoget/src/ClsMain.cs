@@ -550,7 +550,7 @@ namespace pecoget
                     GFFBelmeVia = new GetFileFromBelmeVia();
                     int iAttempts = 0;
                     int maxAttempts = 3;
-                    Result = TypeLogData.OK;
+                    Result = TypeLogData.Information;
                     bool mustExit = false;
                     bool serverDisconnected = false;
                     while (currentDate <= dateto && !cancelDownload)
@@ -582,7 +582,7 @@ namespace pecoget
                             if (thisbuffer != "")
                             {
                                 blnResult |= ExtractDataToCsvs(thisbuffer, ref Result, ref executePostCmds, currentDate, currentDateLast);
-                                Result = TypeLogData.OK;
+                                Result = TypeLogData.Information;
                             }
                             else
                             {
@@ -665,9 +665,9 @@ namespace pecoget
                             }
                         }
                     }
-                    if (Result == TypeLogData.OK && !cancelDownload)
+                    if (Result == TypeLogData.Information && !cancelDownload)
                     {
-                        AddLog(TypeLogData.OK, Language.Messages["LOG_DOWNLOADSUCCESFUL"], (serverName == "" ? server : serverName), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
+                        AddLog(TypeLogData.Information, Language.Messages["LOG_DOWNLOADSUCCESFUL"], (serverName == "" ? server : serverName), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
                     }
                 }
                 else
@@ -773,8 +773,8 @@ namespace pecoget
                 // true here.
                 if (f.Convert())
                 {
-                    Result = TypeLogData.OK;
-                    AddLog(TypeLogData.OK, Language.Messages["LOG_SUCCESSFULCONVERSION"]);
+                    Result = TypeLogData.Information;
+                    AddLog(TypeLogData.Information, Language.Messages["LOG_SUCCESSFULCONVERSION"]);
                 }
                 else
                 {
@@ -915,7 +915,7 @@ namespace pecoget
                 if (datesSaved != null)
                 {
                     executePostCmds = true;
-                    Result = TypeLogData.OK;
+                    Result = TypeLogData.Information;
                     // OR-ed into a result that is already true, so a failed date-file write does
                     // not change the return value.
                     blnResult |= ActualizeDateFile(endDate);
@@ -1049,7 +1049,7 @@ namespace pecoget
                         blnSend = true;
                     }
                 }
-                if (arrayResults[i] == TypeLogData.OK)
+                if (arrayResults[i] == TypeLogData.Information)
                 {
                     numOk++;
                     if (mail.WhenOK)
@@ -1226,7 +1226,7 @@ namespace pecoget
                 // argument count.
                 string message = string.Format(format, data);
                 // INF entries are kept out of LogResult, so they never appear in the mail summary.
-                if (type != TypeLogData.Information) LogResult.Add(local + "." + unit + ": " + message);
+                if (type != TypeLogData.ValidationWarning) LogResult.Add(local + "." + unit + ": " + message);
                 logfile.AddLog(type, formatPeco, data);
                 WriteTrace("[" + NumDownload + "]: " + local + "." + unit + ": " + message);
                 if (EV_INFOSAVEDINLOG != null)
@@ -1664,7 +1664,7 @@ namespace pecoget
         /// </summary>
         public void AddValidateWarning(string warningStr, string local)
         {
-            AddToLog(TypeLogData.Information, warningStr, local, "-");
+            AddToLog(TypeLogData.ValidationWarning, warningStr, local, "-");
             if (warnings == null)
             {
                 warnings = new List<ValidationData>();

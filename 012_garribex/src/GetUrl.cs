@@ -13,7 +13,6 @@ namespace garribex
 		Error,
 		Warning,
 		ValidationWarning,
-		OK,
 		soft,
 	}
 	#endregion
