@@ -73,7 +73,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "LoadChildsControls", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "LoadChildsControls", ex);
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "LoadDataGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "LoadDataGroup", ex);
 			}
 		}
 				
@@ -104,7 +104,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ClearDataGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ClearDataGroup", ex);
 			}
 		}
 
@@ -154,7 +154,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "FillListBoxes", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "FillListBoxes", ex);
 			}
 
 		}
@@ -172,7 +172,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "RefreshLabels", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "RefreshLabels", ex);
 			}
 		}
 
@@ -209,7 +209,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
 			}
 		}
 
@@ -234,7 +234,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "ListBoxTooltip_SelectedIndexChanged", ex);
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "DialogEditGroup_Load", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "DialogEditGroup_Load", ex);
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
 			}
 
 			return bresult;
@@ -307,7 +307,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "SaveGroup", ex);
 			}
 			return bresult;
 		}
@@ -323,18 +323,18 @@ namespace DrabeTo
 				// name test is passed the current id, which is 0 for a new group.
 				if(this.txtGroupName.Text.Trim() == "")
 				{
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblGroupName.Text], 
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_EMPTY", this.lblGroupName.Text], 
                         Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
 				else if(mdataBusiness.ExistNameGroup(mintIdGroup, this.txtGroupName.Text))
 				{
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(
 						Languages.Language.Messages["ERR_MSGBOXTEXT_EXISTNAME", this.lblGroupName.Text], 
 						Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
 				}
                 else if (!Miscellaneous.IsAlphNumeric(txtGroupName.Text.Trim()))
                 {
-                    LogMessages.PecoMessages.MsgError.DisplayExclamation(
+                    LogMessages.MisarelMessages.MsgError.DisplayExclamation(
 						Languages.Language.Messages["ERR_MSGBOXTEXT_ALPHANUMERIC"], 
 						Languages.Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
                 }
@@ -346,7 +346,7 @@ namespace DrabeTo
 			catch(Exception ex)
 			{
 				bresult = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "VerifyGroupFields", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "VerifyGroupFields", ex);
 			}
 			return bresult;
 		}
@@ -366,7 +366,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnOK_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnOK_Click", ex);
 			}
 		}
 
@@ -379,7 +379,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnCancel_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnCancel_Click", ex);
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnAdd_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnAdd_Click", ex);
 			}
 
 		}
@@ -470,7 +470,7 @@ namespace DrabeTo
 			}
 			catch(Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError(this.Name, "btnDelete_Click", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError(this.Name, "btnDelete_Click", ex);
 			}
 		}
 		#region Código generado por el Diseñador de Windows Forms

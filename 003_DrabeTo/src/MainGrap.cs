@@ -13,7 +13,7 @@ using CustomUIControls;
 using Languages;
 using LogMessages;
 using System.Collections.Generic;
-using MsgError = LogMessages.PecoMessages.MsgError;
+using static LogMessages.MisarelMessages;
 
 namespace DrabeTo
 {

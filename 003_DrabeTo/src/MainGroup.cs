@@ -71,7 +71,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
             }
             return blnRes;
         }
@@ -99,7 +99,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadControl", e);
             }
         }
 
@@ -154,7 +154,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadChildsControls", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadChildsControls", e);
             }
         }
 
@@ -185,7 +185,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RefreshLabels", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RefreshLabels", e);
             }
         }
 
@@ -200,7 +200,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "MainGroup_VisibleChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "MainGroup_VisibleChanged", ex);
             }
         } 
         
@@ -217,7 +217,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsFldsCBox", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsFldsCBox", ex);
             }
         }
         
@@ -233,7 +233,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", ex);
             }
         }
         
@@ -254,7 +254,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GroupsCriteriaCBox", e);
             }
             return blnRes;
         }
@@ -451,7 +451,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "SearchAction", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "SearchAction", e);
             }
         }
 
@@ -463,7 +463,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnSearch_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnSearch_Click", ex);
             }
 
         }
@@ -476,7 +476,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNoFilter_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNoFilter_Click", ex);
             }
         }
 
@@ -488,7 +488,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnFilter_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnFilter_Click", ex);
             }
         }
 
@@ -506,7 +506,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtkey_TextChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtkey_TextChanged", ex);
             }
         }
 
@@ -523,7 +523,7 @@ namespace DrabeTo
                     if (mintSearchPos >= mdvSearch.Count)
                     {
 
-                        if (LogMessages.PecoMessages.MsgError.DisplayQuestion(
+                        if (LogMessages.MisarelMessages.MsgError.DisplayQuestion(
                             Language.Messages["MSGBOXTEXT_STARTSEARCH"],
                             Language.Messages["MSGBOXTITLE_SEARCH"]) == DialogResult.Yes)
                         {
@@ -544,7 +544,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNext_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNext_Click", ex);
             }
         }
 
@@ -586,7 +586,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "CurrentCellChangedGroups", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "CurrentCellChangedGroups", e);
             }
         }
         private void ClearGroupTabFields()
@@ -601,7 +601,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "ClearGroupTabFields", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "ClearGroupTabFields", e);
             }
         }
         private bool GetGroupsFromDB()
@@ -630,7 +630,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "GetGroupsFromDB", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "GetGroupsFromDB", e);
             }
             return blnRes;
         }
@@ -652,7 +652,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RefreshDisplayGroup", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RefreshDisplayGroup", e);
             }
         }
         
@@ -670,7 +670,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_CurrentCellChanged", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_CurrentCellChanged", ex);
             }
         }
 
@@ -742,7 +742,7 @@ namespace DrabeTo
             catch (Exception e)
             {
                 blnRes = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "LoadDialogEdit", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "LoadDialogEdit", e);
             }
             return blnRes;
         }
@@ -755,7 +755,7 @@ namespace DrabeTo
             }
             catch (Exception e)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "RemoveGroup", e);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "RemoveGroup", e);
             }
         }
 
@@ -775,7 +775,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnPrint_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnPrint_Click", ex);
             }
         }
 
@@ -812,7 +812,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnExport_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnExport_Click", ex);
             }
         }
 
@@ -888,7 +888,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnNew_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnNew_Click", ex);
             }
         }
 
@@ -900,7 +900,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnEdit_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnEdit_Click", ex);
             }
         }
 
@@ -912,7 +912,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_DoubleClick", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "dgGroups_DoubleClick", ex);
             }
 
         }
@@ -930,7 +930,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "EditGroup", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "EditGroup", ex);
             }
         }
 
@@ -938,7 +938,7 @@ namespace DrabeTo
         {
             try
             {
-                if (dgGroups.SelectedRows.Count > 0 && LogMessages.PecoMessages.MsgError.DisplayQuestion(Language.Messages["MSGBOXTEXT_DELETE"], Language.Messages["LBL_GROUP"]) == DialogResult.Yes)
+                if (dgGroups.SelectedRows.Count > 0 && LogMessages.MisarelMessages.MsgError.DisplayQuestion(Language.Messages["MSGBOXTEXT_DELETE"], Language.Messages["LBL_GROUP"]) == DialogResult.Yes)
                 {
                     int intIdGroup = Convert.ToInt32(dgGroups.SelectedRows[0].Cells[0].Value);
                    
@@ -970,7 +970,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "btnDelete_Click", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "btnDelete_Click", ex);
             }
         }
 
@@ -984,7 +984,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Enter", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Enter", ex);
             }
         }
 
@@ -1002,7 +1002,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                LogMessages.PecoMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Leave", ex);
+                LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGroup", "txtGroupComments_Leave", ex);
             }
         }
 

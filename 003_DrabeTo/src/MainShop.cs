@@ -14,7 +14,7 @@ namespace DrabeTo
 	using LogMessages;
 
 	using Language = Languages.Language;
-	using MsgError = LogMessages.PecoMessages.MsgError;
+	using static LogMessages.MisarelMessages;
 	using General = Configurations.General;
 	using eDownloadItemType = Configurations.eDownloadItemType;
 
