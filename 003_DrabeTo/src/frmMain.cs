@@ -291,8 +291,8 @@ namespace DrabeTo
                     else
                     {
                         this.pnlConfigMenu.Visible = true;
-                        pnlMainMenu.Tag = 3;
-                        this.MainMenuMouseMove(3);
+                        pnlMainMenu.Tag = 4;
+                        this.MainMenuMouseMove(4);
                         this.MainButtonClick(MainDisplay.Config, true);
                     }
 
