@@ -57,10 +57,11 @@ namespace DrabeTo
             {
                 chkZeroAdvise[i] = new CheckBox();
                 chkZeroAdvise[i].Text = Language.Messages[days[i]];
-                chkZeroAdvise[i].Width = 40;
+                chkZeroAdvise[i].Width = 36;
+                chkZeroAdvise[i].Margin = new Padding(0);
                 pnlDays.Controls.Add(chkZeroAdvise[i]);
             }
-            AddRow(gbx, "LBL_ZERO_ADVISE", pnlDays, 290);
+            AddRow(gbx, "LBL_ZERO_ADVISE", pnlDays, 252);
 
             gbx = AddGroup("LBL_MAIL", 480, 10, 350);
             AddRow(gbx, "LBL_SERVER", txtServer, 200);
@@ -70,8 +71,8 @@ namespace DrabeTo
             txtPassword.UseSystemPasswordChar = true;
             AddRow(gbx, "LBL_PASSWORD", txtPassword, 200);
             AddRow(gbx, "LBL_MAIL_SSL", chkSSL, 400);
-            AddRow(gbx, "LBL_MAIL_FROM", txtFrom, 280);
-            AddRow(gbx, "LBL_MAIL_TO", txtTo, 280);
+            AddRow(gbx, "LBL_MAIL_FROM", txtFrom, 250);
+            AddRow(gbx, "LBL_MAIL_TO", txtTo, 250);
             AddRow(gbx, "LBL_MAIL_WHENERROR", chkWhenError, 400);
             AddRow(gbx, "LBL_MAIL_WHENOK", chkWhenOK, 400);
             AddRow(gbx, "LBL_MAIL_DETAILS", chkDetails, 400);
@@ -117,16 +118,16 @@ namespace DrabeTo
             {
                 Label lbl = new Label();
                 lbl.Text = Language.Messages[key];
-                lbl.SetBounds(10, y + 3, 145, 20);
+                lbl.SetBounds(10, y + 3, 190, 20);
                 gbx.Controls.Add(lbl);
-                control.SetBounds(160, y, width, 22);
+                control.SetBounds(200, y, width, 22);
             }
             gbx.Controls.Add(control);
         }
 
         private void AddPath(GroupBox gbx, string key, TextBox txt)
         {
-            AddRow(gbx, key, txt, 260);
+            AddRow(gbx, key, txt, 220);
             Button btn = new Button();
             btn.Text = "...";
             btn.Tag = txt;
