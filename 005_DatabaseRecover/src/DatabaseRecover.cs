@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -52,10 +52,10 @@ namespace DatabaseRecover
 			FillPaths(mConfg);
 			
 			// Success only means the file opens with this provider; no table is read.
-			string stringConnection = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+mConfg.DatabaseFile;
+			string stringConnection = "Data Source="+mConfg.DatabaseFile+";FailIfMissing=True";
 			try
 			{
-				using (OleDbConnection connection = new OleDbConnection(stringConnection))
+				using (SqliteConnection connection = new SqliteConnection(stringConnection))
 				{
 					connection.Open();
 				}
@@ -409,22 +409,20 @@ namespace DatabaseRecover
 
 		#region Database support
 		/// <summary>
-		/// Creates the COM object from its CLSID and calls CompactDatabase late-bound. It is
-		/// released at once rather than being left to the finalizer.
+		/// Creates the compaction engine (the JRO.JetEngine stand-in) and calls CompactDatabase
+		/// late-bound.
 		/// </summary>
 		void CompactDatabase(string sourceConnection, string targetConnection)
 		{
 			SetResultText("", false);
 			
-			Guid CLSIDJet = new Guid("DE88C160-FF2C-11D1-BB6F-00C04FAE22DA");
-			Type CatalogType = Type.GetTypeFromCLSID(CLSIDJet);
+			Type CatalogType = typeof(JRO.JetEngine);
 			object Catalog = Activator.CreateInstance(CatalogType);
 			
 			sourceConnection = GetConnectionString(sourceConnection);
 			targetConnection = GetConnectionString(targetConnection);
 			
 			CatalogType.InvokeMember("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, Catalog, new object[2] { sourceConnection, targetConnection });
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(Catalog);
 			Catalog = null;
 		}
 		

@@ -231,6 +231,9 @@ namespace DatabaseRecover
                     }
                 }
             }
+            // The post-command scripts are started as programs, which they can be only when executable.
+            if (fileName.EndsWith(".bat"))
+                Mono.Unix.Native.Syscall.chmod(fileName, (Mono.Unix.Native.FilePermissions)Convert.ToUInt32("755", 8));
         }
 
 
