@@ -140,7 +140,7 @@ namespace DatabaseRecover
 					permissionsProcess.Arguments += " -recursive yes";
 			}
 			
-			permissionsProcess.FileName = "DaldeNia.exe";
+			permissionsProcess.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DaldeNia.exe");
 			using (Process proc = Process.Start(permissionsProcess))
 			{
 				proc.WaitForExit();
