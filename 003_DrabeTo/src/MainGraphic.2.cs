@@ -6,7 +6,7 @@ using System.Collections;
 
 using Dundas.Charting.WinControl;
 using GarriBex;
-using LogMessages.PecoMessages;
+using LogMessages;
 using Configurations;
 using Cluster;
 using DB;
@@ -193,7 +193,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				blnReturn = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "ViewChart", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ViewChart", ex);
 			}
 
 			return blnReturn;
@@ -366,7 +366,7 @@ namespace DrabeTo
 			}
 			catch (Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastClustering", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "LoadLastClustering", ex);
 			}
 		}
 
@@ -412,7 +412,7 @@ namespace DrabeTo
 					Miscellaneous.FormatSeriesTitles(TypeOfChart.Clustering, 0,
 						cnfg.LastClustering.HFrom, cnfg.LastClustering.HTo,
 						aViewInterval.dtFrom1, aViewInterval.dtTo1, aViewInterval.dtFrom1, aViewInterval.dtTo1,
-						strPremises1, "", strVariable1, "", out strTitle1, out strTitle2, TypePieChartInterval.Day);
+						strPremises1, "", strVariable1, "", out strTitle1, out strTitle2, TypePieChartInterval.Days);
 
 					// The requested level is read before VChartApply, because drawing the chart
 					// can reset the control. PosActualLevel then steps back to this value.
@@ -425,7 +425,7 @@ namespace DrabeTo
 						cnfg.LastClustering.HFrom, cnfg.LastClustering.HTo,
 						arrlCounters1,
 						arrlCounters1,
-						strTitle1, strTitle1, 0, "", TypeOfChart.Clustering, TypePieChartInterval.Day, false);
+						strTitle1, strTitle1, 0, "", TypeOfChart.Clustering, TypePieChartInterval.Days, false);
 					PosActualLevel(nudClusterLevelValue);
 
 					blnReturn = true;
@@ -438,7 +438,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				blnReturn = false;
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "ViewClustering", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ViewClustering", ex);
 			}
 
 			return blnReturn;
@@ -473,7 +473,7 @@ namespace DrabeTo
 			}
 			catch (Exception ex)
 			{
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "PosActualLevel", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "PosActualLevel", ex);
 			}
 		}
 
@@ -515,7 +515,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				strReturn = "";
-				LogMessages.PecoMessages.MsgError.UnexpectedError("MainGraphic", "GetDayOfWeek", ex);
+				LogMessages.MisarelMessages.MsgError.UnexpectedError("MainGraphic", "GetDayOfWeek", ex);
 			}
 
 			return strReturn;

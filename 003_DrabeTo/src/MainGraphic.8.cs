@@ -84,7 +84,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "ExportToFile", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ExportToFile", ex);
             }
 
         }
@@ -315,7 +315,7 @@ namespace DrabeTo
                         general.Load();
                         switch (general.LastChart.PieChartInterval)
                         {
-                            case TypePieChartInterval.BarDays:
+                            case TypePieChartInterval.Days:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_AXISXDAYS"] + ")");
                                 // LineIntervalBoth exports two date/value column pairs, one for
                                 // each compared interval. LineIntervalIndividual exports a second
@@ -345,7 +345,7 @@ namespace DrabeTo
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + variable;
                                 break;
-                            case TypePieChartInterval.BarHours:
+                            case TypePieChartInterval.Hours:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_AXISXHOURS"] + ")");
                                 if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
@@ -366,7 +366,7 @@ namespace DrabeTo
                         {
                             switch (general.LastChart.PieChartInterval)
                             {
-                                case TypePieChartInterval.BarDays:
+                                case TypePieChartInterval.Days:
                                     if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
@@ -395,7 +395,7 @@ namespace DrabeTo
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
                                     break;
-                                case TypePieChartInterval.BarHours:
+                                case TypePieChartInterval.Hours:
                                     if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
                                     {
                                         // Row n is n - 1 hours after the start. The hour goes in
@@ -426,7 +426,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToFile_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToFile_Click", ex);
             }
 
            
@@ -447,7 +447,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToImage_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItExportToImage_Click", ex);
             }
         }
 
@@ -516,7 +516,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "ExportToImage", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ExportToImage", ex);
             }
         }
 
@@ -559,7 +559,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItCopy_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItCopy_Click", ex);
             }
         }
 
@@ -596,7 +596,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPreview_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPreview_Click", ex);
             }
         }
 
@@ -612,7 +612,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItSetupConfig_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItSetupConfig_Click", ex);
             }
         }
 
@@ -644,7 +644,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPrint_Click", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "mnuItPrint_Click", ex);
             }
         }
         #endregion
@@ -659,7 +659,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "printDocumentClust_PrintPage", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "printDocumentClust_PrintPage", ex);
             }
            
         }
@@ -723,7 +723,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "CaptureScreen", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "CaptureScreen", ex);
             }
         }
 
@@ -966,7 +966,7 @@ namespace DrabeTo
             }
             catch (Exception ex)
             {
-                PecoMessages.MsgError.UnexpectedError("MainGraphic", "FillGraph", ex);
+                MisarelMessages.MsgError.UnexpectedError("MainGraphic", "FillGraph", ex);
             }
         }
         #endregion

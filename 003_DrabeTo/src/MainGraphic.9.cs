@@ -72,7 +72,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 blnRet = false;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "RestauraCalendario",
                     e
@@ -164,7 +164,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "MarcaSerie",
                     e
@@ -211,7 +211,7 @@ namespace DrabeTo {
 
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "DeleteSerie",
                     e
@@ -263,7 +263,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 ret = c;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "BrightnessColor",
                     e
@@ -305,7 +305,7 @@ namespace DrabeTo {
             }
             catch (Exception e) {
                 iRet = -1;
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "BuscaFecha",
                     e
@@ -335,7 +335,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "ChangeClusterLevel",
                     e
@@ -354,7 +354,7 @@ namespace DrabeTo {
                 yearSelected = ((ZensaNor.Calendar)sender).SelectedDate.Year;
             }
             catch (Exception e) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "calendar_ClickDayEvent",
                     e
@@ -379,7 +379,7 @@ namespace DrabeTo {
                 ChangeClusterLevel(paint);
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_ValueChanged",
                     ex
@@ -397,7 +397,7 @@ namespace DrabeTo {
                 e.Handled = true;
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_KeyPress",
                     ex
@@ -410,7 +410,7 @@ namespace DrabeTo {
                 e.Handled = true;
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "nudClusterLevels_KeyDown",
                     ex
@@ -433,7 +433,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "mnuItCalenSelect_Click",
                     ex
@@ -454,7 +454,7 @@ namespace DrabeTo {
                 mnuItCalenDay_Click(sender, e);
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "calendar_DoubleClickDayEvent",
                     ex
@@ -489,7 +489,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "mnuItCalenDay_Click",
                     ex
@@ -503,7 +503,7 @@ namespace DrabeTo {
                 RemoveSelectDay();
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItRemoveSelection_Click",
                    ex
@@ -531,7 +531,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "RemoveSelectGroup",
                    ex
@@ -547,7 +547,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "RemoveSelectGroup",
                    ex
@@ -624,7 +624,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenDelDay_Click",
                    ex
@@ -691,7 +691,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenAddDay_Click",
                    ex
@@ -743,7 +743,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenDelCluster_Click",
                    ex
@@ -756,7 +756,7 @@ namespace DrabeTo {
                 CalendarRestore();
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                    "MainGraphic",
                    "mnuItCalenRestore_Click",
                    ex
@@ -804,7 +804,7 @@ namespace DrabeTo {
                 }
             }
             catch (Exception ex) {
-                LogMessages.PecoMessages.MsgError.UnexpectedError(
+                LogMessages.MisarelMessages.MsgError.UnexpectedError(
                     "MainGraphic",
                     "CalendarRestore",
                     ex
@@ -917,19 +917,19 @@ namespace DrabeTo {
                     // Example: Day with N=7 from the 1st ends on the 7th; Week with N=2 ends 13
                     // days after the start; Month with N=3 from 1 January ends on 31 March.
                     switch (gc.LastChart.PieChartInterval) {
-                        case Configurations.TypePieChartInterval.Day:
+                        case Configurations.TypePieChartInterval.Days:
                             endGraph1 = gc.LastChart.StartDate1.AddDays(gc.LastChart.NumDuration - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddDays(gc.LastChart.NumDuration - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Week:
+                        case Configurations.TypePieChartInterval.Weeks:
                             endGraph1 = gc.LastChart.StartDate1.AddDays(gc.LastChart.NumDuration * 7 - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddDays(gc.LastChart.NumDuration * 7 - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Hour:
+                        case Configurations.TypePieChartInterval.Hours:
                             endGraph1 = gc.LastChart.StartDate1.AddHours(gc.LastChart.NumDuration - 1);
                             endGraph2 = gc.LastChart.StartDate2.AddHours(gc.LastChart.NumDuration - 1);
                             break;
-                        case Configurations.TypePieChartInterval.Month:
+                        case Configurations.TypePieChartInterval.Months:
                             endGraph1 = gc.LastChart.StartDate1.AddMonths(gc.LastChart.NumDuration);
                             endGraph1 = endGraph1.AddDays(-1);
                             endGraph2 = gc.LastChart.StartDate2.AddMonths(gc.LastChart.NumDuration);
@@ -945,7 +945,7 @@ namespace DrabeTo {
                         // they stay aligned to months. The month difference wraps across the year.
                         // Example: a start in November with today in February gives 2 + 12 - 11 =
                         // 3 months.
-                        if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Month &&
+                        if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Months &&
                             gc.LastChart.StartDate1.Day == 1) {
                                 int nextMonth = (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
                                 if (nextMonth < 0) {
@@ -955,7 +955,7 @@ namespace DrabeTo {
                                 gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddMonths(nextMonth);
                                 gc.LastChart.StartDate2 = gc.LastChart.StartDate2.AddMonths(nextMonth);
                         }
-                        else if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Hour) {
+                        else if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Hours) {
                             // Hourly ranges move one extra day. Each range moves by its own gap,
                             // and by at least one day.
                             gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddDays(Math.Max(1, sp.TotalDays + 1));
@@ -1016,7 +1016,7 @@ namespace DrabeTo {
         /// uses the interval last saved in the general settings.
         /// </summary>
         private Configurations.TypePieChartInterval GetSelectedInterval() {
-            Configurations.TypePieChartInterval interval = Configurations.TypePieChartInterval.Hour;
+            Configurations.TypePieChartInterval interval = Configurations.TypePieChartInterval.Hours;
 
             if (cmbDetailLevel.Visible && cmbDetailLevel.SelectedItem != null) {
                 interval = ((DetailLevelItems)cmbDetailLevel.SelectedItem).Interval;
