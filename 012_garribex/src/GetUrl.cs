@@ -13,6 +13,7 @@ namespace garribex
 		Error,
 		Warning,
 		ValidationWarning,
+		soft,
 	}
 	#endregion
 	
