@@ -535,7 +535,7 @@ namespace DrabeTo
 				{
 					int idU = Convert.ToInt32(arrayUnits[i]["IdEquipo"]);
 					string userNAme = arrayUnits[i]["Usuario"].ToString();
-					string password = Miscellaneous.DecodePassword(arrayUnits[i]["Password"].ToString(), "PASSWORD_KEY_PLACEHOLDER");
+					string password = Miscellaneous.DecodePassword(arrayUnits[i]["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 					string ipU = mdataBusiness.GetUnitIpDefault(idU);
 					CheckCounters cc = new CheckCounters();
 					cc.DataBusiness = mdataBusiness;
@@ -1070,7 +1070,7 @@ namespace DrabeTo
 						{
 							DataRow drwU = mdataBusiness.GetUnit(intIdUnit);
 							string userNAme = drwU["Usuario"].ToString();
-							string password = Miscellaneous.DecodePassword(drwU["Password"].ToString(), "PASSWORD_KEY_PLACEHOLDER");
+							string password = Miscellaneous.DecodePassword(drwU["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 							string ipU = mdataBusiness.GetUnitIpDefault(intIdUnit);
 							CheckCounters cc = new CheckCounters();
 							cc.DataBusiness = mdataBusiness;

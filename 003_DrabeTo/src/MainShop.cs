@@ -2806,7 +2806,7 @@ namespace DrabeTo
                         if (result != DialogResult.Cancel)
                         {
                             // Units receive the encoded form of the password.
-                            pwd = Miscellaneous.EncodePassword(pwd, "cymenix");
+                            pwd = Miscellaneous.EncodePassword(pwd, "PASSWORD_ENCODING_KEY");
 
                             List<Local> locals = new List<Local>();
                             // This holds the list separator of the current culture, for example

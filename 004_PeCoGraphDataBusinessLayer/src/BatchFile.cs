@@ -402,7 +402,7 @@ namespace PeCoGraphDataBusinessLayer
                             if (!Convert.ToBoolean(row["Externo"]))
                             {
                                 // In shop mode every unit gets the name of the scheduled shop.
-                                UnitData ud = new UnitData(LogMessages.Miscellaneous.DecodePassword(row["Password"].ToString(), "DECODE_KEY_PLACEHOLDER"), row["Usuario"].ToString(), mdataBusiness.GetUnitIpDefault(Convert.ToInt32(row["IdEquipo"])), row["Nombre"].ToString(), mdataBusiness.GetShopName(idDownload), Convert.ToInt32(row["IdEquipo"]));
+                                UnitData ud = new UnitData(LogMessages.Miscellaneous.DecodePassword(row["Password"].ToString(), "PASSWORD_ENCODING_KEY"), row["Usuario"].ToString(), mdataBusiness.GetUnitIpDefault(Convert.ToInt32(row["IdEquipo"])), row["Nombre"].ToString(), mdataBusiness.GetShopName(idDownload), Convert.ToInt32(row["IdEquipo"]));
                                 unitDataList.Add(ud);
                             }
                         }
@@ -423,7 +423,7 @@ namespace PeCoGraphDataBusinessLayer
                             {
                                 // In group mode each row's own IdTienda decides its shop name, so
                                 // one file can span several shops.
-                                UnitData ud = new UnitData(LogMessages.Miscellaneous.DecodePassword(row["Password"].ToString(), "DECODE_KEY_PLACEHOLDER"), row["Usuario"].ToString(), mdataBusiness.GetUnitIpDefault(Convert.ToInt32(row["IdEquipo"])), row["Nombre"].ToString(), mdataBusiness.GetShopName(Convert.ToInt32(row["IdTienda"])), Convert.ToInt32(row["IdEquipo"]));
+                                UnitData ud = new UnitData(LogMessages.Miscellaneous.DecodePassword(row["Password"].ToString(), "PASSWORD_ENCODING_KEY"), row["Usuario"].ToString(), mdataBusiness.GetUnitIpDefault(Convert.ToInt32(row["IdEquipo"])), row["Nombre"].ToString(), mdataBusiness.GetShopName(Convert.ToInt32(row["IdTienda"])), Convert.ToInt32(row["IdEquipo"]));
                                 unitDataList.Add(ud);
                             }
                         }

@@ -587,7 +587,7 @@ namespace PecoGraphService
                                     // Create unit data.
                                     PecoDownloadData unitData = new PecoDownloadData(sUnitIPs,
                                         mUnit["Usuario"].ToString(),
-                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_DECODE_KEY"),
+                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_ENCODING_KEY"),
                                         sShopName,
                                         sUnitName,
                                         mUnit["IdEquipo"].ToString(),
@@ -650,7 +650,7 @@ namespace PecoGraphService
                                     // Create unit data.
                                     PecoDownloadData unitData = new PecoDownloadData(sUnitIPs,
                                         mUnit["Usuario"].ToString(),
-                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_DECODE_KEY"),
+                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_ENCODING_KEY"),
                                         sShopName,
                                         sUnitName,
                                         mUnit["IdEquipo"].ToString(),
