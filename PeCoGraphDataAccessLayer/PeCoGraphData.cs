@@ -121,17 +121,17 @@ namespace PeCoGraphDataAccessLayer
 			Save(ds, DataRowState.Modified, strTable);
 		}
 
-		/// <summary>Writes only the comments of the stored shops changed in the DataSet.</summary>
-		public void UpdateCommentsShop(PeCoGraphDataSet ds)
-		{
-			foreach (DataRow row in ds.Tiendas.Select("IdTienda > 0", null, DataViewRowState.ModifiedCurrent))
-				Execute("UPDATE Tiendas SET Comentarios = @p0 WHERE IdTienda = @p1", row["Comentarios"], row["IdTienda"]);
-		}
+		/// <summary>Writes the comments of the stored shops changed in the DataSet, which are then saved.</summary>
+		public void UpdateCommentsShop(PeCoGraphDataSet ds) { UpdateComments(ds.Tiendas, "Comentarios", "IdTienda"); }
+		public void UpdateCommentsGroup(PeCoGraphDataSet ds) { UpdateComments(ds.Grupos, "Descripcion", "IdGrupo"); }
 
-		public void UpdateCommentsGroup(PeCoGraphDataSet ds)
+		private void UpdateComments(DataTable t, string strColumn, string strKey)
 		{
-			foreach (DataRow row in ds.Grupos.Select("IdGrupo > 0", null, DataViewRowState.ModifiedCurrent))
-				Execute("UPDATE Grupos SET Descripcion = @p0 WHERE IdGrupo = @p1", row["Descripcion"], row["IdGrupo"]);
+			foreach (DataRow row in t.Select(strKey + " > 0", null, DataViewRowState.ModifiedCurrent))
+			{
+				Execute("UPDATE " + t.TableName + " SET " + strColumn + " = @p0 WHERE " + strKey + " = @p1", row[strColumn], row[strKey]);
+				row.AcceptChanges();
+			}
 		}
 		#endregion
 	}
