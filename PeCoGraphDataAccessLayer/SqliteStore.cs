@@ -138,6 +138,7 @@ namespace PeCoGraphDataAccessLayer
 			if (state == DataRowState.Deleted)
 				Array.Reverse(tables = (string[])tables.Clone());
 			DataViewRowState view = state == DataRowState.Deleted ? DataViewRowState.Deleted : state == DataRowState.Added ? DataViewRowState.Added : DataViewRowState.ModifiedCurrent;
+			List<DataRow> written = new List<DataRow>();
 			tr = cn.BeginTransaction();
 			try
 			{
@@ -149,10 +150,11 @@ namespace PeCoGraphDataAccessLayer
 						if (state == DataRowState.Added && HasUnsavedParent(t, row))
 							continue;
 						Write(t, row, state);
-						row.AcceptChanges();
+						written.Add(row);
 					}
 				}
 				tr.Commit();
+				written.ForEach(row => row.AcceptChanges());
 			}
 			finally
 			{
