@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Configurations;
+using DrabeTo;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The desktop program's start (frmMain) on settings of the test's own, the dialogs it opens answered.</summary>
+    public class DesktopStartTests
+    {
+        static General Settings(string language)
+        {
+            string dir = TestFolder.Make();
+            Directory.CreateDirectory(Path.Combine(dir, "CountFiles"));
+            return new General { DatabaseFile = Path.Combine(dir, "countergraph.mdb"), FilesDirectory = Path.Combine(dir, "CountFiles"), Language = language };
+        }
+
+        /// <summary>Starts the main window; each dialog of the program that the start opens is noted and handed to
+        /// answer, a message box is closed.</summary>
+        static frmMain Start(General settings, Action<Form> answer, out string asked)
+        {
+            if (settings != null) settings.Save();
+            Languages.Language.Messages = null;
+            string dialogs = "";
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal && f.GetType().Assembly != typeof(frmMain).Assembly) { f.Close(); break; }
+                    else if (f.Modal) { dialogs += f.GetType().Name + " "; answer(f); break; }
+            };
+            timer.Start();
+            frmMain main = new frmMain();
+            timer.Dispose();
+            asked = dialogs;
+            return main;
+        }
+
+        static void Close(frmMain main)
+        {
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--) Application.OpenForms[i].Dispose();
+            main.Dispose();
+        }
+
+        [Fact]
+        public void AFirstStartInstallsTheSettingsAsksTheLanguageAndWithNoShopShowsTheShopsPage()
+        {
+            using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("countergraph.mdb"))
+            {
+                string asked;
+                frmMain main = Start(null, f =>
+                {
+                    ((ListBox)f.Controls[0]).SelectedIndex = 1;
+                    ((Button)f.Controls[1]).PerformClick();
+                }, out asked);
+                General saved = new General();
+                Assert.True(saved.Load());
+                Assert.Equal(new object[] { "LanguageSelect ", "es", false, DockStyle.Fill, DockStyle.None },
+                    new object[] { asked, saved.Language, main.IsDisposed, main.mucMainShop.Dock, main.mucMainGraphic.Dock });
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ASavedLanguageIsUsedWithoutAsking()
+        {
+            using (new DataFileGuard(General.FileName))
+            {
+                string asked;
+                frmMain main = Start(Settings("it"), f => f.Close(), out asked);
+                General saved = new General();
+                saved.Load();
+                Assert.Equal(new object[] { "", "it", false }, new object[] { asked, saved.Language, main.IsDisposed });
+                Close(main);
+            }
+        }
+    }
+}
