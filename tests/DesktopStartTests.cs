@@ -77,5 +77,25 @@ namespace Tests
                 Close(main);
             }
         }
+
+        [Fact]
+        public void TheOptionsPageSavesANewLanguageForTheNextStartAndKeepsTheOtherSettings()
+        {
+            using (new DataFileGuard(General.FileName))
+            {
+                General settings = Settings("en");
+                settings.Mail.To = "a@b";
+                settings.Save();
+                MainOptions page = new MainOptions();
+                page.LoadControl();
+                foreach (Control c in page.Controls[0].Controls)
+                    if (c is ComboBox) ((ComboBox)c).SelectedIndex = 1;
+                Assert.True(page.SaveControl());
+                General saved = new General();
+                saved.Load();
+                Assert.Equal(new object[] { "es", true, settings.FilesDirectory, "a@b" },
+                    new object[] { saved.Language, saved.ChangeLanguage, saved.FilesDirectory, saved.Mail.To });
+            }
+        }
     }
 }
