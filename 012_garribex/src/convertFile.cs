@@ -241,6 +241,7 @@ namespace garribex
                     }
                     catch (Exception e) { if (logverbose) AddLog(TypeLogData.Error, Languages.Language.Messages["LOG_EXCEPTIONCLOSINGFILE"], filename, e.Message); }
                 }
+                convert = true;
             }
             else
             {
