@@ -35,7 +35,7 @@ namespace garribex
                 {
                     stringArgs = args.Trim();
                 }
-                Regex r = new Regex(@"/(?<key>\w+):(?<val>[^/]+)");
+                Regex r = new Regex(@"/(?<key>\w+):(?<val>.+?)(?=\s+/\w+:|$)");
                 for (Match m = r.Match(stringArgs); m.Success; m = m.NextMatch())
                 {
                     if (m.Groups.Count == 3)
