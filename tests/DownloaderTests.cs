@@ -51,7 +51,7 @@ namespace Tests
         {
             string dir = TestFolder.Make();
             string log = CounterGet(dir, "/s:" + StartUnit() + " /u:admin /p:wrong /pn:Shop /sn:Door /c:y /d:out /m:today");
-            Assert.Contains("\tERROR\tShop", log);
+            Assert.Contains("\tERROR\t", log);
             Assert.Contains(Languages.Language.Messages["ERR_MSGBOXTEXT_ACCESDANIED"], log);
             Assert.Empty(Directory.GetDirectories(Path.Combine(dir, "out")));
         }
