@@ -13,7 +13,7 @@ namespace Tests
 {
     public class DataBusinessTests
     {
-        static string NewFile()
+        internal static string NewFile()
         {
             MisarelMessages.MsgError.DisplayMsgbox = false;
             // The model as 005 installs it, where ConnectDB looks for it.
@@ -24,7 +24,7 @@ namespace Tests
         }
 
         /// <summary>Connects as the programs do, closing the message box shown when the file is made from the model.</summary>
-        static PeCoGraphDataBusiness Connect(string file)
+        internal static PeCoGraphDataBusiness Connect(string file)
         {
             var db = new PeCoGraphDataBusiness();
             var timer = new Timer { Interval = 200 };

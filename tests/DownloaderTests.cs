@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -7,6 +8,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Configurations;
+using LogMessages;
+using PeCoGraphDataBusinessLayer;
 using PecoDataDownloader;
 using Xunit;
 
@@ -78,6 +82,51 @@ namespace Tests
             Assert.True(finished.WaitOne(60000));
             Assert.Equal(new[] { "1", "2" }, downloader.DatesSaved[DateTime.Today.AddDays(-1)].Keys.OrderBy(k => k));
             Assert.Equal(100, downloader.DownloadProgress);
+        }
+        [Fact]
+        public void ADayOverAVariablesMaximumIsWarned()
+        {
+            string dir = TestFolder.Make();
+            var db = DataBusinessTests.Connect(DataBusinessTests.NewFile());
+            int shop = db.AddShop("Shop", "", "", "", "", "", "", "");
+            int unit = db.AddUnit(shop, "Door", "admin", "", false, "", "");
+            db.AddCountersNum(unit, 1, false);
+            int variable = db.AddVariable(shop, "Visitors", 1, 100, 0, false, false, false, false, false, false, false, -1, -1);
+            foreach (DataRow counter in db.GetCountersUnit(unit))
+                db.AddCounterVariable(variable, (int)counter["IdContador"]);
+            db.UpdateDataBaseShop();
+            shop = (int)db.GetShop("Shop")["IdTienda"];
+            unit = (int)db.GetUnitsShop(shop)[0]["IdEquipo"];
+            Directory.CreateDirectory(Path.Combine(dir, "Shop", "Door", "2024"));
+            File.WriteAllLines(Path.Combine(dir, "Shop", "Door", "2024", "Door20240215.csv"), new[] { "Hour,c1In,c1Out,c1WorkTime", "10,90,30,60" });
+            var datesSaved = new Dictionary<DateTime, Dictionary<string, string>> { { new DateTime(2024, 2, 15), new Dictionary<string, string> { { unit.ToString(), "" } } } };
+            using (var downloader = new PecoDataDownloaderObject("", Path.Combine(dir, "log"), new List<PecoDownloadData>(), null))
+                CommonValidateData2.ValidateData(datesSaved, downloader, new General { FilesDirectory = dir }, db, shop, false);
+            string log = File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "log"))[0]);
+            Assert.Contains("\tWARNING\t\tShop\t-\tVariable Visitors:", log);
+            Assert.Contains("(120) is over the maximum 100", log);
+        }
+
+        // 016's round: the batch file that 004 BatchFile writes for a shop, run by TaskCounterGet through cg_counterget.
+        [Fact]
+        public void TaskCounterGetRunsARoundOnTheBatchFileOfAShop()
+        {
+            string[] server = StartUnit().Split(':');
+            var db = DataBusinessTests.Connect(DataBusinessTests.NewFile());
+            string name = "Round" + Guid.NewGuid().ToString("N");
+            int shop = db.AddShop(name, "", "", "", "", "", "", "");
+            foreach (string u in new[] { "A", "B" })
+                db.AddIPAddress(db.AddUnit(shop, u, "admin", Miscellaneous.EncodePassword("secret", "PASSWORD_ENCODING_KEY"), false, "", ""), server[0], server[1], true);
+            var batch = new BatchFile { DataBusiness = db };
+            batch.Create("counterget_at.pgt", true, shop.ToString(), false);
+            batch.CreateTask("round.pgt");
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaskCounterGet.exe");
+            Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(Miscellaneous.DataPath(), "round.pgt") + "\"") { UseShellExecute = false }).WaitForExit();
+            var config = new General();
+            config.Load();
+            foreach (string u in new[] { "A", "B" })
+                Assert.True(File.Exists(Path.Combine(config.FilesDirectory, name, u, "date.pgh")));
+            Directory.Delete(Path.Combine(config.FilesDirectory, name), true);
         }
     }
 }

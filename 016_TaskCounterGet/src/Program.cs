@@ -113,7 +113,7 @@ namespace TaskCounterGet
 				DirName=Path.Combine(pathcomon,"counterget_at.pgt");
 				DateTime timecompare=DateTime.Now;
 				System.Diagnostics.ProcessStartInfo ProcessStartInfor=new ProcessStartInfo();
-				ProcessStartInfor.FileName=pathProrramPath+"\\cg_counterget.exe";
+				ProcessStartInfor.FileName=Path.Combine(pathProrramPath,"cg_counterget.exe");
 				ProcessStartInfor.Arguments="/pcf:"+Path.Combine(pathcomon,"PostCommandsFinal.bat")+" /b:"+DirName+" /l:"+pathcomon;
 				ProcessStartInfor.CreateNoWindow=true;
 				ProcessStartInfor.WindowStyle=ProcessWindowStyle.Hidden;
