@@ -3,7 +3,7 @@
 // as GetSessionID.GetUserKey computes it), the count query (in the "peco,date,hour,in,out,worktime" form that
 // ConvertFile reads) and both logout paths.
 // Start: CountingUnit.exe <port> <user> <password> <serial> <name> <release> [<count folder>|-] [axis]
-// Counts come from the per-day count files (*yyyyMMdd.csv, as ConvertFile writes them) under the count folder,
+// Counts come from a unit's per-day count files (<count folder>/yyyy/<prefix>yyyyMMdd.csv, as ConvertFile writes them),
 // or, without one, from the date and hour by the formula printed at start. "axis" makes the login report
 // AxisPecoInstances/AxisPecoNames, which moves the client's logout to /cgi-bin/slogin/logout.py.
 using System;
@@ -115,7 +115,8 @@ namespace CountingUnit
                         sb.Append("PeCo" + p + "," + day + "," + h + "," + (d.Day * 7 + h * 3 + p) % 50 + "," + (d.Day * 5 + h * 2 + p) % 40 + ",3600\n");
                 return;
             }
-            string[] files = Directory.GetFiles(folder, "*" + day + ".csv", SearchOption.AllDirectories);
+            string year = Path.Combine(folder, d.ToString("yyyy"));
+            string[] files = Directory.Exists(year) ? Directory.GetFiles(year, "*" + day + ".csv") : new string[0];
             if (files.Length == 0)
                 return;
             string[] lines = File.ReadAllLines(files[0]);
