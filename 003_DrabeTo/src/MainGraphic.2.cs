@@ -5,16 +5,10 @@ using System.Windows.Forms;
 using System.Collections;
 
 using Dundas.Charting.WinControl;
-using GarriBex;
 using LogMessages;
 using Configurations;
-using Cluster;
-using DB;
-using ArrayTools;
-using TemplatesService;
 using PeCoGraphDataBusinessLayer;
 using Languages;
-using DownloadServicesManager;
 
 namespace DrabeTo
 {
