@@ -16,7 +16,7 @@ namespace DrabeTo
 		/// <param name="e">argumenty</param>
 		protected override void OnResize(EventArgs e)
 		{
-			if (mActualTypeGraphic == TypeOfChart.CompareChart)
+			if (mActualTypeGraphic == TypeOfChart.Clustering)
 			{
 				// 45 px stays free below the chart for the button row.
 				this.chartMain.Bounds = new Rectangle(this.pnlCalendar.Right + 6,0,this.Width - this.pnlCalendar.Right - 6,this.Height-45);			

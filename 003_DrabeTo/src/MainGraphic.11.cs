@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using CounterGraphDataBusinessLayer;
 using CustomUIControls;
 using Dundas.Charting.WinControl;
 

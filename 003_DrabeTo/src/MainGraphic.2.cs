@@ -229,8 +229,8 @@ namespace DrabeTo
 								PeCoGraphDataBusinessLayer.VariablesType intVariable =
 									(PeCoGraphDataBusinessLayer.VariablesType)row["IdTipoVariable"];
 								// Both plain counters and counters with errors can be clustered.
-								blnLast = intVariable == PeCoGraphDataBusinessLayer.VariablesType.Counter ||
-									intVariable == PeCoGraphDataBusinessLayer.VariablesType.Counter_Error;
+								blnLast = intVariable == PeCoGraphDataBusinessLayer.VariablesType.Calculated ||
+									intVariable == PeCoGraphDataBusinessLayer.VariablesType.CalculatedSumImported;
 							}
 						}
 					}

@@ -302,23 +302,23 @@ namespace DrabeTo
                     {
                         if (varType == VariablesType.Ratio)
                         {
-                            ((double[])_result[0])[i] = 0;
+                            ((double[])_result[j])[i] = 0;
                             continue;
                         }
                     }
                     if (varType == VariablesType.Ratio)
                     {
-                        ((double[])_result[0])[i] = ((dvalue1A / dvalue1B) * 100.00);
-                        double value = ((double[])_result[0])[i];
+                        ((double[])_result[j])[i] = ((dvalue1A / dvalue1B) * 100.00);
+                        double value = ((double[])_result[j])[i];
                         // Truncates toward zero rather than rounding. Example: 1 / 3 * 100 =
                         // 33.3333… becomes 33.333, and 2 / 3 * 100 = 66.666… becomes 66.666, not
                         // 66.667.
                         value = Math.Truncate(value * 1000.0) / 1000.0;
-                        ((double[])_result[0])[i] = value;
+                        ((double[])_result[j])[i] = value;
                     }
                     else
                     {
-                        ((double[])_result[0])[i] = dvalue1A - dvalue1B;
+                        ((double[])_result[j])[i] = dvalue1A - dvalue1B;
                     }
                 }
             }

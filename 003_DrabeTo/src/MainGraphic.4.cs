@@ -414,7 +414,7 @@ namespace DrabeTo
 
 					// Any type other than RATIO plots the plain difference A − B, which can be
 					// negative.
-					if (varType == VariablesType.RATIO)
+					if (varType == VariablesType.Ratio)
 					{
 						// A ratio is only computed when both totals are positive. A zero or
 						// negative total plots 0 instead of dividing by zero or giving a negative
@@ -559,7 +559,7 @@ namespace DrabeTo
 						}
 					}
 
-					if (varType == VariablesType.RATIO)
+					if (varType == VariablesType.Ratio)
 					{
 						// A group with no matching shops keeps both totals at 0, so it plots 0
 						// here.

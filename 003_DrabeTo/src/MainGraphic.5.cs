@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using PeCoGraphDataBusinessLayer;
 
-using GarriBex;
 using PecoDataDownloader;
 using System.IO;
 using Languages;
@@ -335,14 +334,14 @@ namespace DrabeTo
                     // Each entry pairs a shop id (key) with that shop's counter list (value). The
                     // id must convert to an integer.
                     DictionaryEntry o = (DictionaryEntry)arrlCountersVariable1[i];
-                    DataRow drShop = this.mdataBusiness.GetShop(Convert.ToInt32(o.Key));
+                    DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(o.Key));
                     string strShopName = drShop["Nombre"].ToString();
                     series[i] = strShopName;
 
                     ArrayList arrCountersVariable2 = (ArrayList)o.Value;
                     // The variable id is looked up per shop by name, so each shop can use a
                     // different id for the same measure.
-                    int idVariable = this.mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
+                    int idVariable = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
 
                     // pgSeries1 is reused for every shop, so it is cleared and the imported index
                     // is reset to -1 before each load.
@@ -369,14 +368,14 @@ namespace DrabeTo
                     DataRow vRow = mdataBusiness.GetVariable(idVariable);
                     switch ((VariablesType)vRow["IdTipoVariable"])
                     {
-                        case VariablesType.VT_CALCULATED:
-                        case VariablesType.VT_PERCENT: // Todas las variables de tipo porcentaje son calculadas.
+                        case VariablesType.Calculated:
+                        case VariablesType.Ratio: // Todas las variables de tipo porcentaje son calculadas.
                             break;
                         default:
                             // Calculated and percent variables take the plain counter sum.
                             // Automatic-block variables, and shops with no imported series (index
                             // -1), also keep the plain sum.
-                            if ((VariablesType)vRow["IdTipoVariable"] != VariablesType.VT_AUTOMATICBLOCK && indxImported1 >= 0)
+                            if ((VariablesType)vRow["IdTipoVariable"] != VariablesType.Differential && indxImported1 >= 0)
                             {
                                 DictionaryEntry p = (DictionaryEntry)pgSeries1[indxImported1];
                                 ArrayList indexes = new ArrayList();
@@ -391,16 +390,16 @@ namespace DrabeTo
                                 {
                                     // For person variables, imported people are added to the
                                     // counted people.
-                                    case VariablesType.VT_PERSONS:
+                                    case VariablesType.CalculatedSumImported:
                                         arrValues[i] += dTotalImported_;
                                         break;
                                     // For P/T relations, the imported total is divided by the
                                     // counter total. For T/P relations the two are swapped.
-                                    case VariablesType.VT_RELATION_P_T:
+                                    case VariablesType.ImportedDivCalculated:
                                         dividendo = dTotalImported_;
                                         divisor = arrValues[i];
                                         break;
-                                    case VariablesType.VT_RELATION_T_P:
+                                    case VariablesType.CalculatedDivImported:
                                         dividendo = arrValues[i];
                                         divisor = dTotalImported_;
                                         break;
@@ -556,16 +555,16 @@ namespace DrabeTo
                     int intShopId = Convert.ToInt32(ss[0]);
                     int intVariableId = Convert.ToInt32(ss[1]);
 
-                    DataRow drShop = this.mdataBusiness.GetShop(intShopId);
-                    DataRow drVariable = this.mdataBusiness.GetVariable(intVariableId);
+                    DataRow drShop = mdataBusiness.GetShop(intShopId);
+                    DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
 
                     string strShopName = drShop["Nombre"].ToString() + "-" + drVariable["Nombre"].ToString();
                     series[i] = strShopName;
 
                     // Percent and automatic-block variables are not read from counter files here.
                     // They are built from their A and B component series instead.
-                    bool IsVariable0 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.VT_PERCENT));
-                    bool IsVariable1 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.VT_AUTOMATICBLOCK));
+                    bool IsVariable0 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio));
+                    bool IsVariable1 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential));
 
                     if (IsVariable0 || IsVariable1)
                     {
@@ -664,14 +663,14 @@ namespace DrabeTo
 
                     switch ((VariablesType)drVariable["IdTipoVariable"])
                     {
-                        case VariablesType.VT_CALCULATED:
-                        case VariablesType.VT_PERCENT: // Todas las variables de tipo porcentaje son calculadas.
+                        case VariablesType.Calculated:
+                        case VariablesType.Ratio: // Todas las variables de tipo porcentaje son calculadas.
                             break;
                         default:
                             // Same rules as the shop view: counters are summed first, and the
                             // imported series is then added or used as numerator or divisor
                             // depending on the type.
-                            if ((VariablesType)drVariable["IdTipoVariable"] != VariablesType.VT_AUTOMATICBLOCK && indxImported1 >= 0)
+                            if ((VariablesType)drVariable["IdTipoVariable"] != VariablesType.Differential && indxImported1 >= 0)
                             {
                                 DictionaryEntry p = (DictionaryEntry)pgSeries1[indxImported1];
                                 ArrayList indexes = new ArrayList();
@@ -687,14 +686,14 @@ namespace DrabeTo
                                 double dividendo = 0, divisor = 0;
                                 switch ((VariablesType)drVariable["IdTipoVariable"])
                                 {
-                                    case VariablesType.VT_PERSONS:
+                                    case VariablesType.CalculatedSumImported:
                                         arrValues[i] += totalImported;
                                         break;
-                                    case VariablesType.VT_RELATION_P_T:
+                                    case VariablesType.ImportedDivCalculated:
                                         dividendo = totalImported;
                                         divisor = arrValues[i];
                                         break;
-                                    case VariablesType.VT_RELATION_T_P:
+                                    case VariablesType.CalculatedDivImported:
                                         dividendo = arrValues[i];
                                         divisor = totalImported;
                                         break;
@@ -805,11 +804,11 @@ namespace DrabeTo
                             if (drGroup["IdGrupo"].ToString() == ss[0])
                             {
                                 int intShopId = Convert.ToInt32(ss[1]);
-                                DataRow drShop = this.mdataBusiness.GetShop(intShopId);
+                                DataRow drShop = mdataBusiness.GetShop(intShopId);
                                 string strShopName = drShop["Nombre"].ToString();
 
                                 ArrayList arrCountersVariable2 = (ArrayList)o.Value;
-                                int idVariable = this.mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
+                                int idVariable = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
 
                                 // The shared list and imported index are cleared before loading
                                 // each shop's files.
@@ -831,11 +830,11 @@ namespace DrabeTo
                                 DataRow vRow = mdataBusiness.GetVariable(idVariable);
                                 switch ((VariablesType)vRow["IdTipoVariable"])
                                 {
-                                    case VariablesType.VT_CALCULATED:
-                                    case VariablesType.VT_PERCENT: // Todas las variables de tipo porcentaje son calculadas.
+                                    case VariablesType.Calculated:
+                                    case VariablesType.Ratio: // Todas las variables de tipo porcentaje son calculadas.
                                         break;
                                     default:
-                                        if ((VariablesType)vRow["IdTipoVariable"] != VariablesType.VT_AUTOMATICBLOCK && indxImported1 >= 0)
+                                        if ((VariablesType)vRow["IdTipoVariable"] != VariablesType.Differential && indxImported1 >= 0)
                                         {
                                             DictionaryEntry p = (DictionaryEntry)pgSeries1[indxImported1];
                                             ArrayList indexes = new ArrayList();
@@ -848,14 +847,14 @@ namespace DrabeTo
                                             double dividendo = 0, divisor = 0;
                                             switch ((VariablesType)vRow["IdTipoVariable"])
                                             {
-                                                case VariablesType.VT_PERSONS:
+                                                case VariablesType.CalculatedSumImported:
                                                     totalGroup += dTotalImported_;
                                                     break;
-                                                case VariablesType.VT_RELATION_P_T:
+                                                case VariablesType.ImportedDivCalculated:
                                                     dividendo = dTotalImported_;
                                                     divisor = totalGroup;
                                                     break;
-                                                case VariablesType.VT_RELATION_T_P:
+                                                case VariablesType.CalculatedDivImported:
                                                     dividendo = totalGroup;
                                                     divisor = dTotalImported_;
                                                     break;

@@ -316,7 +316,7 @@ namespace DrabeTo
                 // unless the many-shop or many-group branch below sets them.
                 DataRow dr1 = intIdVariable1 >= 0 ? mdataBusiness.GetVariable(intIdVariable1) : null;
                 bool bRatio1 = dr1 != null && (VariablesType) dr1["IdTipoVariable"] == VariablesType.Ratio;
-                bool bAverage1 = dr1 != null && (VariablesType)dr1["IdTipoVariable"] == VariablesType.Average;
+                bool bAverage1 = dr1 != null && (VariablesType)dr1["IdTipoVariable"] == VariablesType.Differential;
 
                 // For many shops, the variable type is taken from the first selected shop's
                 // variable of that name. The code assumes every other shop uses the same type.
@@ -327,7 +327,7 @@ namespace DrabeTo
                     int intVariableId = mdataBusiness.GetIdVariableShop((int)dr3["IdTienda"], strVariableName1);
                     DataRow dr4 = mdataBusiness.GetVariable(intVariableId);
                     bRatio1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Ratio;
-                    bAverage1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Average;
+                    bAverage1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Differential;
                 }
                 else if (toc == Configurations.TypeOfChart.ManyGroups && arrlCountersVariable1 != null && arrlCountersVariable1.Count > 0)
                 {
@@ -347,7 +347,7 @@ namespace DrabeTo
                                 int intVariableId = mdataBusiness.GetIdVariableShop((int) drShop["IdTienda"], strVariableName1);
                                 DataRow dr5 = mdataBusiness.GetVariable(intVariableId);
                                 bRatio1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Ratio;
-                                bAverage1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Average;
+                                bAverage1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Differential;
                                 break;
                             }
                         }
@@ -375,7 +375,7 @@ namespace DrabeTo
                         if (bRatio1 || bAverage1)
                         {
                             Apply_C_Evaluation_Counter_Ratio_Series(strShopName1, strVariableName1, TitSerie1, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, PieChartInterval, intTotalSeries, intNumWeeks,
-                                                intNumMonths, intOffset, sCounterFolder, pecoGraphConfig, bRatio1 ? VariablesType.Ratio: VariablesType.Average);
+                                                intNumMonths, intOffset, sCounterFolder, pecoGraphConfig, bRatio1 ? VariablesType.Ratio: VariablesType.Differential);
                         }
                         else
                         {
@@ -388,7 +388,7 @@ namespace DrabeTo
                         if (bRatio1 || bAverage1)
                         {
                             Apply_C_Evaluation_DayOfWeek_Ratio_Series(strShopName1, strVariableName1, TitSerie1, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, PieChartInterval, sCounterFolder,
-                                                        bRatio1 ? VariablesType.Ratio :VariablesType.Average);
+                                                        bRatio1 ? VariablesType.Ratio :VariablesType.Differential);
 
                         }
                         else
@@ -403,7 +403,7 @@ namespace DrabeTo
                         {
                             Apply_C_Comparison_2Periods_Ratio_Series(strShopName1, strVariableName1, TitSerie1, TitSerie2, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, dtFrom2, dtTo2, PieChartInterval, intTotalSeries,
                                                                         intNumWeeks, intNumMonths, intOffset, sCounterFolder, pecoGraphConfig,
-                                                                        bRatio1 ? VariablesType.Ratio : VariablesType.Average);
+                                                                        bRatio1 ? VariablesType.Ratio : VariablesType.Differential);
                         }
                         else
                         {
@@ -420,7 +420,7 @@ namespace DrabeTo
                         {
                             Apply_C_Comparison_2Counters_Ratio_Series(strShopName1, strShopName2, strVariableName1, strVariableName2, TitSerie1, TitSerie2, intIdVariable1, intIdVariable2, dtFrom1, dtTo1, hFrom, hTo, dtFrom2, dtTo2, PieChartInterval, intTotalSeries,
                                                         intNumWeeks, intNumMonths, intOffset, sCounterFolder, pecoGraphConfig,
-                                                        bRatio1 ? VariablesType.Ratio : VariablesType.Average);
+                                                        bRatio1 ? VariablesType.Ratio : VariablesType.Differential);
                         }
                         else
                         {
@@ -436,7 +436,7 @@ namespace DrabeTo
                         {
                             Apply_C_Many_Shops_Ratio_Series(strVariableName1, TitSerie1, dtFrom1, dtTo1, hFrom, hTo, PieChartInterval, intTotalSeries,
                                                     intNumWeeks, intNumMonths, arrlCountersVariable1, sCounterFolder, pecoGraphConfig, 
-                                                    bRatio1 ? VariablesType.Ratio : VariablesType.Average);
+                                                    bRatio1 ? VariablesType.Ratio : VariablesType.Differential);
                         }
                         else
                         {
@@ -451,7 +451,7 @@ namespace DrabeTo
                         break;
                     case Configurations.TypeOfChart.Many_Variables:
                         Apply_C_Many_Variables_Series(TitSerie1, dtFrom1, dtTo1, hFrom, hTo, arrlCountersVariable1, PieChartInterval, intTotalSeries,
-                                                    intNumWeeks, intNumMonths, intOffset, alCounterFiles, intIndxImported, sCounterFolder, pecoGraphConfig);
+                                                    intNumWeeks, intNumMonths, alCounterFiles, intIndxImported, sCounterFolder, pecoGraphConfig);
                         break;
                     case Configurations.TypeOfChart.ManyGroups:
                         if (bRatio1 || bAverage1)
@@ -459,7 +459,7 @@ namespace DrabeTo
 
                             Apply_C_All_Groups_Ratio_Series(strVariableName1, dtFrom1, dtTo1, hFrom, hTo, PieChartInterval, intTotalSeries,
                                                        intNumWeeks, intNumMonths, arrlCountersVariable1, alCounterFiles, sCounterFolder, pecoGraphConfig,
-                                                       bRatio1 ? VariablesType.Ratio : VariablesType.Average);
+                                                       bRatio1 ? VariablesType.Ratio : VariablesType.Differential);
                         }
                         else
                         {
@@ -672,9 +672,9 @@ namespace DrabeTo
                     {
                         switch ((VariablesType)dr["IdTipoVariable"])
                         {
-                            case VariablesType.Normal:
+                            case VariablesType.Calculated:
                             case VariablesType.Ratio:
-                            case VariablesType.Average:
+                            case VariablesType.Differential:
                                 break;
                             default:
                                 // The imported counter is fetched in the same interval shape, but

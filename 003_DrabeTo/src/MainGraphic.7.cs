@@ -26,9 +26,8 @@ namespace DrabeTo
 			{
 				chartMain.SuspendLayout();
 				string graphicStyleName = "";
-				// These names are suffixes for the AppSettings keys read below, e.g.
-				// "BackColorClustering". Any other TypeOfChart leaves the suffix empty, so the
-				// plain keys such as "BackColor" are read.
+				// The style names of the chart kinds; their colours are read from the kind's row
+				// of the Charts table below.
 				switch (toc)
 				{
 					case TypeOfChart.EvaluationCounter:
@@ -57,19 +56,19 @@ namespace DrabeTo
 						break;
 				}
 				// Get data to apply
-				System.Data.DataRow drow = mdataBusiness.GetChart(Convert.ToInt32(toc));
+				System.Data.DataRow drow = mdataBusiness.GetChart(Array.IndexOf(ChartKinds, toc) + 1);
 				// With no stored definition the chart keeps its current colours and parameters.
 				if (drow != null)
 				{
 					//Apply Colors
-					string BackColor = System.Configuration.ConfigurationManager.AppSettings["BackColor" + graphicStyleName];
-					string BackGradientEndColor = System.Configuration.ConfigurationManager.AppSettings["BackGradientEndColor" + graphicStyleName];
-					string Serie1Color = System.Configuration.ConfigurationManager.AppSettings["Serie1Color" + graphicStyleName];
-					string Serie1BackGradientEndColor = System.Configuration.ConfigurationManager.AppSettings["Serie1BackGradientEndColor" + graphicStyleName];
-					string Serie2Color = System.Configuration.ConfigurationManager.AppSettings["Serie2Color" + graphicStyleName];
-					string Serie2BackGradientEndColor = System.Configuration.ConfigurationManager.AppSettings["Serie2BackGradientEndColor" + graphicStyleName];
-					string AreaBackColor = System.Configuration.ConfigurationManager.AppSettings["AreaBackColor" + graphicStyleName];
-					string AreaBackGradientEndColor = System.Configuration.ConfigurationManager.AppSettings["AreaBackGradientEndColor" + graphicStyleName];
+					string BackColor = drow["BackColor"].ToString();
+					string BackGradientEndColor = drow["BackGradientEndColor"].ToString();
+					string Serie1Color = drow["Serie1Color"].ToString();
+					string Serie1BackGradientEndColor = drow["Serie1BackGradientEndColor"].ToString();
+					string Serie2Color = drow["Serie2Color"].ToString();
+					string Serie2BackGradientEndColor = drow["Serie2BackGradientEndColor"].ToString();
+					string AreaBackColor = drow["AreaBackColor"].ToString();
+					string AreaBackGradientEndColor = drow["AreaBackGradientEndColor"].ToString();
 					UpdateChartColors(chartMain, BackColor, BackGradientEndColor, Serie1Color, Serie1BackGradientEndColor, Serie2Color, Serie2BackGradientEndColor, AreaBackColor, AreaBackGradientEndColor);
 					// Apply Params
 					UpdateChartParams(chartMain, (string)drow["Name"], (int)drow["Type"], (int)drow["FontSizeAxisX"],
@@ -116,11 +115,11 @@ namespace DrabeTo
 					}
 					else
 						if (X_Range_Type == Chart_XRangeType.Day
-							&& X_Tick_Type == Chart_XTickType.ClientDefined
+							&& X_Tick_Type == Chart_XTickType.Hour
 							&& X_Tick_Definition == Chart_XTickDefinition.None
-							&& X_Start_Interval1 == Chart_IntervalType.ChooseDate
+							&& X_Start_Interval1 == Chart_IntervalType.DefineDate
 							&& X_Start_Interval2 == Chart_IntervalType.None
-							&& Y_Scale == Chart_YScale.Counts
+							&& Y_Scale == Chart_YScale.Absolute
 							&& Y_Total_Counts == 1)
 						{
 							if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 06/10/2006";
@@ -128,11 +127,11 @@ namespace DrabeTo
 						}
 						else
 							if (X_Range_Type == Chart_XRangeType.Week
-								&& (X_Tick_Type == Chart_XTickType.ClientDefined || X_Tick_Type == Chart_XTickType.TotalDay)
-								&& X_Tick_Definition == Chart_XTickDefinition.ClientDefined
+								&& (X_Tick_Type == Chart_XTickType.Hour || X_Tick_Type == Chart_XTickType.TotalDay)
+								&& X_Tick_Definition == Chart_XTickDefinition.HourDefiniton
 								&& X_Start_Interval1 == Chart_IntervalType.DefineWeek
 								&& X_Start_Interval2 == Chart_IntervalType.None
-								&& Y_Scale == Chart_YScale.Counts
+								&& Y_Scale == Chart_YScale.Absolute
 								&& Y_Total_Counts == 1)
 							{
 								if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 15/09/2006 - 21/09/2006";
@@ -140,11 +139,11 @@ namespace DrabeTo
 							}
 							else
 								if (X_Range_Type == Chart_XRangeType.WeekRange
-									&& (X_Tick_Type == Chart_XTickType.ClientDefined || X_Tick_Type == Chart_XTickType.TotalDay)
-									&& X_Tick_Definition == Chart_XTickDefinition.ClientDefined
+									&& (X_Tick_Type == Chart_XTickType.Hour || X_Tick_Type == Chart_XTickType.TotalDay)
+									&& X_Tick_Definition == Chart_XTickDefinition.HourDefiniton
 									&& X_Start_Interval1 == Chart_IntervalType.DefineWeek
 									&& X_Start_Interval2 == Chart_IntervalType.None
-									&& Y_Scale == Chart_YScale.Counts
+									&& Y_Scale == Chart_YScale.Absolute
 									&& Y_Total_Counts == 1)
 								{
 									if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 01/09/2006 - 28/09/2006";
@@ -154,9 +153,9 @@ namespace DrabeTo
 									if (X_Range_Type == Chart_XRangeType.WeekRange
 										&& X_Tick_Type == Chart_XTickType.TotalDayOfWeek
 										&& X_Tick_Definition == Chart_XTickDefinition.DayOfWeekDefiniton
-										&& X_Start_Interval1 == Chart_IntervalType.ChooseDate
+										&& X_Start_Interval1 == Chart_IntervalType.DefineDate
 										&& X_Start_Interval2 == Chart_IntervalType.None
-										&& Y_Scale == Chart_YScale.Counts
+										&& Y_Scale == Chart_YScale.Absolute
 										&& Y_Total_Counts == 1)
 									{
 										if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; " + Language.Messages["LBL_MONDAY"] + ": 02/10/2006 - 18/12/2006";
@@ -164,11 +163,11 @@ namespace DrabeTo
 									}
 									else
 										if (X_Range_Type == Chart_XRangeType.Day
-											&& X_Tick_Type == Chart_XTickType.ClientDefined
+											&& X_Tick_Type == Chart_XTickType.Hour
 											&& X_Tick_Definition == Chart_XTickDefinition.None
-											&& X_Start_Interval1 == Chart_IntervalType.ChooseDate
-											&& X_Start_Interval2 == Chart_IntervalType.ChooseDate
-											&& Y_Scale == Chart_YScale.Counts
+											&& X_Start_Interval1 == Chart_IntervalType.DefineDate
+											&& X_Start_Interval2 == Chart_IntervalType.DefineDate
+											&& Y_Scale == Chart_YScale.Absolute
 											&& Y_Total_Counts == 1)
 										{
 											if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 02/10/2006";
@@ -177,11 +176,11 @@ namespace DrabeTo
 										}
 										else
 											if (X_Range_Type == Chart_XRangeType.Week
-												&& (X_Tick_Type == Chart_XTickType.ClientDefined || X_Tick_Type == Chart_XTickType.TotalDay)
-												&& X_Tick_Definition == Chart_XTickDefinition.ClientDefined
+												&& (X_Tick_Type == Chart_XTickType.Hour || X_Tick_Type == Chart_XTickType.TotalDay)
+												&& X_Tick_Definition == Chart_XTickDefinition.HourDefiniton
 												&& X_Start_Interval1 == Chart_IntervalType.DefineWeek
 												&& X_Start_Interval2 == Chart_IntervalType.DefineWeek
-												&& Y_Scale == Chart_YScale.Counts
+												&& Y_Scale == Chart_YScale.Absolute
 												&& Y_Total_Counts == 1)
 											{
 												if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 06/10/2006"+ "-" + "12/10/2006";
@@ -190,11 +189,11 @@ namespace DrabeTo
 											}
 											else
 												if (X_Range_Type == Chart_XRangeType.WeekRange
-													&& (X_Tick_Type == Chart_XTickType.ClientDefined || X_Tick_Type == Chart_XTickType.TotalDay)
-													&& X_Tick_Definition == Chart_XTickDefinition.ClientDefined
+													&& (X_Tick_Type == Chart_XTickType.Hour || X_Tick_Type == Chart_XTickType.TotalDay)
+													&& X_Tick_Definition == Chart_XTickDefinition.HourDefiniton
 													&& X_Start_Interval1 == Chart_IntervalType.DefineWeek
 													&& X_Start_Interval2 == Chart_IntervalType.DefineWeek
-													&& Y_Scale == Chart_YScale.Counts
+													&& Y_Scale == Chart_YScale.Absolute
 													&& Y_Total_Counts == 1)
 												{
 													if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 01/09/2006 - 14/09/2006";
@@ -203,11 +202,11 @@ namespace DrabeTo
 												}
 												else
 													if (X_Range_Type == Chart_XRangeType.Day
-														&& X_Tick_Type == Chart_XTickType.ClientDefined
+														&& X_Tick_Type == Chart_XTickType.Hour
 														&& X_Tick_Definition == Chart_XTickDefinition.None
-														&& X_Start_Interval1 == Chart_IntervalType.ChooseDate
+														&& X_Start_Interval1 == Chart_IntervalType.DefineDate
 														&& X_Start_Interval2 == Chart_IntervalType.None
-														&& Y_Scale == Chart_YScale.Counts
+														&& Y_Scale == Chart_YScale.Absolute
 														&& Y_Total_Counts == 2)
 													{
 														if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 02/10/2006";
@@ -216,11 +215,11 @@ namespace DrabeTo
 													}
 													else
 														if (X_Range_Type == Chart_XRangeType.Week
-															&& (X_Tick_Type == Chart_XTickType.ClientDefined || X_Tick_Type == Chart_XTickType.TotalDay)
-															&& X_Tick_Definition == Chart_XTickDefinition.ClientDefined
+															&& (X_Tick_Type == Chart_XTickType.Hour || X_Tick_Type == Chart_XTickType.TotalDay)
+															&& X_Tick_Definition == Chart_XTickDefinition.HourDefiniton
 															&& X_Start_Interval1 == Chart_IntervalType.DefineWeek
 															&& X_Start_Interval2 == Chart_IntervalType.None
-															&& Y_Scale == Chart_YScale.Counts
+															&& Y_Scale == Chart_YScale.Absolute
 															&& Y_Total_Counts == 2)
 														{
 															if (Serie1Title == "") Serie1Title = Language.Messages["LBL_UNIT"] + "; TotalIn; 15/09/2006 a 21/09/2006";
@@ -327,16 +326,16 @@ namespace DrabeTo
 					string ratio;
 					switch (vtRatio)
 					{
-						case VariablesType.ExternalCounterAdd:
+						case VariablesType.CalculatedSumImported:
 							((double[])(arrlSeries1[0]))[x] += ((double[])(arrlSeriesImportada[0]))[x];
 							break;
-						case VariablesType.ExternalCounterSub:
+						case VariablesType.ImportedDivCalculated:
 							// For ExternalCounterSub the external series is the numerator and the
 							// counts are the divisor; ExternalCounterMul uses the opposite order.
 							dbSum = ((double[])(arrlSeriesImportada[0]))[x];
 							dbRes = ((double[])(arrlSeries1[0]))[x];
 							break;
-						case VariablesType.ExternalCounterMul:
+						case VariablesType.CalculatedDivImported:
 							dbSum = ((double[])(arrlSeries1[0]))[x];
 							dbRes = ((double[])(arrlSeriesImportada[0]))[x];
 							break;
@@ -348,7 +347,7 @@ namespace DrabeTo
 					// Only the Sub and Mul variants compute a ratio; Add has already summed into
 					// the series in place, so its dbSum and dbRes stay zero and no division
 					// happens.
-					if (Convert.ToInt32(vtRatio) > (int)VariablesType.ExternalCounterAdd)
+					if (Convert.ToInt32(vtRatio) > (int)VariablesType.CalculatedSumImported)
 					{
 
 						tcbxDecimals.Visible = true;

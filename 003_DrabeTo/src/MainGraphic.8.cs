@@ -6,7 +6,6 @@ using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using PeCoGraphDataLayer;
 
 using Configurations;
 using Languages;
@@ -693,21 +692,9 @@ namespace DrabeTo
                     // current size.
                     memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
 
-                    using (System.Drawing.Graphics memoryGraphics = Graphics.FromImage(memoryImage))
-                    {
-                        // Both device contexts must be released before their Graphics objects are
-                        // disposed by the using blocks. Until release, those Graphics objects
-                        // cannot be drawn on.
-                        IntPtr dc1 = myGraphics.GetHdc();
-                        IntPtr dc2 = memoryGraphics.GetHdc();
-
-                        // Copies the panel's pixels from the screen into the bitmap. Any window
-                        // covering the panel at that moment would be copied too.
-                        BitBlt(dc2, 0, 0, this.pnlGraphic.Width, this.pnlGraphic.Height, dc1, 0, 0, 13369376);
-
-                        myGraphics.ReleaseHdc(dc1);
-                        memoryGraphics.ReleaseHdc(dc2);
-                    }
+                    // The panel draws itself and its children into the bitmap (gdi32 BitBlt is
+                    // Windows-only).
+                    this.pnlGraphic.DrawToBitmap(memoryImage, new Rectangle(Point.Empty, s));
                 }
 
                 // reaparecer controles flotantes

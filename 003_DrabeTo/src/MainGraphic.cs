@@ -11,7 +11,6 @@ using Dundas.Charting.WinControl;
 using ZensaNor;
 using Languages;
 using PeCoGraphDataBusinessLayer;
-using GarriBex;
 
 namespace DrabeTo
 {
@@ -414,21 +413,21 @@ namespace DrabeTo
 
                     // Each chart type has its own test for whether the saved definition can still
                     // be drawn; if none passes, a default chart is built below.
-                    if (general.LastChart.TypeChart == TypeOfChart.Dispersion)
+                    if (general.LastChart.TypeChart == TypeOfChart.ManyShops)
                     {
                         if (general.LastChart.Group1Group > 0 && general.LastChart.arrlCountersVariable1 != null)
                         {
                             blExist = true;
                         }
                     }
-                    else if (general.LastChart.TypeChart == TypeOfChart.Statistics)
+                    else if (general.LastChart.TypeChart == TypeOfChart.Many_Variables)
                     {
                         if (general.LastChart.ItemVariable > 0)
                         {
                             blExist = true;
                         }
                     }
-                    else if (general.LastChart.TypeChart == TypeOfChart.Ranking)
+                    else if (general.LastChart.TypeChart == TypeOfChart.ManyGroups)
                     {
                         if (general.LastChart.Group1Variable.Length > 0 && general.LastChart.arrlCountersVariable1 != null)
                         {
@@ -442,7 +441,7 @@ namespace DrabeTo
                             blExist = true;
                         }
 
-                        if (general.LastChart.TypeChart == TypeOfChart.ShopComparison)
+                        if (general.LastChart.TypeChart == TypeOfChart.Counter_Comparison2Counters)
                         {
                             if (general.LastChart.Count2Shop > 0 && general.LastChart.arrlCountersVariable2 != null)
                             {
@@ -464,8 +463,8 @@ namespace DrabeTo
 
                                 iType = ((PeCoGraphDataBusinessLayer.VariablesType)((int)drVariable1["IdTipoVariable"]));
 
-                                blExist = iType == PeCoGraphDataBusinessLayer.VariablesType.TotalExternal
-                                    || iType == PeCoGraphDataBusinessLayer.VariablesType.TotalVarCalc;
+                                blExist = iType >= PeCoGraphDataBusinessLayer.VariablesType.Calculated
+                                    && iType <= PeCoGraphDataBusinessLayer.VariablesType.Differential;
                             }
                         }
                     }
@@ -579,7 +578,7 @@ namespace DrabeTo
                                 general.LastChart.arrlCountersVariable1 = mdataBusiness.GetCountersVariable(iVariable);
                             }
 
-                            general.LastChart.TypeChart = TypeOfChart.Graphic;
+                            general.LastChart.TypeChart = TypeOfChart.Counter_Evaluation;
                             general.LastChart.SerieChartType = SeriesChartType.Line.ToString();
                             this.tbtnChartType.Image = imglstToolBar.Images["Lines"];
                             general.LastChart.StartDate1 = dtAux;
@@ -659,7 +658,7 @@ namespace DrabeTo
                             }
                         }
 
-                        if (general.LastChart.TypeChart == TypeOfChart.Comparison)
+                        if (general.LastChart.TypeChart == TypeOfChart.Counter_Comparison2Periods)
                         {
                             // The second comparison range copies the whole-day length of the
                             // first; only TimeSpan.Days is used, so any partial-day remainder is

@@ -21,6 +21,11 @@ namespace DrabeTo
 			Id = id;
 		}
 
+		public override string ToString()
+		{
+			return Name;
+		}
+
 		public int Compare(object x, object y)
 		{
 			int result=0;
