@@ -2,7 +2,6 @@ namespace DrabeTo
 {
     using Dundas.Charting.WinControl;
     using PeCoGraphDataBusinessLayer;
-    using DrabeTo.Properties;
     using System;
     using System.Collections;
     using System.Data;

@@ -198,7 +198,7 @@ namespace DrabeTo {
                                     int j = (i < totalDias) ? i : i - totalDias;
                                     if (composedByVector[j][seriesIndex] == true) {
                                         for (int s = 0; s < composedByVector[j].Length; s++) {
-                                            if (composedByVector[j][s] == true && excludedDays.IndexOf(composedByVector[j][s]) < 0) {
+                                            if (composedByVector[j][s] == true && excludedDays.IndexOf(fechas[s]) < 0) {
                                                 excludedDays.Add(fechas[s]);
                                             }
                                         }
