@@ -41,13 +41,13 @@ namespace DrabeTo
 				ArrayList arrlCounters1 = null;
 				ArrayList arrlCounters2 = null;
 
-                if (cnfg.LastChart.TypeChart == TypeOfChart.Grouped)
+                if (cnfg.LastChart.TypeChart == TypeOfChart.ManyShops)
                 {
                     strPremises1 = mdataBusiness.GetGroupName(cnfg.LastChart.Group1Group);
                     strVariable1 = cnfg.LastChart.Group1Variable;
                     arrlCounters1 = cnfg.LastChart.arrlCountersGroup;
                 }
-                else if (cnfg.LastChart.TypeChart == TypeOfChart.GroupByPremises)
+                else if (cnfg.LastChart.TypeChart == TypeOfChart.Many_Variables)
                 {
                     if (cnfg.LastChart.IsPremises)
                     {
@@ -61,7 +61,7 @@ namespace DrabeTo
                     }
                     arrlCounters1 = cnfg.LastChart.arrlCountersGroup;
                 }
-                else if (cnfg.LastChart.TypeChart == TypeOfChart.AccumulatedGrouped)
+                else if (cnfg.LastChart.TypeChart == TypeOfChart.ManyGroups)
                 {
                     strPremises1 = Languages.Language.Messages["LBL_ALL_GROUPS"];
                     strVariable1 = cnfg.LastChart.Group1Variable;
@@ -84,7 +84,7 @@ namespace DrabeTo
                     arrlCounters1 = cnfg.LastChart.arrlCountersVariable1;
 
                     // Only Combined charts plot a second, independent counter.
-                    if (cnfg.LastChart.TypeChart == TypeOfChart.Combined)
+                    if (cnfg.LastChart.TypeChart == TypeOfChart.Counter_Comparison2Counters)
                     {//combined
                         if (cnfg.LastChart.Count2Variable >= 0)
                         {
@@ -98,7 +98,7 @@ namespace DrabeTo
                         }
                         arrlCounters2 = cnfg.LastChart.arrlCountersVariable2;
                     }
-                    else if (cnfg.LastChart.TypeChart == TypeOfChart.ComparingPeriods)
+                    else if (cnfg.LastChart.TypeChart == TypeOfChart.Counter_Comparison2Periods)
                     {//comparing periods in the same chart
                         // Comparing periods draws the same counter twice, so the second series
                         // reuses the first names. arrlCounters2 stays null here.
@@ -121,7 +121,7 @@ namespace DrabeTo
                     string strDayOfWeek = "";
                     // A weekday label is only needed by this chart type. Other types pass an empty
                     // string.
-                    if (cnfg.LastChart.TypeChart == TypeOfChart.TotalAccumulatedAndByDayOfWeek)
+                    if (cnfg.LastChart.TypeChart == TypeOfChart.Counter_EvaluationDayOfWeek)
                     {
                         strDayOfWeek = GetDayOfWeek(cnfg.LastChart.DefDayOfWeek);
                     }
