@@ -667,6 +667,12 @@ namespace DrabeTo
                             interval.dtFrom2 = general.LastChart.StartDate2;
                             interval.dtTo2 = interval.dtFrom2.AddDays(tDiffDates.Days);
                         }
+                        else
+                        {
+                            // The second counter is drawn over the same period.
+                            interval.dtFrom2 = interval.dtFrom1;
+                            interval.dtTo2 = interval.dtTo1;
+                        }
 
                         if (general.LastChart.SerieChartType == SeriesChartType.StackedColumn.ToString())
                         {
