@@ -115,8 +115,8 @@ namespace DrabeTo
                 text = this.chartMain.Titles[0].Text;
                 TextTable.Add(text);
 
-                if ((mActualTypeGraphic == TypeOfChart.BarClusterAdvers) ||
-                    (mActualTypeGraphic == TypeOfChart.BarClusterDatagraum))
+                if ((mActualTypeGraphic == TypeOfChart.ManyShops) ||
+                    (mActualTypeGraphic == TypeOfChart.ManyGroups))
                 {
                     // The subtitle is stored as up to three ';' parts and rebuilt as
                     // "part0-part1(part2)". Any part after the third is ignored.
@@ -169,7 +169,7 @@ namespace DrabeTo
                     }
 
                 }
-                else if (mActualTypeGraphic == TypeOfChart.BarRanking)
+                else if (mActualTypeGraphic == TypeOfChart.Many_Variables)
                 {
                     string[] titulo = this.chartMain.Titles[1].Text.Split(';');
 
@@ -216,10 +216,10 @@ namespace DrabeTo
                 {
                     string[] complTitle = this.chartMain.Series[0].Name.Split(';');
 
-                    if ((mActualTypeGraphic == TypeOfChart.LineIntervalBoth) ||
-                        (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual))
+                    if ((mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods) ||
+                        (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters))
                     {
-                        if (complTitle.Length >= 2)
+                        if (complTitle.Length >= 3)
                         {
                             text = complTitle[0] + "-" + complTitle[1] + "-" + complTitle[2];
                         }
@@ -241,14 +241,14 @@ namespace DrabeTo
                                         
                     TextTable.Add(text);
                     #region añadir valores constantes
-                    if ((mActualTypeGraphic == TypeOfChart.LineIntervalBoth) ||
-                        (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual))
+                    if ((mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods) ||
+                        (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters))
                     {
                         if (this.chartMain.Series[1].Enabled)
                         {
                             complTitle = this.chartMain.Series[1].Name.Split(';');
 
-                            if (complTitle.Length >= 2)
+                            if (complTitle.Length >= 3)
                             {
                                 text = complTitle[0] + "-" + complTitle[1] + "-" + complTitle[2];
                             }
@@ -267,7 +267,7 @@ namespace DrabeTo
                     string variable = "";
                     string tipo_variable = "";
 
-                    if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                    if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                     {
                         tipo_variable = Languages.Language.Messages["LBL_INTERVAL"];
 
@@ -319,36 +319,36 @@ namespace DrabeTo
                                 // LineIntervalBoth exports two date/value column pairs, one for
                                 // each compared interval. LineIntervalIndividual exports a second
                                 // value column that shares the first interval's dates.
-                                if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
-                                else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2"; 
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + variable;
                                 break;
                             case TypePieChartInterval.Weeks:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_WEEKS"] + ")");
-                                if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
-                                else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + variable;
                                 break;
                             case TypePieChartInterval.Months:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_MONTHS"] + ")");
-                                if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
-                                else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + variable;
                                 break;
                             case TypePieChartInterval.Hours:
                                 TextTable.Add("(" + Languages.Language.Messages["LBL_AXISXHOURS"] + ")");
-                                if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_DATE"] + "2" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
-                                else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + "1" + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + Languages.Language.Messages["LBL_VALUE"] + "1" + ";" + Languages.Language.Messages["LBL_VALUE"] + "2";
                                 else
                                     lineasCab[0] = Languages.Language.Messages["LBL_DATE"] + ";" + Languages.Language.Messages["LBL_TIMELOG"] + ";" + variable;
@@ -366,9 +366,9 @@ namespace DrabeTo
                             switch (general.LastChart.PieChartInterval)
                             {
                                 case TypePieChartInterval.Days:
-                                    if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                    if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
-                                    else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                    else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
@@ -377,9 +377,9 @@ namespace DrabeTo
                                 // Cont_Days shares the weekly stepping, so row n is dated 7 × (n -
                                 // 1) days after the start. Row 3 falls 14 days after dtFrom1.
                                 case TypePieChartInterval.Weeks:
-                                    if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                    if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
-                                    else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                    else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
@@ -387,15 +387,15 @@ namespace DrabeTo
                                 case TypePieChartInterval.Months:
                                     // AddMonths keeps the day of the month where it can. A start
                                     // on the 31st lands on the last day of shorter months.
-                                    if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                    if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
-                                    else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                    else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddMonths(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
                                     break;
                                 case TypePieChartInterval.Hours:
-                                    if (mActualTypeGraphic == TypeOfChart.LineIntervalBoth)
+                                    if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                     {
                                         // Row n is n - 1 hours after the start. The hour goes in
                                         // its own "HH" column, and the date rolls over after 24
@@ -404,7 +404,7 @@ namespace DrabeTo
                                         DateTime date2 = this.mactualViewInterval.dtFrom2.AddHours(index - 1);
                                         lineasCab[index] = date1.ToShortDateString() + ";" + date1.ToString("HH") + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + date2.ToShortDateString() + ";" + date2.ToString("HH") + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
                                     }
-                                    else if (mActualTypeGraphic == TypeOfChart.LineIntervalIndividual)
+                                    else if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Counters)
                                     {
                                         DateTime date1 = this.mactualViewInterval.dtFrom1.AddHours(index - 1);
                                         lineasCab[index] = date1.ToShortDateString() + ";" + date1.ToString("HH") + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
@@ -529,7 +529,7 @@ namespace DrabeTo
 
                 // The cluster map is not a single chart image. It is captured from the panel
                 // pixels, together with the calendars.
-                if (mActualTypeGraphic != TypeOfChart.MapClusters)
+                if (mActualTypeGraphic != TypeOfChart.Clustering)
                 {
                     System.IO.MemoryStream ms = new System.IO.MemoryStream();
 
@@ -569,7 +569,7 @@ namespace DrabeTo
         {
             try
             {
-                if (mActualTypeGraphic != TypeOfChart.MapClusters)
+                if (mActualTypeGraphic != TypeOfChart.Clustering)
                 {
                     this.chartMain.Printing.PrintPreview();
                 }
@@ -622,7 +622,7 @@ namespace DrabeTo
         {
             try
             {
-                if (mActualTypeGraphic != TypeOfChart.MapClusters)
+                if (mActualTypeGraphic != TypeOfChart.Clustering)
                 {
                     this.chartMain.Printing.Print(true);
                 }
