@@ -692,9 +692,12 @@ namespace DrabeTo
                     // current size.
                     memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
 
-                    // The panel draws itself and its children into the bitmap (gdi32 BitBlt is
-                    // Windows-only).
-                    this.pnlGraphic.DrawToBitmap(memoryImage, new Rectangle(Point.Empty, s));
+                    // Copies the panel's pixels from the screen into the bitmap (as gdi32 BitBlt,
+                    // which is Windows-only, did). Any window covering the panel is copied too.
+                    using (System.Drawing.Graphics memoryGraphics = Graphics.FromImage(memoryImage))
+                    {
+                        memoryGraphics.CopyFromScreen(this.pnlGraphic.PointToScreen(Point.Empty), Point.Empty, s);
+                    }
                 }
 
                 // reaparecer controles flotantes
