@@ -33,9 +33,9 @@ namespace DrabeTo
 				for (int i = 0; i < 12; i++)
 				{
 					gbxCalendars[i] = new GroupBox();
-					gbxCalendars[i].SetBounds(3 + (i % 3) * 147, 20 + (i / 3) * 132, 145, 130);
+					gbxCalendars[i].SetBounds(3 + (i % 3) * 147, 19 + (i / 3) * 132, 147, 132);
+					// The calendar sizes itself when it paints, so it is not docked.
 					calendars[i] = new ZensaNor.Calendar();
-					calendars[i].Dock = DockStyle.Fill;
 					calendars[i].ViewButtons = false;
 					calendars[i].ContextMenu = ctxMenuCalendar;
 					calendars[i].ClickDayEvent += new ZensaNor.ClickDayHandle(calendar_ClickDayEvent);
