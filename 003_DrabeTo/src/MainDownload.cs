@@ -13,6 +13,7 @@ using CustomUIControls;
 using PeCoGraphDataBusinessLayer;
 using System.Reflection;
 using PecoDataDownloader;
+using LogMessages;
 using System.Globalization;
 using System.ServiceProcess;
 
@@ -1087,10 +1088,6 @@ namespace DrabeTo
 
 								// Create the final post commands file
 
-								// Get the path for editing file
-								string codeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-								Uri codebaseUri = new Uri(Path.Combine(codeBase, "countergraph.exe"));
-								codeBase = Path.Combine(Path.GetDirectoryName(codebaseUri.LocalPath),"");
 								string srcFile = Path.Combine(Miscellaneous.DataPath(), "counterget_man.pgt");
 
 								string programDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
