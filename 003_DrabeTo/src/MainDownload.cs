@@ -41,7 +41,7 @@ namespace DrabeTo
 		sDownload LastDownloadManual = new sDownload();
 		sDownload LastDownloadAuto = new sDownload();
 		sDownload mLastDownload;
-		public sDownload LastDownload { get { return mLastDownload; } }
+		public sDownload LastDownload { get { UpdateLastDownload(); return mLastDownload; } }
 
 		/// <summary>
 		/// This is the newest log write time seen by the timer. MinValue forces a refresh on the
@@ -1113,6 +1113,11 @@ namespace DrabeTo
 								btnValidateData.Enabled = false;
 							}
 						}
+					}
+					else
+					{
+						mbldownloading = DownloadDataState.NoDownload;
+						btnDwnStop.Visible = false;
 					}
 
 
