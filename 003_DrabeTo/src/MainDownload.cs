@@ -26,7 +26,7 @@ namespace DrabeTo
 
 		// Separation character
 		string CONST_SEP = ": ";
-		const string password = "DECODE_KEY_PLACEHOLDER";
+		const string password = "PASSWORD_ENCODING_KEY";
 		#endregion
 
 		#region Variables
