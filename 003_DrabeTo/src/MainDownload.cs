@@ -807,7 +807,8 @@ namespace DrabeTo
 					saveFileDialog.InitialDirectory = Miscellaneous.DataPath();
 				}
 
-				saveFileDialog.ShowDialog(this);
+				if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
+					return;
 				string strFileName = saveFileDialog.FileName;
 
 				// If is a correct file name
