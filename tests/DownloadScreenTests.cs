@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Configurations;
+using DrabeTo;
+using PeCoGraphDataBusinessLayer;
+using Xunit;
+
+namespace Tests
+{
+    public class DownloadScreenTests
+    {
+        // The download screen on new settings and database, with shop "Shop" and its unit "Door" at a counting-unit stand-in.
+        static MainDownload Screen(Form form, General g)
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            string port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
+            l.Stop();
+            CountingUnit.Unit.Start(new[] { port, "admin", "secret", "00408C123456", "Door", "1.4.12" });
+            string file = DataBusinessTests.NewFile();
+            g.LogFilesFolder = Path.GetDirectoryName(file);
+            g.FilesDirectory = Path.Combine(g.LogFilesFolder, "CountFiles");
+            g.Save();
+            PeCoGraphDataBusiness db = DataBusinessTests.Connect(file);
+            int unit = db.AddUnit(db.AddShop("Shop", "", "", "", "", "", "", ""), "Door", "admin", LogMessages.Miscellaneous.EncodePassword("secret", "PASSWORD_ENCODING_KEY"), false, "", "0");
+            db.AddIPAddress(unit, "127.0.0.1", port, true);
+            db.UpdateDataBaseShop();
+            MainDownload md = new MainDownload { DataBusiness = db };
+            form.Controls.Add(md);
+            md.InitializeDownload();
+            form.Show();
+            return md;
+        }
+
+        [Fact]
+        public void AShopsDownloadWritesItsUnitsCountFilesAndLogLines()
+        {
+            General g = new General();
+            using (new DataFileGuard(General.FileName))
+            using (Form form = new Form())
+            {
+                MainDownload md = Screen(form, g);
+                md.btnDwnRun_Click(null, null);
+                for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal(eDownloadResult.OK, md.LastDownload.ResultDownload);
+                Assert.Equal("Shop", md.LastDownload.ItemName);
+                DateTime y = DateTime.Today.AddDays(-1);
+                Assert.True(File.Exists(Path.Combine(g.FilesDirectory, "Shop", "Door", y.ToString("yyyy"), "00408C123456-Door-" + y.ToString("yyyyMMdd") + ".csv")));
+                Assert.Contains("\tINFORMATION\t1\tShop\tDoor\t", File.ReadAllText(Path.Combine(g.LogFilesFolder, "logfile_" + DateTime.Now.ToString("yyyyMM") + ".log")));
+            }
+        }
+
+        [Fact]
+        public void AScheduledDownloadIsSavedWithItsNextRunAndEditedInPlace()
+        {
+            using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("downloadschedule.xml"))
+            using (Form form = new Form())
+            {
+                MainDownload md = Screen(form, new General());
+                foreach (ScheduleFrequency f in new[] { ScheduleFrequency.Weekly, ScheduleFrequency.Daily })
+                    using (DialogScheduleDownload d = new DialogScheduleDownload { ListCbxSpsAndGrps = md.cbxSpsAndGrps })
+                    {
+                        UnitDownloadInfoXml old = DownloadData.DownloadInfoXml.units == null ? null : DownloadData.DownloadInfoXml.units[0];
+                        d.SetParameters(8, 30, 18, 0, eDownloadType.Full, 0, f, "Friday", 1, old);
+                        d.Show();
+                        ((IButtonControl)d.AcceptButton).PerformClick();
+                        Assert.Equal(DialogResult.OK, d.DialogResult);
+                    }
+                DownloadData.ReadFileFromDisk();
+                UnitDownloadInfoXml u = Assert.Single(DownloadData.DownloadInfoXml.units);
+                Assert.Equal(new[] { "1", "Shop", "0", "Daily" }, new[] { u.isLocalOrGroup, u.localName, u.incremental, u.frequency });
+                DateTime next = u.GetNextExecution();
+                Assert.Equal(new TimeSpan(8, 30, 0), next.TimeOfDay);
+                Assert.InRange(next, DateTime.Now, DateTime.Now.AddDays(1));
+            }
+        }
+    }
+}
