@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using PriraVia.Helpers;
-
 namespace PriraVia
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using PriraVia.Helpers;
-
 namespace PriraVia
 {
     /// <summary>

@@ -3,13 +3,11 @@ using System.IO;
 using System.Data;
 using System.Diagnostics;
 using System.Collections.Generic;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Globalization;
 
 namespace PriraVia
 {   
-    public delegate void StringDelegate(String error);   
-
     /// <summary>
     /// Converts each shop folder (units, then years, then daily CSVs) into report files under
     /// destinationPath/shop/unit/year at the parser's granularity, raising trace and error events
@@ -116,13 +114,13 @@ namespace PriraVia
                     {
                         ConverterColumns columnConverterType = (ConverterColumns)Convert.ToInt32(row.ColumnConverterType);
 
-                        if (columnConverterType == ConverterColumns.PecoData)
+                        if (columnConverterType == ConverterColumns.MisarelData)
                         {
-                            PecoDataOptions columnComponent = (PecoDataOptions)Convert.ToInt32(row.ColumnComponent);
+                            MisarelDataOptions columnComponent = (MisarelDataOptions)Convert.ToInt32(row.ColumnComponent);
 
-                            parameters.HavePecoIn = columnComponent.HasFlag(PecoDataOptions.InData);
-                            parameters.HavePecoOut = columnComponent.HasFlag(PecoDataOptions.OutData);
-                            parameters.HavePecoWorkingTime = columnComponent.HasFlag(PecoDataOptions.WorkTimeData);
+                            parameters.HavePecoIn = columnComponent.HasFlag(MisarelDataOptions.InData);
+                            parameters.HavePecoOut = columnComponent.HasFlag(MisarelDataOptions.OutData);
+                            parameters.HavePecoWorkingTime = columnComponent.HasFlag(MisarelDataOptions.WorkTimeData);
                         }
                     }
 
@@ -154,7 +152,7 @@ namespace PriraVia
         {
             try
             {
-                // With a business layer the shop is found by id, otherwise the local Jet database
+                // With a business layer the shop is found by id, otherwise the local database
                 // is searched by the shop folder name.
                 if (mdataBusiness != null)
                 {
@@ -196,19 +194,19 @@ namespace PriraVia
                     String shopId = "";
                     String unitId = "";
 
-                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + databaseFile + "\"";
+                    string connectionString = "Data Source=" + databaseFile.Replace('\\', Path.DirectorySeparatorChar) + ";FailIfMissing=True";
 
-                    using (OleDbConnection conn = new OleDbConnection(connectionString))
+                    using (SqliteConnection conn = new SqliteConnection(connectionString))
                     {
                         conn.Open();
 
-                        using (OleDbCommand tableCommandPending = new OleDbCommand("SELECT * FROM Tiendas WHERE Nombre = ?", conn))
+                        using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM Tiendas WHERE Nombre = ?", conn))
                         {
-                            OleDbParameter shopNameParam = new OleDbParameter("@CondUnit", System.Data.OleDb.OleDbType.VarChar);
+                            SqliteParameter shopNameParam = new SqliteParameter("@CondUnit", DbType.String);
                             shopNameParam.Value = parameters.ShopName;
                             tableCommandPending.Parameters.Add(shopNameParam);
 
-                            using (OleDbDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                            using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
                             {
                                 // Only the first shop row with this name is used; the loop breaks
                                 // after one read.
@@ -228,13 +226,13 @@ namespace PriraVia
 
                         if (!String.IsNullOrEmpty(shopId))
                         {
-                            using (OleDbCommand tableCommandPending = new OleDbCommand("SELECT * FROM Equipos Where IdTienda = ?", conn))
+                            using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM Equipos Where IdTienda = ?", conn))
                             {
-                                OleDbParameter premisesIdParam = new OleDbParameter("@CondUnit", System.Data.OleDb.OleDbType.Integer);
+                                SqliteParameter premisesIdParam = new SqliteParameter("@CondUnit", DbType.Int32);
                                 premisesIdParam.Value = shopId;
                                 tableCommandPending.Parameters.Add(premisesIdParam);
 
-                                using (OleDbDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                                using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
                                 {
                                     while (tablePendingReader.Read())
                                     {
@@ -256,13 +254,13 @@ namespace PriraVia
 
                         if (!String.IsNullOrEmpty(unitId))
                         {
-                            using (OleDbCommand tableCommandPending = new OleDbCommand("SELECT * FROM DireccionesIP Where IdEquipo = ?", conn))
+                            using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM DireccionesIP Where IdEquipo = ?", conn))
                             {
-                                OleDbParameter premisesIdParam = new OleDbParameter("@CondUnit", System.Data.OleDb.OleDbType.Integer);
+                                SqliteParameter premisesIdParam = new SqliteParameter("@CondUnit", DbType.Int32);
                                 premisesIdParam.Value = unitId;
                                 tableCommandPending.Parameters.Add(premisesIdParam);
 
-                                using (OleDbDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                                using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
                                 {
                                     while (tablePendingReader.Read())
                                     {
@@ -442,9 +440,9 @@ namespace PriraVia
                         // than that, or a trailing partial triple (row.Length not 1 + 3k),
                         // overruns an index and throws out of the whole year's parsing for that
                         // file.
-                        dayData.PecoIn = new String[parameters.NumPecos];
-                        dayData.PecoOut = new String[parameters.NumPecos];
-                        dayData.PecoWorkingTime = new String[parameters.NumPecos];
+                        dayData.MisarelIn = new String[parameters.NumPecos];
+                        dayData.MisarelOut = new String[parameters.NumPecos];
+                        dayData.MisarelWorkingTime = new String[parameters.NumPecos];
 
                         string[] row = line.Split(new String[] { separator }, StringSplitOptions.None);
 
@@ -453,9 +451,9 @@ namespace PriraVia
                         int p = 0;
                         for (int i = 1; i < row.Length; i+=3)
                         {
-                            dayData.PecoIn[p] = row[i];
-                            dayData.PecoOut[p] = row[i + 1];
-                            dayData.PecoWorkingTime[p] = row[i + 2];
+                            dayData.MisarelIn[p] = row[i];
+                            dayData.MisarelOut[p] = row[i + 1];
+                            dayData.MisarelWorkingTime[p] = row[i + 2];
                             
                             ++p;
                         }
@@ -703,7 +701,7 @@ namespace PriraVia
             {
                 ConverterColumns columnConverterType = (ConverterColumns)Convert.ToInt32(row.ColumnConverterType);
 
-                if (columnConverterType == ConverterColumns.PecoData)
+                if (columnConverterType == ConverterColumns.MisarelData)
                 {
                     // Si ya se han añadidos las cabeceras de Peco (en el caso de que tenga el check de pecos en detalle) no seguimos añadiendolas
                     if (allPecosAdded == false)
@@ -744,7 +742,7 @@ namespace PriraVia
 
                 switch (columnConverterType)
                 {
-                    case ConverterColumns.PecoData:
+                    case ConverterColumns.MisarelData:
                         // Si ya se han añadidos las cabeceras de Peco (en el caso de que tenga el check de pecos en detalle) no seguimos añadiendolas
                         if (allPecosAdded == false)
                         {
@@ -752,14 +750,14 @@ namespace PriraVia
 
                             int columnComponent = Convert.ToInt32(row.ColumnComponent);
 
-                            for (int i = 0; i < dayData.PecoIn.Length; ++i)
+                            for (int i = 0; i < dayData.MisarelIn.Length; ++i)
                             {
                                 if (parameters.HavePecoIn)
-                                    lineData += dayData.PecoIn[i] + separator;
+                                    lineData += dayData.MisarelIn[i] + separator;
                                 if (parameters.HavePecoOut)
-                                    lineData += dayData.PecoOut[i] + separator;
+                                    lineData += dayData.MisarelOut[i] + separator;
                                 if (parameters.HavePecoWorkingTime)
-                                    lineData += dayData.PecoWorkingTime[i] + separator;
+                                    lineData += dayData.MisarelWorkingTime[i] + separator;
                             }
                         }
                         break;                    
@@ -783,7 +781,7 @@ namespace PriraVia
                         // which would shift later columns against the header.
                         switch (shopColumnOption)
                         {
-                            case ShopOptions.NamePecoGraphName:
+                            case ShopOptions.NameMisarelGraphName:
                                 lineData += parameters.ShopName + separator;
                                 break;
                             case ShopOptions.Formula:
@@ -810,7 +808,7 @@ namespace PriraVia
                             case UnitOptions.UnitRemoteName:
                                 lineData += parameters.UnitRemoteName + separator;
                                 break;
-                            case UnitOptions.UnitPecoGraphName:
+                            case UnitOptions.UnitMisarelGraphName:
                                 lineData += parameters.UnitPecoGraphName + separator;
                                 break;
                             case UnitOptions.IpAddress:
@@ -825,7 +823,7 @@ namespace PriraVia
                             case UnitOptions.NumCounters:
                                 // This is the per-row counter array length, i.e. NumPecos at the
                                 // time that file was parsed.
-                                lineData += dayData.PecoIn.Length + separator;
+                                lineData += dayData.MisarelIn.Length + separator;
                                 break;                            
                         }
                         break;

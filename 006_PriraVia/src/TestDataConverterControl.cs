@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using Configurations;
 using LogMessages;
-using CounterGraphDataBusinessLayer;
 
 namespace PriraVia
 {
