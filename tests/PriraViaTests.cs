@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Configurations;
+using Mono.Data.Sqlite;
+using PriraVia;
+using Xunit;
+
+namespace Tests
+{
+    public class PriraViaTests
+    {
+        const string Header = "Date;Hour;City;IP;Location;Peco1In;Peco1Out;";
+
+        /// <summary>A shop with one unit and a day of counts, the shop in a copy of the model database
+        /// named in the settings, and a converter file naming date, hour, city, IP, location and In/Out.</summary>
+        static XMLDataConverter Setup(string dir, ConversionGranularity grain)
+        {
+            string year = Directory.CreateDirectory(Path.Combine(dir, "src", "Shop1", "Unit1", "2024")).FullName;
+            File.WriteAllLines(Path.Combine(year, "SN9-Front-1-20240301.csv"), new[] { "Hour;In;Out;WT", "10:00;5;4;60", "11:00;7;6;60" });
+            string db = Path.Combine(dir, "cg.mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin", "countergraph model_5_0.mdb"), db);
+            using (SqliteConnection cn = new SqliteConnection("Data Source=" + db))
+            {
+                cn.Open();
+                new SqliteCommand("INSERT INTO Tiendas (Nombre, Ciudad) VALUES ('Shop1', 'Vigo'); INSERT INTO Equipos (IdTienda, Nombre, Location) VALUES (1, 'Unit1', 'Door');" +
+                    "INSERT INTO DireccionesIP (IdEquipo, DireccionIP, Puerto, Primaria) VALUES (1, 'unit.example', '8080', 1);", cn).ExecuteNonQuery();
+            }
+            General g = new General();
+            g.DatabaseFile = db;
+            g.Save();
+            XMLDataConverter conv = new XMLDataConverter();
+            conv.FileName = Path.Combine(dir, "my.converter");
+            conv.DataParser = new XMLDataParser();
+            conv.DataParser.Granularity = grain;
+            conv.DataParser.columns = new[] { Col(1, 0, "Date"), Col(1, 1, "Hour"), Col(2, 2, "City"), Col(3, 3, "IP"), Col(3, 5, "Location"), Col(0, 3, "") };
+            conv.WriteFileInDisk();
+            conv = new XMLDataConverter();
+            conv.FileName = Path.Combine(dir, "my.converter");
+            conv.ReadFileFromDisk();
+            return conv;
+        }
+
+        static SpvTransformXml Col(int type, int component, string text)
+        {
+            return new SpvTransformXml { ColumnConverterType = type.ToString(), ColumnComponent = component.ToString(), ColumnText = text };
+        }
+
+        static ConverterObject Converter(string dir, XMLDataParser parser, bool cancel)
+        {
+            return new ConverterObject(new List<string> { Path.Combine(dir, "src", "Shop1") }, Path.Combine(dir, "dst"), parser, DateTime.MinValue, DateTime.MaxValue, cancel);
+        }
+
+        [Theory]
+        [InlineData(ConversionGranularity.day, "SN9-Front-1-20240301.csv")]
+        [InlineData(ConversionGranularity.month, "Shop1_Unit1_2024_03.csv")]
+        [InlineData(ConversionGranularity.year, "Shop1_Unit1_2024.csv")]
+        public void ADayOfCountsIsConvertedIntoTheConverterFilesColumns(ConversionGranularity grain, string name)
+        {
+            string dir = TestFolder.Make();
+            using (new DataFileGuard(General.FileName))
+            {
+                XMLDataConverter conv = Setup(dir, grain);
+                List<string> errors = new List<string>();
+                ConverterObject co = Converter(dir, conv.DataParser, false);
+                co.ErrorFired += errors.Add;
+                co.StartConversion();
+                Assert.Empty(errors);
+                Assert.Equal(new[] { Header, "20240301;10:00;Vigo;unit.example:8080;Door;5;4;", "20240301;11:00;Vigo;unit.example:8080;Door;7;6;" },
+                    File.ReadAllLines(Path.Combine(dir, "dst", "Shop1", "Unit1", "2024", name)));
+            }
+        }
+
+        [Fact]
+        public void AChangedHeaderCancelsTheTrialOrRenamesTheOldFile()
+        {
+            string dir = TestFolder.Make();
+            using (new DataFileGuard(General.FileName))
+            {
+                XMLDataParser parser = Setup(dir, ConversionGranularity.year).DataParser;
+                Converter(dir, parser, false).StartConversion();
+                string file = Path.Combine(dir, "dst", "Shop1", "Unit1", "2024", "Shop1_Unit1_2024.csv");
+                parser.columns[2].ColumnText = "Town";
+
+                ConverterObject co = Converter(dir, parser, true);
+                co.StartConversion();
+                Assert.True(co.ConversionCancelled);
+                Assert.Equal(Header, File.ReadAllLines(file)[0]);
+
+                List<string> fired = new List<string>();
+                co = Converter(dir, parser, false);
+                co.DiffHeadersFired += fired.Add;
+                co.StartConversion();
+                Assert.Single(fired);
+                Assert.Equal(Header, File.ReadAllLines(Path.Combine(Path.GetDirectoryName(file), "Shop1_Unit1_2024_OldHeaders.csv"))[0]);
+                Assert.Equal(new[] { Header.Replace("City", "Town"), "20240301;10:00;Vigo;unit.example:8080;Door;5;4;" }, File.ReadAllLines(file).Take(2));
+            }
+        }
+    }
+}
