@@ -359,9 +359,8 @@ namespace DrabeTo
 			{
 				if(VerifyGroupFields())
 				{
-					this.DialogResult = DialogResult.OK;
 					bool bresult = SaveGroup(txtGroupName.Text, txtGroupComments.Text);
-					if(bresult) this.Close();
+					if(bresult) this.DialogResult = DialogResult.OK;
 				}
 			}
 			catch(Exception ex)

@@ -576,6 +576,14 @@ namespace DrabeTo
 			return blUpdateCounters;
 		}
 
+		// True when a unit of the shop is an AxClick unit.
+		private bool ShopHaveAxClick()
+		{
+			foreach (DataRow drwUnit in mdataBusiness.GetUnitsShop(mintIdShop))
+				if (mdataBusiness.UnitHaveAxClick(Convert.ToInt32(drwUnit["IdEquipo"]))) return true;
+			return false;
+		}
+
 		// void CheckAxClickVariables
 		//
 		// Check and create or remove TotalClics or TotalRatio variables
@@ -1061,7 +1069,7 @@ namespace DrabeTo
 
 						// A Daitem unit triggers a refresh of every unit's counters. Any other
 						// type sets its own counter count from numMoneyCounters, then rechecks the
-						// total variables using only whether this unit is AxClick.
+						// total variables against the shop's units.
 						if (uT == UnitType.None)
 						{
 							this.UpdateCounters(false, -1);
@@ -1082,7 +1090,7 @@ namespace DrabeTo
 							cc.ChangeCountersNumber(numMoneyCounters);
 
 							// Comprobamos si hay las variables de AxClick y correctas o no
-							this.CheckAxClickVariables(uT == UnitType.AxClick);
+							this.CheckAxClickVariables(ShopHaveAxClick());
 						}
 					}
 					else
@@ -1223,7 +1231,7 @@ namespace DrabeTo
 								mdataBusiness.RemoveUnit(intIdUnit);
 
 								// Comprobamos si hay las variables de AxClick y correctas o no
-								this.CheckAxClickVariables(mdataBusiness.UnitHaveAxClick(intIdUnit));
+								this.CheckAxClickVariables(ShopHaveAxClick());
 
 								// Refresh Grid Units
 								LoadUnitGrid(false);

@@ -435,13 +435,14 @@ namespace DrabeTo
             {
                 if (VerifyUnitFields())
                 {
-                    this.DialogResult = DialogResult.OK;
                     // SaveUnit must run before SaveAddresses, because for a new unit it sets
                     // mintIdUnit, and SaveAddresses uses that id to add the address rows.
                     bool result = SaveUnit(txtUnitName.Text, cbxUnitUsername.SelectedItem.ToString(), txtPassCom.Text, txtLocation.Text, txtUnitType.Text);
-                    SaveAddresses();
                     if (result)
-                        this.Close();
+                    {
+                        SaveAddresses();
+                        this.DialogResult = DialogResult.OK;
+                    }
                 }
             }
             catch (Exception ex)

@@ -889,13 +889,12 @@ namespace DrabeTo
             {
                 if (this.VerifyVariableFields())
                 {
-                    this.DialogResult = DialogResult.OK;
                     // Combo index 0 to 5 maps to type id 1 to 6.
                     int tipoVariable = this.cbxVariableImport.SelectedIndex + 1;
                     bool save = this.SaveVariable(this.txtVariableName.Text, tipoVariable);
                     if (save)
                     {
-                        this.Close();
+                        this.DialogResult = DialogResult.OK;
                     }
                 }
             }

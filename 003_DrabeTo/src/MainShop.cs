@@ -1162,7 +1162,7 @@ namespace DrabeTo
                         }
                     }
                     else
-                        calUnitData.SelectedDate = DateTime.Now;
+                        calUnitData.SelectedDate = DateTime.Today;
 
                     calUnitData.MarkDays = dates;
                     calCloneTo.MarkDays = dates;
@@ -1494,7 +1494,6 @@ namespace DrabeTo
 		/// <returns>tipo de variable</returns>
         string GetVariableType(int intIdVariableType)
 		{
-			// Type ids without a case below return an empty string.
 			string strType = "";
 			try
 			{
@@ -1514,6 +1513,9 @@ namespace DrabeTo
 						break;
                     case (int)VariablesType.Ratio:
                         strType = Language.Messages["LBL_VARIABLERATIO"];
+                        break;
+                    case (int)VariablesType.Differential:
+                        strType = Language.Messages["LBL_VARIABLEDIFERENCIAL"];
                         break;
 				}
 			}
@@ -2872,14 +2874,18 @@ namespace DrabeTo
                             foreach (Local local in locals)
                             {
                                 int formula = mdataBusiness.AddShop(local.Name, local.Address, local.City, local.Zip, local.State, local.Country, local.Comment, local.Formula);
+                                Dictionary<string, int> units = new Dictionary<string, int>();
                                 foreach (Shop shop in local.Shops)
                                 {
                                     // AddShop's return value is passed to AddUnit for every unit
                                     // of that shop, and every unit gets the same encoded password.
-                                    int unitId = mdataBusiness.AddUnit(formula, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
-                                    // Each imported unit gets one address, marked primary, with no
-                                    // port.
-                                    mdataBusiness.AddIPAddress(unitId, shop.Ip, null, true);
+                                    // The export writes a line per address: a unit's first line is
+                                    // its primary address, the next ones secondary, each "ip[:port]".
+                                    bool known = units.ContainsKey(shop.Name);
+                                    if (!known)
+                                        units[shop.Name] = mdataBusiness.AddUnit(formula, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
+                                    string[] ipPort = shop.Ip.Split(':');
+                                    mdataBusiness.AddIPAddress(units[shop.Name], ipPort[0], ipPort.Length > 1 ? ipPort[1] : null, !known);
                                 }
                             }
                             mdataBusiness.UpdateDataBaseShop();
