@@ -587,7 +587,7 @@ namespace PecoGraphService
                                     // Create unit data.
                                     PecoDownloadData unitData = new PecoDownloadData(sUnitIPs,
                                         mUnit["Usuario"].ToString(),
-                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_DECODE_KEY"),
+                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_ENCODING_KEY"),
                                         sShopName,
                                         sUnitName,
                                         mUnit["IdEquipo"].ToString(),
@@ -650,7 +650,7 @@ namespace PecoGraphService
                                     // Create unit data.
                                     PecoDownloadData unitData = new PecoDownloadData(sUnitIPs,
                                         mUnit["Usuario"].ToString(),
-                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_DECODE_KEY"),
+                                        DecodePassword(mUnit["Password"].ToString(), @"PASSWORD_ENCODING_KEY"),
                                         sShopName,
                                         sUnitName,
                                         mUnit["IdEquipo"].ToString(),
@@ -853,7 +853,7 @@ namespace PecoGraphService
 					UnitDownloadInfoXml unitInfo = downloader.Unit;
 					if(unitInfo != null)
 					{
-						isGroup = unitInfo.isLocalOrGroup == "2";
+						isGroup = unitInfo.isLocalOrGroup != "1";
 						string sIDUnidad = isGroup ? unitInfo.groupId : unitInfo.localId;
 						idUnidad = System.Convert.ToInt32(sIDUnidad);
 					}
@@ -996,7 +996,7 @@ namespace PecoGraphService
 		/// </summary>
         private void InitializeComponent()
         {
-            this.ServiceName = "CounterGraphService";
+            this.ServiceName = "PecographService";
         }
 
 		#endregion
