@@ -38,7 +38,8 @@ namespace Tests
 
                 Service s = new Service();
                 s.Start();
-                for (int i = 0; i < 100 && !File.ReadAllText(file).Contains("lastExecution"); i++)
+                // Until the entry's run is written and its download has finished (state back to Idle).
+                for (int i = 0; i < 100 && !(File.ReadAllText(file).Contains("lastExecution") && File.ReadAllText(file).Contains(">Idle<")); i++)
                     Thread.Sleep(200);
                 s.Stop();
 
