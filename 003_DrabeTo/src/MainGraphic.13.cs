@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Configurations;
@@ -23,7 +24,7 @@ namespace DrabeTo
 		/// <summary>Each day (yyyyMMdd) with counts in the period, and its counts by hour from the working day's start.</summary>
 		private SortedList<string, double[]> clusterDays;
 
-		/// <summary>Twelve calendars from the period's first month, with the calendar menu.</summary>
+		/// <summary>Twelve month calendars from the period's first month, with the calendar menu.</summary>
 		private void FillCalendar()
 		{
 			if (calendars == null)
@@ -33,58 +34,70 @@ namespace DrabeTo
 				for (int i = 0; i < 12; i++)
 				{
 					gbxCalendars[i] = new GroupBox();
-					gbxCalendars[i].SetBounds(3 + (i % 3) * 147, 20 + (i / 3) * 132, 145, 130);
+					gbxCalendars[i].SetBounds(1 + (i % 3) * 148, 20 + (i / 3) * 132, 146, 130);
 					calendars[i] = new ZensaNor.Calendar();
-					calendars[i].Dock = DockStyle.Fill;
-					calendars[i].ViewButtons = false;
+					// The group box titles the month; a calendar sizes itself as it paints.
+					calendars[i].ViewTitle = false;
+					calendars[i].Location = new Point(4, 16);
+					// Any month set later then differs from this one, so its days are laid out at once (ItColorDay).
+					calendars[i].SelectedDate = DateTime.MinValue;
 					calendars[i].ContextMenu = ctxMenuCalendar;
 					calendars[i].ClickDayEvent += new ZensaNor.ClickDayHandle(calendar_ClickDayEvent);
 					calendars[i].DoubleClickDayEvent += new EventHandler(calendar_DoubleClickDayEvent);
 					gbxCalendars[i].Controls.Add(calendars[i]);
 					pnlCalendar.Controls.Add(gbxCalendars[i]);
 				}
+				ctxMenuCalendar.Popup += new EventHandler(ctxMenuCalendar_Popup);
 			}
 			DateTime first = new DateTime(mactualViewInterval.dtFrom1.Year, mactualViewInterval.dtFrom1.Month, 1);
 			for (int i = 0; i < 12; i++)
 			{
 				calendars[i].SelectedDate = first.AddMonths(i);
+				gbxCalendars[i].Text = first.AddMonths(i).ToString("MMMM yyyy");
 				calendars[i].RestoreColors();
 			}
 		}
 
+		/// <summary>The menu acts on the right-clicked day; an excluded day can be added back.</summary>
+		private void ctxMenuCalendar_Popup(object sender, EventArgs e)
+		{
+			ZensaNor.Calendar c = ctxMenuCalendar.SourceControl as ZensaNor.Calendar;
+			if (c != null)
+			{
+				calendar_ClickDayEvent(c, c.SelectedDate.Day, MouseButtons.Right);
+				mnuItCalenAddDay.Visible = excludedDays != null && excludedDays.Contains(c.SelectedDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+			}
+		}
+
 		/// <summary>
-		/// Groups the days that are not excluded. With blRead, the days' curves are read again from
-		/// the count files of the period.
+		/// Groups the period's days that have counts and are not excluded (fechas, totalDias,
+		/// clustering). With blRead the days' curves are read again from the count files.
 		/// </summary>
 		private void ObtainClusters(bool blRead)
 		{
-			General config = new General();
-			config.Load();
-			ConfLastChart chart = config.LastClustering;
 			if (blRead || clusterDays == null)
 			{
+				General config = new General();
+				config.Load();
+				ConfLastChart c = config.LastClustering;
+				if (c.arrlCountersVariable1 == null && c.Count1Variable >= 0)
+					c.arrlCountersVariable1 = mdataBusiness.GetCountersVariable(c.Count1Variable);
 				clusterDays = new SortedList<string, double[]>();
 				int indxImported = -1;
-				string folder = Path.Combine(config.FilesDirectory, chart.Count1Variable >= 0 ? mdataBusiness.GetShopName(chart.Count1Shop) : "");
-				ArrayList files = CommonValidateData2.GetCounterFiles(mdataBusiness, folder, chart.arrlCountersVariable1, chart.Count1Variable, mactualViewInterval.dtFrom1, mactualViewInterval.dtTo1, ref indxImported);
-				for (DateTime day = mactualViewInterval.dtFrom1.Date; day <= mactualViewInterval.dtTo1.Date; day = day.AddDays(1))
+				string folder = Path.Combine(config.FilesDirectory, c.Count1Variable >= 0 ? mdataBusiness.GetShopName(c.Count1Shop) : "");
+				DateTime from = mactualViewInterval.dtFrom1.Date, to = mactualViewInterval.dtTo1.Date;
+				ArrayList files = CommonValidateData2.GetCounterFiles(mdataBusiness, folder, c.arrlCountersVariable1, c.Count1Variable, from, to.AddDays(1), ref indxImported);
+				bool wraps = c.HFrom > c.HTo;
+				for (DateTime day = from; day <= to; day = day.AddDays(1))
 				{
-					double[] curve = new double[24];
+					double[] curve = DayCurve(files, indxImported, c, day, c.HFrom, wraps ? 23 : c.HTo, config.StartWorkingTime);
+					// A day that wraps round midnight ends with the next day's first hours.
+					double[] next = wraps ? DayCurve(files, indxImported, c, day.AddDays(1), 0, c.HTo, config.StartWorkingTime) : new double[24];
 					double total = 0;
-					for (int n = 0; n < files.Count; n++)
-						if (n != indxImported)
-						{
-							ArrayList res, masks = new ArrayList();
-							masks.Add(((DictionaryEntry)chart.arrlCountersVariable1[n]).Value);
-							((PGSeries)((DictionaryEntry)files[n]).Value).HourlyOneDay(day, day, (chart.HFrom - config.StartWorkingTime + 24) % 24, chart.HFrom, chart.HTo, out res, masks);
-							for (int h = 0; h < 24; h++)
-							{
-								curve[h] += ((double[])res[0])[h];
-								total += ((double[])res[0])[h];
-							}
-						}
+					for (int h = 0; h < 24; h++)
+						total += curve[h] += next[h];
 					if (total > 0)
-						clusterDays.Add(day.ToString("yyyyMMdd"), curve);
+						clusterDays.Add(day.ToString("yyyyMMdd", CultureInfo.InvariantCulture), curve);
 				}
 			}
 			List<string> days = new List<string>();
@@ -96,9 +109,18 @@ namespace DrabeTo
 			double[][] values = new double[totalDias][];
 			for (int i = 0; i < totalDias; i++)
 				values[i] = clusterDays[fechas[i]];
+			// With no day FillGraph empties the chart; a level needs as many days.
 			clustering = totalDias > 0 ? new Clustering(totalDias, 24, values) : null;
-			clusterized = totalDias > 0;
 			nudClusterLevels.Maximum = Math.Max(1, Math.Min(7, totalDias));
+			clusterized = true;
+		}
+
+		/// <summary>A day's counts of the hours hFrom..hTo, by hour from the working day's start.</summary>
+		private double[] DayCurve(ArrayList files, int indxImported, ConfLastChart c, DateTime day, int hFrom, int hTo, int start)
+		{
+			bool blError = false;
+			return (double[])GetCalculateCountersVariable(24, (hFrom - start + 24) % 24, files, indxImported, TypePieChartInterval.Hours, ref blError,
+				c.arrlCountersVariable1, day, day, hFrom, hTo, 0, c.Count1Variable)[0];
 		}
 
 		/// <summary>Undoes the highlight of a selected group (MarcaSerie).</summary>
