@@ -38,6 +38,7 @@ namespace DrabeTo
 					calendars[i] = new ZensaNor.Calendar();
 					// The group box titles the month; a calendar sizes itself as it paints.
 					calendars[i].ViewTitle = false;
+					calendars[i].BackColor = Color.White;
 					calendars[i].Location = new Point(4, 16);
 					// Any month set later then differs from this one, so its days are laid out at once (ItColorDay).
 					calendars[i].SelectedDate = DateTime.MinValue;
@@ -134,6 +135,8 @@ namespace DrabeTo
 					s.BorderWidth = 1;
 					s.Color = BrightnessColor(s.Color, false);
 				}
+			// The chart shows the highlight that MarcaSerie sets after this.
+			chartMain.Invalidate();
 		}
 
 		/// <summary>Clears the days' colours and borders.</summary>
