@@ -100,6 +100,14 @@ namespace DrabeTo
 					if (total > 0)
 						clusterDays.Add(day.ToString("yyyyMMdd", CultureInfo.InvariantCulture), curve);
 				}
+				// Days excluded out of this period are dropped: their months may now stand on other calendars.
+				if (excludedDays != null)
+					for (int i = excludedDays.Count - 1; i >= 0; i--)
+					{
+						DateTime d = DateTime.ParseExact((string)excludedDays[i], "yyyyMMdd", CultureInfo.InvariantCulture);
+						if (d < from || d > to)
+							excludedDays.RemoveAt(i);
+					}
 			}
 			List<string> days = new List<string>();
 			foreach (string day in clusterDays.Keys)
