@@ -155,13 +155,30 @@ namespace DrabeTo
 					c.RestoreColors();
 		}
 
-		/// <summary>Gives each group's curve its colour.</summary>
+		/// <summary>
+		/// Gives each group's curve its colour. A group keeps its colour from level to level: at each
+		/// level a merge is undone, its later-made part keeps the colour and the other takes the next.
+		/// </summary>
 		private void PintaSeries(int etapa)
 		{
-			int k = 0;
-			for (int i = 0; i < chartMain.Series.Count && i < 2 * totalDias - 1; i++)
-				if (chartMain.Series[i].Enabled)
-					chartMain.Series[i].Color = clusterColors[k++ % clusterColors.Length];
+			if (clustering == null)
+				return;
+			bool[][] step = clustering.ObtainStepComposedBy();
+			int[] colour = new int[2 * totalDias - 1];
+			for (int s = totalDias - 1, k = 1; s > totalDias - etapa; s--)
+			{
+				// Row s - 1 holds the two groups that merge s made into slot totalDias + s - 1.
+				bool first = true;
+				for (int i = colour.Length - 1; i >= 0; i--)
+					if (step[s - 1][i] && !step[s][i])
+					{
+						colour[i] = first ? colour[totalDias + s - 1] : k++;
+						first = false;
+					}
+			}
+			for (int i = 0; i < colour.Length && i < chartMain.Series.Count; i++)
+				if (step[totalDias - etapa][i])
+					chartMain.Series[i].Color = clusterColors[colour[i] % clusterColors.Length];
 		}
 
 		private ZensaNor.Calendar CalendarOf(int month)
