@@ -1,0 +1,74 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Configurations;
+using DrabeTo;
+using LogMessages;
+using Xunit;
+
+namespace Tests
+{
+    public class ClusteringViewTests
+    {
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        // A shop's door counts 4 weeks of January 2024: working days peak in the morning, weekends in the evening.
+        [Fact]
+        public void TwoWeeklyPatternsMakeTwoGroupsAndAnExcludedDayLeavesTheNextClustering()
+        {
+            MisarelMessages.MsgError.DisplayMsgbox = false;
+            string file = DataBusinessTests.NewFile(), dir = Path.GetDirectoryName(file);
+            var db = DataBusinessTests.Connect(file);
+            int shop = db.AddShop("Shop", "", "", "", "", "", "", "");
+            db.AddCountersNum(db.AddUnit(shop, "Door", "admin", "secret", false, "door", ""), 1, false);
+            db.UpdateDataBaseShop();
+            db.DisconnectDB();
+            db = DataBusinessTests.Connect(file);
+            shop = (int)db.GetShop("Shop")["IdTienda"];
+            Directory.CreateDirectory(Path.Combine(dir, "Shop", "Door", "2024"));
+            for (int d = 1; d <= 28; d++)
+                File.WriteAllLines(Path.Combine(dir, "Shop", "Door", "2024", "Door-202401" + d.ToString("00") + ".csv"), new[] { "Hour;aIn;aOut;aWorkTime" }
+                    .Concat(Enumerable.Range(0, 24).Select(h => h + ";" + ((h == 9) == (d % 7 == 6 || d % 7 == 0) ? 5 : 100) + ";0;60")));
+            General g = new General();
+            g.Load();
+            g.FilesDirectory = dir;
+            g.InitClusterLevel = 2;
+            g.StartWorkingTime = 0;
+            ConfLastChart c = g.LastClustering;
+            c.Count1Shop = shop;
+            c.Count1Variable = db.GetIdVariableShop(shop, "TotalIn");
+            c.arrlCountersVariable1 = db.GetCountersVariable(c.Count1Variable);
+            c.StartDate1 = new DateTime(2024, 1, 1);
+            c.EndDate1 = new DateTime(2024, 1, 28);
+            c.ByCalendar = true;
+            c.HFrom = 0;
+            c.HTo = 23;
+            g.Save();
+
+            var view = new MainGraphic { DataBusiness = db, DisplayClusterOnly = true };
+            view.LoadControl();
+            // Level 2 (InitClusterLevel): two mean curves, and the days coloured by their group.
+            Assert.Equal(2, ((Dundas.Charting.WinControl.Chart)Field(view, "chartMain")).Series.Cast<Dundas.Charting.WinControl.Series>().Count(s => s.Enabled));
+            var january = ((ZensaNor.Calendar[])Field(view, "calendars"))[0];
+            Func<int, Color> colour = day => ((Color[][])Field(january, "colors"))[day - 1][0];
+            Assert.Equal(2, Enumerable.Range(1, 28).Select(colour).Distinct().Count());
+            Assert.All(Enumerable.Range(1, 28), d => Assert.Equal(colour(d % 7 == 6 || d % 7 == 0 ? 6 : 1), colour(d)));
+
+            // Right-click on Wednesday the 3rd, then "exclude from the grouping".
+            january.SelectedDate = new DateTime(2024, 1, 3);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(january, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+            ((MenuItem)Field(view, "mnuItCalenDelDay")).PerformClick();
+            Assert.DoesNotContain("20240103", (string[])Field(view, "fechas"));
+            Assert.Equal(27, Field(view, "totalDias"));
+            Assert.Equal(Color.LightGray, colour(3));
+            Assert.Equal(colour(1), colour(2));
+            Assert.NotEqual(colour(1), colour(6));
+        }
+    }
+}
