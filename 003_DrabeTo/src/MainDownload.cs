@@ -13,6 +13,7 @@ using CustomUIControls;
 using PeCoGraphDataBusinessLayer;
 using System.Reflection;
 using PecoDataDownloader;
+using LogMessages;
 using System.Globalization;
 using System.ServiceProcess;
 
@@ -40,7 +41,7 @@ namespace DrabeTo
 		sDownload LastDownloadManual = new sDownload();
 		sDownload LastDownloadAuto = new sDownload();
 		sDownload mLastDownload;
-		public sDownload LastDownload { get { return mLastDownload; } }
+		public sDownload LastDownload { get { UpdateLastDownload(); return mLastDownload; } }
 
 		/// <summary>
 		/// This is the newest log write time seen by the timer. MinValue forces a refresh on the
@@ -806,7 +807,8 @@ namespace DrabeTo
 					saveFileDialog.InitialDirectory = Miscellaneous.DataPath();
 				}
 
-				saveFileDialog.ShowDialog(this);
+				if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
+					return;
 				string strFileName = saveFileDialog.FileName;
 
 				// If is a correct file name
@@ -1087,10 +1089,6 @@ namespace DrabeTo
 
 								// Create the final post commands file
 
-								// Get the path for editing file
-								string codeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-								Uri codebaseUri = new Uri(Path.Combine(codeBase, "countergraph.exe"));
-								codeBase = Path.Combine(Path.GetDirectoryName(codebaseUri.LocalPath),"");
 								string srcFile = Path.Combine(Miscellaneous.DataPath(), "counterget_man.pgt");
 
 								string programDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
@@ -1116,6 +1114,11 @@ namespace DrabeTo
 								btnValidateData.Enabled = false;
 							}
 						}
+					}
+					else
+					{
+						mbldownloading = DownloadDataState.NoDownload;
+						btnDwnStop.Visible = false;
 					}
 
 
