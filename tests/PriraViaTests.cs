@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Configurations;
 using Mono.Data.Sqlite;
 using PriraVia;
@@ -95,6 +96,41 @@ namespace Tests
                 Assert.Single(fired);
                 Assert.Equal(Header, File.ReadAllLines(Path.Combine(Path.GetDirectoryName(file), "Shop1_Unit1_2024_OldHeaders.csv"))[0]);
                 Assert.Equal(new[] { Header.Replace("City", "Town"), "20240301;10:00;Vigo;unit.example:8080;Door;5;4;" }, File.ReadAllLines(file).Take(2));
+            }
+        }
+
+        [Fact]
+        public void AConverterEditedAndSavedInOptionsConvertsATrialShopInTheTestPanel()
+        {
+            string dir = TestFolder.Make();
+            using (new DataFileGuard(General.FileName))
+            {
+                Setup(dir, ConversionGranularity.year);
+                General g = new General();
+                g.Load();
+                g.FilesDirectory = Path.Combine(dir, "src");
+                g.DestinationConverterPath = Path.Combine(dir, "dst");
+                g.SelectedConverserPath = Path.Combine(dir, "my.converter");
+                g.Save();
+                DrabeTo.MainOptions page = new DrabeTo.MainOptions();
+                page.LoadControl();
+                Func<Form, string, Control> find = (f, name) => f.Controls.Find(name, true)[0];
+                int step = 0;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().Last();
+                    if (step == 0) { ((ComboBox)find(f, "cmbGranularity")).SelectedIndex = 0; ((Button)find(f, "btnSave")).PerformClick(); ((Button)find(f, "btnTest")).PerformClick(); ((Button)find(f, "btnSelectAll")).PerformClick(); ((Button)find(f, "btnStartConversion")).PerformClick(); }
+                    else if (find(f, "btnShowResults").Visible || step > 100) { ((Button)find(f, "btnGoBack")).PerformClick(); f.Close(); }
+                    step++;
+                };
+                timer.Start();
+                page.Controls.OfType<GroupBox>().Last().Controls.OfType<Button>().First().PerformClick();
+                timer.Dispose();
+                XMLDataConverter saved = new XMLDataConverter { FileName = g.SelectedConverserPath };
+                saved.ReadFileFromDisk();
+                Assert.Equal(ConversionGranularity.day, saved.DataParser.Granularity);
+                Assert.Equal(Header, File.ReadAllLines(Path.Combine(dir, "dst", "Shop1", "Unit1", "2024", "SN9-Front-1-20240301.csv"))[0]);
             }
         }
     }

@@ -5,6 +5,7 @@ using Configurations;
 using Languages;
 using LogMessages;
 using PeCoGraphDataBusinessLayer;
+using PriraVia;
 using static LogMessages.MisarelMessages;
 
 namespace DrabeTo
@@ -30,6 +31,7 @@ namespace DrabeTo
         private CheckBox chkSSL = new CheckBox(), chkWhenError = new CheckBox(), chkWhenOK = new CheckBox(),
             chkDetails = new CheckBox(), chkCsvFiles = new CheckBox();
         private CheckBox[] chkZeroAdvise = new CheckBox[7];
+        private TextBox txtConverter = new TextBox(), txtConverterDest = new TextBox();
 
         public MainOptions()
         {
@@ -77,6 +79,15 @@ namespace DrabeTo
             AddRow(gbx, "LBL_MAIL_WHENOK", chkWhenOK, 400);
             AddRow(gbx, "LBL_MAIL_DETAILS", chkDetails, 400);
             AddRow(gbx, "LBL_MAIL_CSVFILES", chkCsvFiles, 400);
+
+            gbx = AddGroup("MNU_EXPORTCSV", 10, 370, 84);
+            AddRow(gbx, "LBL_CONVERTER_FILE", txtConverter, 160);
+            Button btnConverter = new Button();
+            btnConverter.Text = Language.Messages["BTN_EDIT"];
+            btnConverter.SetBounds(365, txtConverter.Top, 84, 22);
+            btnConverter.Click += new EventHandler(btnConverter_Click);
+            gbx.Controls.Add(btnConverter);
+            AddPath(gbx, "LBL_CONVERTDATA_DESTINATION_PATH", txtConverterDest);
 
             Button btnSave = new Button();
             btnSave.Text = Language.Messages["BTN_SAVE"];
@@ -154,6 +165,8 @@ namespace DrabeTo
             txtDatabaseFile.Text = mConfg.DatabaseFile;
             txtFilesDirectory.Text = mConfg.FilesDirectory;
             txtLogFilesFolder.Text = mConfg.LogFilesFolder;
+            txtConverter.Text = mConfg.SelectedConverserPath;
+            txtConverterDest.Text = mConfg.DestinationConverterPath;
             SetValue(nudMaximum, mConfg.maximum);
             SetValue(nudMinimum, mConfg.minimum);
             bool[] zeroAdvise = { mConfg.ZeroAdviseL, mConfg.ZeroAdviseM, mConfg.ZeroAdviseX, mConfg.ZeroAdviseJ,
@@ -203,6 +216,8 @@ namespace DrabeTo
             mConfg.DatabaseFile = txtDatabaseFile.Text;
             mConfg.FilesDirectory = txtFilesDirectory.Text;
             mConfg.LogFilesFolder = txtLogFilesFolder.Text;
+            mConfg.SelectedConverserPath = txtConverter.Text;
+            mConfg.DestinationConverterPath = txtConverterDest.Text;
             mConfg.maximum = (double)nudMaximum.Value;
             mConfg.minimum = (double)nudMinimum.Value;
             mConfg.ZeroAdviseL = chkZeroAdvise[0].Checked;
@@ -285,6 +300,37 @@ namespace DrabeTo
             catch (Exception ex)
             {
                 MsgError.UnexpectedError("MainOptions", "btnPath_Click", ex);
+            }
+        }
+
+        /// <summary>
+        /// Opens the converter file named above in 006's editor: its Save writes the file, its Test shows the
+        /// trial conversion with the columns as they stand, whose back button returns to the editor.
+        /// </summary>
+        private void btnConverter_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                XMLDataConverter converter = new XMLDataConverter();
+                converter.FileName = txtConverter.Text;
+                converter.ReadFileFromDisk();
+                DataConverterControl edit = new DataConverterControl();
+                edit.DataConverter = converter;
+                TestDataConverterControl test = new TestDataConverterControl();
+                test.Visible = false;
+                edit.SaveFired += delegate { converter.WriteFileInDisk(); };
+                edit.OpenTestFired += delegate { test.DataParser = converter.DataParser; edit.Visible = false; test.Visible = true; };
+                test.GoBackFired += delegate { test.Visible = false; edit.Visible = true; };
+                Form frm = new Form();
+                frm.Text = txtConverter.Text;
+                frm.ClientSize = edit.Size;
+                frm.Controls.Add(edit);
+                frm.Controls.Add(test);
+                frm.ShowDialog(this);
+            }
+            catch (Exception ex)
+            {
+                MsgError.UnexpectedError("MainOptions", "btnConverter_Click", ex);
             }
         }
     }
