@@ -16,7 +16,7 @@ namespace Tests
 
         static UnitDownloadInfoXml Entry(string shop, DateTime next)
         {
-            UnitDownloadInfoXml u = new UnitDownloadInfoXml { isLocalOrGroup = "1", localId = shop, localName = "S" + shop, incremental = "1", initHour = "6", initMinute = "0", endHour = "23", endMinute = "0", frequency = "Daily" };
+            UnitDownloadInfoXml u = new UnitDownloadInfoXml { isLocalOrGroup = "1", localId = shop, localName = "S" + shop, incremental = "1", initHour = "0", initMinute = "0", endHour = "23", endMinute = "0", frequency = "Daily" };
             u.SetNextExecution(next);
             return u;
         }
@@ -48,7 +48,7 @@ namespace Tests
                 Assert.Null(u[0].lastExecution);
                 Assert.True(u[0].GetNextExecution() > DateTime.Now);
                 Assert.True((DateTime.Now - u[1].GetLastExecution()).TotalSeconds < 30);
-                Assert.Equal(DateTime.Today.AddDays(1).AddHours(6), u[1].GetNextExecution());
+                Assert.Equal(DateTime.Today.AddDays(1), u[1].GetNextExecution());
                 Assert.Equal(ServiceState.Stopped, DownloadData.DownloadInfoXml.service_state);
             }
         }
