@@ -89,13 +89,14 @@ namespace Tests
             };
         }
 
-        /// <summary>Fills the unit dialog; mode 1 forces n PeCo pairs, 2 an AxClick unit.</summary>
+        /// <summary>Fills the unit dialog; mode 0 reads the counters from the unit, 1 forces n PeCo pairs, 2 an AxClick unit.</summary>
         static Action<Form> Unit(string name, string ip, int mode, int n)
         {
             return f =>
             {
                 C<TextBox>(f, "txtUnitName").Text = name;
                 C<TextBox>(f, "txtPrimaryAddr").Text = ip;
+                C<TextBox>(f, "txtLocation").Text = "Hall";
                 C<ComboBox>(f, "cmbUnitType").SelectedIndex = mode;
                 C<NumericUpDown>(f, "nudNumPecos").Value = n;
                 Click(f, "btnOK");
@@ -112,15 +113,21 @@ namespace Tests
                 General g = new General();
                 MainShop shops = new MainShop();
                 PeCoGraphDataBusiness db = Page(shops, g);
+                System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                l.Start();
+                string port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port.ToString();
+                l.Stop();
+                CountingUnit.Unit stand = CountingUnit.Unit.Start(new[] { port, "peco", "pecouser", "00408C123456", "Door", "1.4.12" });
                 string boxes = Answering(() => shops.LoadDialogEdit(0), null,
                     f => { C<TextBox>(f, "txtShopName").Text = "Shop1"; Click(f, "btnNewUnit"); Click(f, "btnNewVariable"); Click(f, "btnOK"); },
-                    Unit("Door", "127.0.0.1:8081", 1, 2),
+                    Unit("Door", "127.0.0.1:" + port, 0, 1),
                     f => { C<TextBox>(f, "txtVariableName").Text = "Entries"; C<CheckBox>(f, "chkInCounters").Checked = true; Click(f, "btnOK"); });
                 int shop = Id(db.GetShopsDataView().Table, "Shop1");
                 int unit = Convert.ToInt32(db.GetUnitsShop(shop)[0]["IdEquipo"]);
                 DataRow ip = db.GetIpsUnit(unit)[0];
-                Assert.Equal(new object[] { "", 2, "127.0.0.1", "8081", "pecouser" },
-                    new object[] { boxes, db.GetNumCountersUnit(unit), ip["DireccionIP"], ip["Puerto"], LogMessages.Miscellaneous.DecodePassword(db.GetUnit(unit)["Password"].ToString(), "PASSWORD_ENCODING_KEY") });
+                stand.Stop();
+                Assert.Equal(new object[] { "", 2, "127.0.0.1", port, "pecouser", "Hall" },
+                    new object[] { boxes, db.GetNumCountersUnit(unit), ip["DireccionIP"], ip["Puerto"], LogMessages.Miscellaneous.DecodePassword(db.GetUnit(unit)["Password"].ToString(), "PASSWORD_ENCODING_KEY"), db.GetUnit(unit)["Location"] });
                 Assert.Equal(new[] { "Door.PeCo01In", "Door.PeCo02In" }, db.GetStringCountersVariable(Id(db.GetVariablesShop(shop)[0].Table, "Entries")).Cast<string[]>().Select(a => a[1] + "." + a[2]));
 
                 // Another shop's name is refused; then shop and unit are renamed, and a unit that a variable uses is kept.
@@ -211,7 +218,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AGroupSavedWithAShopAndNotesRewritesTheScheduledDownloadsBatchFile()
+        public void AGroupSavedWithAShopMovedInAnotherOutAndNotesRewritesTheScheduledDownloadsBatchFile()
         {
             using (new DataFileGuard(General.FileName))
             using (new DataFileGuard("counterget_at.pgt"))
@@ -224,11 +231,13 @@ namespace Tests
                     d.AddGroup("G1", "");
                     d.UpdateDataBaseGroup();
                     d.UpdateParameter("DownloadScheduleItemType", "1");
+                    d.AddShopGroup(Id(d.GetGroupsDataView().Table, "G1"), Id(d.GetShopsDataView().Table, "Shop2"));
+                    d.UpdateDataBaseGroup();
                     d.UpdateParameter("DownloadScheduleItem", Id(d.GetGroupsDataView().Table, "G1").ToString());
                     d.UpdateParameter("DownloadScheduleType", "1");
                 });
                 Answering(() => Click(groups, "btnEdit"), null,
-                    f => { C<TextBox>(f, "txtGroupComments").Text = "notes"; C<ListBox>(f, "lbxAllShops").SelectedIndex = 0; Click(f, "btnAdd"); Click(f, "btnOK"); });
+                    f => { C<TextBox>(f, "txtGroupComments").Text = "notes"; Click(f, "btnDelete"); C<ListBox>(f, "lbxAllShops").ClearSelected(); C<ListBox>(f, "lbxAllShops").SelectedIndex = 0; Click(f, "btnAdd"); Click(f, "btnOK"); });
                 int group = Id(db.GetGroupsDataView().Table, "G1");
                 Assert.Equal(new object[] { "notes", "Shop1" }, new[] { db.GetGroup(group)["Descripcion"], db.GetShopsGroup(group).Single()["Nombre"] });
                 Assert.StartsWith("/s:127.0.0.1:8081 /pn:Shop1 /sn:Door /id:1 /u:peco /p:pecouser ", File.ReadAllText(Path.Combine(LogMessages.Miscellaneous.DataPath(), "counterget_at.pgt")));
