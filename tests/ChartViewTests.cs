@@ -1,0 +1,213 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Configurations;
+using DrabeTo;
+using Dundas.Charting.WinControl;
+using Mono.Data.Sqlite;
+using PeCoGraphDataBusinessLayer;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The chart view (003 MainGraphic) drawn from sample count files of January 2024: shop S1's
+    /// unit counts d in at 9h and 10 in at 10h on day d, and one out at each; shop S2's counts 2 in
+    /// at each; group G1 holds both shops, G2 holds S2; shop S3 has a weekday and a weekend pattern.
+    /// </summary>
+    public class ChartViewTests : IDisposable
+    {
+        static readonly BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        static readonly DateTime Jan1 = new DateTime(2024, 1, 1);
+        readonly DataFileGuard settings = new DataFileGuard(General.FileName);
+        readonly PeCoGraphDataBusiness db;
+        readonly Form form = new Form();
+        readonly MainGraphic mg = new MainGraphic();
+
+        public ChartViewTests()
+        {
+            string file = DataBusinessTests.NewFile();
+            File.Copy(Path.Combine(new General().FileDataPath, "countergraph model_5_0.mdb"), file);
+            using (var cn = new SqliteConnection("Data Source=" + file))
+            {
+                cn.Open();
+                new SqliteCommand("INSERT INTO Tiendas (IdTienda, Nombre) VALUES (1,'S1'),(2,'S2'),(3,'S3');"
+                    + " INSERT INTO Equipos (IdEquipo, IdTienda, Nombre) VALUES (1,1,'U1'),(2,2,'U2'),(3,3,'U3');"
+                    + " INSERT INTO Contadores (IdContador, IdEquipo, Nombre) VALUES (1,1,'PeCo01In'),(2,1,'PeCo01Out'),(3,2,'PeCo01In'),(4,3,'PeCo01In');"
+                    + " INSERT INTO Variables (IdVariable, IdTienda, Nombre, IdTipoVariable) VALUES (1,1,'TotalIn',1),(2,1,'TotalOut',1),(3,2,'TotalIn',1),(4,3,'TotalIn',1);"
+                    + " INSERT INTO ContadoresVariables VALUES (1,1),(2,2),(3,3),(4,4);"
+                    + " INSERT INTO Grupos (IdGrupo, Nombre) VALUES (1,'G1'),(2,'G2'); INSERT INTO GruposTiendas VALUES (1,1),(1,2),(2,2);", cn).ExecuteNonQuery();
+            }
+            string files = Path.Combine(Path.GetDirectoryName(file), "CountFiles");
+            for (int d = 1; d <= 31; d++)
+            {
+                CountFile(files, "S1/U1", d, "09;" + d + ";1;60", "10;10;1;60");
+                CountFile(files, "S2/U2", d, "09;2;0;60", "10;2;0;60");
+                bool weekend = Jan1.AddDays(d - 1).DayOfWeek == DayOfWeek.Saturday || Jan1.AddDays(d - 1).DayOfWeek == DayOfWeek.Sunday;
+                CountFile(files, "S3/U3", d, (weekend ? "18;" : "09;") + (100 + d % 3) + ";0;60");
+            }
+            General g = new General();
+            g.DatabaseFile = file;
+            g.FilesDirectory = files;
+            g.StartWorkingTime = 0;
+            g.TestScript = (General.Script)1;
+            g.Save();
+            db = DataBusinessTests.Connect(file);
+            mg.DataBusiness = db;
+            form.Controls.Add(mg);
+            mg.LoadControl();
+        }
+
+        public void Dispose()
+        {
+            settings.Dispose();
+            form.Dispose();
+        }
+
+        static void CountFile(string files, string unit, int day, params string[] rows)
+        {
+            string folder = Path.Combine(files, unit, "2024");
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "U" + Jan1.AddDays(day - 1).ToString("yyyyMMdd") + ".csv"),
+                new[] { "Hour;PeCo01In;PeCo01Out;PeCo01WorkTime" }.Concat(rows));
+        }
+
+        double[] Values(int series)
+        {
+            Chart chart = (Chart)typeof(MainGraphic).GetField("chartMain", Private).GetValue(mg);
+            return chart.Series[series].Points.Select(p => p.YValues[0]).ToArray();
+        }
+
+        void Draw(TypeOfChart kind, int days, ArrayList counters1, ArrayList counters2 = null, string shop2 = "S1", int variable2 = 1, int dayOfWeek = 0)
+        {
+            mg.VChartApply("S1", shop2, "TotalIn", kind == TypeOfChart.Counter_Evaluation || kind == TypeOfChart.Counter_EvaluationDayOfWeek || kind == TypeOfChart.Counter_Comparison2Periods || kind == TypeOfChart.Counter_Comparison2Counters ? 1 : -1,
+                "TotalIn", variable2, Jan1, Jan1.AddDays(days - 1), Jan1.AddDays(7), Jan1.AddDays(6 + days), 0, 23, counters1, counters2, "t1", "t2", dayOfWeek, "", kind, TypePieChartInterval.Days, false);
+        }
+
+        static ArrayList Keyed(params object[] keysAndCounters)
+        {
+            ArrayList list = new ArrayList();
+            for (int i = 0; i < keysAndCounters.Length; i += 2)
+                list.Add(new DictionaryEntry(keysAndCounters[i], keysAndCounters[i + 1]));
+            return list;
+        }
+
+        [Fact]
+        public void ChartParamsDrawsTheSavedChartAndItsZoom()
+        {
+            General g = new General();
+            g.Load();
+            g.LastChart.TypeChart = TypeOfChart.Counter_Evaluation;
+            g.LastChart.Count1Shop = 1;
+            g.LastChart.Count1Variable = 1;
+            g.LastChart.arrlCountersVariable1 = db.GetCountersVariable(1);
+            g.LastChart.StartDate1 = Jan1;
+            g.LastChart.NumDuration = 7;
+            g.LastChart.PieChartInterval = TypePieChartInterval.Days;
+            g.LastChart.ByCalendar = false;
+            g.LastChart.HFrom = 0;
+            g.LastChart.HTo = 23;
+            g.Save();
+            mg.RefreshControl();
+            Assert.Equal(new double[] { 11, 12, 13, 14, 15, 16, 17 }, Values(0));
+
+            typeof(MainGraphic).GetMethod("ChangeDuration", Private).Invoke(mg, new object[] { 3 });
+            Assert.Equal(new double[] { 11, 12, 13 }, Values(0));
+        }
+
+        [Fact]
+        public void OneWeekdayGivesOnePointPerOccurrence()
+        {
+            Draw(TypeOfChart.Counter_EvaluationDayOfWeek, 14, db.GetCountersVariable(1), dayOfWeek: 1);
+            Assert.Equal(new double[] { 11, 18 }, Values(0));
+        }
+
+        [Fact]
+        public void TwoPeriodsGiveTwoSeries()
+        {
+            Draw(TypeOfChart.Counter_Comparison2Periods, 3, db.GetCountersVariable(1));
+            Assert.Equal(new double[] { 11, 12, 13 }, Values(0));
+            Assert.Equal(new double[] { 18, 19, 20 }, Values(1));
+        }
+
+        [Fact]
+        public void TwoCountersOfTwoShops()
+        {
+            Draw(TypeOfChart.Counter_Comparison2Counters, 3, db.GetCountersVariable(1), db.GetCountersVariable(3), "S2", 3);
+            Assert.Equal(new double[] { 11, 12, 13 }, Values(0));
+            Assert.Equal(new double[] { 4, 4, 4 }, Values(1));
+        }
+
+        [Fact]
+        public void ManyShopsGiveOneTotalPerShop()
+        {
+            Draw(TypeOfChart.ManyShops, 2, Keyed(1, db.GetCountersVariable(1), 2, db.GetCountersVariable(3)));
+            Assert.Equal(new double[] { 23, 8 }, Values(0));
+        }
+
+        [Fact]
+        public void ManyVariablesGiveOneTotalPerVariable()
+        {
+            Draw(TypeOfChart.Many_Variables, 2, Keyed("1.1", db.GetCountersVariable(1), "1.2", db.GetCountersVariable(2)));
+            Assert.Equal(new double[] { 23, 4 }, Values(0));
+        }
+
+        [Fact]
+        public void ManyGroupsGiveOneTotalPerGroup()
+        {
+            Draw(TypeOfChart.ManyGroups, 2, Keyed("1.1", db.GetCountersVariable(1), "1.2", db.GetCountersVariable(3), "2.2", db.GetCountersVariable(3)));
+            Assert.Equal(new double[] { 31, 8 }, Values(0));
+        }
+
+        [Fact]
+        public void CsvExportWritesADateAndValueRowPerPoint()
+        {
+            Draw(TypeOfChart.Counter_Evaluation, 3, db.GetCountersVariable(1));
+            mg.ExportToFile("chart.csv");
+            string file = Path.Combine(new General().FileDataPath, "chart.csv");
+            string[] rows = File.ReadAllLines(file);
+            File.Delete(file);
+            Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
+        }
+
+        [Fact]
+        public void TrendViewGroupsWeekdaysAndWeekendsAndExcludesADay()
+        {
+            General g = new General();
+            g.Load();
+            g.LastClustering.Count1Shop = 3;
+            g.LastClustering.Count1Variable = 4;
+            g.LastClustering.arrlCountersVariable1 = db.GetCountersVariable(4);
+            g.LastClustering.StartDate1 = Jan1;
+            g.LastClustering.EndDate1 = Jan1.AddDays(27);
+            g.LastClustering.ByCalendar = true;
+            g.LastClustering.HFrom = 0;
+            g.LastClustering.HTo = 23;
+            g.Save();
+            MainGraphic trend = new MainGraphic();
+            trend.DisplayClusterOnly = true;
+            trend.DataBusiness = db;
+            form.Controls.Add(trend);
+            trend.LoadControl();
+
+            Clustering clustering = (Clustering)typeof(MainGraphic).GetField("clustering", Private).GetValue(trend);
+            string[] days = (string[])typeof(MainGraphic).GetField("fechas", Private).GetValue(trend);
+            int n = days.Length;
+            bool[] step = clustering.ObtainStepComposedBy()[n - 2];
+            var groups = Enumerable.Range(0, 2 * n - 1).Where(i => step[i])
+                .Select(i => Enumerable.Range(0, n).Where(k => i < n ? k == i : clustering.ObtainVectorComposedBy()[i - n][k])
+                .Select(k => DateTime.ParseExact(days[k], "yyyyMMdd", null).DayOfWeek).Select(w => w == DayOfWeek.Saturday || w == DayOfWeek.Sunday).Distinct().Count());
+            Assert.Equal(new[] { 1, 1 }, groups);
+
+            typeof(MainGraphic).GetField("monthSelected", Private).SetValue(trend, 1);
+            typeof(MainGraphic).GetField("daySelected", Private).SetValue(trend, 3);
+            typeof(MainGraphic).GetMethod("mnuItCalenDelDay_Click", Private).Invoke(trend, new object[] { null, EventArgs.Empty });
+            days = (string[])typeof(MainGraphic).GetField("fechas", Private).GetValue(trend);
+            Assert.Equal(27, days.Length);
+            Assert.DoesNotContain("20240103", days);
+        }
+    }
+}
