@@ -353,7 +353,7 @@ namespace DrabeTo
 
                     mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 2, 2, 0, -1, 52, 0, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, sLeftCmpColor, sRigthCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)TypePieChartInterval.Days, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, sLeftCmpColor, sRigthCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)Chart_IntervalType.DefineWeek, 4, 0, 1);
 
                     mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, sLeftCmpColor2, sRigthCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, 1, 1, 0, 1, -1, 0, 0, 2);
 
