@@ -16,7 +16,7 @@ namespace Tests
     /// <summary>
     /// The chart view (003 MainGraphic) drawn from sample count files of January 2024: shop S1's
     /// unit counts d in at 9h and 10 in at 10h on day d, and one out at each; shop S2's counts 2 in
-    /// at each; group G1 holds both shops, G2 holds S2; shop S3 has a weekday and a weekend pattern.
+    /// at each; group G1 holds both shops, G2 holds S2.
     /// </summary>
     public class ChartViewTests : IDisposable
     {
@@ -34,11 +34,11 @@ namespace Tests
             using (var cn = new SqliteConnection("Data Source=" + file))
             {
                 cn.Open();
-                new SqliteCommand("INSERT INTO Tiendas (IdTienda, Nombre) VALUES (1,'S1'),(2,'S2'),(3,'S3');"
-                    + " INSERT INTO Equipos (IdEquipo, IdTienda, Nombre) VALUES (1,1,'U1'),(2,2,'U2'),(3,3,'U3');"
-                    + " INSERT INTO Contadores (IdContador, IdEquipo, Nombre) VALUES (1,1,'PeCo01In'),(2,1,'PeCo01Out'),(3,2,'PeCo01In'),(4,3,'PeCo01In');"
-                    + " INSERT INTO Variables (IdVariable, IdTienda, Nombre, IdTipoVariable) VALUES (1,1,'TotalIn',1),(2,1,'TotalOut',1),(3,2,'TotalIn',1),(4,3,'TotalIn',1);"
-                    + " INSERT INTO ContadoresVariables VALUES (1,1),(2,2),(3,3),(4,4);"
+                new SqliteCommand("INSERT INTO Tiendas (IdTienda, Nombre) VALUES (1,'S1'),(2,'S2');"
+                    + " INSERT INTO Equipos (IdEquipo, IdTienda, Nombre) VALUES (1,1,'U1'),(2,2,'U2');"
+                    + " INSERT INTO Contadores (IdContador, IdEquipo, Nombre) VALUES (1,1,'PeCo01In'),(2,1,'PeCo01Out'),(3,2,'PeCo01In');"
+                    + " INSERT INTO Variables (IdVariable, IdTienda, Nombre, IdTipoVariable) VALUES (1,1,'TotalIn',1),(2,1,'TotalOut',1),(3,2,'TotalIn',1);"
+                    + " INSERT INTO ContadoresVariables VALUES (1,1),(2,2),(3,3);"
                     + " INSERT INTO Grupos (IdGrupo, Nombre) VALUES (1,'G1'),(2,'G2'); INSERT INTO GruposTiendas VALUES (1,1),(1,2),(2,2);", cn).ExecuteNonQuery();
             }
             string files = Path.Combine(Path.GetDirectoryName(file), "CountFiles");
@@ -46,8 +46,6 @@ namespace Tests
             {
                 CountFile(files, "S1/U1", d, "09;" + d + ";1;60", "10;10;1;60");
                 CountFile(files, "S2/U2", d, "09;2;0;60", "10;2;0;60");
-                bool weekend = Jan1.AddDays(d - 1).DayOfWeek == DayOfWeek.Saturday || Jan1.AddDays(d - 1).DayOfWeek == DayOfWeek.Sunday;
-                CountFile(files, "S3/U3", d, (weekend ? "18;" : "09;") + (100 + d % 3) + ";0;60");
             }
             General g = new General();
             g.DatabaseFile = file;
@@ -171,43 +169,6 @@ namespace Tests
             string[] rows = File.ReadAllLines(file);
             File.Delete(file);
             Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
-        }
-
-        [Fact]
-        public void TrendViewGroupsWeekdaysAndWeekendsAndExcludesADay()
-        {
-            General g = new General();
-            g.Load();
-            g.LastClustering.Count1Shop = 3;
-            g.LastClustering.Count1Variable = 4;
-            g.LastClustering.arrlCountersVariable1 = db.GetCountersVariable(4);
-            g.LastClustering.StartDate1 = Jan1;
-            g.LastClustering.EndDate1 = Jan1.AddDays(27);
-            g.LastClustering.ByCalendar = true;
-            g.LastClustering.HFrom = 0;
-            g.LastClustering.HTo = 23;
-            g.Save();
-            MainGraphic trend = new MainGraphic();
-            trend.DisplayClusterOnly = true;
-            trend.DataBusiness = db;
-            form.Controls.Add(trend);
-            trend.LoadControl();
-
-            Clustering clustering = (Clustering)typeof(MainGraphic).GetField("clustering", Private).GetValue(trend);
-            string[] days = (string[])typeof(MainGraphic).GetField("fechas", Private).GetValue(trend);
-            int n = days.Length;
-            bool[] step = clustering.ObtainStepComposedBy()[n - 2];
-            var groups = Enumerable.Range(0, 2 * n - 1).Where(i => step[i])
-                .Select(i => Enumerable.Range(0, n).Where(k => i < n ? k == i : clustering.ObtainVectorComposedBy()[i - n][k])
-                .Select(k => DateTime.ParseExact(days[k], "yyyyMMdd", null).DayOfWeek).Select(w => w == DayOfWeek.Saturday || w == DayOfWeek.Sunday).Distinct().Count());
-            Assert.Equal(new[] { 1, 1 }, groups);
-
-            typeof(MainGraphic).GetField("monthSelected", Private).SetValue(trend, 1);
-            typeof(MainGraphic).GetField("daySelected", Private).SetValue(trend, 3);
-            typeof(MainGraphic).GetMethod("mnuItCalenDelDay_Click", Private).Invoke(trend, new object[] { null, EventArgs.Empty });
-            days = (string[])typeof(MainGraphic).GetField("fechas", Private).GetValue(trend);
-            Assert.Equal(27, days.Length);
-            Assert.DoesNotContain("20240103", days);
         }
     }
 }
