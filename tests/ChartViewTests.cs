@@ -94,7 +94,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ChartParamsDrawsTheSavedChartAndItsZoom()
+        public void ChartParamsDrawsTheSavedChartItsZoomAndDetailLevel()
         {
             General g = new General();
             g.Load();
@@ -114,6 +114,11 @@ namespace Tests
 
             typeof(MainGraphic).GetMethod("ChangeDuration", Private).Invoke(mg, new object[] { 3 });
             Assert.Equal(new double[] { 11, 12, 13 }, Values(0));
+
+            form.Show();
+            ((ComboBox)typeof(MainGraphic).GetField("cmbDetailLevel", Private).GetValue(mg)).SelectedIndex = 1; // hours
+            Assert.Equal(72, Values(0).Length);
+            Assert.Equal(36, Values(0).Sum());
         }
 
         [Fact]

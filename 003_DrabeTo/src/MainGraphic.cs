@@ -630,10 +630,9 @@ namespace DrabeTo
                                         break;
 
                                     case TypePieChartInterval.Weeks:
-                                        // Week durations are not reduced by one, so 2 weeks from
-                                        // the 1st ends on the 15th, one day past fourteen full
-                                        // days.
-                                        interval.dtTo1 = interval.dtFrom1.AddDays((Convert.ToInt32(general.LastChart.NumDuration) * 7));
+                                        // Week durations are inclusive too (as the TODAY button
+                                        // counts them): 2 weeks from the 1st end on the 14th.
+                                        interval.dtTo1 = interval.dtFrom1.AddDays((Convert.ToInt32(general.LastChart.NumDuration) * 7) - 1);
                                         break;
 
                                     case TypePieChartInterval.Hours:
