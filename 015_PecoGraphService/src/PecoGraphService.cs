@@ -853,7 +853,7 @@ namespace PecoGraphService
 					UnitDownloadInfoXml unitInfo = downloader.Unit;
 					if(unitInfo != null)
 					{
-						isGroup = unitInfo.isLocalOrGroup == "2";
+						isGroup = unitInfo.isLocalOrGroup != "1";
 						string sIDUnidad = isGroup ? unitInfo.groupId : unitInfo.localId;
 						idUnidad = System.Convert.ToInt32(sIDUnidad);
 					}
@@ -996,7 +996,7 @@ namespace PecoGraphService
 		/// </summary>
         private void InitializeComponent()
         {
-            this.ServiceName = "CounterGraphService";
+            this.ServiceName = "PecographService";
         }
 
 		#endregion
