@@ -353,7 +353,7 @@ namespace DrabeTo
 
                     mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 2, 2, 0, -1, 52, 0, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, sLeftCmpColor, sRigthCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)TypePieChartInterval.Days, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, sLeftCmpColor, sRigthCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)Chart_IntervalType.DefineWeek, 4, 0, 1);
 
                     mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, sLeftCmpColor2, sRigthCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, 1, 1, 0, 1, -1, 0, 0, 2);
 
@@ -630,10 +630,9 @@ namespace DrabeTo
                                         break;
 
                                     case TypePieChartInterval.Weeks:
-                                        // Week durations are not reduced by one, so 2 weeks from
-                                        // the 1st ends on the 15th, one day past fourteen full
-                                        // days.
-                                        interval.dtTo1 = interval.dtFrom1.AddDays((Convert.ToInt32(general.LastChart.NumDuration) * 7));
+                                        // Week durations are inclusive too (as the TODAY button
+                                        // counts them): 2 weeks from the 1st end on the 14th.
+                                        interval.dtTo1 = interval.dtFrom1.AddDays((Convert.ToInt32(general.LastChart.NumDuration) * 7) - 1);
                                         break;
 
                                     case TypePieChartInterval.Hours:
