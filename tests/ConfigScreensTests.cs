@@ -64,12 +64,13 @@ namespace Tests
             Languages.Language.Messages = null;
             PeCoGraphDataBusiness db = DataBusinessTests.Connect(file);
             if (seed != null) seed(db);
+            // As frmMain does: the page is loaded, then placed on the window, which is shown.
+            page.GetType().GetProperty("DataBusiness").SetValue(page, db);
+            page.GetType().GetMethod("LoadControl").Invoke(page, null);
             Form host = new Form();
             page.Dock = DockStyle.Fill;
             host.Controls.Add(page);
             host.Show();
-            page.GetType().GetProperty("DataBusiness").SetValue(page, db);
-            page.GetType().GetMethod("LoadControl").Invoke(page, null);
             return db;
         }
 
@@ -245,7 +246,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheShopsPageSearchesFiltersAndSavesACommentInPlace()
+        public void TheShopsPageShowsItsColumnsSearchesFiltersAndSavesACommentInPlace()
         {
             using (new DataFileGuard(General.FileName))
             {
@@ -253,6 +254,7 @@ namespace Tests
                 MainShop shops = new MainShop();
                 PeCoGraphDataBusiness db = Page(shops, g, TwoShops(g));
                 DataGridView grid = C<DataGridView>(shops, "dgShops");
+                Assert.Equal(new object[] { "Name", false }, new object[] { grid.Columns["Nombre"].HeaderText, grid.Columns["IdTienda"].Visible });
                 C<ComboBox>(shops, "cbxField").SelectedIndex = 7;
                 C<TextBox>(shops, "txtkey").Text = "Par";
                 Click(shops, "btnSearch");
@@ -279,6 +281,7 @@ namespace Tests
                 Page(shops, g, TwoShops(g));
                 string dir = Path.Combine(g.FilesDirectory, "Shop1", "Door", "2026");
                 C<TabControl>(shops, "tbcShop").SelectedIndex = 1;
+                Assert.False(C<DataGridView>(shops, "dgUnits").Columns["Password"].Visible);
                 var days = C<ZensaNor.Calendar>(shops, "calUnitData");
                 Assert.Equal(new[] { new DateTime(2026, 12, 1) }, days.MarkDays);
                 C<RadioButton>(shops, "radClone").Checked = true;

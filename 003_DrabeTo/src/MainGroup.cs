@@ -61,8 +61,9 @@ namespace DrabeTo
             bool blnRes = true;
             try
             {
-
-
+                // The grids get their windows before they are bound, as in MainShop.LoadControl.
+                GC.KeepAlive(dgGroups.Handle);
+                GC.KeepAlive(dgShopsGroup.Handle);
 
                 this.InitializeGroup();
 

@@ -1004,6 +1004,10 @@ namespace DrabeTo
 			bool blnOk = true;
 			try
 			{
+				// Mono makes a bound grid's columns again when the grid's window is made, losing
+				// their set-up: the grids get their windows before they are bound.
+				foreach (DataGridView dg in new DataGridView[] { dgShops, dgUnits, dgIPAddress, dgVariables, dgCounters })
+					GC.KeepAlive(dg.Handle);
 				InitializeShop();
 			}
             catch (Exception ex)
