@@ -64,13 +64,14 @@ namespace Tests
             Languages.Language.Messages = null;
             PeCoGraphDataBusiness db = DataBusinessTests.Connect(file);
             if (seed != null) seed(db);
-            // As frmMain does: the page is loaded, then placed on the window, which is shown.
+            // As frmMain does: the page is loaded, then placed on the window, which is shown and made anew (ShowInTaskbar).
             page.GetType().GetProperty("DataBusiness").SetValue(page, db);
             page.GetType().GetMethod("LoadControl").Invoke(page, null);
             Form host = new Form();
             page.Dock = DockStyle.Fill;
             host.Controls.Add(page);
             host.Show();
+            host.ShowInTaskbar = false;
             return db;
         }
 

@@ -61,11 +61,12 @@ namespace DrabeTo
             bool blnRes = true;
             try
             {
-                // The grids get their windows before they are bound, as in MainShop.LoadControl.
-                GC.KeepAlive(dgGroups.Handle);
-                GC.KeepAlive(dgShopsGroup.Handle);
+
+
 
                 this.InitializeGroup();
+                MainShop.KeepColumns(dgGroups);
+                MainShop.KeepColumns(dgShopsGroup);
 
 
             }

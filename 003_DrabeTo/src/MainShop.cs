@@ -1004,11 +1004,9 @@ namespace DrabeTo
 			bool blnOk = true;
 			try
 			{
-				// Mono makes a bound grid's columns again when the grid's window is made, losing
-				// their set-up: the grids get their windows before they are bound.
-				foreach (DataGridView dg in new DataGridView[] { dgShops, dgUnits, dgIPAddress, dgVariables, dgCounters })
-					GC.KeepAlive(dg.Handle);
 				InitializeShop();
+				foreach (DataGridView dg in new DataGridView[] { dgShops, dgUnits, dgIPAddress, dgVariables, dgCounters })
+					KeepColumns(dg);
 			}
             catch (Exception ex)
 			{
@@ -1016,6 +1014,31 @@ namespace DrabeTo
 				MsgError.UnexpectedError("MainShop", "LoadControl", ex);
 			}
 			return blnOk;
+		}
+
+		/// <summary>
+		/// Mono makes a bound grid's columns anew each time it binds again, and when the grid's window
+		/// is made anew (the main window does so once shown): each new column takes the header and
+		/// visibility of the one it replaces.
+		/// </summary>
+		internal static void KeepColumns(DataGridView dg)
+		{
+			Dictionary<string, DataGridViewColumn> kept = new Dictionary<string, DataGridViewColumn>();
+			foreach (DataGridViewColumn c in dg.Columns)
+				kept[c.Name] = c;
+			dg.DataBindingComplete += delegate
+			{
+				foreach (DataGridViewColumn c in dg.Columns)
+				{
+					DataGridViewColumn old;
+					if (kept.TryGetValue(c.Name, out old) && old != c)
+					{
+						c.HeaderText = old.HeaderText;
+						c.Visible = old.Visible;
+					}
+					kept[c.Name] = c;
+				}
+			};
 		}
 
 		/// <summary>
