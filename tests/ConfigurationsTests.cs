@@ -41,7 +41,7 @@ namespace Tests
                 g.LastChart.TypeChart = TypeOfChart.ManyGroups; g.LastChart.PieChartInterval = TypePieChartInterval.Weeks;
                 g.LastChart.StartDate1 = new DateTime(2024, 3, 1, 6, 0, 0); g.LastChart.Count1Shop = 7;
                 g.LastChart.arrlCountersVariable1.Add(new DictionaryEntry(4, new[] { 1, 0, 3, 0, 0, 0, 0, 2 }));
-                g.LastChart.arrlCountersGroup.Add(new DictionaryEntry(9, new ArrayList { new DictionaryEntry(5, new[] { 2, 1 }) }));
+                g.LastChart.arrlCountersGroup.Add(new DictionaryEntry("9.5", new ArrayList { new DictionaryEntry(5, new[] { 2, 1 }) }));
                 g.LastClustering.HFrom = 8;
                 Assert.True(g.Save());
 
@@ -54,6 +54,7 @@ namespace Tests
                     new object[] { r.LastChart.TypeChart, r.LastChart.PieChartInterval, r.LastChart.StartDate1, r.LastChart.Count1Shop, r.LastClustering.HFrom });
                 DictionaryEntry e = (DictionaryEntry)r.LastChart.arrlCountersVariable1[0];
                 Assert.Equal(new object[] { 4, 3, 2 }, new object[] { e.Key, ((int[])e.Value)[2], ((int[])e.Value)[7] });
+                Assert.Equal("9.5", ((DictionaryEntry)r.LastChart.arrlCountersGroup[0]).Key);
                 e = (DictionaryEntry)((ArrayList)((DictionaryEntry)r.LastChart.arrlCountersGroup[0]).Value)[0];
                 Assert.Equal(new[] { 2, 1 }, (int[])e.Value);
 

@@ -279,7 +279,9 @@ namespace Configurations
             for (pos++; text[pos] != ']'; )
                 {
                 int colon = text.IndexOf(':', pos);
-                int key = int.Parse(text.Substring(pos, colon - pos));
+                string name = text.Substring(pos, colon - pos);
+                int number;
+                object key = int.TryParse(name, out number) ? (object)number : name;
                 object value;
                 pos = colon + 1;
                 if (text[pos] == '[')
