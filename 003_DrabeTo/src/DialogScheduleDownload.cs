@@ -78,7 +78,7 @@ namespace DrabeTo
 				cbxDay.Enabled = Frequency == ScheduleFrequency.Weekly;
 				nudDay.Enabled = Frequency == ScheduleFrequency.Monthly;
 			};
-			SetParameters(0, 0, 23, 59, eDownloadType.Incremental, -1, ScheduleFrequency.Daily, DayOfWeek.Monday.ToString(), 1, null);
+			SetParameters(0, 0, 23, 0, eDownloadType.Incremental, -1, ScheduleFrequency.Daily, DayOfWeek.Monday.ToString(), 1, null);
 		}
 
 		ScheduleFrequency Frequency { get { return (ScheduleFrequency)cbxFrec.SelectedIndex; } }
