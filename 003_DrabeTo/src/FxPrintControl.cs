@@ -187,9 +187,19 @@ namespace DrabeTo
             // to set HasMorePages.
             if (this.BeginPrintDocument != null)
             {
-                this.BeginPrintDocument(this, e);
+                // libgdiplus places text in the device's unit, points on a printer: there the page is laid out in points.
+                PrintPageEventArgs p = e;
+                if (!printDocument.PrintController.IsPreview)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    p = new PrintPageEventArgs(e.Graphics, Points(e.MarginBounds), Points(e.PageBounds), e.PageSettings);
+                }
+                this.BeginPrintDocument(this, p);
+                e.HasMorePages = p.HasMorePages;
             }
         }
+
+        static Rectangle Points(Rectangle r) { return new Rectangle(r.X * 72 / 100, r.Y * 72 / 100, r.Width * 72 / 100, r.Height * 72 / 100); }
 
         /// <summary>
         /// Handles the BeginPrint event of the printDocument control.
