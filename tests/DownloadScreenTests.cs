@@ -82,5 +82,13 @@ namespace Tests
                 Assert.InRange(next, DateTime.Now, DateTime.Now.AddDays(1));
             }
         }
+
+        [Fact]
+        public void TheLogsHistoryHasItsListAndButtonsInside()
+        {
+            using (DialogViewLogs d = new DialogViewLogs())
+                foreach (Control c in d.Controls)
+                    Assert.True(d.ClientRectangle.Contains(c.Bounds), c.Name + " " + c.Bounds);
+        }
     }
 }

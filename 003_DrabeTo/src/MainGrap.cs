@@ -617,6 +617,8 @@ namespace DrabeTo
         public DialogViewLogs()
         {
             InitializeComponent();
+            // Mono scales the form before its controls: the layout is made again from the scaled sizes.
+            OnResize(EventArgs.Empty);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -631,11 +633,13 @@ namespace DrabeTo
                 && lstLogs.SelectedItems.Count > 0)
             {
                 // The "open" verb hands the log file to whatever program Windows associates with
-                // it.
+                // it. Mono's shell execute opens no file on Linux: there xdg-open hands it on.
+                bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
                 System.Diagnostics.Process.Start(
                     new System.Diagnostics.ProcessStartInfo()
                     {
-                        FileName = lstLogs.SelectedItems[0].Tag as string,
+                        FileName = unix ? "xdg-open" : lstLogs.SelectedItems[0].Tag as string,
+                        Arguments = unix ? "\"" + lstLogs.SelectedItems[0].Tag + "\"" : "",
                         WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized,
                         Verb = "open"
                     });
