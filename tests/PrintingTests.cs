@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>A list printed through FxPrintControl to CUPS's default printer, cups-pdf, which writes ~/PDF (README, Printing).</summary>
+    /// <summary>A list printed through FxPrintControl to CUPS's default printer, cups-pdf, which writes ~/PDF (README, Printing and opening files).</summary>
     public class PrintingTests
     {
         [Fact]
