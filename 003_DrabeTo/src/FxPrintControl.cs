@@ -187,9 +187,9 @@ namespace DrabeTo
             // to set HasMorePages.
             if (this.BeginPrintDocument != null)
             {
-                // libgdiplus places text in the device's unit, points on a printer: there the page is laid out in points.
+                // Mono's libgdiplus places text in the device's unit, points on a printer: there the page is laid out in points.
                 PrintPageEventArgs p = e;
-                if (!printDocument.PrintController.IsPreview)
+                if (!printDocument.PrintController.IsPreview && Environment.OSVersion.Platform == PlatformID.Unix)
                 {
                     e.Graphics.PageUnit = GraphicsUnit.Point;
                     p = new PrintPageEventArgs(e.Graphics, Points(e.MarginBounds), Points(e.PageBounds), e.PageSettings);
