@@ -195,5 +195,65 @@ namespace Tests
             Assert.Equal("hall", db.GetUnitsShop(shop).Single()["Location"]);
             Assert.Equal(1, Count(file, "SELECT count(*) FROM Parametros WHERE Nombre = 'Version' AND Valor = '5.0'"));
         }
+
+        [Fact]
+        public void AnOldProductDatabaseIsImportedThroughTheWizardWithItsCountFolders()
+        {
+            string file = NewFile(), dir = Path.GetDirectoryName(file);
+            using (var cn = new SqliteConnection("Data Source=" + file))
+            {
+                cn.Open();
+                new SqliteCommand("CREATE TABLE Node (ID, Name, Address, City, ZIP, State, Comment, UserName, Pass, LastDownloadDefine, IpAddr1, IpAddr2, IpAddr3, IpAddrDefault);" +
+                    "CREATE TABLE NodeGroup (ID, Name, Comment, AllNodes); CREATE TABLE RNodeGroup_Node (IdNodeGroup, IdNode);" +
+                    "CREATE TABLE CalculateCount (ID, IdNode, Name, PeCo1, PeCo2, PeCo3, PeCo4, PeCo5, PeCo6, Imported);" +
+                    "CREATE TABLE Schedule (iData, IdNode, IdGroup, NodeManual, GroupManual, DateLastRunManual);" +
+                    "INSERT INTO Node VALUES (1, 'Door1', 'Main St 1', 'Town', '', '', '', 'admin', 'x', '', '127.0.0.1:8080', '', '', 1), (2, 'Door2', '', '', '', '', '', 'admin', 'x', '', '127.0.0.2', '', '', 1);" +
+                    "INSERT INTO NodeGroup VALUES (1, 'North', '', 0); INSERT INTO RNodeGroup_Node VALUES (1, 1), (1, 2);" +
+                    // A calculated count, a plain counter and TotalOut: only the first becomes a variable.
+                    "INSERT INTO CalculateCount VALUES (1, 1, 'Visitors', 1, 3, 0, 0, 0, 0, 0), (2, 1, 'PeCo01In', 1, 0, 0, 0, 0, 0, 0), (3, 1, 'TotalOut', 2, 0, 0, 0, 0, 0, 0);" +
+                    "INSERT INTO Schedule VALUES (2, 0, 1, 'Door2', '', '2009-01-05')", cn).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(dir, "CountFiles", "Door1", "2009"));
+            File.WriteAllText(Path.Combine(dir, "CountFiles", "Door1", "2009", "Door120090105.csv"), "1;2");
+
+            // The wizard: the backup goes to dir/backup, then Next once the copy is complete.
+            var db = new PeCoGraphDataBusiness();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is ConfigConvert)
+                    {
+                        f.Controls.Find("txtfolderFiles", true)[0].Text = dir;
+                        f.Controls.Find("txtBackupName", true)[0].Text = "backup";
+                        ((Button)f.Controls.Find("btnToDo", true)[0]).PerformClick();
+                    }
+                    else if (f is CopyOldDirectory && f.Controls.Find("btnNext", true)[0].Visible)
+                        f.Close();
+            };
+            timer.Start();
+            Assert.True(db.ConnectDB(file, Path.Combine(dir, "CountFiles"), false));
+            timer.Dispose();
+            Assert.True(File.Exists(Path.Combine(dir, "backup", "countergraph model_5_0.mdb")));
+            Assert.Equal("1;2", File.ReadAllText(Path.Combine(dir, "CountFiles", "Premises_Door1", "Unit_Door1", "2009", "Door120090105.csv")));
+            Assert.False(Directory.Exists(Path.Combine(dir, "CountFiles", "Door1")));
+
+            db = Reconnect(db, file);
+            int shop1 = (int)db.GetShop("Premises_Door1")["IdTienda"], shop2 = (int)db.GetShop("Premises_Door2")["IdTienda"];
+            Assert.Equal("Town", db.GetShop(shop1)["Ciudad"]);
+            int unit1 = (int)db.GetUnitsShop(shop1).Single()["IdEquipo"];
+            Assert.Equal("Unit_Door1", db.GetUnit(unit1)["Nombre"]);
+            Assert.Equal("127.0.0.1:8080", db.GetUnitIpDefault(unit1));
+            Assert.Equal(5, db.GetNumCountersUnit(unit1));
+            Assert.Equal(new[] { "TotalIn", "Variable_Door1_Visitors" }, db.GetVariablesShop(shop1).Select(v => v["Nombre"]).OrderBy(n => n));
+            DataView visitors = db.GetCountersVariableDataView(db.GetIdVariableShop(shop1, "Variable_Door1_Visitors"));
+            Assert.Equal(new[] { "PeCo01In", "PeCo02In", "PeCo02Out" }, visitors.Cast<DataRowView>().Select(r => (string)r["Contador"]).OrderBy(n => n));
+            var groups = db.GetGroups().ToDictionary(g => (string)g["Nombre"], g => (int)g["IdGrupo"]);
+            Assert.Equal(new[] { "All", "Group_North" }, groups.Keys.OrderBy(n => n));
+            foreach (int group in groups.Values)
+                Assert.Equal(new[] { shop1, shop2 }, db.GetShopsGroup(group).Select(s => (int)s["IdTienda"]).OrderBy(i => i));
+            Assert.Equal(groups["Group_North"].ToString(), db.GetParameter("DownloadScheduleItem"));
+            Assert.Equal(shop2.ToString(), db.GetParameter("LastDownloadManualItem"));
+        }
     }
 }

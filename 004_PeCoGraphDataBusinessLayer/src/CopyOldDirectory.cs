@@ -318,9 +318,7 @@ namespace PeCoGraphDataBusinessLayer
             {
                 this.lbxDestination.Items.Add(Languages.Language.Messages["LBL_COPYCANCELLED"]);
             }
-            // Set for both a finished and a cancelled copy. Only the list entry above tells them
-            // apart.
-            mblContinue = true;
+            mblContinue = !e.Cancelled;
         }
 
         private void xDirectory_CopyError(object sender, System.IO.CopyErrorEventArgs e)

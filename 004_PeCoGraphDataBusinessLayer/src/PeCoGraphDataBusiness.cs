@@ -2768,8 +2768,7 @@ namespace PeCoGraphDataBusinessLayer
                             // Any leftover auxiliary file from a previous attempt is overwritten,
                             // so every import starts from a clean model.
                             File.Copy(strPath, strTmpDBName, true);
-                            if (this.ConnectedNew(strTmpDBName))
-                                blRes = true;
+                            blRes = this.ConnectedNew(strTmpDBName);
                         }
                         else
                         {
@@ -2908,11 +2907,10 @@ namespace PeCoGraphDataBusinessLayer
 						PeCoGraphDataSet.GruposRow groupRow = this.ImportGrupo(rowNodeGroup);
 						foreach (PeCoGraphDataSetOld.RNodeGroup_NodeRow rowRNodeGroupNode in rowNodeGroup.GetRNodeGroup_NodeRows())
 						{
-							// An old node may have become a shop named "Shop_"+name. This lookup
-							// uses the literal "Shop_" prefix, not PRE_SHOP, and when no single
+							// An old node may have become a shop named PRE_SHOP+name. When no single
 							// shop matches, the unit named PRE_UNIT+name is used to find its shop
 							// instead.
-							PeCoGraphDataSet.TiendasRow[] arrRowsShop = (PeCoGraphDataSet.TiendasRow[])dsDBNew.Tiendas.Select("Nombre = 'Shop_" + rowRNodeGroupNode.NodeRow.Name + "'");
+							PeCoGraphDataSet.TiendasRow[] arrRowsShop = (PeCoGraphDataSet.TiendasRow[])dsDBNew.Tiendas.Select("Nombre = '" + PRE_SHOP + rowRNodeGroupNode.NodeRow.Name + "'");
 							if(arrRowsShop.Length == 1)
 							{
 								DataRow[] rowsGroupShop = dsDBNew.GruposTiendas.Select("IdGrupo = " + groupRow.IdGrupo + " AND IdTienda = " + arrRowsShop[0].IdTienda);
