@@ -199,7 +199,9 @@ namespace Tests
         [Fact]
         public void AnOldProductDatabaseIsImportedThroughTheWizardWithItsCountFolders()
         {
-            string file = NewFile(), dir = Path.GetDirectoryName(file);
+            string dir = Path.GetDirectoryName(NewFile());
+            // The import renames its new database from the data folder onto the old one: both stay on one file system there.
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph", Path.GetFileName(dir) + ".mdb");
             using (var cn = new SqliteConnection("Data Source=" + file))
             {
                 cn.Open();
@@ -254,6 +256,8 @@ namespace Tests
                 Assert.Equal(new[] { shop1, shop2 }, db.GetShopsGroup(group).Select(s => (int)s["IdTienda"]).OrderBy(i => i));
             Assert.Equal(groups["Group_North"].ToString(), db.GetParameter("DownloadScheduleItem"));
             Assert.Equal(shop2.ToString(), db.GetParameter("LastDownloadManualItem"));
+            db.DisconnectDB();
+            File.Delete(file);
         }
     }
 }
