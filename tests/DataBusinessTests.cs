@@ -218,7 +218,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(dir, "CountFiles", "Door1", "2009"));
             File.WriteAllText(Path.Combine(dir, "CountFiles", "Door1", "2009", "Door120090105.csv"), "1;2");
 
-            // The wizard: the backup goes to dir/backup, then Next once the copy is complete.
+            // The wizard: the backup goes to dir/backup, then Next once the copy is complete; a message box is closed.
             var db = new PeCoGraphDataBusiness();
             var timer = new Timer { Interval = 200 };
             timer.Tick += delegate
@@ -230,7 +230,7 @@ namespace Tests
                         f.Controls.Find("txtBackupName", true)[0].Text = "backup";
                         ((Button)f.Controls.Find("btnToDo", true)[0]).PerformClick();
                     }
-                    else if (f is CopyOldDirectory && f.Controls.Find("btnNext", true)[0].Visible)
+                    else if (f is CopyOldDirectory ? f.Controls.Find("btnNext", true)[0].Visible : !(f is UpdateDB))
                         f.Close();
             };
             timer.Start();
