@@ -52,8 +52,10 @@ namespace PeCoGraphDataAccessLayer
 			Execute("INSERT OR REPLACE INTO TiposVariable (IdTipoVariable, Nombre) VALUES (@p0, @p1)", intId, strName);
 		}
 
-		/// <summary>The whole database; GetDataShops and GetDataGroups return the same.</summary>
-		public PeCoGraphDataSet GetData() { return Fill(new PeCoGraphDataSet()); }
+		/// <summary>The whole database, loaded again into the same DataSet, so the views that the screens are bound
+		/// to show what was saved; GetDataShops and GetDataGroups return the same.</summary>
+		public PeCoGraphDataSet GetData() { data.Clear(); return Fill(data); }
+		readonly PeCoGraphDataSet data = new PeCoGraphDataSet();
 		public PeCoGraphDataSet GetDataShops() { return GetData(); }
 		public PeCoGraphDataSet GetDataGroups() { return GetData(); }
 

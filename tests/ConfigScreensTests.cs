@@ -140,6 +140,7 @@ namespace Tests
                     f => { C<TextBox>(f, "txtUnitName").Text = "Door2"; Click(f, "btnOK"); });
                 Assert.Equal("Invalid data;Invalid data;", boxes);
                 Assert.Equal(new[] { "Shop2", "Shop3" }, Names(db.GetShopsDataView().Table.Select()));
+                Assert.Equal(new[] { "Shop2", "Shop3" }, C<DataGridView>(shops, "dgShops").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Nombre"].Value.ToString()).OrderBy(n => n));
                 Assert.Equal(new[] { "Shop3" }, Directory.GetDirectories(g.FilesDirectory).Select(Path.GetFileName));
                 Assert.True(Directory.Exists(Path.Combine(g.FilesDirectory, "Shop3", "Door2", "2026")));
 
