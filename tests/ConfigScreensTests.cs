@@ -221,7 +221,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AGroupSavedWithAShopMovedInAnotherOutAndNotesRewritesTheScheduledDownloadsBatchFile()
+        public void AGroupSavedWithAShopMovedInAnotherOutAndNotesRewritesTheScheduledDownloadsBatchFileAndIsDeleted()
         {
             using (new DataFileGuard(General.FileName))
             using (new DataFileGuard("counterget_at.pgt"))
@@ -244,6 +244,8 @@ namespace Tests
                 int group = Id(db.GetGroupsDataView().Table, "G1");
                 Assert.Equal(new object[] { "notes", "Shop1" }, new[] { db.GetGroup(group)["Descripcion"], db.GetShopsGroup(group).Single()["Nombre"] });
                 Assert.StartsWith("/s:127.0.0.1:8081 /pn:Shop1 /sn:Door /id:1 /u:peco /p:pecouser ", File.ReadAllText(Path.Combine(LogMessages.Miscellaneous.DataPath(), "counterget_at.pgt")));
+                Assert.Equal("Group;", Answering(() => Click(groups, "btnDelete"), null));
+                Assert.Empty(db.GetGroupsDataView().Table.Select("Nombre = 'G1'"));
             }
         }
 
