@@ -225,6 +225,7 @@ namespace Tests
         {
             using (new DataFileGuard(General.FileName))
             using (new DataFileGuard("counterget_at.pgt"))
+            using (new DataFileGuard("TaskCounterGet_at.pgt"))
             {
                 General g = new General();
                 MainGroup groups = new MainGroup();
