@@ -27,7 +27,7 @@ namespace Tests
 
             check.Password = "wrong";
             Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate { if (Application.OpenForms.Count > 0) Application.OpenForms[0].Close(); };
+            timer.Tick += delegate { if (Application.OpenForms.Count > 0) Application.OpenForms[Application.OpenForms.Count - 1].Close(); };
             timer.Start();
             Assert.False(check.UpdateCounters(true, null));
             timer.Dispose();
