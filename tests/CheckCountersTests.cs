@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using DrabeTo;
 using PeCoGraphDataBusinessLayer;
@@ -12,11 +10,8 @@ namespace Tests
         [Fact]
         public void AUnitsCountersAreSetFromWhatItAnswersAndAWrongPasswordChangesNothing()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            string port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
-            l.Stop();
-            CountingUnit.Unit stand = CountingUnit.Unit.Start(new[] { port, "peco", "secret", "00408C123456", "Door", "1.4.12", "-", "axis" });
+            string port;
+            CountingUnit.Unit stand = TestFolder.StartUnit(out port, "peco", "secret", "-", "axis");
             PeCoGraphDataBusiness db = DataBusinessTests.Connect(DataBusinessTests.NewFile());
             int unit = db.AddUnit(db.AddShop("Shop", "", "", "", "", "", "", ""), "Door", "peco", "", false, "", "");
             CheckCounters check = new CheckCounters { DataBusiness = db, Server = "127.0.0.1:" + port, UserName = "peco", Password = "secret", IdUnit = unit };

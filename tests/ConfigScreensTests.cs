@@ -115,11 +115,8 @@ namespace Tests
                 General g = new General();
                 MainShop shops = new MainShop();
                 PeCoGraphDataBusiness db = Page(shops, g);
-                System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-                l.Start();
-                string port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port.ToString();
-                l.Stop();
-                CountingUnit.Unit stand = CountingUnit.Unit.Start(new[] { port, "peco", "pecouser", "00408C123456", "Door", "1.4.12" });
+                string port;
+                CountingUnit.Unit stand = TestFolder.StartUnit(out port, "peco", "pecouser");
                 string boxes = Answering(() => shops.LoadDialogEdit(0), null,
                     f => { C<TextBox>(f, "txtShopName").Text = "Shop1"; Click(f, "btnNewUnit"); Click(f, "btnNewVariable"); Click(f, "btnOK"); },
                     Unit("Door", "127.0.0.1:" + port, 0, 1),

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -15,11 +13,8 @@ namespace Tests
         // The download screen on new settings and database, with shop "Shop" and its unit "Door" at a counting-unit stand-in.
         static MainDownload Screen(Form form, General g)
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            string port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
-            l.Stop();
-            CountingUnit.Unit.Start(new[] { port, "admin", "secret", "00408C123456", "Door", "1.4.12" });
+            string port;
+            TestFolder.StartUnit(out port, "admin", "secret");
             string file = DataBusinessTests.NewFile();
             g.LogFilesFolder = Path.GetDirectoryName(file);
             g.FilesDirectory = Path.Combine(g.LogFilesFolder, "CountFiles");

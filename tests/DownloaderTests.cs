@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Configurations;
 using LogMessages;
@@ -21,11 +19,8 @@ namespace Tests
         // A counting-unit stand-in on a free port; PeCo1's "in" for a day and hour is (day*7 + hour*3 + 1) % 50.
         static string StartUnit()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            string port = ((IPEndPoint)l.LocalEndpoint).Port.ToString();
-            l.Stop();
-            CountingUnit.Unit.Start(new[] { port, "admin", "secret", "00408C123456", "Door", "1.4.12" });
+            string port;
+            TestFolder.StartUnit(out port, "admin", "secret");
             return "127.0.0.1:" + port;
         }
 
