@@ -71,12 +71,12 @@ namespace Tests
         [Fact]
         public void VelnovoSumsThePremisesUnitsHourByHour()
         {
-            string root = TestFolder.Make(), target = Path.Combine(root, "out");
+            string root = TestFolder.Make(), target = Path.Combine(root, "out"), s = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             foreach (string unit in new[] { "A", "B" })
             {
                 Directory.CreateDirectory(Path.Combine(root, "shop", unit, "2010"));
                 File.WriteAllLines(Path.Combine(root, "shop", unit, "2010", unit + "20100104.csv"),
-                    new[] { "Hour;c1In;c1Out;c1WorkTime;c2In;c2Out;c2WorkTime", "09;12;10;60;5;4;60" });
+                    new[] { "Hour;c1In;c1Out;c1WorkTime;c2In;c2Out;c2WorkTime", "09;12;10;60;5;4;60" }.Select(l => l.Replace(";", s)));
             }
             Assembly.Load("Velnovo").GetType("Velnovo.Filter").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { new[] { "S", Path.Combine(root, "shop"), target, "20100104", "20100104" } });

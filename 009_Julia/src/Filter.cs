@@ -85,10 +85,10 @@ namespace Julia
 						while((lineleida=sr.ReadLine())!=null)
 						{
 							line++;
-							// The first two lines of each CSV are skipped as headers.
-							if (line > 2)
+							// The first line of each CSV is its header and is skipped.
+							if (line > 1)
 							{
-								string[] datos = lineleida.Split(';');
+								string[] datos = lineleida.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
 								// Rows with fewer than four fields are skipped; a missing
 								// secondary count is written as 0.
 								if (datos.Length >= 4)

@@ -132,7 +132,7 @@ namespace Velnovo
 								// The first line of each file is a header and is skipped.
 								if (intRowFile>=2)
 								{	
-									string[] aRecord= strRecord.Split(';');
+									string[] aRecord= strRecord.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
 									if (aRecord.Length>=4)//Debe tener al menos 4 campos: hora, ForwardHourLine, BackwardHourLine, ...
 									{
 										int hour=Convert.ToInt32(aRecord[0]);
