@@ -24,19 +24,23 @@ namespace Tests
             return "127.0.0.1:" + port;
         }
 
-        // Runs cg_counterget.exe in dir as 016 starts it, and returns its log.
+        // Runs cg_counterget.exe in dir as 016 starts it, and returns what it printed and its log.
         static string CounterGet(string dir, string args)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cg_counterget.exe");
-            Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args + " /l:log") { WorkingDirectory = dir, UseShellExecute = false }).WaitForExit();
-            return File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "log"), "logfile_*.log")[0]);
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args + " /l:log") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true });
+            string printed = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return printed + File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "log"), "logfile_*.log")[0]);
         }
 
         [Fact]
         public void DownloadsAUnitInTwoPartsIntoPerDayFiles()
         {
             string dir = TestFolder.Make(), outDir = Path.Combine(dir, "out");
-            Assert.Contains("\tINFORMATION\t", CounterGet(dir, "/s:" + StartUnit() + " /u:admin /p:secret /pn:Shop /sn:Door /id:7 /c:y /d:out /df:20240101 /dt:20240301"));
+            string log = CounterGet(dir, "/s:" + StartUnit() + " /u:admin /p:secret /pn:Shop /sn:Door /id:7 /c:y /d:out /df:20240101 /dt:20240301");
+            Assert.Contains("\tINFORMATION\t", log);
+            Assert.Contains(Languages.Language.Messages["COUNTERGET_CONSOLE_FINALIZED_SUCCESSFULLY"], log);
             Assert.Equal(2, Directory.GetFiles(outDir, "*.csv").Length);
             Assert.Equal(61, Directory.GetFiles(Path.Combine(outDir, "2024")).Length);
             Assert.Equal("20240301", File.ReadAllText(Path.Combine(outDir, "date.pgh")).Trim());
@@ -52,6 +56,7 @@ namespace Tests
             string log = CounterGet(dir, "/s:" + StartUnit() + " /u:admin /p:wrong /pn:Shop /sn:Door /c:y /d:out /m:today");
             Assert.Contains("\tERROR\t", log);
             Assert.Contains(Languages.Language.Messages["ERR_MSGBOXTEXT_ACCESDANIED"], log);
+            Assert.DoesNotContain(Languages.Language.Messages["COUNTERGET_CONSOLE_FINALIZED_SUCCESSFULLY"], log);
             Assert.Empty(Directory.GetDirectories(Path.Combine(dir, "out")));
         }
 

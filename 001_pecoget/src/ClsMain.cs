@@ -1225,7 +1225,7 @@ namespace pecoget
                 // Throws FormatException if the message holds braces that do not match the
                 // argument count.
                 string message = string.Format(format, data);
-                // INF entries are kept out of LogResult, so they never appear in the mail summary.
+                // Validation warnings are kept out of LogResult, so they never appear in the mail summary.
                 if (type != TypeLogData.ValidationWarning) LogResult.Add(local + "." + unit + ": " + message);
                 logfile.AddLog(type, formatPeco, data);
                 WriteTrace("[" + NumDownload + "]: " + local + "." + unit + ": " + message);
@@ -1554,13 +1554,11 @@ namespace pecoget
                             {
                                 if (filename != "")
                                 {
-                                    // blnResult starts true and is OR-ed, so one failed unit does
-                                    // not clear it. Only the catch blocks below set it to false.
-                                    blnResult |= ConvertBelmeViaToPecoGraph(ref blnSubResult);
+                                    ConvertBelmeViaToPecoGraph(ref blnSubResult);
                                 }
                                 else
                                 {
-                                    blnResult |= ImportRemoteFile(ref blnSubResult);
+                                    ImportRemoteFile(ref blnSubResult);
                                 }
                             }
                         }
@@ -1574,6 +1572,8 @@ namespace pecoget
                         // actualBatchLine is also the result slot. Outside batch mode the loop
                         // runs once and writes slot 0.
                         arrayResults[actualBatchLine] = blnSubResult;
+                        // A unit that ends in error clears blnResult, as the catch blocks do.
+                        blnResult &= blnSubResult != TypeLogData.Error;
                         actualBatchLine++;
                         totalUnitsDone = totalUnitsDone + 1;
                         ActualizeProgress();
