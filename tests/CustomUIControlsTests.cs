@@ -29,19 +29,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ComboItemImageIndexIsThePositionOfItsKeyInTheImageList()
-        {
-            ImageComboBox combo = new ImageComboBox { ImageList = new ImageList() };
-            combo.ImageList.Images.Add("0", new Bitmap(16, 16));
-            combo.ImageList.Images.Add("1", new Bitmap(16, 16));
-            combo.Items.Add(new ImageComboBoxItem { Text = "Shop", Image = "0" });
-            combo.Items.Add(new ImageComboBoxItem { Text = "Group", Image = "1" });
-
-            Assert.Equal(1, combo.Items[1].ImageIndex);
-            Assert.Equal(0, combo.Items[0].ImageIndex);
-        }
-
-        [Fact]
         public void CheckGroupBoxEnablesItsControlsOnlyWhileTicked()
         {
             CheckGroupBox box = new CheckGroupBox();

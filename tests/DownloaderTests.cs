@@ -118,10 +118,14 @@ namespace Tests
             foreach (string u in new[] { "A", "B" })
                 db.AddIPAddress(db.AddUnit(shop, u, "admin", Miscellaneous.EncodePassword("secret", "PASSWORD_ENCODING_KEY"), false, "", ""), server[0], server[1], true);
             var batch = new BatchFile { DataBusiness = db };
-            batch.Create("counterget_at.pgt", true, shop.ToString(), false);
-            batch.CreateTask("round.pgt");
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaskCounterGet.exe");
-            Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(Miscellaneous.DataPath(), "round.pgt") + "\"") { UseShellExecute = false }).WaitForExit();
+            using (new DataFileGuard("counterget_at.pgt"))
+            using (new DataFileGuard("round.pgt"))
+            {
+                batch.Create("counterget_at.pgt", true, shop.ToString(), false);
+                batch.CreateTask("round.pgt");
+                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaskCounterGet.exe");
+                Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(Miscellaneous.DataPath(), "round.pgt") + "\"") { UseShellExecute = false }).WaitForExit();
+            }
             var config = new General();
             config.Load();
             foreach (string u in new[] { "A", "B" })
