@@ -30,11 +30,9 @@ namespace Configurations
 		/// </summary>
 		NoYetChart,
 		// Charts of the main window (003) and of the series titles (011).
-		Graphic, Matrix, Dispersion, Statistics, Ranking, ShopComparison, Comparison,
-		Grouped, GroupByPremises, AccumulatedGrouped, Combined, ComparingPeriods, TotalAccumulatedAndByDayOfWeek,
+		Graphic, Matrix,
 		Counter_Evaluation, Counter_EvaluationDayOfWeek, Counter_Comparison2Periods, Counter_Comparison2Counters,
 		ManyShops, Many_Variables, ManyGroups, Clustering,
-		BarClusterAdvers, BarClusterDatagraum, BarRanking, LineIntervalBoth, LineIntervalIndividual, MapClusters,
 		BarDay, PieTime, pCompareBar, LineTime, nBarTime, Column, pCompareColumn
 	};
 }

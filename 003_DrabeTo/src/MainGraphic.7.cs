@@ -26,8 +26,8 @@ namespace DrabeTo
 			{
 				chartMain.SuspendLayout();
 				string graphicStyleName = "";
-				// The style names of the chart kinds; their colours are read from the kind's row
-				// of the Charts table below.
+				// The style names of the chart kinds are not read: the colours come from the kind's
+				// row of the Charts table below.
 				switch (toc)
 				{
 					case TypeOfChart.Counter_Evaluation:
