@@ -1067,7 +1067,7 @@ namespace DrabeTo
 						int numMoneyCounters = 0;
 						UnitType uT = deDialogEditUnit.GetUnitType(ref numMoneyCounters);
 
-						// A Daitem unit triggers a refresh of every unit's counters. Any other
+						// A unit of no type triggers a refresh of every unit's counters. Any other
 						// type sets its own counter count from numMoneyCounters, then rechecks the
 						// total variables against the shop's units.
 						if (uT == UnitType.None)

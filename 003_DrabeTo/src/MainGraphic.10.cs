@@ -31,7 +31,7 @@ namespace DrabeTo
 				this.pnlGraphic.Size = this.Size;				
 
 				// 49 is the 45 px strip below the chart plus a 4 px margin, matching the row in
-				// compare mode.
+				// the clustering view.
 				this.btnPrevInterval.Location = new Point(4,this.Height - this.btnPrevInterval.Height-49);
 				this.btnNextInterval.Location = new Point(this.Width - this.btnNextInterval.Width - 4,this.btnPrevInterval.Top);
 			}

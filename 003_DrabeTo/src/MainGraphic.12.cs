@@ -318,7 +318,7 @@ namespace DrabeTo
 			}
 		}
 
-		/// <summary>Copies a chart's fields; without blSource, the shops, groups, variables and counters stay.</summary>
+		/// <summary>Copies a chart's fields; with blKeepSource, the shops, groups, variables and counters of to stay.</summary>
 		private static void CopyFields(ConfLastChart from, ConfLastChart to, bool blKeepSource)
 		{
 			foreach (FieldInfo f in typeof(ConfLastChart).GetFields())

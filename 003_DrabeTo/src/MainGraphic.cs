@@ -451,7 +451,7 @@ namespace DrabeTo
                         else
                         {
                             // For other single-shop chart types, the saved chart is usable only
-                            // when its variable is a total of type TotalExternal or TotalVarCalc;
+                            // when its variable has one of the types Calculated to Differential;
                             // this result replaces the shop check above.
                             DataRow drVariable1;
 

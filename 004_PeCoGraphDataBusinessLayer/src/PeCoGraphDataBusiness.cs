@@ -1872,8 +1872,8 @@ namespace PeCoGraphDataBusinessLayer
 				dataAccess.UpdateDeleteTiendas(dsDataBase);
 				dataAccess.UpdateAddTiendas(dsDataBase);
 				dataAccess.UpdateUpdTiendas(dsDataBase);
-				// This reload replaces the whole dataset object. Rows or views obtained earlier
-				// from dsDataBase no longer reflect the current data.
+				// The data layer refills the same dataset object, so views obtained earlier from
+				// dsDataBase show the current data.
 				dsDataBase = dataAccess.GetDataShops();
 			}
 			catch(Exception ex)

@@ -244,7 +244,7 @@ using System.Collections.Generic;
 										if (this.GFFBelmeVia.LastError != ((int)garribex.TypeLastError.NotData).ToString()) {
 											if (this.GFFBelmeVia.LastError == ((int)garribex.TypeLastError.TimeOut).ToString()) {
 												if (nTries >= maxTries) break;
-												// A server overload marks a reconnect, but DoLogin
+												// A time-out marks a reconnect, but DoLogin
 												// runs again only for units that must reconnect.
 												// Other units simply retry the request with the same
 												// session.
