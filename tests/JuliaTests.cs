@@ -12,14 +12,14 @@ namespace Tests
         [Fact]
         public void ConvertsEachDayOfAUnitFolderIntoItsOwnTextFile()
         {
-            // The count files as 012 writes them: one header line, the culture's list separator.
+            // Count files as 012 writes them (one header line, the culture's list separator) and as the demo unit's are (';').
             string root = TestFolder.Make(), s = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             string unit = Path.Combine(root, "unit");
             Directory.CreateDirectory(Path.Combine(unit, "2010"));
             File.WriteAllLines(Path.Combine(unit, "2010", "Unit20100104.csv"), new[] {
                 "Hour;c1In;c1Out;c1WorkTime;c2In;c2Out;c2WorkTime;c3In;c3Out;c3WorkTime", "00;0;0;0;0;0;0;0;0;0", "09;12;10;60;5;4;60;7;1;60", "10;20;18;60;6;3;60;8;2;60" }.Select(l => l.Replace(";", s)));
             File.WriteAllLines(Path.Combine(unit, "2010", "Unit20100105.csv"), new[] {
-                "Hour;c1In;c1Out;c1WorkTime", "00;0;0;0", "09;3;2;60" }.Select(l => l.Replace(";", s)));
+                "Hour;c1In;c1Out;c1WorkTime", "00;0;0;0", "09;3;2;60" });
             string target = Path.Combine(root, "out");
 
             Type filter = Assembly.Load("Julia").GetType("Julia.Filter");

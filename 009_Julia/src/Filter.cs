@@ -77,6 +77,7 @@ namespace Julia
 				try
 				{
 					int line = 0;
+					char separator = ';';
 					StreamWriter sw = File.CreateText(target);
 					try
 					{
@@ -85,10 +86,12 @@ namespace Julia
 						while((lineleida=sr.ReadLine())!=null)
 						{
 							line++;
-							// The first line of each CSV is its header and is skipped.
+							// The first line of each CSV is its header and is skipped; the character after
+							// its "Hour" is the separator the file is written with.
+							if (line == 1 && lineleida.Length > 4) separator = lineleida[4];
 							if (line > 1)
 							{
-								string[] datos = lineleida.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
+								string[] datos = lineleida.Split(separator);
 								// Rows with fewer than four fields are skipped; a missing
 								// secondary count is written as 0.
 								if (datos.Length >= 4)

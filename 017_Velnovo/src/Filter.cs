@@ -124,15 +124,18 @@ namespace Velnovo
 						using(StreamReader objStreamReader =File.OpenText(strFilePath))
 						{
 							int intRowFile=0;		
+							char separator=';';
 							string strRecord="";			
 
 							while((strRecord=objStreamReader.ReadLine()) != null)
 							{
 								intRowFile++;
-								// The first line of each file is a header and is skipped.
+								// The first line of each file is a header and is skipped; the character
+								// after its "Hour" is the separator the file is written with.
+								if (intRowFile==1 && strRecord.Length>4) separator=strRecord[4];
 								if (intRowFile>=2)
 								{	
-									string[] aRecord= strRecord.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
+									string[] aRecord= strRecord.Split(separator);
 									if (aRecord.Length>=4)//Debe tener al menos 4 campos: hora, ForwardHourLine, BackwardHourLine, ...
 									{
 										int hour=Convert.ToInt32(aRecord[0]);
