@@ -318,7 +318,7 @@ namespace DrabeTo
 			}
 		}
 
-		/// <summary>Copies a chart's fields; with blKeepSource, the shops, groups, variables and counters of to stay.</summary>
+		/// <summary>Copies a chart's fields; with blKeepSource, to keeps its own shops, groups, variables and counters.</summary>
 		private static void CopyFields(ConfLastChart from, ConfLastChart to, bool blKeepSource)
 		{
 			foreach (FieldInfo f in typeof(ConfLastChart).GetFields())
