@@ -122,6 +122,17 @@ namespace Tests
         }
 
         [Fact]
+        public void MonthsSumTheirOwnDays()
+        {
+            General g = new General();
+            g.Load();
+            CountFile(g.FilesDirectory, "S1/U1", 32, "09;7;0;60"); // 1 February
+            mg.VChartApply("S1", "S1", "TotalIn", 1, "TotalIn", 1, Jan1, Jan1.AddDays(31), Jan1, Jan1.AddDays(31), 0, 23,
+                db.GetCountersVariable(1), null, "t1", "t2", 0, "", TypeOfChart.Counter_Evaluation, TypePieChartInterval.Months, false);
+            Assert.Equal(new double[] { 806, 7 }, Values(0));
+        }
+
+        [Fact]
         public void OneWeekdayGivesOnePointPerOccurrence()
         {
             Draw(TypeOfChart.Counter_EvaluationDayOfWeek, 14, db.GetCountersVariable(1), dayOfWeek: 1);

@@ -631,13 +631,13 @@ namespace DrabeTo
                                     for (int i = 0; i < intTotalSeries; i++)
                                     {
                                         DateTime dtFrom2 = dtFrom.AddMonths(i);
-                                        // Month i runs from dtFrom plus i months to one month
-                                        // later, clipped to dtTo. A month that starts on or after
-                                        // dtTo is skipped and its slot stays 0.
-                                        DateTime dtTo2 = dtFrom2.AddMonths(1);
+                                        // Month i runs from dtFrom plus i months to the day
+                                        // before one month later, clipped to dtTo. A month that
+                                        // starts after dtTo is skipped and its slot stays 0.
+                                        DateTime dtTo2 = dtFrom2.AddMonths(1).AddDays(-1);
                                         if (dtTo2 > dtTo)
                                             dtTo2 = dtTo;
-                                        if (dtFrom2 < dtTo2)
+                                        if (dtFrom2 <= dtTo2)
                                         {
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out aux, idcounters);
                                             for (int j = 0; j < ((double[])aux[0]).Length; j++)
@@ -715,7 +715,7 @@ namespace DrabeTo
                                             {
                                                 ArrayList arrlAux = new ArrayList();
                                                 DateTime dtFrom2 = dtFrom.AddMonths(i);
-                                                DateTime dtTo2 = dtFrom2.AddMonths(1);
+                                                DateTime dtTo2 = dtFrom2.AddMonths(1).AddDays(-1);
                                                 if (dtTo2 > dtTo)
                                                     dtTo2 = dtTo;
                                                 ((Configurations.PGSeries)((DictionaryEntry)pgSeries[indxImported]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out arrlAux, idcounters);
