@@ -133,6 +133,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AGroupsLastDownloadGivesTheDefaultChart()
+        {
+            General g = new General();
+            g.Load();
+            g.LastChart.TypeChart = TypeOfChart.Counter_Evaluation;
+            g.LastChart.Count1Shop = g.LastChart.Count1Variable = 0;
+            g.Save();
+            db.UpdateParameter("LastDownloadManualItemType", "1");
+            db.UpdateParameter("LastDownloadManualItem", "1");
+            db.UpdateParameter("LastDownloadManualDate", Jan1.AddMonths(1).ToString());
+            typeof(MainGraphic).GetMethod("LoadLastChart", Private).Invoke(mg, null);
+            Assert.Equal(new double[] { 15, 16, 17, 18, 19, 20, 21 }, Values(0));
+        }
+
+        [Fact]
         public void OneWeekdayGivesOnePointPerOccurrence()
         {
             Draw(TypeOfChart.Counter_EvaluationDayOfWeek, 14, db.GetCountersVariable(1), dayOfWeek: 1);

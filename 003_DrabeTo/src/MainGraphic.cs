@@ -517,15 +517,15 @@ namespace DrabeTo
                                     {
                                         drAux = mdataBusiness.GetGroup(iIdAux);
                                         iShop = Convert.ToInt32(drAux["IdGrupo"]);
-                                        general.LastChart.Group1Group = iShop;
+                                        general.LastChart.Count1Shop = iShop;
+                                        general.LastChart.Count1Variable = -1;
                                         general.LastChart.Group1Variable = "TotalIn";
 
                                         DataRow[] drGroupShops = mdataBusiness.GetShopsGroup(iShop);
                                         ArrayList arrlCounter = new ArrayList();
 
-                                        // For each shop in the group, only the first variable
-                                        // named TotalIn is taken, and the counters are keyed by
-                                        // the shop id.
+                                        // For each shop in the group, the counters of only the
+                                        // first variable named TotalIn are taken.
                                         foreach (DataRow drGroupShop in drGroupShops)
                                         {
                                             foreach (DataRow drGroupVariable in mdataBusiness.GetVariablesShop(Convert.ToInt32(drGroupShop["IdTienda"])))
@@ -534,16 +534,14 @@ namespace DrabeTo
                                                 {
                                                     ArrayList arrlCounterVariable = mdataBusiness.GetCountersVariable(Convert.ToInt32(drGroupVariable["IdVariable"]));
 
-                                                    DictionaryEntry agregar = new DictionaryEntry(drGroupShop["IdTienda"], arrlCounterVariable);
-
-                                                    arrlCounter.Add(agregar);
+                                                    arrlCounter.AddRange(arrlCounterVariable);
 
                                                     break;
                                                 }
                                             }
                                         }//foreach
 
-                                        general.LastChart.arrlCountersGroup = arrlCounter;
+                                        general.LastChart.arrlCountersVariable1 = arrlCounter;
 
                                     }
                                 }
