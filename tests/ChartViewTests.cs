@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -194,11 +196,16 @@ namespace Tests
         [Fact]
         public void CsvExportWritesADateAndValueRowPerPoint()
         {
-            Draw(TypeOfChart.Counter_Evaluation, 3, db.GetCountersVariable(1));
+            mg.VChartApply("S1", "S1", "TotalIn", 1, "TotalIn", 1, Jan1, Jan1.AddDays(2), Jan1, Jan1.AddDays(2), 0, 23,
+                db.GetCountersVariable(1), null, "S1; TotalIn; 3 days", "", 0, "", TypeOfChart.Counter_Evaluation, TypePieChartInterval.Days, false);
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US"); // list separator ','
             mg.ExportToFile("chart.csv");
+            Thread.CurrentThread.CurrentUICulture = culture;
             string file = Path.Combine(new General().FileDataPath, "chart.csv");
             string[] rows = File.ReadAllLines(file);
             File.Delete(file);
+            Assert.StartsWith(Languages.Language.Messages["LBL_DATE"] + ";S1- TotalIn", rows[rows.Length - 4]);
             Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
         }
     }

@@ -260,9 +260,7 @@ namespace DrabeTo
                     text = "";
                     TextTable.Add(text);
 
-                    // This split uses the culture's list separator, while the title split above
-                    // always uses ';'. Both produce the same parts only when the separator is ';'.
-                    string[] vars_adic = this.chartMain.Series[0].Name.Split(sep);
+                    string[] vars_adic = this.chartMain.Series[0].Name.Split(';');
            
                     string variable = "";
                     string tipo_variable = "";
