@@ -69,6 +69,17 @@ namespace Tests
             Assert.Equal(Color.LightGray, colour(3));
             Assert.Equal(colour(1), colour(2));
             Assert.NotEqual(colour(1), colour(6));
+
+            // Previous (December, no counts), then next: the trend view draws January's two groups again.
+            foreach (DateTime start in new[] { new DateTime(2023, 12, 1), new DateTime(2024, 1, 1) })
+            {
+                g.Load();
+                g.LastClustering.StartDate1 = start;
+                g.LastClustering.EndDate1 = start.AddDays(27);
+                g.Save();
+                typeof(MainGraphic).GetMethod("LoadLastClustering", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+            }
+            Assert.Equal(2, ((Dundas.Charting.WinControl.Chart)Field(view, "chartMain")).Series.Cast<Dundas.Charting.WinControl.Series>().Count(s => s.Enabled));
         }
     }
 }

@@ -206,7 +206,8 @@ namespace DrabeTo
 				Configurations.General cnfg = new Configurations.General();
 				if (cnfg.Load())
 				{
-					//init configuration
+					//init configuration (the last period's days may have lowered the Maximum)
+					this.nudClusterLevels.Maximum = 7;
 					this.nudClusterLevels.Value = cnfg.InitClusterLevel;
 					//load last chart
 					if (cnfg.LastClustering.Count1Shop > 0)
