@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -122,6 +124,32 @@ namespace Tests
         }
 
         [Fact]
+        public void MonthsSumTheirOwnDays()
+        {
+            General g = new General();
+            g.Load();
+            CountFile(g.FilesDirectory, "S1/U1", 32, "09;7;0;60"); // 1 February
+            mg.VChartApply("S1", "S1", "TotalIn", 1, "TotalIn", 1, Jan1, Jan1.AddDays(31), Jan1, Jan1.AddDays(31), 0, 23,
+                db.GetCountersVariable(1), null, "t1", "t2", 0, "", TypeOfChart.Counter_Evaluation, TypePieChartInterval.Months, false);
+            Assert.Equal(new double[] { 806, 7 }, Values(0));
+        }
+
+        [Fact]
+        public void AGroupsLastDownloadGivesTheDefaultChart()
+        {
+            General g = new General();
+            g.Load();
+            g.LastChart.TypeChart = TypeOfChart.Counter_Evaluation;
+            g.LastChart.Count1Shop = g.LastChart.Count1Variable = 0;
+            g.Save();
+            db.UpdateParameter("LastDownloadManualItemType", "1");
+            db.UpdateParameter("LastDownloadManualItem", "1");
+            db.UpdateParameter("LastDownloadManualDate", Jan1.AddMonths(1).ToString());
+            typeof(MainGraphic).GetMethod("LoadLastChart", Private).Invoke(mg, null);
+            Assert.Equal(new double[] { 15, 16, 17, 18, 19, 20, 21 }, Values(0));
+        }
+
+        [Fact]
         public void OneWeekdayGivesOnePointPerOccurrence()
         {
             Draw(TypeOfChart.Counter_EvaluationDayOfWeek, 14, db.GetCountersVariable(1), dayOfWeek: 1);
@@ -168,11 +196,16 @@ namespace Tests
         [Fact]
         public void CsvExportWritesADateAndValueRowPerPoint()
         {
-            Draw(TypeOfChart.Counter_Evaluation, 3, db.GetCountersVariable(1));
+            mg.VChartApply("S1", "S1", "TotalIn", 1, "TotalIn", 1, Jan1, Jan1.AddDays(2), Jan1, Jan1.AddDays(2), 0, 23,
+                db.GetCountersVariable(1), null, "S1; TotalIn; 3 days", "", 0, "", TypeOfChart.Counter_Evaluation, TypePieChartInterval.Days, false);
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US"); // list separator ','
             mg.ExportToFile("chart.csv");
+            Thread.CurrentThread.CurrentUICulture = culture;
             string file = Path.Combine(new General().FileDataPath, "chart.csv");
             string[] rows = File.ReadAllLines(file);
             File.Delete(file);
+            Assert.StartsWith(Languages.Language.Messages["LBL_DATE"] + ";S1- TotalIn", rows[rows.Length - 4]);
             Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
         }
     }
