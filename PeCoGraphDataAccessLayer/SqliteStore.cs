@@ -222,9 +222,16 @@ namespace PeCoGraphDataAccessLayer
 				foreach (DataRelation rel in t.ChildRelations)
 					foreach (DataRow child in row.GetChildRows(rel))
 						children.Add(new KeyValuePair<DataRow, DataColumn>(child, rel.ChildColumns[0]));
+				object old = row[identity];
 				row[identity] = id;
 				foreach (KeyValuePair<DataRow, DataColumn> child in children)
 					child.Key[child.Value] = id;
+				// Ratio and difference variables (types 5 and 6) name their operands in VariableA and VariableB.
+				if (t.Columns.Contains("VariableA"))
+					foreach (DataRow other in t.Select("IdTipoVariable >= 5", null, DataViewRowState.Added | DataViewRowState.ModifiedCurrent))
+						foreach (string strCol in new string[] { "VariableA", "VariableB" })
+							if (old.Equals(other[strCol]))
+								other[strCol] = id;
 			}
 		}
 	}

@@ -164,14 +164,6 @@ namespace Tests
                     f => { Click(f, "btnNewVariable"); Click(f, "btnNewVariable"); Click(f, "btnOK"); },
                     f =>
                     {
-                        C<TextBox>(f, "txtVariableName").Text = "Conversion";
-                        C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 4;
-                        C<ComboBox>(f, "cbxVariableA").Text = "Entries";
-                        C<ComboBox>(f, "cbxVariableB").Text = "TotalIn";
-                        Click(f, "btnOK");
-                    },
-                    f =>
-                    {
                         C<TextBox>(f, "txtVariableName").Text = "Tickets";
                         C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 1;
                         C<CustomUIControls.CheckGroupBox>(f, "grxValidateData").Checked = true;
@@ -179,11 +171,20 @@ namespace Tests
                         C<NumericUpDown>(f, "nudMinValue").Value = 5;
                         C<CheckBox>(f, "chkZeroAdviseL").Checked = C<CheckBox>(f, "chkZeroAdviseD").Checked = true;
                         Click(f, "btnOK");
+                    },
+                    f =>
+                    {
+                        // Its dividend is new in the same edit.
+                        C<TextBox>(f, "txtVariableName").Text = "Conversion";
+                        C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 4;
+                        C<ComboBox>(f, "cbxVariableA").Text = "Tickets";
+                        C<ComboBox>(f, "cbxVariableB").Text = "TotalIn";
+                        Click(f, "btnOK");
                     });
                 Assert.Equal("", boxes);
                 DataTable vars = db.GetVariablesShop(shop)[0].Table;
                 DataRow ratio = db.GetVariable(Id(vars, "Conversion")), imported = db.GetVariable(Id(vars, "Tickets"));
-                Assert.Equal(new object[] { 5, Id(vars, "Entries"), Id(vars, "TotalIn") }, new[] { ratio["IdTipoVariable"], ratio["VariableA"], ratio["VariableB"] });
+                Assert.Equal(new object[] { 5, Id(vars, "Tickets"), Id(vars, "TotalIn") }, new[] { ratio["IdTipoVariable"], ratio["VariableA"], ratio["VariableB"] });
                 Assert.Equal(new object[] { 2, 900.0, 5.0, true, false, true }, new[] { "IdTipoVariable", "Maximum", "Minimum", "ZeroAdviseL", "ZeroAdviseM", "ZeroAdviseD" }.Select(c => imported[c]));
                 Assert.NotEqual("", db.GetNameExternalCountVariable(Id(vars, "Tickets")));
             }
