@@ -154,13 +154,13 @@ namespace PeCoGraphDataAccessLayer
 					}
 				}
 				tr.Commit();
-				written.ForEach(row => row.AcceptChanges());
 			}
 			finally
 			{
 				tr.Dispose();
 				tr = null;
 			}
+			written.ForEach(row => row.AcceptChanges());
 		}
 
 		/// <summary>A row linked to a new row of a table that this save does not write waits for it.</summary>

@@ -245,6 +245,9 @@ namespace Tests
                 Assert.StartsWith("/s:127.0.0.1:8081 /pn:Shop1 /sn:Door /id:1 /u:peco /p:pecouser ", File.ReadAllText(Path.Combine(LogMessages.Miscellaneous.DataPath(), "counterget_at.pgt")));
                 Assert.Equal("Group;", Answering(() => Click(groups, "btnDelete"), null));
                 Assert.Empty(db.GetGroupsDataView().Table.Select("Nombre = 'G1'"));
+                // A new group that sorts before the other one is saved without an error box.
+                Assert.Equal("", Answering(() => { Click(groups, "btnNew"); Click(groups, "btnNew"); }, null,
+                    f => { C<TextBox>(f, "txtGroupName").Text = "G2"; Click(f, "btnOK"); }, f => { C<TextBox>(f, "txtGroupName").Text = "G0"; Click(f, "btnOK"); }));
             }
         }
 
