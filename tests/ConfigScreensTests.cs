@@ -291,6 +291,9 @@ namespace Tests
                 var days = C<ZensaNor.Calendar>(shops, "calUnitData");
                 Assert.Equal(new[] { new DateTime(2026, 12, 1) }, days.MarkDays);
                 C<RadioButton>(shops, "radClone").Checked = true;
+                // The target day's calendar shows in its group box.
+                var to = C<ZensaNor.Calendar>(shops, "calCloneTo");
+                Assert.Equal(to.Parent.PointToScreen(to.Location), to.PointToScreen(System.Drawing.Point.Empty));
                 days.SelectedDate = new DateTime(2026, 12, 1);
                 C<ZensaNor.Calendar>(shops, "calCloneTo").SelectedDate = new DateTime(2026, 12, 3);
                 Assert.Equal("Copy day;", Answering(() => Click(shops, "btnCloneOrDel"), null));

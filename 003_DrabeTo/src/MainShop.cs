@@ -2434,6 +2434,13 @@ namespace DrabeTo
         {
             // Both radio buttons raise this on every switch. The body depends only on the final
             // state, so running it twice gives the same result.
+            // The calendar makes its window before it has a parent (it measures its letters on it),
+            // and Mono leaves that window outside the group box: it is put back in before it shows.
+            if (radClone.Checked)
+            {
+                calCloneTo.Parent = null;
+                calCloneTo.Parent = gbxUnitData;
+            }
             calCloneTo.Visible = lblFrom.Visible = lblTo.Visible = radClone.Checked;
             if (radClone.Checked)
                 calCloneTo.SelectedDate = calUnitData.SelectedDate.AddDays(1);
