@@ -191,6 +191,29 @@ namespace Tests
         }
 
         [Fact]
+        public void TheVariablesTabShowsTheSelectedShopsVariables()
+        {
+            using (new DataFileGuard(General.FileName))
+            {
+                General g = new General();
+                MainShop shops = new MainShop();
+                // With their TotalIn, Shop1 has 5 variables and Shop2 3.
+                Page(shops, g, d =>
+                {
+                    TwoShops(g)(d);
+                    for (int i = 0; i < 6; i++)
+                        d.AddVariable(Id(d.GetShopsDataView().Table, i < 4 ? "Shop1" : "Shop2"), "V" + i, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+                    d.UpdateDataBaseShop();
+                });
+                DataGridView vars = C<DataGridView>(shops, "dgVariables");
+                C<TabControl>(shops, "tbcShop").SelectedIndex = 2;
+                LogMessages.Miscellaneous.SelectRowDataGrid(vars, 4);
+                Assert.Equal("", Answering(() => LogMessages.Miscellaneous.SelectRowDataGrid(C<DataGridView>(shops, "dgShops"), 1), null));
+                Assert.Equal(new[] { "TotalIn", "V4", "V5" }, vars.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Nombre"].Value.ToString()).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
         public void TheClickTotalsStayWhileAnAxClickUnitIsInTheShop()
         {
             using (new DataFileGuard(General.FileName))

@@ -1634,6 +1634,9 @@ namespace DrabeTo
 				if (dgShops.SelectedRows.Count>0 && dgShops.SelectedRows[0].Cells[0].Value != null)
 				{
 					strKey = dgShops.SelectedRows[0].Cells[0].Value.ToString();
+					// Mono keeps a binding source's position when a new filter leaves fewer rows, so
+					// the units and variables go back to their first row before they are filtered.
+					mbsUnits.Position = mbsVariables.Position = 0;
 					// Narrowing the binding source to the selected id makes the bound text boxes
 					// show that shop. The id is numeric, so it is concatenated without quotes.
 					mbsShops.Filter = "IdTienda = " + strKey;
