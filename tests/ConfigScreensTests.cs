@@ -164,14 +164,6 @@ namespace Tests
                     f => { Click(f, "btnNewVariable"); Click(f, "btnNewVariable"); Click(f, "btnOK"); },
                     f =>
                     {
-                        C<TextBox>(f, "txtVariableName").Text = "Conversion";
-                        C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 4;
-                        C<ComboBox>(f, "cbxVariableA").Text = "Entries";
-                        C<ComboBox>(f, "cbxVariableB").Text = "TotalIn";
-                        Click(f, "btnOK");
-                    },
-                    f =>
-                    {
                         C<TextBox>(f, "txtVariableName").Text = "Tickets";
                         C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 1;
                         C<CustomUIControls.CheckGroupBox>(f, "grxValidateData").Checked = true;
@@ -179,13 +171,45 @@ namespace Tests
                         C<NumericUpDown>(f, "nudMinValue").Value = 5;
                         C<CheckBox>(f, "chkZeroAdviseL").Checked = C<CheckBox>(f, "chkZeroAdviseD").Checked = true;
                         Click(f, "btnOK");
+                    },
+                    f =>
+                    {
+                        // Its dividend is new in the same edit.
+                        C<TextBox>(f, "txtVariableName").Text = "Conversion";
+                        C<ComboBox>(f, "cbxVariableImport").SelectedIndex = 4;
+                        C<ComboBox>(f, "cbxVariableA").Text = "Tickets";
+                        C<ComboBox>(f, "cbxVariableB").Text = "TotalIn";
+                        Click(f, "btnOK");
                     });
                 Assert.Equal("", boxes);
                 DataTable vars = db.GetVariablesShop(shop)[0].Table;
                 DataRow ratio = db.GetVariable(Id(vars, "Conversion")), imported = db.GetVariable(Id(vars, "Tickets"));
-                Assert.Equal(new object[] { 5, Id(vars, "Entries"), Id(vars, "TotalIn") }, new[] { ratio["IdTipoVariable"], ratio["VariableA"], ratio["VariableB"] });
+                Assert.Equal(new object[] { 5, Id(vars, "Tickets"), Id(vars, "TotalIn") }, new[] { ratio["IdTipoVariable"], ratio["VariableA"], ratio["VariableB"] });
                 Assert.Equal(new object[] { 2, 900.0, 5.0, true, false, true }, new[] { "IdTipoVariable", "Maximum", "Minimum", "ZeroAdviseL", "ZeroAdviseM", "ZeroAdviseD" }.Select(c => imported[c]));
                 Assert.NotEqual("", db.GetNameExternalCountVariable(Id(vars, "Tickets")));
+            }
+        }
+
+        [Fact]
+        public void TheVariablesTabShowsTheSelectedShopsVariables()
+        {
+            using (new DataFileGuard(General.FileName))
+            {
+                General g = new General();
+                MainShop shops = new MainShop();
+                // With their TotalIn, Shop1 has 5 variables and Shop2 3.
+                Page(shops, g, d =>
+                {
+                    TwoShops(g)(d);
+                    for (int i = 0; i < 6; i++)
+                        d.AddVariable(Id(d.GetShopsDataView().Table, i < 4 ? "Shop1" : "Shop2"), "V" + i, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+                    d.UpdateDataBaseShop();
+                });
+                DataGridView vars = C<DataGridView>(shops, "dgVariables");
+                C<TabControl>(shops, "tbcShop").SelectedIndex = 2;
+                LogMessages.Miscellaneous.SelectRowDataGrid(vars, 4);
+                Assert.Equal("", Answering(() => LogMessages.Miscellaneous.SelectRowDataGrid(C<DataGridView>(shops, "dgShops"), 1), null));
+                Assert.Equal(new[] { "TotalIn", "V4", "V5" }, vars.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Nombre"].Value.ToString()).OrderBy(n => n));
             }
         }
 
@@ -244,6 +268,9 @@ namespace Tests
                 Assert.StartsWith("/s:127.0.0.1:8081 /pn:Shop1 /sn:Door /id:1 /u:peco /p:pecouser ", File.ReadAllText(Path.Combine(LogMessages.Miscellaneous.DataPath(), "counterget_at.pgt")));
                 Assert.Equal("Group;", Answering(() => Click(groups, "btnDelete"), null));
                 Assert.Empty(db.GetGroupsDataView().Table.Select("Nombre = 'G1'"));
+                // A new group that sorts before the other one is saved without an error box.
+                Assert.Equal("", Answering(() => { Click(groups, "btnNew"); Click(groups, "btnNew"); }, null,
+                    f => { C<TextBox>(f, "txtGroupName").Text = "G2"; Click(f, "btnOK"); }, f => { C<TextBox>(f, "txtGroupName").Text = "G0"; Click(f, "btnOK"); }));
             }
         }
 
@@ -287,6 +314,9 @@ namespace Tests
                 var days = C<ZensaNor.Calendar>(shops, "calUnitData");
                 Assert.Equal(new[] { new DateTime(2026, 12, 1) }, days.MarkDays);
                 C<RadioButton>(shops, "radClone").Checked = true;
+                // The target day's calendar shows in its group box.
+                var to = C<ZensaNor.Calendar>(shops, "calCloneTo");
+                Assert.Equal(to.Parent.PointToScreen(to.Location), to.PointToScreen(System.Drawing.Point.Empty));
                 days.SelectedDate = new DateTime(2026, 12, 1);
                 C<ZensaNor.Calendar>(shops, "calCloneTo").SelectedDate = new DateTime(2026, 12, 3);
                 Assert.Equal("Copy day;", Answering(() => Click(shops, "btnCloneOrDel"), null));

@@ -1634,6 +1634,9 @@ namespace DrabeTo
 				if (dgShops.SelectedRows.Count>0 && dgShops.SelectedRows[0].Cells[0].Value != null)
 				{
 					strKey = dgShops.SelectedRows[0].Cells[0].Value.ToString();
+					// Mono keeps a binding source's position when a new filter leaves fewer rows, so
+					// the units and variables go back to their first row before they are filtered.
+					mbsUnits.Position = mbsVariables.Position = 0;
 					// Narrowing the binding source to the selected id makes the bound text boxes
 					// show that shop. The id is numeric, so it is concatenated without quotes.
 					mbsShops.Filter = "IdTienda = " + strKey;
@@ -2434,6 +2437,13 @@ namespace DrabeTo
         {
             // Both radio buttons raise this on every switch. The body depends only on the final
             // state, so running it twice gives the same result.
+            // The calendar makes its window before it has a parent (it measures its letters on it),
+            // and Mono leaves that window outside the group box: it is put back in before it shows.
+            if (radClone.Checked)
+            {
+                calCloneTo.Parent = null;
+                calCloneTo.Parent = gbxUnitData;
+            }
             calCloneTo.Visible = lblFrom.Visible = lblTo.Visible = radClone.Checked;
             if (radClone.Checked)
                 calCloneTo.SelectedDate = calUnitData.SelectedDate.AddDays(1);
