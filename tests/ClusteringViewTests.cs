@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,6 +17,26 @@ namespace Tests
         static object Field(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        // Under Mono a landscape page's bounds stay portrait (827 x 1169): the printed capture fits the margins, centred.
+        [Fact]
+        public void ThePrintedTrendViewFitsTheLandscapeMargins()
+        {
+            using (var view = new MainGraphic())
+            using (Bitmap page = new Bitmap(1169, 827))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                Bitmap capture = new Bitmap(950, 590);
+                Graphics.FromImage(capture).Clear(Color.Red);
+                view.GetType().GetField("memoryImage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(view, capture);
+                view.GetType().GetMethod("printDocumentClust_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { null, new PrintPageEventArgs(g, new Rectangle(100, 100, 969, 627), new Rectangle(0, 0, 827, 1169), new PageSettings()) });
+                Assert.Equal(Color.Red.ToArgb(), page.GetPixel(101, 120).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), page.GetPixel(1067, 700).ToArgb());
+                Assert.Equal(0, page.GetPixel(95, 400).A);
+                Assert.Equal(0, page.GetPixel(600, 725).A);
+            }
         }
 
         // A shop's door counts 4 weeks of January 2024: working days peak in the morning, weekends in the evening.

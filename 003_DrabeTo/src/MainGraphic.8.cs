@@ -650,9 +650,11 @@ namespace DrabeTo
         {
             try
             {
-                // Centres the captured image on the page at its pixel size. Integer division can
-                // shift it by up to one unit.
-                e.Graphics.DrawImage(memoryImage, (e.PageBounds.Width / 2) - (memoryImage.Width / 2), (e.PageBounds.Height / 2) - (memoryImage.Height / 2));
+                // Fits the captured image into the margins, centred (Mono gives the page bounds
+                // unturned in landscape).
+                Rectangle m = e.MarginBounds;
+                float k = Math.Min((float)m.Width / memoryImage.Width, (float)m.Height / memoryImage.Height);
+                e.Graphics.DrawImage(memoryImage, m.X + (m.Width - memoryImage.Width * k) / 2, m.Y + (m.Height - memoryImage.Height * k) / 2, memoryImage.Width * k, memoryImage.Height * k);
             }
             catch (Exception ex)
             {
@@ -674,13 +676,15 @@ namespace DrabeTo
                 // afterwards.
                 bool visible = this.tlsPopup.Visible;
 
-                // ocultar controles flotantes
+                // ocultar controles flotantes, and the File menu, still open while its item's click runs
+                this.tbtnExportFile.HideDropDown();
                 this.tlsPopup.Visible = false;
                 this.lblClusterLevels.Visible = false;
                 this.nudClusterLevels.Visible = false;
 
-                // presentar los cambios realizados
+                // presentar los cambios realizados: all painted before the screen is copied
                 this.Refresh();
+                Application.DoEvents();
 
                 using (System.Drawing.Graphics myGraphics = this.pnlGraphic.CreateGraphics())
                 {
