@@ -1346,6 +1346,9 @@ namespace DrabeTo
             }
             // The taskbar button appears only once the form has been shown.
             this.ShowInTaskbar = true;
+            // Mono makes the window anew for that, stacking the chart over the buttons laid on it;
+            // showing the chart view again stacks them as added.
+            if (mucMainGraphic.Visible) { mucMainGraphic.Visible = false; mucMainGraphic.Visible = true; }
         }
 
         /// <summary>
