@@ -124,6 +124,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ChartParamsTicksTheSavedItems()
+        {
+            foreach (var saved in new[] { Tuple.Create(TypeOfChart.Many_Variables, "1.2", "S1.TotalOut"), Tuple.Create(TypeOfChart.ManyGroups, "2.2", "G2") })
+            {
+                General g = new General();
+                g.Load();
+                g.LastChart.TypeChart = saved.Item1;
+                g.LastChart.Count1Shop = g.LastChart.ItemVariable = 1;
+                g.LastChart.IsPremises = true;
+                g.LastChart.arrlCountersGroup = Keyed(saved.Item2, db.GetCountersVariable(2));
+                g.Save();
+                ChartParams cp = new ChartParams { DataBusiness = db };
+                cp.LoadControl(true);
+                Assert.Equal(new[] { saved.Item3 }, ((CheckedListBox)typeof(ChartParams).GetField("clbItems", Private).GetValue(cp)).CheckedItems.Cast<object>().Select(i => i.ToString()));
+                cp.Dispose();
+            }
+        }
+
+        [Fact]
         public void MonthsSumTheirOwnDays()
         {
             General g = new General();

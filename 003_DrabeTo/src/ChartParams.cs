@@ -322,14 +322,30 @@ namespace DrabeTo
 			TypeOfChart kind = Kind;
 			if (kind == TypeOfChart.ManyShops)
 				foreach (DataRow row in ShopsOf(cmbItem1))
-					clbItems.Items.Add(new TypeTupla(row["Nombre"].ToString(), Convert.ToInt32(row["IdTienda"])), true);
+					clbItems.Items.Add(new TypeTupla(row["Nombre"].ToString(), Convert.ToInt32(row["IdTienda"])), Saved(row["IdTienda"].ToString()));
 			else if (kind == TypeOfChart.ManyGroups)
 				foreach (DataRow row in mdataBusiness.GetGroups())
-					clbItems.Items.Add(new TypeTupla(row["Nombre"].ToString(), Convert.ToInt32(row["IdGrupo"])), true);
+					clbItems.Items.Add(new TypeTupla(row["Nombre"].ToString(), Convert.ToInt32(row["IdGrupo"])), Saved(row["IdGrupo"].ToString()));
 			else if (kind == TypeOfChart.Many_Variables)
 				foreach (DataRow shopRow in ShopsOf(cmbItem1))
 					foreach (DataRow row in mdataBusiness.GetVariablesShop(Convert.ToInt32(shopRow["IdTienda"])))
-						clbItems.Items.Add(new TypeTupla(shopRow["Nombre"] + "." + row["Nombre"], Convert.ToInt32(row["IdVariable"])), true);
+						clbItems.Items.Add(new TypeTupla(shopRow["Nombre"] + "." + row["Nombre"], Convert.ToInt32(row["IdVariable"])), Saved(shopRow["IdTienda"] + "." + row["IdVariable"]));
+			// A list that holds none of the saved chart's items ticks them all. Mono may leave a box
+			// as it was painted before its tick: the list is painted again.
+			if (clbItems.CheckedItems.Count == 0)
+				for (int i = 0; i < clbItems.Items.Count; i++)
+					clbItems.SetItemChecked(i, true);
+			clbItems.Invalidate();
+		}
+
+		/// <summary>Whether the saved chart, of the chosen kind, holds the item of this key (its keys: shop, "shop.variable", "group.shop").</summary>
+		private bool Saved(string key)
+		{
+			if (mChart.TypeChart == Kind)
+				foreach (DictionaryEntry e in mChart.arrlCountersGroup)
+					if ((e.Key + ".").StartsWith(key + "."))
+						return true;
+			return false;
 		}
 
 		/// <summary>The counters of a shop's variable (id), or of the variable of that name in the given shops.</summary>
