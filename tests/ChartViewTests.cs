@@ -143,6 +143,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ValueLabelsAndChartTypeRepaintTheChartAtOnce()
+        {
+            form.Show();
+            Draw(TypeOfChart.Counter_Evaluation, 3, db.GetCountersVariable(1));
+            Chart chart = (Chart)typeof(MainGraphic).GetField("chartMain", Private).GetValue(mg);
+            foreach (string button in new[] { "tbtnTotal", "tbtnChartType" })
+            {
+                bool repainted = false;
+                chart.Invalidated += (s, e) => repainted = true;
+                ((ToolStripButton)typeof(MainGraphic).GetField(button, Private).GetValue(mg)).PerformClick();
+                Assert.True(repainted, button);
+            }
+            Assert.True(chart.Series[0].ShowLabelAsValue);
+            Assert.Equal(SeriesChartType.StackedColumn, chart.Series[0].Type);
+        }
+
+        [Fact]
         public void MonthsSumTheirOwnDays()
         {
             General g = new General();

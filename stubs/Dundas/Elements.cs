@@ -54,7 +54,10 @@ namespace Dundas.Charting.WinControl
         public int BorderWidth = 1, FontAngle, MarkerSize;
         public Font Font;
         public MarkerStyle MarkerStyle;
-        public bool ShowLabelAsValue;
+        bool showLabelAsValue;
+        public bool ShowLabelAsValue { get { return showLabelAsValue; } set { showLabelAsValue = value; Changed(); } }
+        /// <summary>A series repaints its chart when what it draws changes.</summary>
+        internal virtual void Changed() { }
     }
 
     public class DataPoint : DataPointAttributes
@@ -67,13 +70,15 @@ namespace Dundas.Charting.WinControl
     public class Series : DataPointAttributes
     {
         public string Name = "";
-        public SeriesChartType Type;
+        SeriesChartType type;
+        public SeriesChartType Type { get { return type; } set { type = value; Changed(); } }
         public bool Enabled = true;
         public readonly DataPointCollection Points = new DataPointCollection();
         public Color ShadowColor;
         public int ShadowOffset;
         public ChartValueTypes XValueType, YValueType;
         public Series() { Font = new Font("Microsoft Sans Serif", 8f); }
+        internal override void Changed() { if (Points.Owner != null) Points.Owner.Invalidate(); }
         /// <summary>The chart type by name, as Type.ToString() gives it.</summary>
         public string ChartType
         {
