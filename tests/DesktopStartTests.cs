@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -90,11 +91,13 @@ namespace Tests
                 page.LoadControl();
                 foreach (Control c in page.Controls[0].Controls)
                     if (c is ComboBox) ((ComboBox)c).SelectedIndex = 1;
+                // A digit typed over the start of the working day's "0".
+                page.Controls[0].Controls.OfType<NumericUpDown>().First().Text = "7";
                 Assert.True(page.SaveControl());
                 General saved = new General();
                 saved.Load();
-                Assert.Equal(new object[] { "es", true, settings.FilesDirectory, "a@b" },
-                    new object[] { saved.Language, saved.ChangeLanguage, saved.FilesDirectory, saved.Mail.To });
+                Assert.Equal(new object[] { "es", true, settings.FilesDirectory, "a@b", 7 },
+                    new object[] { saved.Language, saved.ChangeLanguage, saved.FilesDirectory, saved.Mail.To, saved.StartWorkingTime });
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -66,12 +67,14 @@ namespace Tests
                         UnitDownloadInfoXml old = DownloadData.DownloadInfoXml.units == null ? null : DownloadData.DownloadInfoXml.units[0];
                         d.SetParameters(8, 30, 18, 0, eDownloadType.Full, 0, f, "Friday", 1, old);
                         d.Show();
+                        // A digit typed over the end minutes' "0".
+                        d.Controls.OfType<NumericUpDown>().Last().Text = "7";
                         ((IButtonControl)d.AcceptButton).PerformClick();
                         Assert.Equal(DialogResult.OK, d.DialogResult);
                     }
                 DownloadData.ReadFileFromDisk();
                 UnitDownloadInfoXml u = Assert.Single(DownloadData.DownloadInfoXml.units);
-                Assert.Equal(new[] { "1", "Shop", "0", "Daily" }, new[] { u.isLocalOrGroup, u.localName, u.incremental, u.frequency });
+                Assert.Equal(new[] { "1", "Shop", "0", "Daily", "7" }, new[] { u.isLocalOrGroup, u.localName, u.incremental, u.frequency, u.endMinute });
                 DateTime next = u.GetNextExecution();
                 Assert.Equal(new TimeSpan(8, 30, 0), next.TimeOfDay);
                 Assert.InRange(next, DateTime.Now, DateTime.Now.AddDays(1));

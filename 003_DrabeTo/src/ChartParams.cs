@@ -392,8 +392,8 @@ namespace DrabeTo
 			mChart.EndDate1 = dtpEnd.Value.Date;
 			mChart.NumDuration = (int)nudDuration.Value;
 			mChart.PieChartInterval = kind == TypeOfChart.Counter_EvaluationDayOfWeek && !mChart.ByCalendar ? TypePieChartInterval.Weeks : ((DetailLevelItems)cmbUnit.SelectedItem).Interval;
-			mChart.HFrom = (int)nudHFrom.Value;
-			mChart.HTo = (int)nudHTo.Value;
+			mChart.HFrom = (int)MainOptions.GetValue(nudHFrom);
+			mChart.HTo = (int)MainOptions.GetValue(nudHTo);
 			mChart.DefDayOfWeek = cmbDayOfWeek.SelectedIndex + 1;
 		}
 

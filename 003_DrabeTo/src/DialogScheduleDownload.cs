@@ -154,10 +154,10 @@ namespace DrabeTo
 				u.groupId = shop ? null : id;
 				u.groupName = shop ? null : item.Text;
 				u.incremental = rbtnInc.Checked ? "1" : "0";
-				u.initHour = nudHFrom.Value.ToString();
-				u.initMinute = nudMFrom.Value.ToString();
-				u.endHour = nudHTo.Value.ToString();
-				u.endMinute = nudMTo.Value.ToString();
+				u.initHour = MainOptions.GetValue(nudHFrom).ToString();
+				u.initMinute = MainOptions.GetValue(nudMFrom).ToString();
+				u.endHour = MainOptions.GetValue(nudHTo).ToString();
+				u.endMinute = MainOptions.GetValue(nudMTo).ToString();
 				u.frequency = Frequency.ToString();
 				u.selectedDayName = ((DayOfWeek)cbxDay.SelectedIndex).ToString();
 				u.selectedDayNumber = nudDay.Value.ToString();

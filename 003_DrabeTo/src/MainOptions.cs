@@ -153,6 +153,16 @@ namespace DrabeTo
         }
 
         /// <summary>
+        /// The value the box shows. Under Mono, a NumericUpDown that last wrote its own text unchanged takes the next
+        /// text typed (one digit over its "0") for its own and keeps its old Value.
+        /// </summary>
+        internal static decimal GetValue(NumericUpDown nud)
+        {
+            decimal value;
+            return decimal.TryParse(nud.Text, out value) ? Math.Max(nud.Minimum, Math.Min(nud.Maximum, value)) : nud.Value;
+        }
+
+        /// <summary>
         /// Shows the saved settings.
         /// </summary>
         public void LoadControl()
@@ -211,15 +221,15 @@ namespace DrabeTo
                 mConfg.Language = LanguageSelect.Codes[cbxLanguage.SelectedIndex];
                 mConfg.ChangeLanguage = true;
             }
-            mConfg.StartWorkingTime = (int)nudStartWorkingTime.Value;
-            mConfg.InitClusterLevel = (int)nudInitClusterLevel.Value;
+            mConfg.StartWorkingTime = (int)GetValue(nudStartWorkingTime);
+            mConfg.InitClusterLevel = (int)GetValue(nudInitClusterLevel);
             mConfg.DatabaseFile = txtDatabaseFile.Text;
             mConfg.FilesDirectory = txtFilesDirectory.Text;
             mConfg.LogFilesFolder = txtLogFilesFolder.Text;
             mConfg.SelectedConverserPath = txtConverter.Text;
             mConfg.DestinationConverterPath = txtConverterDest.Text;
-            mConfg.maximum = (double)nudMaximum.Value;
-            mConfg.minimum = (double)nudMinimum.Value;
+            mConfg.maximum = (double)GetValue(nudMaximum);
+            mConfg.minimum = (double)GetValue(nudMinimum);
             mConfg.ZeroAdviseL = chkZeroAdvise[0].Checked;
             mConfg.ZeroAdviseM = chkZeroAdvise[1].Checked;
             mConfg.ZeroAdviseX = chkZeroAdvise[2].Checked;
@@ -229,7 +239,7 @@ namespace DrabeTo
             mConfg.ZeroAdviseD = chkZeroAdvise[6].Checked;
             ConfMail mail = mConfg.Mail;
             mail.SMTPServer = txtServer.Text;
-            mail.Port = (int)nudPort.Value;
+            mail.Port = (int)GetValue(nudPort);
             mail.UserName = txtUserName.Text;
             mail.Password = Miscellaneous.EncodePassword(txtPassword.Text, "cymenix");
             mail.EnabledSSL = chkSSL.Checked;
