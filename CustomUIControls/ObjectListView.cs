@@ -105,7 +105,9 @@ namespace CustomUIControls
 		{
 			sortColumn = column;
 			sortOrder = order;
-			BuildList();
+			// Items cleared from outside stay cleared until the next SetObjects, as in a ListView.
+			if (Items.Count > 0)
+				BuildList();
 		}
 
 		bool Matches(object row)

@@ -26,6 +26,10 @@ namespace Tests
 
             Assert.Equal(new[] { "3", "2", "1" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             Assert.Equal(new[] { 1, 0, 0 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
+            // As the log list's refresh does: cleared items stay cleared when sorted, until the next SetObjects.
+            list.Items.Clear();
+            list.Sort(number, SortOrder.Descending);
+            Assert.Empty(list.Items);
         }
 
         [Fact]
