@@ -2390,6 +2390,19 @@ namespace DrabeTo
 			this.lstDownloads.Width = this.gbxAutoDownload.Width - this.lstDownloads.Left - 10;
 			base.OnResize(e);
 		}
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			// Mono's ListView loses its column headers when laid out while the page is hidden (the timer or a
+			// download refreshes the lists then): shown again, both lists are laid out anew.
+			if (this.Visible)
+				foreach (ListView lv in new ListView[] { lstvViewLog, lstDownloads })
+				{
+					lv.BeginUpdate();
+					lv.EndUpdate();
+				}
+			base.OnVisibleChanged(e);
+		}
 		#endregion ButtonEvents
 
 
