@@ -80,6 +80,34 @@ namespace Tests
         }
 
         [Fact]
+        public void HelpContentsHandsTheManualOfTheLanguageToXdgOpen()
+        {
+            using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("CounterGraph_UserManual_it.pdf"))
+            {
+                string asked, bin = TestFolder.Make(), opened = Path.Combine(bin, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+                frmMain main = Start(Settings("it"), f => f.Close(), out asked);
+                string manual = Path.Combine(LogMessages.Miscellaneous.DataPath(), "CounterGraph_UserManual_it.pdf");
+                File.WriteAllText(manual, "%PDF-1.1");
+                // An xdg-open of the test's own, first on the path, writes down what it is given.
+                File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + opened + "\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+                // A message box (the error when the file is not handed on) is closed.
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f.Modal) { f.Close(); break; } };
+                timer.Start();
+                typeof(frmMain).GetMethod("mnuItHelpContent_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                timer.Dispose();
+                Environment.SetEnvironmentVariable("PATH", path);
+                for (int i = 0; i < 50 && !File.Exists(opened); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(manual, File.ReadAllText(opened).Trim());
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void TheOptionsPageSavesANewLanguageForTheNextStartAndKeepsTheOtherSettings()
         {
             using (new DataFileGuard(General.FileName))

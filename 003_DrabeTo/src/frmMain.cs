@@ -1306,7 +1306,9 @@ namespace DrabeTo
                 string file = Path.Combine(Miscellaneous.DataPath(), "CounterGraph_UserManual_" + this.mConfg.Language + ".pdf");
                 if (File.Exists(file))
                 {
-                    ProcessStartInfo import = new ProcessStartInfo(file);
+                    // Mono's shell execute opens no file on Linux: there xdg-open hands it on.
+                    bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
+                    ProcessStartInfo import = unix ? new ProcessStartInfo("xdg-open", "\"" + file + "\"") : new ProcessStartInfo(file);
                     // The PDF opens in whatever program Windows has associated with the file type.
                     Process.Start(import);
                 }
