@@ -36,9 +36,14 @@ namespace Tests
         {
             General g = new General();
             using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("PostCommandsByUnit.bat"))
             using (Form form = new Form())
             {
                 MainDownload md = Screen(form, g);
+                // The unit's post command writes down the unit folder it is given.
+                string bat = Path.Combine(LogMessages.Miscellaneous.DataPath(), "PostCommandsByUnit.bat"), arg = Path.Combine(g.LogFilesFolder, "arg");
+                DatabaseRecover.FactorySettings.VerifyPostCommandsFiles();
+                File.WriteAllText(bat, "#!/bin/sh\necho \"$2\" > \"" + arg + ".tmp\" && mv \"" + arg + ".tmp\" \"" + arg + "\"\n");
                 md.btnDwnRun_Click(null, null);
                 for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
                 {
@@ -50,6 +55,9 @@ namespace Tests
                 DateTime y = DateTime.Today.AddDays(-1);
                 Assert.True(File.Exists(Path.Combine(g.FilesDirectory, "Shop", "Door", y.ToString("yyyy"), "00408C123456-Door-" + y.ToString("yyyyMMdd") + ".csv")));
                 Assert.Contains("\tINFORMATION\t1\tShop\tDoor\t", File.ReadAllText(Path.Combine(g.LogFilesFolder, "logfile_" + DateTime.Now.ToString("yyyyMM") + ".log")));
+                for (int i = 0; i < 100 && !File.Exists(arg); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(Path.Combine(g.FilesDirectory, "Shop", "Door"), File.ReadAllText(arg).Trim());
             }
         }
 

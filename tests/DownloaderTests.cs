@@ -115,12 +115,23 @@ namespace Tests
             var batch = new BatchFile { DataBusiness = db };
             batch.Create("counterget_at.pgt", true, shop.ToString(), false);
             batch.CreateTask("round.pgt");
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaskCounterGet.exe");
-            Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(Miscellaneous.DataPath(), "round.pgt") + "\"") { UseShellExecute = false }).WaitForExit();
             var config = new General();
             config.Load();
+            string arg = Path.Combine(TestFolder.Make(), "arg");
+            using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("PostCommandsByPremises.bat"))
+            {
+                // TaskCounterGet reads the count files folder from the settings; the premises' post command
+                // writes down the premises folder it is given.
+                config.Save();
+                DatabaseRecover.FactorySettings.VerifyPostCommandsFiles();
+                File.WriteAllText(Path.Combine(Miscellaneous.DataPath(), "PostCommandsByPremises.bat"), "#!/bin/sh\necho \"$2\" > \"" + arg + "\"\n");
+                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaskCounterGet.exe");
+                Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(Miscellaneous.DataPath(), "round.pgt") + "\"") { UseShellExecute = false }).WaitForExit();
+            }
             foreach (string u in new[] { "A", "B" })
                 Assert.True(File.Exists(Path.Combine(config.FilesDirectory, name, u, "date.pgh")));
+            Assert.Equal(Path.Combine(config.FilesDirectory, name), File.ReadAllText(arg).Trim());
             Directory.Delete(Path.Combine(config.FilesDirectory, name), true);
         }
     }

@@ -2155,7 +2155,7 @@ namespace DrabeTo
 								{
 									string premisesName = mdataBusiness.GetShopName(id);
 									string unitName = row["Nombre"].ToString();
-									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName + "\\" + unitName);
+									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName, unitName);
 									PecoDataDownloader.PecoDownloadData unitData = new PecoDataDownloader.PecoDownloadData(ips,
 												row["Usuario"].ToString(),
 												Miscellaneous.DecodePassword(row["Password"].ToString(), password),
@@ -2210,7 +2210,7 @@ namespace DrabeTo
 								{
 									string premisesName = mdataBusiness.GetShopName(Convert.ToInt32(row["IdTienda"]));
 									string unitName = row["Nombre"].ToString();
-									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName + "\\" + unitName);
+									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName, unitName);
 									PecoDataDownloader.PecoDownloadData unitData = new PecoDataDownloader.PecoDownloadData(ips,
 												row["Usuario"].ToString(),
 												Miscellaneous.DecodePassword(row["Password"].ToString(), password),

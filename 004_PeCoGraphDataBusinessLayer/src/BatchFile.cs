@@ -319,9 +319,9 @@ namespace PeCoGraphDataBusinessLayer
 
                                 strfile = "";
                                 if (blShop)
-                                    strfile = Path.Combine(g.FilesDirectory, ud.Premises + "\\" + ud.Name + " /pcs:" + Path.Combine(sPeCoPosDir, "PostCommandsByUnit.bat"));
+                                    strfile = Path.Combine(g.FilesDirectory, ud.Premises, ud.Name + " /pcs:" + Path.Combine(sPeCoPosDir, "PostCommandsByUnit.bat"));
                                 else
-                                    strfile = Path.Combine(g.FilesDirectory, ud.Premises + "\\" + ud.Name + " /pcs:" + Path.Combine(sPeCoPosDir, "PostCommandsByUnit.bat"));
+                                    strfile = Path.Combine(g.FilesDirectory, ud.Premises, ud.Name + " /pcs:" + Path.Combine(sPeCoPosDir, "PostCommandsByUnit.bat"));
                                 
                                 cline2 = "/s:" + ud.Ipaddr + " /pn:" + ud.Premises + " /sn:" + ud.Name + " /id:" + ud.IdUnit + " /u:" + ud.User + " /p:" + ud.Pass + " /c:y /d:" + strfile;
 

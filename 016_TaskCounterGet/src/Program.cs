@@ -141,7 +141,7 @@ namespace TaskCounterGet
 				{
 					// Batch arguments are the quoted group name, the quoted group folder, then the
 					// first and final day as yyyyMMdd.
-					string strPathclearArg="\""+tagnames[i].ToString()+"\" \""+folder+"\\"+tagnames[i].ToString()+"\" "+firstday[i].ToString("yyyyMMdd")+" "+finalday[i].ToString("yyyyMMdd");
+					string strPathclearArg="\""+tagnames[i].ToString()+"\" \""+Path.Combine(folder,tagnames[i].ToString())+"\" "+firstday[i].ToString("yyyyMMdd")+" "+finalday[i].ToString("yyyyMMdd");
 					Process p1=new Process();
 					p1.StartInfo.FileName = strPathclear;
 					p1.StartInfo.Arguments=strPathclearArg;
