@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Configurations;
 using DrabeTo;
@@ -35,9 +36,14 @@ namespace Tests
         {
             General g = new General();
             using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("PostCommandsByUnit.bat"))
             using (Form form = new Form())
             {
                 MainDownload md = Screen(form, g);
+                // The unit's post command writes down the unit folder it is given.
+                string bat = Path.Combine(LogMessages.Miscellaneous.DataPath(), "PostCommandsByUnit.bat"), arg = Path.Combine(g.LogFilesFolder, "arg");
+                DatabaseRecover.FactorySettings.VerifyPostCommandsFiles();
+                File.WriteAllText(bat, "#!/bin/sh\necho \"$2\" > \"" + arg + ".tmp\" && mv \"" + arg + ".tmp\" \"" + arg + "\"\n");
                 md.btnDwnRun_Click(null, null);
                 for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
                 {
@@ -49,6 +55,9 @@ namespace Tests
                 DateTime y = DateTime.Today.AddDays(-1);
                 Assert.True(File.Exists(Path.Combine(g.FilesDirectory, "Shop", "Door", y.ToString("yyyy"), "00408C123456-Door-" + y.ToString("yyyyMMdd") + ".csv")));
                 Assert.Contains("\tINFORMATION\t1\tShop\tDoor\t", File.ReadAllText(Path.Combine(g.LogFilesFolder, "logfile_" + DateTime.Now.ToString("yyyyMM") + ".log")));
+                for (int i = 0; i < 100 && !File.Exists(arg); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(Path.Combine(g.FilesDirectory, "Shop", "Door"), File.ReadAllText(arg).Trim());
             }
         }
 
@@ -66,12 +75,14 @@ namespace Tests
                         UnitDownloadInfoXml old = DownloadData.DownloadInfoXml.units == null ? null : DownloadData.DownloadInfoXml.units[0];
                         d.SetParameters(8, 30, 18, 0, eDownloadType.Full, 0, f, "Friday", 1, old);
                         d.Show();
+                        // A digit typed over the end minutes' "0".
+                        d.Controls.OfType<NumericUpDown>().Last().Text = "7";
                         ((IButtonControl)d.AcceptButton).PerformClick();
                         Assert.Equal(DialogResult.OK, d.DialogResult);
                     }
                 DownloadData.ReadFileFromDisk();
                 UnitDownloadInfoXml u = Assert.Single(DownloadData.DownloadInfoXml.units);
-                Assert.Equal(new[] { "1", "Shop", "0", "Daily" }, new[] { u.isLocalOrGroup, u.localName, u.incremental, u.frequency });
+                Assert.Equal(new[] { "1", "Shop", "0", "Daily", "7" }, new[] { u.isLocalOrGroup, u.localName, u.incremental, u.frequency, u.endMinute });
                 DateTime next = u.GetNextExecution();
                 Assert.Equal(new TimeSpan(8, 30, 0), next.TimeOfDay);
                 Assert.InRange(next, DateTime.Now, DateTime.Now.AddDays(1));

@@ -2155,7 +2155,7 @@ namespace DrabeTo
 								{
 									string premisesName = mdataBusiness.GetShopName(id);
 									string unitName = row["Nombre"].ToString();
-									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName + "\\" + unitName);
+									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName, unitName);
 									PecoDataDownloader.PecoDownloadData unitData = new PecoDataDownloader.PecoDownloadData(ips,
 												row["Usuario"].ToString(),
 												Miscellaneous.DecodePassword(row["Password"].ToString(), password),
@@ -2210,7 +2210,7 @@ namespace DrabeTo
 								{
 									string premisesName = mdataBusiness.GetShopName(Convert.ToInt32(row["IdTienda"]));
 									string unitName = row["Nombre"].ToString();
-									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName + "\\" + unitName);
+									string pathPremise = Path.Combine(conf.FilesDirectory, premisesName, unitName);
 									PecoDataDownloader.PecoDownloadData unitData = new PecoDataDownloader.PecoDownloadData(ips,
 												row["Usuario"].ToString(),
 												Miscellaneous.DecodePassword(row["Password"].ToString(), password),
@@ -2389,6 +2389,19 @@ namespace DrabeTo
 			this.chkActiveFilter.Location = new System.Drawing.Point(this.lstvViewLog.Left, this.btnSaveToFile.Top);
 			this.lstDownloads.Width = this.gbxAutoDownload.Width - this.lstDownloads.Left - 10;
 			base.OnResize(e);
+		}
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			// Mono's ListView loses its column headers when laid out while the page is hidden (the timer or a
+			// download refreshes the lists then): shown again, both lists are laid out anew.
+			if (this.Visible)
+				foreach (ListView lv in new ListView[] { lstvViewLog, lstDownloads })
+				{
+					lv.BeginUpdate();
+					lv.EndUpdate();
+				}
+			base.OnVisibleChanged(e);
 		}
 		#endregion ButtonEvents
 
