@@ -18,7 +18,7 @@ namespace Tests
     /// <summary>
     /// The chart view (003 MainGraphic) drawn from sample count files of January 2024: shop S1's
     /// unit counts d in at 9h and 10 in at 10h on day d, and one out at each; shop S2's counts 2 in
-    /// at each; group G1 holds both shops, G2 holds S2.
+    /// at each; shop S3 has no unit; group G1 holds S1 and S2, G2 holds S2.
     /// </summary>
     public class ChartViewTests : IDisposable
     {
@@ -36,7 +36,7 @@ namespace Tests
             using (var cn = new SqliteConnection("Data Source=" + file))
             {
                 cn.Open();
-                new SqliteCommand("INSERT INTO Tiendas (IdTienda, Nombre) VALUES (1,'S1'),(2,'S2');"
+                new SqliteCommand("INSERT INTO Tiendas (IdTienda, Nombre) VALUES (1,'S1'),(2,'S2'),(3,'S3');"
                     + " INSERT INTO Equipos (IdEquipo, IdTienda, Nombre) VALUES (1,1,'U1'),(2,2,'U2');"
                     + " INSERT INTO Contadores (IdContador, IdEquipo, Nombre) VALUES (1,1,'PeCo01In'),(2,1,'PeCo01Out'),(3,2,'PeCo01In');"
                     + " INSERT INTO Variables (IdVariable, IdTienda, Nombre, IdTipoVariable) VALUES (1,1,'TotalIn',1),(2,1,'TotalOut',1),(3,2,'TotalIn',1);"
@@ -140,6 +140,28 @@ namespace Tests
                 Assert.Equal(new[] { saved.Item3 }, ((CheckedListBox)typeof(ChartParams).GetField("clbItems", Private).GetValue(cp)).CheckedItems.Cast<object>().Select(i => i.ToString()));
                 cp.Dispose();
             }
+        }
+
+        [Fact]
+        public void ChartParamsAsksForTheVariableOfAPremisesThatHasNone()
+        {
+            General g = new General();
+            g.Load();
+            g.LastChart.TypeChart = TypeOfChart.Counter_Comparison2Counters;
+            g.LastChart.Count1Shop = g.LastChart.Count1Variable = g.LastChart.Count2Shop = g.LastChart.Count2Variable = 1;
+            g.Save();
+            foreach (string premises in new[] { "cmbItem1", "cmbItem2" })
+                using (ChartParams cp = new ChartParams { DataBusiness = db })
+                {
+                    cp.LoadControl(true);
+                    cp.Show();
+                    ComboBox item = (ComboBox)typeof(ChartParams).GetField(premises, Private).GetValue(cp);
+                    item.SelectedItem = item.Items.Cast<object>().First(i => i.ToString() == "S3");
+                    Assert.Equal("Invalid data;", ConfigScreensTests.Answering(cp.Controls.OfType<Button>().First().PerformClick, null));
+                    Assert.True(cp.Visible && cp.DialogResult == DialogResult.None, premises);
+                }
+            g.Load();
+            Assert.Equal(new[] { 1, 1 }, new[] { g.LastChart.Count1Variable, g.LastChart.Count2Shop });
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Tests
 
         /// <summary>Runs act; each program dialog that opens meanwhile gets the next answer. Other dialogs: a file
         /// dialog gets file, a question Yes, a message is closed; their titles are returned.</summary>
-        static string Answering(Action act, string file, params Action<Form>[] answers)
+        internal static string Answering(Action act, string file, params Action<Form>[] answers)
         {
             var seen = new Dictionary<Form, int>();
             int next = 0;

@@ -186,6 +186,13 @@ namespace DrabeTo
 			{
 				try
 				{
+					// The variables the kind uses are needed (a premises with none gives an empty list): the dialog stays open.
+					ComboBox empty = cmbVariable1.Enabled && cmbVariable1.SelectedItem == null ? cmbVariable1 : cmbVariable2.Enabled && cmbVariable2.SelectedItem == null ? cmbVariable2 : null;
+					if (empty != null)
+					{
+						MisarelMessages.MsgError.DisplayExclamation(Language.Messages["ERR_MSGBOXTEXT_EMPTY", Language.Messages["LBL_VARIABLE"] + (empty == cmbVariable1 ? " 1" : " 2")], Language.Messages["ERR_MSGBOXTITLE_INVALIDDATA"]);
+						return;
+					}
 					ApplyGraphic();
 					DialogResult = DialogResult.OK;
 				}
