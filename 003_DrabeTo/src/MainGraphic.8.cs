@@ -634,6 +634,8 @@ namespace DrabeTo
 
                     printDocumentClust.DefaultPageSettings.Landscape = true;
 
+                    // Mono's print preview leaves its own controller on the document, which would take this print.
+                    printDocumentClust.PrintController = new StandardPrintController();
                     printDocumentClust.Print();
 
 
