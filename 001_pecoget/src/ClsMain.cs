@@ -113,9 +113,9 @@ namespace pecoget
                 case "this_week":
                     dateto = today;
                     calendario = CultureInfo.InvariantCulture.Calendar;
-                    // Monday is the week start: subtracting DayOfWeek and adding one. On a Sunday
-                    // (DayOfWeek 0) this gives the next day, after dateto.
-                    datefrom = calendario.AddDays(today, ((int)today.DayOfWeek * -1) + 1);
+                    // Monday is the week start: going back the days since Monday, so a Sunday
+                    // goes back six days.
+                    datefrom = calendario.AddDays(today, -(((int)today.DayOfWeek + 6) % 7));
                     return;
                 case "this_month":
                     datefrom = new DateTime(today.Year, today.Month, 1);
@@ -413,10 +413,9 @@ namespace pecoget
                         vsserialnumber = ids[2];
                         release = new VersionObj(ids[3]);
                         axisPecoInstances = ids[4];
-                        if (!string.IsNullOrEmpty(vsserialnumber))
+                        if (!string.IsNullOrEmpty(vsserialnumber) && vsserialnumber.Length >= 10)
                         {
-                            // Serials shorter than ten characters throw here. The exception ends
-                            // this unit through the catch in Run.
+                            // Serials shorter than ten characters are not checked here.
                             string partialSerialNumber = vsserialnumber.Substring(6, 4);//si es el peco1 se dejará reconectado
                             if (partialSerialNumber == "D346")
                             {
@@ -591,10 +590,13 @@ namespace pecoget
                                     if (GFFBelmeVia.LastError == ((int)TypeLastError.TimeOut).ToString())
                                     {
                                         // A time-out is retried up to maxAttempts (3) times for
-                                        // the same chunk. After that the loop leaves quietly and
-                                        // keeps whatever Result the last chunk set.
+                                        // the same chunk. After that the unit is marked as failed
+                                        // and the loop leaves.
                                         if (iAttempts >= maxAttempts)
                                         {
+                                            blnResult = false;
+                                            Result = TypeLogData.Error;
+                                            AddLog(TypeLogData.Warning, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
                                             break;			//nos quedamos como estamos, fallamos
                                         }
                                         else mustExit = true;
@@ -657,9 +659,9 @@ namespace pecoget
                             {
                                 currentDateLast = dateto;
                             }
-                            // A remainder that starts exactly on dateto is not fetched. The loop
-                            // condition <= would allow it, but this break stops it first.
-                            if (currentDate >= dateto)
+                            // A remainder that starts exactly on dateto is still fetched. A
+                            // zero-day range ends here after its single request.
+                            if (currentDate > dateto || inc3 <= 0)
                             {
                                 break;
                             }
@@ -867,7 +869,7 @@ namespace pecoget
             try
             {
                 // Up to ten tries 200 ms apart for files locked by another process. If all ten
-                // fail, the write is given up without an error being logged.
+                // fail, the error is logged and the chunk is reported as failed.
                 for (int i = 0; i < 10; i++)
                 {
                     try
@@ -880,6 +882,7 @@ namespace pecoget
                     }
                     catch (IOException)
                     {
+                        if (i == 9) throw;
                         Thread.Sleep(200);
                     }
                 }
