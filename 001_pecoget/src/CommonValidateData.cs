@@ -189,6 +189,8 @@ namespace pecoget
                                                     foreach (DictionaryEntry entry in existingCounterVariable)
                                                     {
                                                         DataRow rowUnd = mdataBusiness.GetUnit(Convert.ToInt32(entry.Key));
+                                                        if (rowUnd == null)
+                                                            continue;
                                                         string name = rowUnd["Nombre"].ToString();
                                                         if (de.Key != null && de.Key.ToString() == name)
                                                         {
