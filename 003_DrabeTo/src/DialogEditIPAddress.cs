@@ -194,6 +194,9 @@ namespace DrabeTo
 				string					strIPPort	 = txtIPPort.Text;
 				bool					pbyDefault;
 
+				if(VerifyIPAddressFields() == false)
+					return;
+
 				// A hidden checkbox means this entry is saved as primary: IPFirst hides it for a
 				// unit's first entry, and loading hides it when the entry is already primary.
 				if(chkDefault.Visible == true)
@@ -207,10 +210,9 @@ namespace DrabeTo
 				else
 					pbyDefault			= true;
 								
-				// The && skips SaveIP when validation fails; the dialog closes only when both
+				// Validation ran above; the dialog closes only when both validation and the save
 				// succeed.
-				if(VerifyIPAddressFields() == true && 
-					this.SaveIP(strIPAddress, strIPPort, pbyDefault) == true)
+				if(this.SaveIP(strIPAddress, strIPPort, pbyDefault) == true)
 					this.Close();
 			}
 			catch(Exception ex)
@@ -225,7 +227,6 @@ namespace DrabeTo
 
 			try
 			{
-				DialogResult		= DialogResult.OK;	
 				strIPAddress		= Miscellaneous.TrimAll(strIPAddress);
 
 				if (mintIdIPAddress != 0)
@@ -233,6 +234,7 @@ namespace DrabeTo
 				else
 					mintIdIPAddress	= mdataBusiness.AddIPAddress(mintIdUnit, strIPAddress.Trim(), strIPPort, blByDefault);
 
+				DialogResult		= DialogResult.OK;	
 				result				= true;
 			}
 			catch(Exception ex)
