@@ -162,8 +162,9 @@ namespace DrabeTo
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(owner, ex.Message);
             }
         }
 
@@ -276,6 +277,13 @@ namespace DrabeTo
 
         private static List<TitlePrint> titles;
         private static int maxHeightInPage;
+
+        private static string CsvField(string value, string separator)
+        {
+            if (value == null || (value.IndexOf(separator, StringComparison.Ordinal) < 0 && value.IndexOf('"') < 0 && value.IndexOf('\r') < 0 && value.IndexOf('\n') < 0))
+                return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
+        }
 
         /// <summary>
         /// Inits the titles.
@@ -464,7 +472,7 @@ namespace DrabeTo
                                     else
                                         columnsPageIndex = 0;
                                     e.HasMorePages = true;
-                                    break;
+                                    return;
                                 }
 
                                 foreach (TitlePrint title in titles)
@@ -535,27 +543,27 @@ namespace DrabeTo
             else
             {
                 // The culture list separator is used instead of a fixed comma, so spreadsheet
-                // programs set to the same culture split the columns. Field values are written as
-                // they are, with no quoting or escaping.
+                // programs set to the same culture split the columns. Field values holding the
+                // separator, a quote or a line break are written in quotes.
                 string comma = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                 // The header always has the group column and ends with a trailing separator. Data
                 // rows have no trailing separator. Export does not depend on isGroup.
                 writer.WriteLine(Languages.Language.Messages["LBL_GROUP"] + comma + Languages.Language.Messages["LBL_SHOP"] + comma + Languages.Language.Messages["LBL_ADDRESS"] + comma + Languages.Language.Messages["LBL_CITY"] + comma + Languages.Language.Messages["LBL_ZIP"] + comma + Languages.Language.Messages["LBL_STATE"] + comma + Languages.Language.Messages["LBL_COUNTRY"] + comma + Languages.Language.Messages["LBL_COMMENTS"] + comma + Languages.Language.Messages["LBL_UNIT"] + comma + Languages.Language.Messages["LBL_USERNAME"] + comma +Languages.Language.Messages["LBL_SERVER"] + comma +Languages.Language.Messages["LBL_DEFAULT"] + comma +Languages.Language.Messages["LBL_FORMULA"] + comma +Languages.Language.Messages["LBL_LOCATION"] + comma +Languages.Language.Messages["LBL_UNITTYPE"] + comma);
                 foreach (FxPrintExportData data in dataToExport)
                 {
-                    writer.WriteLine(data.GroupName + comma +
-                                    data.ShopName + comma +
-                                    data.ShopAddress + comma +
-                                    data.ShopCity + comma +
-                                    data.ShopPostalCode + comma +
-                                    data.ShopState + comma +
-                                    data.ShopCountry + comma +
-                                    data.ShopComment + comma +
-                                    data.UnitName + comma +
-                                    data.UserName + comma +
-                                    data.IpAddress + comma +
+                    writer.WriteLine(CsvField(data.GroupName, comma) + comma +
+                                    CsvField(data.ShopName, comma) + comma +
+                                    CsvField(data.ShopAddress, comma) + comma +
+                                    CsvField(data.ShopCity, comma) + comma +
+                                    CsvField(data.ShopPostalCode, comma) + comma +
+                                    CsvField(data.ShopState, comma) + comma +
+                                    CsvField(data.ShopCountry, comma) + comma +
+                                    CsvField(data.ShopComment, comma) + comma +
+                                    CsvField(data.UnitName, comma) + comma +
+                                    CsvField(data.UserName, comma) + comma +
+                                    CsvField(data.IpAddress, comma) + comma +
                                     ((data.IsPrimaryAddress) ? Languages.Language.Messages["LBL_YES"] : Languages.Language.Messages["LBL_NO"])
-                                    + comma + data.Formula + comma + data.Location + comma + data.UnitType);
+                                    + comma + CsvField(data.Formula, comma) + comma + CsvField(data.Location, comma) + comma + CsvField(data.UnitType, comma));
                 }
             }
         }
