@@ -417,7 +417,8 @@ namespace DrabeTo
                     this.confg.FilesDirectory = txtfolderFiles.Text;
 
                     // The code stored is the one at the same position in Tag as the selected name.
-                    confg.Language = ((string[])cbxLanguage.Tag)[cbxLanguage.SelectedIndex];
+                    if (cbxLanguage.SelectedIndex >= 0)
+                        confg.Language = ((string[])cbxLanguage.Tag)[cbxLanguage.SelectedIndex];
 
                     this.confg.Save();
                     // Apply is disabled and Canceled cleared only after Save returns, so an
