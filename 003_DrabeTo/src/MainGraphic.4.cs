@@ -467,14 +467,13 @@ namespace DrabeTo
 					chartMain.Series[0].Points[i].BackGradientType = Dundas.Charting.WinControl.GradientType.VerticalCenter;
 
 					// In a pie only shops with a positive total get a tooltip. cntDataPoint counts
-					// only those shops, so tooltips go in order to the first points, one per
-					// positive shop.
+					// only those shops, and each tooltip goes to the point of its own shop.
 					if (mSChartType == Dundas.Charting.WinControl.SeriesChartType.Pie)
 					{
 						//Si estoy graficando Pie solo muestro las tienda con resultados positivos
 						if (arrTotals[i] > 0)
 						{
-							chartMain.Series[0].Points[cntDataPoint].ToolTip = arrShops[i];
+							chartMain.Series[0].Points[i].ToolTip = arrShops[i];
 							cntDataPoint++;
 						}
 					}
