@@ -569,6 +569,7 @@ namespace DrabeTo
                     if (IsVariable0 || IsVariable1)
                     {
                         bool Interger = false;
+                        strShopPath = System.IO.Path.Combine(config.FilesDirectory, drShop["Nombre"].ToString());
                         // The first call returns the B component and the later call returns A.
                         // Each result is a list of double arrays, and every element is added into
                         // one total.
