@@ -612,7 +612,7 @@ namespace DrabeTo {
                             nudClusterLevels.Value++;
                             ChangeClusterLevel(false);
                         }
-                        if (nudClusterLevels.Value < nudClusterLevels.Maximum) {
+                        if (nudClusterLevels.Value < n_anterior) {
                             nudClusterLevels.Value++;
                         }
                         // Tag is set back to true so later user changes repaint the calendars.
@@ -682,7 +682,7 @@ namespace DrabeTo {
                             nudClusterLevels.Value++;
                             ChangeClusterLevel(false);
                         }
-                        if (nudClusterLevels.Value < nudClusterLevels.Maximum) {
+                        if (nudClusterLevels.Value < n_anterior) {
                             nudClusterLevels.Value++;
                         }
                         nudClusterLevels.Tag = true;
@@ -734,7 +734,7 @@ namespace DrabeTo {
                         nudClusterLevels.Value++;
                         ChangeClusterLevel(false);
                     }
-                    if (nudClusterLevels.Value < nudClusterLevels.Maximum) {
+                    if (nudClusterLevels.Value < n_anterior) {
                         nudClusterLevels.Value++;
                     }
                     nudClusterLevels.Tag = true;
@@ -795,7 +795,7 @@ namespace DrabeTo {
                         nudClusterLevels.Value++;
                         ChangeClusterLevel(false);
                     }
-                    if (nudClusterLevels.Value < nudClusterLevels.Maximum) {
+                    if (nudClusterLevels.Value < n_anterior) {
                         nudClusterLevels.Value++;
                     }
                     nudClusterLevels.Tag = true;
@@ -942,12 +942,12 @@ namespace DrabeTo {
                     // later in the day.
                     if (DateTime.Today != endGraph1.Date && sp.TotalHours > 0) {
                         // Ranges that start on the first of a month are moved by whole months so
-                        // they stay aligned to months. The month difference wraps across the year.
-                        // Example: a start in November with today in February gives 2 + 12 - 11 =
-                        // 3 months.
+                        // they stay aligned to months. The month difference counts whole years too.
+                        // Example: a start in November with today in February of the next year
+                        // gives 12 + 2 - 11 = 3 months.
                         if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Months &&
                             gc.LastChart.StartDate1.Day == 1) {
-                                int nextMonth = (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
+                                int nextMonth = (DateTime.Today.Year - gc.LastChart.StartDate1.Year) * 12 + (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
                                 if (nextMonth < 0) {
                                     nextMonth = DateTime.Today.Month + 12 - gc.LastChart.StartDate1.Month;
                                 }
