@@ -381,6 +381,11 @@ namespace ZensaNor
     {
       // The colour is stored only if the day is in the month shown; otherwise the call does
       // nothing.
+      if (this.matrixDays[1][0] <= 0)
+      {
+        CleanMatrixDays();
+        InitializeMatrixDays();
+      }
       for (int i = 0; i < 6; i++)
       {
         for (int j = 0; j < 7; j++)
@@ -523,7 +528,7 @@ namespace ZensaNor
     private void InitializeMatrixDays()
     {
       System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(this.culture);
-      int daysInMonth = ci.Calendar.GetDaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
+      int daysInMonth = DateTime.DaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
       // WeekDay maps Monday to 1 and Sunday to 7, so columns run Monday to Sunday. For a month
       // starting on a Wednesday, line is 3, days 1 to 5 fill columns 2 to 6 of row 0, and row 1
       // starts with day 6.
@@ -559,7 +564,7 @@ namespace ZensaNor
         // last drawn.
         this.CleanMatrixDays();
         System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(this.culture);
-        int daysInMonth = ci.Calendar.GetDaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
+        int daysInMonth = DateTime.DaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
         int line = WeekDay(ci.Calendar.GetDayOfWeek(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1)));
         int firstMonthDay = line - 1;
         int dayNum = 1;
