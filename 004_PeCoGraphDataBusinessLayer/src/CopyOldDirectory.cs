@@ -365,9 +365,9 @@ namespace PeCoGraphDataBusinessLayer
                         Directory.Delete(mstrPath, true);
                     }
                 }
-                catch
+                catch (System.Exception ex)
                 {
-                    Directory.Move(mstrPath, @"C:\Temp");
+                    this.lbxErrors.Items.Add("Error: " + ex.Message + " | Destination: " + mstrPath);
                 }
                 int intProgress = pgbProgress.Value;
                 for (int i = intProgress; i >= 0; i--)
