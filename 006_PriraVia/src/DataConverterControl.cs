@@ -598,6 +598,7 @@ namespace PriraVia
 
                     lstCSVColumns.Items.Add(newItem);
                 }
+                ReorderItems();
 
                 //Width adapt
                 foreach (ColumnHeader item in lstCSVColumns.Columns)
@@ -670,7 +671,7 @@ namespace PriraVia
         /// </summary>
         private void CloseEditableControl(bool saveChanges)
         {
-            if (editControl != null)
+            if (editControl != null && editControl.Visible)
             {
                 editControl.Visible = false;
 
