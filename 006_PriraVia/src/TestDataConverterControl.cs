@@ -171,7 +171,7 @@ namespace PriraVia
         /// <param name="e"></param>
         private void btnStartConversion_Click(object sender, EventArgs e)
         {
-            if (ValidateData())
+            if (converter == null && ValidateData())
                 StartConversion();
         }
 
@@ -306,6 +306,7 @@ namespace PriraVia
             else
                 WriteTrace("Finish conversion!!!");
 
+            converter = null;
             btnShowResults.Visible = true;
         }
 
