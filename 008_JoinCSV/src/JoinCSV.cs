@@ -151,6 +151,7 @@ namespace JoinCSV
                         }
                         // The separator is the third character, which assumes a two-digit hour:
                         // "07;…" gives ';'. The last value seen is also used for the output file.
+                        if (line.Length < 3) continue;
                         sep = line[2];
                         string[] vals = line.Split(sep);
                         // Needs the hour plus at least one full triple, i.e. 4 fields.
