@@ -157,7 +157,7 @@ namespace LogMessages
             dlgReturn = DialogResult.No;
             try
             {
-                MessageBoxEx.Show(strText, strTitle , MessageBoxButtons.YesNo
+                dlgReturn = MessageBoxEx.Show(strText, strTitle , MessageBoxButtons.YesNo
                 , MessageBoxIcon.Question, uTimeOut);
             }
             catch
