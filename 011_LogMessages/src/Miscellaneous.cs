@@ -77,7 +77,7 @@ namespace LogMessages
 		{
 			foreach(Control c in ctrl.Controls)
 			{
-				VisibleControl(c);
+				DockNoneControl(c);
 			}
 			ctrl.Dock = DockStyle.None;
 		}
