@@ -179,7 +179,7 @@ namespace garribex
                 }
                 if (bRet)
                 {
-                    string userState = mailMessage.Subject;
+                    MailMessage userState = mailMessage;
                     smtp.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
                     smtp.SendAsync(mailMessage, userState);
                 }
