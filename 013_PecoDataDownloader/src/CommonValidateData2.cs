@@ -227,6 +227,10 @@ namespace PecoDataDownloader
                                                 foreach (DictionaryEntry countersVariableParam in countersVariable)
                                                 {
                                                     DataRow counterVariableParam = mdataBusiness.GetUnit(Convert.ToInt32(countersVariableParam.Key));
+                                                    if (counterVariableParam == null)
+                                                    {
+                                                        continue;
+                                                    }
                                                     string strCounterVariableName = counterVariableParam["Nombre"].ToString();
 
                                                     // The file entry is keyed by the counter name, so
