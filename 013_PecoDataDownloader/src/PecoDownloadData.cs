@@ -99,10 +99,15 @@ namespace PecoDataDownloader
             PecoDownloadData o = obj as PecoDownloadData;
             if (o != null)
             {
-                // The separator is placed between premises and unit so that names running across
-                // the boundary cannot produce the same key. A non-matching or null obj leaves s2
-                // null, and string.Compare orders null before any string.
-                s2 = o.premisesName + "---z---" + o.unitName;
+                // Premises names are compared first and unit names only when the premises match,
+                // so a name that is a prefix of another sorts first. A non-matching or null obj
+                // leaves s2 null, and string.Compare orders null before any string.
+                int premisesOrder = string.Compare(this.premisesName, o.premisesName);
+                if (premisesOrder != 0)
+                {
+                    return premisesOrder;
+                }
+                return string.Compare(this.unitName, o.unitName);
             }
             return string.Compare(this.premisesName + "---z---" + this.unitName, s2);
         }
