@@ -35,7 +35,7 @@ namespace Velnovo
 						// date in yyyyMMdd form, or the constructor throws.
 						string strDate = Parts[0].Substring(Parts[0].Length-8,8);
 						DateTime date = new DateTime(Convert.ToInt32(strDate.Substring(0,4)), Convert.ToInt32(strDate.Substring(4,2)), Convert.ToInt32(strDate.Substring(6,2)));
-						if (date >= dateFrom && date <= dateTo)
+						if (date >= dateFrom && date <= dateTo && !files.ContainsKey(date.ToString("yyyyMMdd")))
 							files.Add(date.ToString("yyyyMMdd"),File);
 					}
 				}
