@@ -242,8 +242,9 @@ using System.Collections.Generic;
 										// Any other error retries the same dates until maxTries is
 										// reached.
 										if (this.GFFBelmeVia.LastError != ((int)garribex.TypeLastError.NotData).ToString()) {
-											if (this.GFFBelmeVia.LastError == ((int)garribex.TypeLastError.TimeOut).ToString()) {
-												if (nTries >= maxTries) break;
+											// A time-out on the last try fails the unit as any
+											// other error does.
+											if (this.GFFBelmeVia.LastError == ((int)garribex.TypeLastError.TimeOut).ToString() && nTries < maxTries) {
 												// A time-out marks a reconnect, but DoLogin
 												// runs again only for units that must reconnect.
 												// Other units simply retry the request with the same
@@ -291,7 +292,7 @@ using System.Collections.Generic;
 									} else {
 										pendDate = this.dateto;
 									}
-									if (piniDate >= this.dateto) break;
+									if (piniDate > this.dateto || remainingDays <= 0) break;
 								}
 							}
 							if (this.result == garribex.TypeLogData.Information && !this.cancelDownload) {
@@ -466,10 +467,9 @@ using System.Collections.Generic;
 						this.axisPecoInstances = gsResult[4];
 
 						// Diferents comportaments segons el model de pecó.
-						if (this.vsserialnumber != null && this.vsserialnumber != "") {
+						if (this.vsserialnumber != null && this.vsserialnumber.Length >= 10) {
 							// Characters 7 to 10 of the serial number pick out the model. Serial
-							// numbers shorter than 10 characters throw, and the outer handler ends
-							// the download.
+							// numbers shorter than 10 characters are not checked.
 							String model = this.vsserialnumber.Substring(6, 4);
 							if (model == "D346") {
 								peco1MustReconnect = true;
@@ -545,7 +545,7 @@ using System.Collections.Generic;
 			}
 			try {
 				// The write is tried up to 10 times, 200 ms apart, when another process holds the
-				// file. If all 10 fail, the code carries on without an error.
+				// file. If all 10 fail, the error is logged.
 				for (int i = 0; i < 10; i++) {//We try 10 times
 					try {
 						using (StreamWriter sw = new StreamWriter(sPecoFileName, false)) {
@@ -553,6 +553,7 @@ using System.Collections.Generic;
 						}
 						break;
 					} catch (IOException) {
+						if (i == 9) throw;
 						System.Threading.Thread.Sleep(200);
 					}
 				}
