@@ -162,11 +162,10 @@ namespace Julia
 						// characters throws here.
 						string date = parts[0].Substring(parts[0].Length-8,8);
 						DateTime fecha =new DateTime(Convert.ToInt32(date.Substring(0, 4)), Convert.ToInt32(date.Substring(4, 2)), Convert.ToInt32(date.Substring(6, 2)));
-						if(fecha >= dateFrom && fecha <= dateTo)
+						if(fecha >= dateFrom && fecha <= dateTo && !files.ContainsKey(fecha))
 						{
-							// Files is keyed by date, so two CSVs with the same eight-digit date
-							// in different subfolders make Add throw, and Run then only shows the
-							// syntax help.
+							// Files is keyed by date: of two CSVs with the same eight-digit date
+							// in different subfolders, the first one found is kept.
 							files.Add(fecha, filename);
 						}
 					}
