@@ -131,8 +131,9 @@ namespace JoinCSV
             char sep = ';';
             foreach (PecoFileData file in allFiles)
             {
-                // Add throws on a second file with the same date, e.g. the same day in two
-                // numbered subfolders; that aborts the join before any output is written.
+                // A second file with the same date, e.g. the same day in two numbered
+                // subfolders, is skipped: the first one is kept.
+                if (newPecosDataCsv.ContainsKey(file.date)) continue;
                 newPecosDataCsv.Add(file.date, new PecosData());
                 // Counters 1 to 8 are created up front, so every date carries all eight keys even
                 // without rows.
