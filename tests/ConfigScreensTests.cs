@@ -335,17 +335,19 @@ namespace Tests
             {
                 General g = new General();
                 MainShop shops = new MainShop();
-                PeCoGraphDataBusiness db = Page(shops, g, d => { TwoShops(g)(d); d.AddIPAddress(Id(d.GetUnitsDataView().Table, "Door"), "127.0.0.2", "", false); d.UpdateDataBaseShop(); });
+                // An address holding the list separator and a comment of two lines are written in quotes.
+                PeCoGraphDataBusiness db = Page(shops, g, d => { TwoShops(g)(d); d.UpdateShop(Id(d.GetShopsDataView().Table, "Shop1"), "Shop1", "Main St, 5", "Madrid", "", "", "", "Two\nlines", ""); d.AddIPAddress(Id(d.GetUnitsDataView().Table, "Door"), "127.0.0.2", "", false); d.UpdateDataBaseShop(); });
                 string csv = Path.Combine(Path.GetDirectoryName(g.FilesDirectory), "shops.csv");
                 Answering(() => Click(shops, "btnExport"), csv);
-                Assert.Equal(new[] { ",Shop1,,Madrid,,,,,Door,peco,127.0.0.1:8081,Yes,,,", ",Shop1,,Madrid,,,,,Door,peco,127.0.0.2,No,,," }, File.ReadAllLines(csv).Skip(1));
+                Assert.Equal(new[] { ",Shop1,\"Main St, 5\",Madrid,,,,\"Two", "lines\",Door,peco,127.0.0.1:8081,Yes,,,", ",Shop1,\"Main St, 5\",Madrid,,,,\"Two", "lines\",Door,peco,127.0.0.2,No,,," }, File.ReadAllLines(csv).Skip(1));
 
                 shops = new MainShop();
                 db = Page(shops, g);
                 Assert.Equal("Import premises;Password;", Answering(() => Click(shops, "btnImport"), csv));
                 int unit = Id(db.GetUnitsDataView().Table, "Door");
                 Assert.Equal(new[] { "127.0.0.1:8081:True", "127.0.0.2::False" }, db.GetIpsUnit(unit).Select(r => r["DireccionIP"] + ":" + r["Puerto"] + ":" + r["Primaria"]));
-                Assert.Equal(new object[] { "Madrid", "pecouser" }, new[] { db.GetShop(Id(db.GetShopsDataView().Table, "Shop1"))["Ciudad"], LogMessages.Miscellaneous.DecodePassword(db.GetUnit(unit)["Password"].ToString(), "PASSWORD_ENCODING_KEY") });
+                DataRow shop = db.GetShop(Id(db.GetShopsDataView().Table, "Shop1"));
+                Assert.Equal(new object[] { "Main St, 5", "Madrid", "Two\nlines", "pecouser" }, new[] { shop["Direccion"], shop["Ciudad"], shop["Comentarios"], LogMessages.Miscellaneous.DecodePassword(db.GetUnit(unit)["Password"].ToString(), "PASSWORD_ENCODING_KEY") });
             }
         }
     }

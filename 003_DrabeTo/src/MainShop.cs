@@ -2871,12 +2871,12 @@ namespace DrabeTo
                                             string separator = culture;
                                             // The separator is chosen per line: the culture's list
                                             // separator if the line contains it, otherwise ";",
-                                            // otherwise ",". Fields are split on it with no
-                                            // special handling of quotes.
+                                            // otherwise ",". Fields are split on it; a field in
+                                            // quotes is read as the export writes it.
                                             if (!line.Contains(separator)) { separator = ";"; if (!line.Contains(separator)) { separator = ","; } }
                                             
                                             string[] columnsVal;
-                                            columnsVal = line.Split(new string[] { separator }, StringSplitOptions.None);
+                                            columnsVal = SplitExportLine(line, separator, sr);
                                             // Column layout: 0 is unused, 1 shop name, 2 address,
                                             // 3 city, 4 zip, 5 state, 6 country, 7 comment, 8 unit
                                             // name, 9 user, 10 IP. Columns 12 formula, 13 location
@@ -2941,6 +2941,50 @@ namespace DrabeTo
         // Methods
         //=====================================================================
         #region Methods
+        /// <summary>
+        /// Splits a line of the exported list on the separator. A field that starts with a quote
+        /// runs to its closing quote, over the separators and the next lines of the file that it
+        /// holds, and "" in it stands for one quote.
+        /// </summary>
+        private static string[] SplitExportLine(string line, string separator, StreamReader sr)
+        {
+            List<string> fields = new List<string>();
+            StringBuilder field = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; ; i++)
+            {
+                if (i == line.Length)
+                {
+                    if (!quoted || sr.EndOfStream)
+                        break;
+                    field.Append(Environment.NewLine);
+                    line = sr.ReadLine();
+                    i = -1;
+                }
+                else if (quoted)
+                {
+                    if (line[i] != '"')
+                        field.Append(line[i]);
+                    else if (i + 1 < line.Length && line[i + 1] == '"')
+                        field.Append(line[++i]);
+                    else
+                        quoted = false;
+                }
+                else if (line[i] == '"' && field.Length == 0)
+                    quoted = true;
+                else if (string.CompareOrdinal(line, i, separator, 0, separator.Length) == 0)
+                {
+                    fields.Add(field.ToString());
+                    field.Length = 0;
+                    i += separator.Length - 1;
+                }
+                else
+                    field.Append(line[i]);
+            }
+            fields.Add(field.ToString());
+            return fields.ToArray();
+        }
+
         private class Local
         {
             internal Local(string name, string address, string city, string zip, string state, string country, string comment, string formula)
