@@ -78,6 +78,9 @@ namespace Tests
                 File.WriteAllLines(Path.Combine(root, "shop", unit, "2010", unit + "20100104.csv"),
                     new[] { "Hour;c1In;c1Out;c1WorkTime;c2In;c2Out;c2WorkTime", "09;12;10;60;5;4;60" }.Select(l => l.Replace(";", s)));
             }
+            // A copy of a day in another folder of the unit is counted once.
+            Directory.CreateDirectory(Path.Combine(root, "shop", "A", "copy"));
+            File.Copy(Path.Combine(root, "shop", "A", "2010", "A20100104.csv"), Path.Combine(root, "shop", "A", "copy", "A20100104.csv"));
             Assembly.Load("Velnovo").GetType("Velnovo.Filter").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { new[] { "S", Path.Combine(root, "shop"), target, "20100104", "20100104" } });
 

@@ -50,6 +50,16 @@ namespace Tests
         }
 
         [Fact]
+        public void TheLastDayOfARangeIsDownloadedWhenItIsAPartOfItsOwn()
+        {
+            // 1 to 31 January, 1 February to 2 March, then 3 March alone.
+            string dir = TestFolder.Make(), outDir = Path.Combine(dir, "out");
+            CounterGet(dir, "/s:" + StartUnit() + " /u:admin /p:secret /pn:Shop /sn:Door /id:7 /c:y /d:out /df:20240101 /dt:20240303");
+            Assert.Equal(63, Directory.GetFiles(Path.Combine(outDir, "2024")).Length);
+            Assert.Equal("20240303", File.ReadAllText(Path.Combine(outDir, "date.pgh")).Trim());
+        }
+
+        [Fact]
         public void AWrongPasswordIsLoggedAsRefused()
         {
             string dir = TestFolder.Make();
