@@ -1,5 +1,5 @@
 // Stand-in for the enums, delegates and event arguments of the third-party chart control
-// Dundas.Charting.WinControl: only the names that 003_DrabeTo uses.
+// Dundas.Charting.WinControl: only the names that DrabeTo uses.
 using System;
 
 namespace Dundas.Charting.WinControl
