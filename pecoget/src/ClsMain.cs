@@ -439,9 +439,9 @@ namespace pecoget
                 {
                     strPath = "/cgi-bin/slogin/logout.py";
                 }
-                GetUrl g = new GetUrl(server, strPath, 60000);			//esperaremos un máximo de 60 segundos o terminará el Post de forma automática.
-                g.SessionID = sessionid;
-                g.Request(true);
+                GetUrl logoutRequest = new GetUrl(server, strPath, 60000);			//esperaremos un máximo de 60 segundos o terminará el Post de forma automática.
+                logoutRequest.SessionID = sessionid;
+                logoutRequest.Request(true);
             }
             catch
             {
@@ -529,14 +529,14 @@ namespace pecoget
                     const int maxDays = 30; //máximo que permite analizar el vserver
                     const int toleranceDays = 7; //si queda un número de días menor a 7 no le demos por separado.
                     TimeSpan difAllPeriod = dateto - datefrom;
-                    double inc2 = difAllPeriod.TotalDays;
+                    double allPeriodDays = difAllPeriod.TotalDays;
                     DateTime currentDate = datefrom;
                     DateTime currentDateLast = dateto;
                     // Ranges longer than 37 days (30 plus 7 tolerance) are fetched in 30-day
                     // chunks. Shorter ones are fetched in one request, so a tail under a week is
                     // never split off. Example: 20 days yields one request, 60 days starts with
                     // from..from+30.
-                    if (inc2 > (maxDays + toleranceDays))
+                    if (allPeriodDays > (maxDays + toleranceDays))
                     {
                         currentDateLast = currentDate.AddDays(maxDays);
                     }
@@ -545,7 +545,7 @@ namespace pecoget
                     // Guarded by sessionIdRequested.Length although it writes totalDays. All three
                     // arrays are sized from arrayResults in Run, so the check holds for each.
                     if (sessionIdRequested.Length > progrIndex)
-                        totalDays[progrIndex] = inc2;
+                        totalDays[progrIndex] = allPeriodDays;
                     GFFBelmeVia = new GetFileFromBelmeVia();
                     int iAttempts = 0;
                     int maxAttempts = 3;
@@ -639,15 +639,15 @@ namespace pecoget
                             // the remaining days. Once chunking is on, every chunk is 30 days, and
                             // the last one is cut to dateto.
                             TimeSpan dif = dateto - datefrom;
-                            double inc3 = dif.TotalDays;
+                            double periodDays = dif.TotalDays;
                             // A range of zero days, for example from "m today", is fetched once
                             // here and then ends, since currentDate is set to dateto and the check
                             // below breaks.
-                            if (inc3 <= 0)
+                            if (periodDays <= 0)
                             {
                                 currentDate = dateto;
                             }
-                            else if (inc3 > (maxDays + toleranceDays))
+                            else if (periodDays > (maxDays + toleranceDays))
                             {
                                 currentDateLast = currentDate.AddDays(maxDays);
                                 if (currentDateLast > dateto)
@@ -661,7 +661,7 @@ namespace pecoget
                             }
                             // A remainder that starts exactly on dateto is still fetched. A
                             // zero-day range ends here after its single request.
-                            if (currentDate > dateto || inc3 <= 0)
+                            if (currentDate > dateto || periodDays <= 0)
                             {
                                 break;
                             }
@@ -697,7 +697,7 @@ namespace pecoget
             {
                 if (executePostCmds)
                 {
-                    ExecutePostommandsForServer();
+                    ExecutePostCommandsForServer();
                 }
             }
             return blnResult;
@@ -950,7 +950,7 @@ namespace pecoget
             }
             return sb.ToString();
         }
-        private void ExecutePostommandsForServer()
+        private void ExecutePostCommandsForServer()
         {
             if (postCommandByServer != "")
             {
@@ -1400,19 +1400,19 @@ namespace pecoget
         }
         private void ActualizeProgress()
         {
-            double DownloadProgress = 0;
+            double progress = 0;
             try
             {
                 //Esto mide el progreso del Servidor. por Ejemplo, me he bajado 1 de 3 servidores pero en ese servidor me he bajado 15 rangos de 30 días y me queda descargar todavía 5.
                 //Seria algo así como 1/3 + 5/15. 
                 double percentageUnit = (double)((double)100 / (double)totalUnits);
 
-                DownloadProgress = totalUnitsDone * percentageUnit;
+                progress = totalUnitsDone * percentageUnit;
                 // 99 or more counts as finished, so rounding never leaves the bar just short of
                 // 100.
-                if (DownloadProgress >= 99)
+                if (progress >= 99)
                 {
-                    DownloadProgress = 100;
+                    progress = 100;
                 }
                 else
                 {
@@ -1428,16 +1428,16 @@ namespace pecoget
                             double actualServerRangePercentage = (double)((double)100 / (double)totalDays[totaldaysposit]); //si en un servidor tienes totalizados por ejemplo 183 días, el 100% es 183 días.
                             actualServerRange += totalDaysCompleted[totaldaysposit] * actualServerRangePercentage;
                         }
-                        DownloadProgress += (actualServerRange * percentageUnit / 100);
+                        progress += (actualServerRange * percentageUnit / 100);
                     }
                 }
             }
             catch
             {
-                DownloadProgress = 0;
+                progress = 0;
             }
             // Cast truncates. The event fires only when the whole-number value changes.
-            this.DownloadProgress = (int)DownloadProgress;
+            this.DownloadProgress = (int)progress;
         }
         public int DownloadProgress
         {
@@ -1542,7 +1542,7 @@ namespace pecoget
                     totalUnitsDone = 0;
                     do
                     {
-                        TypeLogData blnSubResult = TypeLogData.Error;
+                        TypeLogData unitResult = TypeLogData.Error;
                         try
                         {
                             if (blnBatchMode)
@@ -1557,11 +1557,11 @@ namespace pecoget
                             {
                                 if (filename != "")
                                 {
-                                    ConvertBelmeViaToPecoGraph(ref blnSubResult);
+                                    ConvertBelmeViaToPecoGraph(ref unitResult);
                                 }
                                 else
                                 {
-                                    ImportRemoteFile(ref blnSubResult);
+                                    ImportRemoteFile(ref unitResult);
                                 }
                             }
                         }
@@ -1569,14 +1569,14 @@ namespace pecoget
                         {
                             WriteTrace("Run error1: " + exc.Message);
                             blnResult = false;
-                            blnSubResult = TypeLogData.Error;
+                            unitResult = TypeLogData.Error;
                             AddLog(TypeLogData.Error, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), exc.Message, incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
                         }
                         // actualBatchLine is also the result slot. Outside batch mode the loop
                         // runs once and writes slot 0.
-                        arrayResults[actualBatchLine] = blnSubResult;
+                        arrayResults[actualBatchLine] = unitResult;
                         // A unit that ends in error clears blnResult, as the catch blocks do.
-                        blnResult &= blnSubResult != TypeLogData.Error;
+                        blnResult &= unitResult != TypeLogData.Error;
                         actualBatchLine++;
                         totalUnitsDone = totalUnitsDone + 1;
                         ActualizeProgress();
