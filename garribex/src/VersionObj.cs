@@ -4,18 +4,18 @@ namespace garribex
 {
     public class VersionObj
     {
-        private int mayorversion;
+        private int majorversion;
         private int minorversion;
         private int release;
 
         public string Get()
         {
-            return mayorversion.ToString() + "." + minorversion.ToString()+ "." + release.ToString();
+            return majorversion.ToString() + "." + minorversion.ToString()+ "." + release.ToString();
         }
 
         public VersionObj()
         {
-            mayorversion = 0;
+            majorversion = 0;
             minorversion = 0;
             release = 0;
         }
@@ -25,7 +25,7 @@ namespace garribex
             string[] sVersions = sVersion.Split('.');
             if (sVersions.Length < 3)
             {
-                mayorversion = 0;
+                majorversion = 0;
                 minorversion = 0;
                 release = 0;
                 return;
@@ -33,13 +33,13 @@ namespace garribex
 
             try
             {
-                mayorversion = Convert.ToInt32(sVersions[0]);
+                majorversion = Convert.ToInt32(sVersions[0]);
                 minorversion = Convert.ToInt32(sVersions[1]);
                 release = Convert.ToInt32(sVersions[2]);
             }
             catch
             {
-                mayorversion = 0;
+                majorversion = 0;
                 minorversion = 0;
                 release = 0;
             }
@@ -47,15 +47,15 @@ namespace garribex
 
         public static bool operator <(VersionObj v1, VersionObj v2)
         {
-            if (v1.mayorversion < v2.mayorversion)
+            if (v1.majorversion < v2.majorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion < v2.minorversion)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion < v2.minorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release < v2.release)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion == v2.minorversion & v1.release < v2.release)
             {
                 return true;
             }
@@ -65,15 +65,15 @@ namespace garribex
 
         public static bool operator >(VersionObj v1, VersionObj v2)
         {
-            if (v1.mayorversion > v2.mayorversion)
+            if (v1.majorversion > v2.majorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion > v2.minorversion)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion > v2.minorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release > v2.release)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion == v2.minorversion & v1.release > v2.release)
             {
                 return true;
             }
@@ -95,15 +95,15 @@ namespace garribex
 
         public static bool operator <=(VersionObj v1, VersionObj v2)
         {
-            if (v1.mayorversion < v2.mayorversion)
+            if (v1.majorversion < v2.majorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion < v2.minorversion)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion < v2.minorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release <= v2.release)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion == v2.minorversion & v1.release <= v2.release)
             {
                 return true;
             }
@@ -113,15 +113,15 @@ namespace garribex
 
         public static bool operator >=(VersionObj v1, VersionObj v2)
         {
-            if (v1.mayorversion > v2.mayorversion)
+            if (v1.majorversion > v2.majorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion > v2.minorversion)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion > v2.minorversion)
             {
                 return true;
             }
-            else if (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release >= v2.release)
+            else if (v1.majorversion == v2.majorversion & v1.minorversion == v2.minorversion & v1.release >= v2.release)
             {
                 return true;
             }
@@ -143,7 +143,7 @@ namespace garribex
 
         public static bool operator ==(VersionObj v1, VersionObj v2)
         {
-            return (v1.mayorversion == v2.mayorversion & v1.minorversion == v2.minorversion & v1.release == v2.release);
+            return (v1.majorversion == v2.majorversion & v1.minorversion == v2.minorversion & v1.release == v2.release);
         }
 
         public static bool operator ==(VersionObj v1, string sv2)
@@ -154,7 +154,7 @@ namespace garribex
 
         public static bool operator !=(VersionObj v1, VersionObj v2)
         {
-            return (v1.mayorversion != v2.mayorversion | v1.minorversion != v2.minorversion | v1.release != v2.release);
+            return (v1.majorversion != v2.majorversion | v1.minorversion != v2.minorversion | v1.release != v2.release);
         }
 
         public static bool operator !=(VersionObj v1, string sv2)

@@ -110,18 +110,18 @@ namespace garribex
                 }
 
                 StreamWriter myStream = null;
-                string targetPath = "";
+                string currentDate = "";
                 string filename = "";
                 string currentHour = "";
-                string tempLine, tempDate, tempHour, tempLimax, tempValue;
+                string tempLine, tempDate, tempHour, tempPecoIndex, tempValue;
                 int indexHour = 0;
                 int indexCurrentHour = 0;
-                foreach (DictionaryEntry ret in slRecord)
+                foreach (DictionaryEntry recordEntry in slRecord)
                 {
-                    tempLine = ret.Key.ToString();
+                    tempLine = recordEntry.Key.ToString();
                     tempDate = tempLine.Substring(0, 8);
-                    tempValue = ret.Value.ToString();
-                    if ((tempDate) != (targetPath))
+                    tempValue = recordEntry.Value.ToString();
+                    if ((tempDate) != (currentDate))
                     {
                         if (myStream != null)
                         {
@@ -145,8 +145,8 @@ namespace garribex
                             return false;
                         }
 
-                        targetPath = tempLine.Substring(0, 8);
-                        filename = Path.Combine(PathName, tempLine.Substring(0, 4)) + "\\" + Prefix + targetPath + ".csv";
+                        currentDate = tempLine.Substring(0, 8);
+                        filename = Path.Combine(PathName, tempLine.Substring(0, 4)) + "\\" + Prefix + currentDate + ".csv";
 
                         if (File.Exists(filename))
                         {
@@ -163,7 +163,7 @@ namespace garribex
                         {
                             if (datesSaved != null)
                             {
-                                DateTime dateConverted = DateTime.ParseExact(targetPath, "yyyyMMdd", new CultureInfo("en-US"));
+                                DateTime dateConverted = DateTime.ParseExact(currentDate, "yyyyMMdd", new CultureInfo("en-US"));
                                 if (!datesSaved.ContainsKey(dateConverted))
                                     datesSaved.Add(dateConverted, new Dictionary<string, string>());
                                 if (!datesSaved[dateConverted].ContainsKey(unitId))
@@ -198,8 +198,8 @@ namespace garribex
                     }
                     try
                     {
-                        tempLimax = tempLine.Substring(10);
-                        indexCurrentHour = System.Convert.ToInt32(tempLimax);
+                        tempPecoIndex = tempLine.Substring(10);
+                        indexCurrentHour = System.Convert.ToInt32(tempPecoIndex);
                         tempHour = tempLine.Substring(8, 2);
                         if (tempHour == currentHour)
                         {
