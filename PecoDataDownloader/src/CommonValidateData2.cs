@@ -29,8 +29,8 @@ namespace PecoDataDownloader
                 UnitDownloadInfoXml oInfoConfigUnit = (downloader.Unit != null ? downloader.Unit : null);
                 if (oInfoConfigUnit != null)
                 {
-                    string arrGroup = oInfoConfigUnit.isLocalOrGroup == "1" ? oInfoConfigUnit.localId : oInfoConfigUnit.groupId;
-                    mintIdShop = Convert.ToInt32(arrGroup);
+                    string idShop = oInfoConfigUnit.isLocalOrGroup == "1" ? oInfoConfigUnit.localId : oInfoConfigUnit.groupId;
+                    mintIdShop = Convert.ToInt32(idShop);
                 }
                 #endregion
 
@@ -210,8 +210,8 @@ namespace PecoDataDownloader
 
                                         if (countersFiles != null && countersFiles.Count > 0)
                                         {
-                                            long lgLitros = 0;
-                                            long lgGas = 0;
+                                            long lgTotalIn = 0;
+                                            long lgTotalOut = 0;
 
                                             #region COUNTERS
                                             foreach (DictionaryEntry file in countersFiles)
@@ -221,8 +221,8 @@ namespace PecoDataDownloader
                                                 // All flags are reset for each file, so a file whose
                                                 // name matches no counter of the variable adds
                                                 // nothing to the totals.
-                                                bool blnIpet1 = false, blnIpet2 = false, blnIpet3 = false, blnIpet4 = false, blnIpet5 = false, blnIpet6 = false, blnIpet7 = false, blnIpet8 = false;
-                                                bool blnOpet1 = false, blnOpet2 = false, blnOpet3 = false, blnOpet4 = false, blnOpet5 = false, blnOpet6 = false, blnOpet7 = false, blnOpet8 = false;
+                                                bool blnPeco1In = false, blnPeco2In = false, blnPeco3In = false, blnPeco4In = false, blnPeco5In = false, blnPeco6In = false, blnPeco7In = false, blnPeco8In = false;
+                                                bool blnPeco1Out = false, blnPeco2Out = false, blnPeco3Out = false, blnPeco4Out = false, blnPeco5Out = false, blnPeco6Out = false, blnPeco7Out = false, blnPeco8Out = false;
 
                                                 foreach (DictionaryEntry countersVariableParam in countersVariable)
                                                 {
@@ -242,23 +242,23 @@ namespace PecoDataDownloader
                                                         // channel is summed: 1 counts the input only, 2 the
                                                         // output only, and 3 both. For example {3,1,0,...}
                                                         // adds peco1in, peco1out and peco2in.
-                                                        blnIpet1 = ((int[])countersVariableParam.Value)[0] == 1 || ((int[])countersVariableParam.Value)[0] == 3 ? true : false;
-                                                        blnIpet2 = ((int[])countersVariableParam.Value)[1] == 1 || ((int[])countersVariableParam.Value)[1] == 3 ? true : false;
-                                                        blnIpet3 = ((int[])countersVariableParam.Value)[2] == 1 || ((int[])countersVariableParam.Value)[2] == 3 ? true : false;
-                                                        blnIpet4 = ((int[])countersVariableParam.Value)[3] == 1 || ((int[])countersVariableParam.Value)[3] == 3 ? true : false;
-                                                        blnIpet5 = ((int[])countersVariableParam.Value)[4] == 1 || ((int[])countersVariableParam.Value)[4] == 3 ? true : false;
-                                                        blnIpet6 = ((int[])countersVariableParam.Value)[5] == 1 || ((int[])countersVariableParam.Value)[5] == 3 ? true : false;
-                                                        blnIpet7 = ((int[])countersVariableParam.Value)[6] == 1 || ((int[])countersVariableParam.Value)[6] == 3 ? true : false;
-                                                        blnIpet8 = ((int[])countersVariableParam.Value)[7] == 1 || ((int[])countersVariableParam.Value)[7] == 3 ? true : false;
+                                                        blnPeco1In = ((int[])countersVariableParam.Value)[0] == 1 || ((int[])countersVariableParam.Value)[0] == 3 ? true : false;
+                                                        blnPeco2In = ((int[])countersVariableParam.Value)[1] == 1 || ((int[])countersVariableParam.Value)[1] == 3 ? true : false;
+                                                        blnPeco3In = ((int[])countersVariableParam.Value)[2] == 1 || ((int[])countersVariableParam.Value)[2] == 3 ? true : false;
+                                                        blnPeco4In = ((int[])countersVariableParam.Value)[3] == 1 || ((int[])countersVariableParam.Value)[3] == 3 ? true : false;
+                                                        blnPeco5In = ((int[])countersVariableParam.Value)[4] == 1 || ((int[])countersVariableParam.Value)[4] == 3 ? true : false;
+                                                        blnPeco6In = ((int[])countersVariableParam.Value)[5] == 1 || ((int[])countersVariableParam.Value)[5] == 3 ? true : false;
+                                                        blnPeco7In = ((int[])countersVariableParam.Value)[6] == 1 || ((int[])countersVariableParam.Value)[6] == 3 ? true : false;
+                                                        blnPeco8In = ((int[])countersVariableParam.Value)[7] == 1 || ((int[])countersVariableParam.Value)[7] == 3 ? true : false;
 
-                                                        blnOpet1 = ((int[])countersVariableParam.Value)[0] == 2 || ((int[])countersVariableParam.Value)[0] == 3 ? true : false;
-                                                        blnOpet2 = ((int[])countersVariableParam.Value)[1] == 2 || ((int[])countersVariableParam.Value)[1] == 3 ? true : false;
-                                                        blnOpet3 = ((int[])countersVariableParam.Value)[2] == 2 || ((int[])countersVariableParam.Value)[2] == 3 ? true : false;
-                                                        blnOpet4 = ((int[])countersVariableParam.Value)[3] == 2 || ((int[])countersVariableParam.Value)[3] == 3 ? true : false;
-                                                        blnOpet5 = ((int[])countersVariableParam.Value)[4] == 2 || ((int[])countersVariableParam.Value)[4] == 3 ? true : false;
-                                                        blnOpet6 = ((int[])countersVariableParam.Value)[5] == 2 || ((int[])countersVariableParam.Value)[5] == 3 ? true : false;
-                                                        blnOpet7 = ((int[])countersVariableParam.Value)[6] == 2 || ((int[])countersVariableParam.Value)[6] == 3 ? true : false;
-                                                        blnOpet8 = ((int[])countersVariableParam.Value)[7] == 2 || ((int[])countersVariableParam.Value)[7] == 3 ? true : false;
+                                                        blnPeco1Out = ((int[])countersVariableParam.Value)[0] == 2 || ((int[])countersVariableParam.Value)[0] == 3 ? true : false;
+                                                        blnPeco2Out = ((int[])countersVariableParam.Value)[1] == 2 || ((int[])countersVariableParam.Value)[1] == 3 ? true : false;
+                                                        blnPeco3Out = ((int[])countersVariableParam.Value)[2] == 2 || ((int[])countersVariableParam.Value)[2] == 3 ? true : false;
+                                                        blnPeco4Out = ((int[])countersVariableParam.Value)[3] == 2 || ((int[])countersVariableParam.Value)[3] == 3 ? true : false;
+                                                        blnPeco5Out = ((int[])countersVariableParam.Value)[4] == 2 || ((int[])countersVariableParam.Value)[4] == 3 ? true : false;
+                                                        blnPeco6Out = ((int[])countersVariableParam.Value)[5] == 2 || ((int[])countersVariableParam.Value)[5] == 3 ? true : false;
+                                                        blnPeco7Out = ((int[])countersVariableParam.Value)[6] == 2 || ((int[])countersVariableParam.Value)[6] == 3 ? true : false;
+                                                        blnPeco8Out = ((int[])countersVariableParam.Value)[7] == 2 || ((int[])countersVariableParam.Value)[7] == 3 ? true : false;
 
                                                         break;
                                                     }
@@ -267,71 +267,71 @@ namespace PecoDataDownloader
                                                 foreach (PGDataFle data in ((PGSeries)file.Value).pgDataFile)
                                                 {
                                                     #region INPUT COUNTER
-                                                    if (blnIpet1)
+                                                    if (blnPeco1In)
                                                     {
-                                                        lgLitros += data.peco1in;
+                                                        lgTotalIn += data.peco1in;
                                                     }
-                                                    if (blnIpet2)
+                                                    if (blnPeco2In)
                                                     {
-                                                        lgLitros += data.peco2in;
+                                                        lgTotalIn += data.peco2in;
                                                     }
-                                                    if (blnIpet3)
+                                                    if (blnPeco3In)
                                                     {
-                                                        lgLitros += data.peco3in;
+                                                        lgTotalIn += data.peco3in;
                                                     }
-                                                    if (blnIpet4)
+                                                    if (blnPeco4In)
                                                     {
-                                                        lgLitros += data.peco4in;
+                                                        lgTotalIn += data.peco4in;
                                                     }
-                                                    if (blnIpet5)
+                                                    if (blnPeco5In)
                                                     {
-                                                        lgLitros += data.peco5in;
+                                                        lgTotalIn += data.peco5in;
                                                     }
-                                                    if (blnIpet6)
+                                                    if (blnPeco6In)
                                                     {
-                                                        lgLitros += data.peco6in;
+                                                        lgTotalIn += data.peco6in;
                                                     }
-                                                    if (blnIpet7)
+                                                    if (blnPeco7In)
                                                     {
-                                                        lgLitros += data.peco7in;
+                                                        lgTotalIn += data.peco7in;
                                                     }
-                                                    if (blnIpet8)
+                                                    if (blnPeco8In)
                                                     {
-                                                        lgLitros += data.peco8in;
+                                                        lgTotalIn += data.peco8in;
                                                     }
                                                     #endregion
                                                     #region OUTPUT COUNTER
-                                                    if (blnOpet1)
+                                                    if (blnPeco1Out)
                                                     {
-                                                        lgGas += data.peco1out;
+                                                        lgTotalOut += data.peco1out;
                                                     }
-                                                    if (blnOpet2)
+                                                    if (blnPeco2Out)
                                                     {
-                                                        lgGas += data.peco2out;
+                                                        lgTotalOut += data.peco2out;
                                                     }
-                                                    if (blnOpet3)
+                                                    if (blnPeco3Out)
                                                     {
-                                                        lgGas += data.peco3out;
+                                                        lgTotalOut += data.peco3out;
                                                     }
-                                                    if (blnOpet4)
+                                                    if (blnPeco4Out)
                                                     {
-                                                        lgGas += data.peco4out;
+                                                        lgTotalOut += data.peco4out;
                                                     }
-                                                    if (blnOpet5)
+                                                    if (blnPeco5Out)
                                                     {
-                                                        lgGas += data.peco5out;
+                                                        lgTotalOut += data.peco5out;
                                                     }
-                                                    if (blnOpet6)
+                                                    if (blnPeco6Out)
                                                     {
-                                                        lgGas += data.peco6out;
+                                                        lgTotalOut += data.peco6out;
                                                     }
-                                                    if (blnOpet7)
+                                                    if (blnPeco7Out)
                                                     {
-                                                        lgGas += data.peco7out;
+                                                        lgTotalOut += data.peco7out;
                                                     }
-                                                    if (blnOpet8)
+                                                    if (blnPeco8Out)
                                                     {
-                                                        lgGas += data.peco8out;
+                                                        lgTotalOut += data.peco8out;
                                                     }
                                                     #endregion
                                                 }
@@ -341,36 +341,36 @@ namespace PecoDataDownloader
                                             // example, 120 in plus 80 out gives 200, which
                                             // breaches a maximum of 150. A limit of 0 is not
                                             // checked.
-                                            if (lgLitros + lgGas > 0)
+                                            if (lgTotalIn + lgTotalOut > 0)
                                             {
-                                                if (varMaximum > 0 && (lgLitros + lgGas) > varMaximum)
+                                                if (varMaximum > 0 && (lgTotalIn + lgTotalOut) > varMaximum)
                                                 {
-                                                    downloader.AddValidateWarning(downloader.GetTranslation("WARNING_MAX_COUNTER", variableName, varMaximum, dateSaved.ToShortDateString(), lgLitros + lgGas, varMaximum), strShopName);
+                                                    downloader.AddValidateWarning(downloader.GetTranslation("WARNING_MAX_COUNTER", variableName, varMaximum, dateSaved.ToShortDateString(), lgTotalIn + lgTotalOut, varMaximum), strShopName);
                                                 }
-                                                if (varMinimum > 0 && (lgLitros + lgGas) < varMinimum)
+                                                if (varMinimum > 0 && (lgTotalIn + lgTotalOut) < varMinimum)
                                                 {
-                                                    downloader.AddValidateWarning(downloader.GetTranslation("WARNING_MIN_COUNTER", variableName, varMinimum, dateSaved.ToShortDateString(), lgLitros + lgGas, varMinimum), strShopName);
+                                                    downloader.AddValidateWarning(downloader.GetTranslation("WARNING_MIN_COUNTER", variableName, varMinimum, dateSaved.ToShortDateString(), lgTotalIn + lgTotalOut, varMinimum), strShopName);
                                                 }
                                             }
-                                            else if (lgLitros + lgGas <= 0)
+                                            else if (lgTotalIn + lgTotalOut <= 0)
                                             {
                                                 if (varZeroAdviseL || varZeroAdviseM || varZeroAdviseX || varZeroAdviseJ || varZeroAdviseV || varZeroAdviseS || varZeroAdviseD)
                                                 {
                                                     // Reading the weekday through the current culture's
                                                     // calendar means the result depends on the machine's
                                                     // culture settings.
-                                                    DayOfWeek df = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetDayOfWeek(dateSaved);
-                                                    if ((df == DayOfWeek.Monday && varZeroAdviseL != false) ||
-                                                        (df == DayOfWeek.Tuesday && varZeroAdviseM != false) ||
-                                                        (df == DayOfWeek.Wednesday && varZeroAdviseX != false) ||
-                                                        (df == DayOfWeek.Thursday && varZeroAdviseJ != false) ||
-                                                        (df == DayOfWeek.Friday && varZeroAdviseV != false) ||
-                                                        (df == DayOfWeek.Saturday && varZeroAdviseS != false) ||
-                                                        (df == DayOfWeek.Sunday && varZeroAdviseD != false)
+                                                    DayOfWeek dayOfWeek = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetDayOfWeek(dateSaved);
+                                                    if ((dayOfWeek == DayOfWeek.Monday && varZeroAdviseL != false) ||
+                                                        (dayOfWeek == DayOfWeek.Tuesday && varZeroAdviseM != false) ||
+                                                        (dayOfWeek == DayOfWeek.Wednesday && varZeroAdviseX != false) ||
+                                                        (dayOfWeek == DayOfWeek.Thursday && varZeroAdviseJ != false) ||
+                                                        (dayOfWeek == DayOfWeek.Friday && varZeroAdviseV != false) ||
+                                                        (dayOfWeek == DayOfWeek.Saturday && varZeroAdviseS != false) ||
+                                                        (dayOfWeek == DayOfWeek.Sunday && varZeroAdviseD != false)
                                                         )
                                                     {
                                                         string strDay = "";
-                                                        switch (df)
+                                                        switch (dayOfWeek)
                                                         {
                                                             case DayOfWeek.Monday:
                                                                 strDay = downloader.GetTranslation("LBL_MONDAY");
@@ -420,7 +420,7 @@ namespace PecoDataDownloader
             PeCoGraphDataBusiness mdataBusiness,
             string strShopPath, ArrayList arrlCountersVariable, int intIdVariable, DateTime dtFrom, DateTime dtTo, ref int indxImported)
         {
-            ArrayList hasht = new ArrayList();
+            ArrayList counterFiles = new ArrayList();
             try
             {
                 #region COUNTERS
@@ -445,7 +445,7 @@ namespace PecoDataDownloader
                                 string strFileName = mdataBusiness.GetNameExternalCountVariable(intIdVariable);
                                 strCountersPath = System.IO.Path.Combine(strShopPath, strFileName);
 
-                                indxImported = hasht.Count;
+                                indxImported = counterFiles.Count;
                             }
                             #endregion
                             #region FILE COUNTERS
@@ -470,7 +470,7 @@ namespace PecoDataDownloader
                             pgser.LoadFiles(strCountersPath, dtFrom, dtTo);
 
                             DictionaryEntry tblFile = new DictionaryEntry(strCounterName, pgser);
-                            hasht.Add(tblFile);
+                            counterFiles.Add(tblFile);
                         }
                     }
                 }
@@ -480,7 +480,7 @@ namespace PecoDataDownloader
             {
             }
 
-            return hasht;
+            return counterFiles;
         }
     }
 }

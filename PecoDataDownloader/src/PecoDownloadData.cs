@@ -96,18 +96,18 @@ namespace PecoDataDownloader
 		public int CompareTo(object obj)
         {
             string s2 = null;
-            PecoDownloadData o = obj as PecoDownloadData;
-            if (o != null)
+            PecoDownloadData other = obj as PecoDownloadData;
+            if (other != null)
             {
                 // Premises names are compared first and unit names only when the premises match,
                 // so a name that is a prefix of another sorts first. A non-matching or null obj
                 // leaves s2 null, and string.Compare orders null before any string.
-                int premisesOrder = string.Compare(this.premisesName, o.premisesName);
+                int premisesOrder = string.Compare(this.premisesName, other.premisesName);
                 if (premisesOrder != 0)
                 {
                     return premisesOrder;
                 }
-                return string.Compare(this.unitName, o.unitName);
+                return string.Compare(this.unitName, other.unitName);
             }
             return string.Compare(this.premisesName + "---z---" + this.unitName, s2);
         }

@@ -188,9 +188,9 @@ using System.Collections.Generic;
 							// days before dateto. This applies after the incremental start date is
 							// read, so it also cuts an old date.pgh date.
 							if (peco1MustReconnect) {
-								int DAYSINFILE = 190;
-								if ((this.dateto - this.datefrom).TotalDays > DAYSINFILE) {
-									this.datefrom = this.dateto.AddDays(-DAYSINFILE);
+								int maxDaysPeco1 = 190;
+								if ((this.dateto - this.datefrom).TotalDays > maxDaysPeco1) {
+									this.datefrom = this.dateto.AddDays(-maxDaysPeco1);
 								}
 							}
 
@@ -279,20 +279,20 @@ using System.Collections.Generic;
 									// because the end date is already included in the file just
 									// written.
 									piniDate = pendDate.AddDays(1);
-									// remainingDays is measured from datefrom, not from piniDate,
+									// periodDays is measured from datefrom, not from piniDate,
 									// so it stays the same on every pass. Once the first span is
 									// over 37 days, every later chunk takes the 30-day branch, and
 									// only the clamp to dateto keeps the last chunk short.
-									double remainingDays = (this.dateto - this.datefrom).TotalDays;
-									if (remainingDays <= 0) {
+									double periodDays = (this.dateto - this.datefrom).TotalDays;
+									if (periodDays <= 0) {
 										piniDate = this.dateto;
-									} else if (remainingDays > daysPerChunk + daysSecurity) {
+									} else if (periodDays > daysPerChunk + daysSecurity) {
 										pendDate = piniDate.AddDays(daysPerChunk);
 										if (pendDate > this.dateto) pendDate = this.dateto;
 									} else {
 										pendDate = this.dateto;
 									}
-									if (piniDate > this.dateto || remainingDays <= 0) break;
+									if (piniDate > this.dateto || periodDays <= 0) break;
 								}
 							}
 							if (this.result == garribex.TypeLogData.Information && !this.cancelDownload) {
