@@ -873,32 +873,32 @@ namespace PecoGraphService
                             // Execute the data conversion to shopserver.
                             try
                             {
-                                List<int> unitsIds = new List<int>();
+                                List<int> shopIds = new List<int>();
                                 if (isGroup)
                                 {
                                     // Get the units of the group.
-                                    DataRow[] unitRows = mdataBusiness.GetShopsGroup(idUnidad);
-                                    if (unitRows.Length > 0)
+                                    DataRow[] shopRows = mdataBusiness.GetShopsGroup(idUnidad);
+                                    if (shopRows.Length > 0)
                                     {
-                                        for (int iShop = 0; iShop < unitRows.Length; iShop++)
+                                        for (int iShop = 0; iShop < shopRows.Length; iShop++)
                                         {
-                                            unitsIds.Add(Convert.ToInt32(unitRows[iShop]["IdTienda"]));
+                                            shopIds.Add(Convert.ToInt32(shopRows[iShop]["IdTienda"]));
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    unitsIds.Add(idUnidad);
+                                    shopIds.Add(idUnidad);
                                 }
 
                                 // Get the units shops.
-                                List<string> unitsPaths = new List<string>();
-                                foreach (int unitId in unitsIds)
+                                List<string> shopPaths = new List<string>();
+                                foreach (int shopId in shopIds)
                                 {
-                                    string shopName = mdataBusiness.GetShopName(unitId);
+                                    string shopName = mdataBusiness.GetShopName(shopId);
 
                                     // Get downloads files folder.
-                                    unitsPaths.Add(Path.Combine(mgeneralConfiguration.FilesDirectory, shopName));
+                                    shopPaths.Add(Path.Combine(mgeneralConfiguration.FilesDirectory, shopName));
                                 }
 
                                 // Create converter object.
@@ -916,9 +916,9 @@ namespace PecoGraphService
 
                                 // Start conversion.
                                 PriraVia.ConverterObject converterObject =
-                                    new PriraVia.ConverterObject(unitsPaths,
+                                    new PriraVia.ConverterObject(shopPaths,
                                         mgeneralConfiguration.DestinationConverterPath,
-                                        converter.DataParser, mdataBusiness, unitsIds,
+                                        converter.DataParser, mdataBusiness, shopIds,
                                         minorDate);
                                 converterObject.DiffHeadersFired += new PriraVia.StringDelegate(converter_DiffHeadersFired);
                                 converterObject.StartConversion();
