@@ -40,32 +40,32 @@ namespace TaskCounterGet
 						list.Add(line);
 					} 
 				} 
-				string[] getdays=new string[list.Count];
+				string[] tags=new string[list.Count];
 				string[] dirnames=new string[list.Count];
 				for(int i=0;i<list.Count;i++)
 				{
-					string nowrow=list[i].ToString();
+					string currentLine=list[i].ToString();
 					// Each line is split on '.', the part before the first dot naming the group
 					// and the part after it the subfolder; a line without a dot throws and ends
 					// the run.
-					string[] nowrows=nowrow.Split('.');
-					getdays[i]=nowrows[0];
-					dirnames[i]=nowrows[1];
+					string[] lineParts=currentLine.Split('.');
+					tags[i]=lineParts[0];
+					dirnames[i]=lineParts[1];
 				}
 				ArrayList tagnames=new ArrayList();
-				for(int i=0;i<getdays.Length;i++)
+				for(int i=0;i<tags.Length;i++)
 				{
-					Boolean flag=true;
+					Boolean isNewTag=true;
 					for(int j=0;j<tagnames.Count;j++)
 					{
-						if(tagnames[j].ToString()==getdays[i])
+						if(tagnames[j].ToString()==tags[i])
 						{
-							flag=false;
+							isNewTag=false;
 							break;
 						}
 					}
-					if(flag==true)
-						tagnames.Add(getdays[i]);
+					if(isNewTag==true)
+						tagnames.Add(tags[i]);
 				}
 				DateTime[] firstday=new DateTime[tagnames.Count];
 				DateTime[] finalday=new DateTime[tagnames.Count];
@@ -78,18 +78,18 @@ namespace TaskCounterGet
 				// advance counter past tagnames.Count.
 				for(int i=0;i<dirnames.Length;i++)
 				{
-					if(tag!=getdays[i])
+					if(tag!=tags[i])
 					{	
-						tag=getdays[i];
+						tag=tags[i];
 						counter++;
 						firstday[counter]=DateTime.Now;
 						finalday[counter]=DateTime.Now;
 					}
-					string pathtof=folder+"\\"+getdays[i]+"\\"+dirnames[i]+"\\date.pgh";
+					string datePghFile=folder+"\\"+tags[i]+"\\"+dirnames[i]+"\\date.pgh";
 					string dateReadstr="";
-					if(File.Exists(pathtof))
+					if(File.Exists(datePghFile))
 					{					
-						using(StreamReader reader = File.OpenText (pathtof)) 
+						using(StreamReader reader = File.OpenText (datePghFile)) 
 						{
 							dateReadstr=reader.ReadLine(); 
 						}
@@ -108,20 +108,20 @@ namespace TaskCounterGet
 					else
 						firstday[counter]=DateTime.Now.AddYears(-2);
 				}
-				string pathProrramPath=AppPath();
-				string pathcomon=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
-				DirName=Path.Combine(pathcomon,"counterget_at.pgt");
+				string programPath=AppPath();
+				string pathcommon=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
+				DirName=Path.Combine(pathcommon,"counterget_at.pgt");
 				DateTime timecompare=DateTime.Now;
-				System.Diagnostics.ProcessStartInfo ProcessStartInfor=new ProcessStartInfo();
-				ProcessStartInfor.FileName=Path.Combine(pathProrramPath,"cg_counterget.exe");
-				ProcessStartInfor.Arguments="/pcf:"+Path.Combine(pathcomon,"PostCommandsFinal.bat")+" /b:"+DirName+" /l:"+pathcomon;
-				ProcessStartInfor.CreateNoWindow=true;
-				ProcessStartInfor.WindowStyle=ProcessWindowStyle.Hidden;
-				using (Process p2 = Process.Start(ProcessStartInfor)) 
+				System.Diagnostics.ProcessStartInfo processStartInfo=new ProcessStartInfo();
+				processStartInfo.FileName=Path.Combine(programPath,"cg_counterget.exe");
+				processStartInfo.Arguments="/pcf:"+Path.Combine(pathcommon,"PostCommandsFinal.bat")+" /b:"+DirName+" /l:"+pathcommon;
+				processStartInfo.CreateNoWindow=true;
+				processStartInfo.WindowStyle=ProcessWindowStyle.Hidden;
+				using (Process countergetProcess = Process.Start(processStartInfo)) 
 				{
 					// Polls without sleeping until the counting program exits, killing it once it
 					// has run longer than 20 minutes.
-					while (!p2.HasExited) 
+					while (!countergetProcess.HasExited) 
 					{
 						if(DateTime.Now-timecompare>new TimeSpan(1000))
 						{
@@ -129,27 +129,27 @@ namespace TaskCounterGet
 						}
 						try
 						{
-							if( DateTime.Now-p2.StartTime>new TimeSpan(0,20,0))
-								p2.Kill();
+							if( DateTime.Now-countergetProcess.StartTime>new TimeSpan(0,20,0))
+								countergetProcess.Kill();
 						}
 						catch{}
 					}
 				}
 
-				string strPathclear=Path.Combine(pathcomon,"PostCommandsByPremises.bat"); 
+				string strPostCommandsPath=Path.Combine(pathcommon,"PostCommandsByPremises.bat"); 
 				for(int i=0;i<tagnames.Count;i++)
 				{
 					// Batch arguments are the quoted group name, the quoted group folder, then the
 					// first and final day as yyyyMMdd.
-					string strPathclearArg="\""+tagnames[i].ToString()+"\" \""+Path.Combine(folder,tagnames[i].ToString())+"\" "+firstday[i].ToString("yyyyMMdd")+" "+finalday[i].ToString("yyyyMMdd");
-					Process p1=new Process();
-					p1.StartInfo.FileName = strPathclear;
-					p1.StartInfo.Arguments=strPathclearArg;
-					p1.StartInfo.CreateNoWindow=true;
-					p1.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
-					p1.Start( );
+					string strPostCommandsArgs="\""+tagnames[i].ToString()+"\" \""+Path.Combine(folder,tagnames[i].ToString())+"\" "+firstday[i].ToString("yyyyMMdd")+" "+finalday[i].ToString("yyyyMMdd");
+					Process postCommandProcess=new Process();
+					postCommandProcess.StartInfo.FileName = strPostCommandsPath;
+					postCommandProcess.StartInfo.Arguments=strPostCommandsArgs;
+					postCommandProcess.StartInfo.CreateNoWindow=true;
+					postCommandProcess.StartInfo.WindowStyle=ProcessWindowStyle.Hidden;
+					postCommandProcess.Start( );
 					// Each group's batch runs only after the previous one has finished.
-					p1.WaitForExit();
+					postCommandProcess.WaitForExit();
 				}	
 			}
 			catch(Exception e)
@@ -162,14 +162,14 @@ namespace TaskCounterGet
    		{
    			try
    			{
-				String filelogPath1 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
-				String pathconfig1=Path.Combine(filelogPath1,"countergraph.exe.config");
-   				if(!Directory.Exists(filelogPath1))
+				String dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),"Counter-Graph");
+				String pathconfig=Path.Combine(dataPath,"countergraph.exe.config");
+   				if(!Directory.Exists(dataPath))
    				{	return false;	}
 				XmlDocument doc = new XmlDocument(); 
-				if(File.Exists(pathconfig1))
+				if(File.Exists(pathconfig))
 				{
-					doc.Load(pathconfig1); 
+					doc.Load(pathconfig); 
 					return GetFolder(doc);
 				}
 				else
@@ -185,9 +185,9 @@ namespace TaskCounterGet
 			try
 			{
 				XmlNode node = doc.GetElementsByTagName("files").Item(0);
-				IConfigurationSectionHandler test = new NameValueSectionHandler();
-				NameValueCollection nvcEditors = (NameValueCollection)test.Create(null,null,node);   
-				FilesDirectory=nvcEditors["directory"];
+				IConfigurationSectionHandler handler = new NameValueSectionHandler();
+				NameValueCollection nvcFiles = (NameValueCollection)handler.Create(null,null,node);   
+				FilesDirectory=nvcFiles["directory"];
 				// An empty directory setting falls back to the countfiles folder under common
 				// application data.
 				if(FilesDirectory == "")
