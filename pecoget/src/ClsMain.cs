@@ -1405,7 +1405,7 @@ namespace pecoget
             {
                 //Esto mide el progreso del Servidor. por Ejemplo, me he bajado 1 de 3 servidores pero en ese servidor me he bajado 15 rangos de 30 días y me queda descargar todavía 5.
                 //Seria algo así como 1/3 + 5/15. 
-                double percentageUnit = (double)((double)100 / (double)totalUnits);
+                double percentageUnit = (double)100 / totalUnits;
 
                 progress = totalUnitsDone * percentageUnit;
                 // 99 or more counts as finished, so rounding never leaves the bar just short of
@@ -1425,7 +1425,7 @@ namespace pecoget
                     {
                         if (totalDays[totaldaysposit] > 0)
                         {
-                            double actualServerRangePercentage = (double)((double)100 / (double)totalDays[totaldaysposit]); //si en un servidor tienes totalizados por ejemplo 183 días, el 100% es 183 días.
+                            double actualServerRangePercentage = (double)100 / totalDays[totaldaysposit]; //si en un servidor tienes totalizados por ejemplo 183 días, el 100% es 183 días.
                             actualServerRange += totalDaysCompleted[totaldaysposit] * actualServerRangePercentage;
                         }
                         progress += (actualServerRange * percentageUnit / 100);
