@@ -103,8 +103,7 @@ using System.Collections.Generic;
 
 		// Main method where download process is launched.
 		private void StartDownload() {
-			DateTime startTime = DateTime.Now;
-			Trace.WriteLine(startTime.ToString("yyyy-MM-dd HH:mm:ss,FF") + ": " + "Start Download download: " + this.dataToDownload.IpAddresses[this.addressIndex]);
+			Trace.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss,FF") + ": " + "Start Download download: " + this.dataToDownload.IpAddresses[this.addressIndex]);
 			this.downloadState = PecoDownloadState.Downloading;
 			try {
 				// A full download removes all CSV files in the target folder first. Files that
@@ -515,10 +514,8 @@ using System.Collections.Generic;
 		}
 
 		private bool IsNumeric(object Expression) {
-			bool isNum;
 			double retNum;
-			isNum = Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
-			return isNum;
+			return Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
 		}
 
 		private bool ExtractDataToCsvs(string buffer, ref Boolean executePostCmds, DateTime initDate, DateTime endDate) {

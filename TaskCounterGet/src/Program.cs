@@ -36,8 +36,7 @@ namespace TaskCounterGet
 				{
 					while(!reader.EndOfStream) 
 					{ 
-						string line=reader.ReadLine();
-						list.Add(line);
+						list.Add(reader.ReadLine());
 					} 
 				} 
 				string[] tags=new string[list.Count];

@@ -112,8 +112,7 @@ namespace garribex
                         		return false;
                         	}
                         	else {
-                        		string s = new String(read, 0, count);
-                                Doc     += s;
+                                Doc     += new String(read, 0, count);
                         	}
                         	
                         	
@@ -194,8 +193,7 @@ namespace garribex
                         Doc = "";
                         while (count > 0)
                         {
-                            string s  = new String(read, 0, count);
-                            Doc      += s;
+                            Doc      += new String(read, 0, count);
                             
                             if (!reader.EndOfStream) {
                             	count = reader.Read(read, 0, 256);

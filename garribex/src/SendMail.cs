@@ -116,8 +116,7 @@ namespace garribex
                 SmtpClient smtp = new SmtpClient();
                 if (mail.From.Length > 0)
                 {
-                    MailAddress from = new MailAddress(mail.From);
-                    mailMessage.From = from;
+                    mailMessage.From = new MailAddress(mail.From);
                 }
                 else
                 {

@@ -1191,10 +1191,8 @@ namespace pecoget
         }
         private bool IsNumeric(System.Object Expression)
         {
-            bool isNum;
             double retNum;
-            isNum = Double.TryParse(Convert.ToString(Expression), System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out retNum);
-            return isNum;
+            return Double.TryParse(Convert.ToString(Expression), System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo, out retNum);
         }
         private void AddLog(TypeLogData type, string format)
         {
@@ -1476,8 +1474,7 @@ namespace pecoget
             }
             try
             {
-                string parameters = Environment.CommandLine;
-                CmdParam MyCmd = new CmdParam(parameters, 1, 4);
+                CmdParam MyCmd = new CmdParam(Environment.CommandLine, 1, 4);
                 ArrayList arrlParamErrors = new ArrayList();
                 bool blnCheckParam = true;
                 // When started through StartDownloadData the command line is not parsed at all;
@@ -1549,8 +1546,7 @@ namespace pecoget
                             {
                                 //resetear valores
                                 InitializeProperties();
-                                string parametros = batchLines[actualBatchLine];
-                                CmdParam command = new CmdParam(parametros, 1, 4);
+                                CmdParam command = new CmdParam(batchLines[actualBatchLine], 1, 4);
                                 CheckParam(command);
                             }
                             if (!cancelDownload)
