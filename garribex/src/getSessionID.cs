@@ -151,7 +151,7 @@ namespace garribex
             if (lf != null)
                 logfile = lf;
 
-            // PASO 1 Solicitamos el challenge
+            // Solicitamos el challenge
             string challenge = GetChallenge(server);
             if (challenge != "")
             {
