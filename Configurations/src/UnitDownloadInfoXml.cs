@@ -44,12 +44,12 @@ namespace Configurations
 
         public static DateTime ConvertFullStringdateFormatToDatetime (string date)
             {
-            DateTime lastExecut = DateTime.Now;
+            DateTime parsedDate = DateTime.Now;
 
             //First attempt to process string using Display date format
             try
                 {
-                lastExecut = DateTime.ParseExact (date,"yyyy-MM-dd HH:mm:ss",CultureInfo.CurrentCulture);
+                parsedDate = DateTime.ParseExact (date,"yyyy-MM-dd HH:mm:ss",CultureInfo.CurrentCulture);
                 }
             catch
                 {
@@ -67,7 +67,7 @@ namespace Configurations
                         string new_date = date;
                         new_date = new_date.Replace(new_date[4],'-');
                         new_date = new_date.Replace(new_date[13],':');
-                        lastExecut = DateTime.ParseExact(new_date,"yyyy-MM-dd HH:mm:ss",CultureInfo.CurrentCulture);
+                        parsedDate = DateTime.ParseExact(new_date,"yyyy-MM-dd HH:mm:ss",CultureInfo.CurrentCulture);
 
                         }
                     catch
@@ -80,12 +80,12 @@ namespace Configurations
                         string new_date = date;
                         new_date = new_date.Replace(new_date[4].ToString(),cult.DateTimeFormat.DateSeparator);
                         new_date = new_date.Replace(new_date[13].ToString(),cult.DateTimeFormat.TimeSeparator);
-                        lastExecut = DateTime.ParseExact(new_date,"yyyy"+cult.DateTimeFormat.DateSeparator+"MM"+cult.DateTimeFormat.DateSeparator+"dd HH"+cult.DateTimeFormat.TimeSeparator+"mm"+cult.DateTimeFormat.TimeSeparator+"ss",cult);
+                        parsedDate = DateTime.ParseExact(new_date,"yyyy"+cult.DateTimeFormat.DateSeparator+"MM"+cult.DateTimeFormat.DateSeparator+"dd HH"+cult.DateTimeFormat.TimeSeparator+"mm"+cult.DateTimeFormat.TimeSeparator+"ss",cult);
                         }                  
 
                     }
                 }
-            return lastExecut;
+            return parsedDate;
             }
 
         public DateTime GetLastExecution ()
@@ -115,19 +115,19 @@ namespace Configurations
 
         public DateTime GetNextExecution ()
             {
-            DateTime lastExecut = DateTime.MinValue;
+            DateTime nextExecut = DateTime.MinValue;
             try
                 {
                 if (!String.IsNullOrEmpty (nextExecution))
                     {
-                    lastExecut = ConvertFullStringdateFormatToDatetime(nextExecution);
+                    nextExecut = ConvertFullStringdateFormatToDatetime(nextExecution);
                     }
                 }
             catch
                 {
-                lastExecut = DateTime.MinValue;
+                nextExecut = DateTime.MinValue;
                 }
-            return lastExecut;
+            return nextExecut;
             }
 
         public string SetNextExecution (DateTime time)

@@ -89,20 +89,20 @@ namespace DatabaseRecover
 				string currentConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+mConfg.DatabaseFile;
 				// Ticks keep the compaction target name unused, for example
 				// "countergraph.mdb638400000000000000".
-				string defaultFile = mConfg.DatabaseFile+DateTime.Now.Ticks;
-				string defaultConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+defaultFile;
+				string compactedFile = mConfg.DatabaseFile+DateTime.Now.Ticks;
+				string compactedConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+compactedFile;
 				
-				CompactDatabase(currentConnectionString, defaultConnectionString);
+				CompactDatabase(currentConnectionString, compactedConnectionString);
 				// Files are swapped only if compaction produced the target. The current file is
 				// moved aside before the new one takes its name, because File.Move throws when the
 				// destination exists. Only one ".old5_0" backup is kept.
-				if (File.Exists(defaultFile))
+				if (File.Exists(compactedFile))
 				{
 					string oldfile = mConfg.DatabaseFile+".old5_0";
 					if (File.Exists(oldfile))
 						File.Delete(oldfile);
 					File.Move(mConfg.DatabaseFile, oldfile);
-					File.Move(defaultFile, mConfg.DatabaseFile);
+					File.Move(compactedFile, mConfg.DatabaseFile);
 					// The compacted file is newly created by this process, so permissions are
 					// granted on it again.
 					ExecuteGrantPermission(mConfg.DatabaseFile, null);
@@ -416,14 +416,14 @@ namespace DatabaseRecover
 		{
 			SetResultText("", false);
 			
-			Type CatalogType = typeof(JRO.JetEngine);
-			object Catalog = Activator.CreateInstance(CatalogType);
+			Type engineType = typeof(JRO.JetEngine);
+			object engine = Activator.CreateInstance(engineType);
 			
 			sourceConnection = GetConnectionString(sourceConnection);
 			targetConnection = GetConnectionString(targetConnection);
 			
-			CatalogType.InvokeMember("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, Catalog, new object[2] { sourceConnection, targetConnection });
-			Catalog = null;
+			engineType.InvokeMember("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, engine, new object[2] { sourceConnection, targetConnection });
+			engine = null;
 		}
 		
 		/// <summary>

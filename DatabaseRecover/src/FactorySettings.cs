@@ -68,7 +68,7 @@ namespace DatabaseRecover
                     resourceName = "DatabaseRecover.InstallData.countergraph.exe.config";
                 }
                 // copy the xml config file into common data path
-                WriteAssembyInFile(resourceName, Path.Combine(generalConfig.FileDataPath, "countergraph.exe.config"));
+                WriteResourceInFile(resourceName, Path.Combine(generalConfig.FileDataPath, "countergraph.exe.config"));
             }
             else
             {
@@ -82,15 +82,15 @@ namespace DatabaseRecover
         /// Any existing file is deleted and replaced by the base version file.</summary>
         public static void VerifyModelDB()
         {
-            string commonData = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
-            commonData = System.IO.Path.Combine(commonData, "countergraph model_5_0.mdb");
+            string modelFile = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
+            modelFile = System.IO.Path.Combine(modelFile, "countergraph model_5_0.mdb");
             try
             {
                 // The model database is always replaced, so any changes made to it are lost at
                 // each verification.
-                if (File.Exists(commonData) == true) // delete it if it exists
+                if (File.Exists(modelFile) == true) // delete it if it exists
                 {
-                    File.Delete(commonData);
+                    File.Delete(modelFile);
                     // The pause gives the file system time to release the deleted file before it
                     // is recreated at the same path.
                     Thread.Sleep(500);
@@ -103,7 +103,7 @@ namespace DatabaseRecover
             try
             {
                 string assembly = "DatabaseRecover.InstallData.countergraph model_5_0.mdb";
-                WriteAssembyInFile(assembly, commonData);
+                WriteResourceInFile(assembly, modelFile);
             }
             catch 
             { }
@@ -119,15 +119,15 @@ namespace DatabaseRecover
                 string dstFileName = Path.Combine(commonData, "PostCommandsByPremises.bat");
                 // Each script is installed only when absent, so edited scripts are kept.
                 if (File.Exists(dstFileName) == false)
-                    WriteAssembyInFile("DatabaseRecover.InstallData.PostCommandsByPremises.bat", dstFileName);
+                    WriteResourceInFile("DatabaseRecover.InstallData.PostCommandsByPremises.bat", dstFileName);
 
                 dstFileName = Path.Combine(commonData, "PostCommandsByUnit.bat");
                 if (File.Exists(dstFileName) == false)
-                    WriteAssembyInFile("DatabaseRecover.InstallData.PostCommandsByUnit.bat", dstFileName);
+                    WriteResourceInFile("DatabaseRecover.InstallData.PostCommandsByUnit.bat", dstFileName);
 
                 dstFileName = Path.Combine(commonData, "PostCommandsFinal.bat");
                 if (File.Exists(dstFileName) == false)
-                    WriteAssembyInFile("DatabaseRecover.InstallData.PostCommandsFinal.bat", dstFileName);
+                    WriteResourceInFile("DatabaseRecover.InstallData.PostCommandsFinal.bat", dstFileName);
             }
             catch (Exception ex)
             {
@@ -148,11 +148,10 @@ namespace DatabaseRecover
             
             string dir = Path.Combine(generalConfig.FilesDirectory, "Counter Demo");
             dir = Path.Combine(dir, "Counter Demo Unit");
-            // Despite its name, this is the first day of the demo series, nine months before
-            // today.
-            DateTime tomorrow = DateTime.Now.AddMonths(-9); 
+            // The first day of the demo series, nine months before today.
+            DateTime day = DateTime.Now.AddMonths(-9); 
             
-            string path = Path.Combine(dir, tomorrow.Year.ToString());
+            string path = Path.Combine(dir, day.Year.ToString());
             // Only the year folder of the start date is checked; if it exists, nothing is
             // reinstalled, even when some daily files are missing.
             install = !Directory.Exists(path);
@@ -178,21 +177,21 @@ namespace DatabaseRecover
                         // Each file is renamed to consecutive days starting nine months ago, so
                         // the demo data always falls in a recent window regardless of the year it
                         // was recorded in.
-                        file = file.Replace(date, tomorrow.ToString("yyyyMMdd"));
-                        FactorySettings.WriteAssembyInFile(resources[i], Path.Combine(path, file));
+                        file = file.Replace(date, day.ToString("yyyyMMdd"));
+                        FactorySettings.WriteResourceInFile(resources[i], Path.Combine(path, file));
                         
                         // switch to a new year directory when crossing a year boundary
-                        int year = tomorrow.Year;
+                        int year = day.Year;
                         // The date advances only for .csv resources, so other embedded resources
                         // never consume a day.
-                        tomorrow = tomorrow.AddDays(1);
-                        int year2 = tomorrow.Year;
+                        day = day.AddDays(1);
+                        int year2 = day.Year;
                         // A run that starts late in the year spills into the next one; e.g.
                         // starting on 15 December, the files from 1 January on go into a new year
                         // folder that must exist before writing.
                         if (year2 != year)
                         {
-                            path = Path.Combine(dir, tomorrow.Year.ToString());
+                            path = Path.Combine(dir, day.Year.ToString());
                             Directory.CreateDirectory(path);
                         }
                     }
@@ -204,20 +203,20 @@ namespace DatabaseRecover
                 {
                     // After the loop the date is one day past the last installed file, and that
                     // value is written to date.pgh.
-                    sw.WriteLine(tomorrow.ToString("yyyyMMdd"));
+                    sw.WriteLine(day.ToString("yyyyMMdd"));
                 }
 
             }
         }
 
         /// <summary>Creates a file from an assembly.</summary>
-        /// <param name="assembly">Name of the assembly ressource</param>
+        /// <param name="resourceName">Name of the assembly ressource</param>
         /// <param name="fileName">Name of the file</param>
-        private static void WriteAssembyInFile(string assembly, string fileName) 
+        private static void WriteResourceInFile(string resourceName, string fileName) 
         {
             // The stream is null when no resource has this exact name, which makes the first Read
             // throw.
-            using (Stream input = Assembly.GetExecutingAssembly().GetManifestResourceStream(assembly)) 
+            using (Stream input = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName)) 
             {
                 // FileMode.Create truncates an existing file, so callers check existence first
                 // when the user's copy must be kept.
@@ -241,14 +240,14 @@ namespace DatabaseRecover
         /// If the file doesn't exist, the method will install the base version file.</summary>
         public static void VerifyDefaultConverter()
         {
-            string commonData = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
-            commonData = System.IO.Path.Combine(commonData, "DefaultConverter.converter");
+            string converterFile = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
+            converterFile = System.IO.Path.Combine(converterFile, "DefaultConverter.converter");
             try
             {
-                if (File.Exists(commonData) == false) // install it if it does not exists
+                if (File.Exists(converterFile) == false) // install it if it does not exists
                 {
                     string assembly = "DatabaseRecover.InstallData.DefaultConverter.converter";
-			        WriteAssembyInFile(assembly, commonData); 
+			        WriteResourceInFile(assembly, converterFile); 
                 }
             }
             catch

@@ -57,16 +57,16 @@ namespace Languages
             {
                 // Keys are stored as the upper-cased language code, an underscore, then the
                 // upper-cased key, e.g. "FR" and "Title" look up "FR_TITLE".
-                string L = ResMngr.GetString(lang + "_" + Key.ToUpper());
-                if (L == null)
+                string text = ResMngr.GetString(lang + "_" + Key.ToUpper());
+                if (text == null)
                 {
                     // A key missing for the chosen language falls back to its English text, and
                     // then to "N/C", so the indexer never returns null.
-                    L = ResMngr.GetString("EN" + "_" + Key.ToUpper());
-                    if (L == null)
-                        L = "N/C";
+                    text = ResMngr.GetString("EN" + "_" + Key.ToUpper());
+                    if (text == null)
+                        text = "N/C";
                 }
-                return L;
+                return text;
             }
         }
 
@@ -78,9 +78,9 @@ namespace Languages
             get
             {
                 // se obtiene la cadena a traducir
-                string L = this[Key];
+                string text = this[Key];
                 // y se usan los parámetros para construir la cadena
-                return string.Format(L, Args);
+                return string.Format(text, Args);
             }
         }
     }

@@ -84,15 +84,15 @@ namespace PeCoGraphDataBusinessLayer
             
             public int CompareTo(object obj)
             {
-                string cad2 = null;
+                string otherKey = null;
                 UnitData u = obj as UnitData;
 
                 if (u != null)
                 {
-                    cad2 = u.premises + "---z---" + u.Name;
+                    otherKey = u.premises + "---z---" + u.Name;
                 }
 
-                return string.Compare(this.premises + "---z---" + this.name, cad2);
+                return string.Compare(this.premises + "---z---" + this.name, otherKey);
             }
 
             
@@ -308,7 +308,7 @@ namespace PeCoGraphDataBusinessLayer
 
                     using (StreamWriter sw = File.CreateText(cfile))
                     {
-                        string cline2, strfile;
+                        string cmdLine, strfile;
 
                         foreach (UnitData ud in unitList)
                         {
@@ -323,12 +323,12 @@ namespace PeCoGraphDataBusinessLayer
                                 else
                                     strfile = Path.Combine(g.FilesDirectory, ud.Premises, ud.Name + " /pcs:" + Path.Combine(sPeCoPosDir, "PostCommandsByUnit.bat"));
                                 
-                                cline2 = "/s:" + ud.Ipaddr + " /pn:" + ud.Premises + " /sn:" + ud.Name + " /id:" + ud.IdUnit + " /u:" + ud.User + " /p:" + ud.Pass + " /c:y /d:" + strfile;
+                                cmdLine = "/s:" + ud.Ipaddr + " /pn:" + ud.Premises + " /sn:" + ud.Name + " /id:" + ud.IdUnit + " /u:" + ud.User + " /p:" + ud.Pass + " /c:y /d:" + strfile;
 
                                 if (Inc)
-                                    cline2 = cline2 + " /inc:y";
+                                    cmdLine = cmdLine + " /inc:y";
 
-                                sw.WriteLine(cline2);
+                                sw.WriteLine(cmdLine);
 
                                 
                             }

@@ -131,7 +131,7 @@ namespace PeCoGraphDataBusinessLayer
         /// </summary>
         private void ConfigConvert_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (!this.mblContinue && CancelProccess())
+            if (!this.mblContinue && CancelProcess())
             {
                 e.Cancel = true;
             }
@@ -141,7 +141,7 @@ namespace PeCoGraphDataBusinessLayer
         /// True means the user chose to stay, so the close is cancelled. It does not mean the
         /// conversion is cancelled.
         /// </summary>
-        private bool CancelProccess()
+        private bool CancelProcess()
         {
             bool blnCancelConvert = false;
             if (MessageBox.Show(Languages.Language.Messages["MSGBOXTEXT_CANCELCONVERSION"], Languages.Language.Messages["BTN_CANCEL"], MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

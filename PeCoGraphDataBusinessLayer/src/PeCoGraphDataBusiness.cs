@@ -2094,11 +2094,11 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				if(intIdUnit>0)
 				{
-					DataRow[] unitRows = this.GetIpsUnit(intIdUnit);
-					foreach (DataRow unitRow in unitRows)
+					DataRow[] ipRows = this.GetIpsUnit(intIdUnit);
+					foreach (DataRow ipRow in ipRows)
 					{
-						if(unitRow.RowState!=DataRowState.Unchanged)
-							unitRow.AcceptChanges();	
+						if(ipRow.RowState!=DataRowState.Unchanged)
+							ipRow.AcceptChanges();	
 					}
 				}
 			}
@@ -2114,11 +2114,11 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				if(intIdUnit>0)
 				{
-					DataRow[] unitRows = this.GetIpsUnit(intIdUnit);
-					foreach (DataRow unitRow in unitRows)
+					DataRow[] ipRows = this.GetIpsUnit(intIdUnit);
+					foreach (DataRow ipRow in ipRows)
 					{
-						if(unitRow.RowState!=DataRowState.Unchanged)
-							unitRow.RejectChanges();	
+						if(ipRow.RowState!=DataRowState.Unchanged)
+							ipRow.RejectChanges();	
 					}
 				}
 			}
@@ -2461,14 +2461,14 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				#region Nullificar
 				string strNul_Name = null;
-				string strNum_Comments = null;
+				string strNul_Comments = null;
 				if(strName!=null && strName.Length>0)
 					strNul_Name = strName;
 				if(strComments!=null && strComments.Length>0)
-					strNum_Comments = strComments;
+					strNul_Comments = strComments;
 				// User groups are never the "all" group. Only UpdateNameGroupAll and the import
 				// create a group with that flag set.
-				PeCoGraphDataSet.GruposRow rowGroups = dsDataBase.Grupos.AddGruposRow(strNul_Name, strNum_Comments, false);
+				PeCoGraphDataSet.GruposRow rowGroups = dsDataBase.Grupos.AddGruposRow(strNul_Name, strNul_Comments, false);
 				if(rowGroups != null)
 				{
 					intIdGroup = rowGroups.IdGrupo;
@@ -3168,10 +3168,10 @@ namespace PeCoGraphDataBusinessLayer
             {
                 if (idNode != -1)
                 {
-                    PeCoGraphDataSetOld.NodeRow[] row = (PeCoGraphDataSetOld.NodeRow[])dsDBOld.Node.Select("Id = " + idNode);
-                    if (row.Length == 1)
+                    PeCoGraphDataSetOld.NodeRow[] rows = (PeCoGraphDataSetOld.NodeRow[])dsDBOld.Node.Select("Id = " + idNode);
+                    if (rows.Length == 1)
                     {
-                        rowNode = row[0];
+                        rowNode = rows[0];
                         // When the node is already a unit of this shop it is treated as not found.
                         // Callers use null to mean "skip".
                         if (intIdShop != 0)
@@ -3316,10 +3316,10 @@ namespace PeCoGraphDataBusinessLayer
             {
                 if (idCCount != -1)
                 {
-                    PeCoGraphDataSetOld.CalculateCountRow[] row = (PeCoGraphDataSetOld.CalculateCountRow[])dsDBOld.CalculateCount.Select("ID = " + idCCount);
-                    if (row.Length == 1)
+                    PeCoGraphDataSetOld.CalculateCountRow[] rows = (PeCoGraphDataSetOld.CalculateCountRow[])dsDBOld.CalculateCount.Select("ID = " + idCCount);
+                    if (rows.Length == 1)
                     {
-                        rowCCount = row[0];
+                        rowCCount = rows[0];
                     }
                 }
             }
