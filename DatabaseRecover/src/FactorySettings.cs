@@ -102,8 +102,7 @@ namespace DatabaseRecover
             // leaves the old or missing database without any message.
             try
             {
-                string assembly = "DatabaseRecover.InstallData.countergraph model_5_0.mdb";
-                WriteResourceInFile(assembly, modelFile);
+                WriteResourceInFile("DatabaseRecover.InstallData.countergraph model_5_0.mdb", modelFile);
             }
             catch 
             { }
@@ -246,8 +245,7 @@ namespace DatabaseRecover
             {
                 if (File.Exists(converterFile) == false) // install it if it does not exists
                 {
-                    string assembly = "DatabaseRecover.InstallData.DefaultConverter.converter";
-			        WriteResourceInFile(assembly, converterFile); 
+			        WriteResourceInFile("DatabaseRecover.InstallData.DefaultConverter.converter", converterFile); 
                 }
             }
             catch

@@ -227,8 +227,7 @@ namespace LogMessages
 		/// </summary>
 		public static string DataPath()
 		{
-			string path = System.IO.Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ), "Counter-Graph" );
-			return path;
+			return System.IO.Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ), "Counter-Graph" );
 		}
 		public static DateTime ThisWeek(int firstDayWeek)
 		{
@@ -442,7 +441,7 @@ namespace LogMessages
 			while(H < 0)
 				H += 360;
 
-			double rr, gg, bb, ff;
+			double rr, gg, ff;
 			int ii = Convert.ToInt32(Math.Floor(H / 60));
 
 			ff = (H - ii * 60) / 60;

@@ -361,8 +361,7 @@ namespace PeCoGraphDataBusinessLayer
                         {
                             foreach (UnitData ud in unitList)
                             {
-                                string strfile = ud.Premises + "." + ud.Name;
-                                sw.WriteLine(strfile);
+                                sw.WriteLine(ud.Premises + "." + ud.Name);
                             }
                         }
 

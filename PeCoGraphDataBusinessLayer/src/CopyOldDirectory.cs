@@ -254,8 +254,7 @@ namespace PeCoGraphDataBusinessLayer
         {
             // The source folder is fixed here. Only the destination comes from the caller.
             string strSource = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
-            string strDestination = mstrPath;
-            mxDir.StartCopy(strSource, strDestination, null, null, true);
+            mxDir.StartCopy(strSource, mstrPath, null, null, true);
         }
 
         private void xDirectory_ItemIndexed(object sender, System.IO.ItemIndexedEventArgs e)

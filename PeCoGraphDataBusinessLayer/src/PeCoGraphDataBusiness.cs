@@ -3414,7 +3414,6 @@ namespace PeCoGraphDataBusinessLayer
 					PeCoGraphDataSet.EquiposRow rowEquipo = dsDBNew.Equipos.AddEquiposRow(rowTienda.IdTienda, PRE_UNIT + rowNode.Name, rowNode.UserName, rowNode.Pass, false, rowNode.LastDownloadDefine, "", "");
 					#region Copiar Recuestos
 					string strDestiny;
-					string strResName;
 					try
 					{
 						// Count files go to a shop-named folder under the "New" path. ConnectDB
@@ -3423,7 +3422,7 @@ namespace PeCoGraphDataBusinessLayer
 						if (!System.IO.Directory.Exists(strDestiny))
 							System.IO.Directory.CreateDirectory(strDestiny);
 						strOriginPath = Path.Combine(this.mstrPathCountFiles, rowNode.Name);
-						strDestinyPath = Path.Combine(strDestiny, strResName = PRE_UNIT + rowNode.Name);
+						strDestinyPath = Path.Combine(strDestiny, PRE_UNIT + rowNode.Name);
 						if(System.IO.Directory.Exists(strOriginPath))
 						{
 							xDir.StartCopy(strOriginPath, strDestinyPath, null, null, true);
