@@ -345,8 +345,8 @@ namespace PeCoGraphDataBusinessLayer
             try
             {
                 dataAccess.CreateCounterField("IsAxClick", typeof(bool));
-                dataAccess.AddVariableType(5, "RATIO");
-                dataAccess.AddVariableType(6, "DIFFERENTIAL");
+                dataAccess.AddVariableType((int)VariablesType.Ratio, "RATIO");
+                dataAccess.AddVariableType((int)VariablesType.Differential, "DIFFERENTIAL");
                 dataAccess.CreateVariablesField("VariableA", typeof(int));
                 dataAccess.CreateVariablesField("VariableB", typeof(int));
                 dataAccess.UpdateVersionParametros("4.0");
@@ -1716,7 +1716,7 @@ namespace PeCoGraphDataBusinessLayer
 
 					// Every new shop gets a TotalIn variable and joins the "all" group, so group
 					// and total views include it at once.
-					AddVariable(intIdShop, CONST_TOTALIN, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+					AddVariable(intIdShop, CONST_TOTALIN, (int)VariablesType.Calculated, 0, 0, false, false, false, false, false, false, false, -1, -1);
 					AddToGroupAll(intIdShop);
 				}
 			}
@@ -3736,7 +3736,7 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				// Type 1 is used for TotalIn here and in AddShop, so a shop created by either path
 				// gets the same default variable.
-				row = dsDBNew.Variables.AddVariablesRow(intIdTienda, CONST_TOTALIN, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+				row = dsDBNew.Variables.AddVariablesRow(intIdTienda, CONST_TOTALIN, (int)VariablesType.Calculated, 0, 0, false, false, false, false, false, false, false, -1, -1);
 				PeCoGraphDataSet.EquiposRow[] arrEquipos = this.FilterEquipos("IdTienda = " + intIdTienda);
 				for (int i = 0; i < arrEquipos.Length; i++)
 				{
