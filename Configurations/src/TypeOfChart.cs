@@ -29,7 +29,7 @@ namespace Configurations
 		/// Vlastní (Kalendář)
 		/// </summary>
 		NoYetChart,
-		// Charts of the main window (003) and of the series titles (011).
+		// Charts of the main window (DrabeTo) and of the series titles (LogMessages).
 		Graphic, Matrix,
 		Counter_Evaluation, Counter_EvaluationDayOfWeek, Counter_Comparison2Periods, Counter_Comparison2Counters,
 		ManyShops, Many_Variables, ManyGroups, Clustering,
