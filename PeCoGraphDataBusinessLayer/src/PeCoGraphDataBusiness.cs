@@ -345,8 +345,8 @@ namespace PeCoGraphDataBusinessLayer
             try
             {
                 dataAccess.CreateCounterField("IsAxClick", typeof(bool));
-                dataAccess.AddVariableType(5, "RATIO");
-                dataAccess.AddVariableType(6, "DIFFERENTIAL");
+                dataAccess.AddVariableType((int)VariablesType.Ratio, "RATIO");
+                dataAccess.AddVariableType((int)VariablesType.Differential, "DIFFERENTIAL");
                 dataAccess.CreateVariablesField("VariableA", typeof(int));
                 dataAccess.CreateVariablesField("VariableB", typeof(int));
                 dataAccess.UpdateVersionParametros("4.0");
@@ -1716,7 +1716,7 @@ namespace PeCoGraphDataBusinessLayer
 
 					// Every new shop gets a TotalIn variable and joins the "all" group, so group
 					// and total views include it at once.
-					AddVariable(intIdShop, CONST_TOTALIN, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+					AddVariable(intIdShop, CONST_TOTALIN, (int)VariablesType.Calculated, 0, 0, false, false, false, false, false, false, false, -1, -1);
 					AddToGroupAll(intIdShop);
 				}
 			}
@@ -2094,11 +2094,11 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				if(intIdUnit>0)
 				{
-					DataRow[] unitRows = this.GetIpsUnit(intIdUnit);
-					foreach (DataRow unitRow in unitRows)
+					DataRow[] ipRows = this.GetIpsUnit(intIdUnit);
+					foreach (DataRow ipRow in ipRows)
 					{
-						if(unitRow.RowState!=DataRowState.Unchanged)
-							unitRow.AcceptChanges();	
+						if(ipRow.RowState!=DataRowState.Unchanged)
+							ipRow.AcceptChanges();	
 					}
 				}
 			}
@@ -2114,11 +2114,11 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				if(intIdUnit>0)
 				{
-					DataRow[] unitRows = this.GetIpsUnit(intIdUnit);
-					foreach (DataRow unitRow in unitRows)
+					DataRow[] ipRows = this.GetIpsUnit(intIdUnit);
+					foreach (DataRow ipRow in ipRows)
 					{
-						if(unitRow.RowState!=DataRowState.Unchanged)
-							unitRow.RejectChanges();	
+						if(ipRow.RowState!=DataRowState.Unchanged)
+							ipRow.RejectChanges();	
 					}
 				}
 			}
@@ -2461,14 +2461,14 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				#region Nullificar
 				string strNul_Name = null;
-				string strNum_Comments = null;
+				string strNul_Comments = null;
 				if(strName!=null && strName.Length>0)
 					strNul_Name = strName;
 				if(strComments!=null && strComments.Length>0)
-					strNum_Comments = strComments;
+					strNul_Comments = strComments;
 				// User groups are never the "all" group. Only UpdateNameGroupAll and the import
 				// create a group with that flag set.
-				PeCoGraphDataSet.GruposRow rowGroups = dsDataBase.Grupos.AddGruposRow(strNul_Name, strNum_Comments, false);
+				PeCoGraphDataSet.GruposRow rowGroups = dsDataBase.Grupos.AddGruposRow(strNul_Name, strNul_Comments, false);
 				if(rowGroups != null)
 				{
 					intIdGroup = rowGroups.IdGrupo;
@@ -3168,10 +3168,10 @@ namespace PeCoGraphDataBusinessLayer
             {
                 if (idNode != -1)
                 {
-                    PeCoGraphDataSetOld.NodeRow[] row = (PeCoGraphDataSetOld.NodeRow[])dsDBOld.Node.Select("Id = " + idNode);
-                    if (row.Length == 1)
+                    PeCoGraphDataSetOld.NodeRow[] rows = (PeCoGraphDataSetOld.NodeRow[])dsDBOld.Node.Select("Id = " + idNode);
+                    if (rows.Length == 1)
                     {
-                        rowNode = row[0];
+                        rowNode = rows[0];
                         // When the node is already a unit of this shop it is treated as not found.
                         // Callers use null to mean "skip".
                         if (intIdShop != 0)
@@ -3316,10 +3316,10 @@ namespace PeCoGraphDataBusinessLayer
             {
                 if (idCCount != -1)
                 {
-                    PeCoGraphDataSetOld.CalculateCountRow[] row = (PeCoGraphDataSetOld.CalculateCountRow[])dsDBOld.CalculateCount.Select("ID = " + idCCount);
-                    if (row.Length == 1)
+                    PeCoGraphDataSetOld.CalculateCountRow[] rows = (PeCoGraphDataSetOld.CalculateCountRow[])dsDBOld.CalculateCount.Select("ID = " + idCCount);
+                    if (rows.Length == 1)
                     {
-                        rowCCount = row[0];
+                        rowCCount = rows[0];
                     }
                 }
             }
@@ -3414,7 +3414,6 @@ namespace PeCoGraphDataBusinessLayer
 					PeCoGraphDataSet.EquiposRow rowEquipo = dsDBNew.Equipos.AddEquiposRow(rowTienda.IdTienda, PRE_UNIT + rowNode.Name, rowNode.UserName, rowNode.Pass, false, rowNode.LastDownloadDefine, "", "");
 					#region Copiar Recuestos
 					string strDestiny;
-					string strResName;
 					try
 					{
 						// Count files go to a shop-named folder under the "New" path. ConnectDB
@@ -3423,7 +3422,7 @@ namespace PeCoGraphDataBusinessLayer
 						if (!System.IO.Directory.Exists(strDestiny))
 							System.IO.Directory.CreateDirectory(strDestiny);
 						strOriginPath = Path.Combine(this.mstrPathCountFiles, rowNode.Name);
-						strDestinyPath = Path.Combine(strDestiny, strResName = PRE_UNIT + rowNode.Name);
+						strDestinyPath = Path.Combine(strDestiny, PRE_UNIT + rowNode.Name);
 						if(System.IO.Directory.Exists(strOriginPath))
 						{
 							xDir.StartCopy(strOriginPath, strDestinyPath, null, null, true);
@@ -3737,7 +3736,7 @@ namespace PeCoGraphDataBusinessLayer
 			{
 				// Type 1 is used for TotalIn here and in AddShop, so a shop created by either path
 				// gets the same default variable.
-				row = dsDBNew.Variables.AddVariablesRow(intIdTienda, CONST_TOTALIN, 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+				row = dsDBNew.Variables.AddVariablesRow(intIdTienda, CONST_TOTALIN, (int)VariablesType.Calculated, 0, 0, false, false, false, false, false, false, false, -1, -1);
 				PeCoGraphDataSet.EquiposRow[] arrEquipos = this.FilterEquipos("IdTienda = " + intIdTienda);
 				for (int i = 0; i < arrEquipos.Length; i++)
 				{
