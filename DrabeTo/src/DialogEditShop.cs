@@ -372,10 +372,10 @@ namespace DrabeTo
 				foreach (DataRow drwVariable in arrayVariables)
 				{
 					string strImport = "";
-					string strVaribleA = "-";
-					string strVaribleB = "-";
-					int intVarialbeType = Convert.ToInt32(drwVariable["IdTipoVariable"]);
-					PeCoGraphDataBusinessLayer.VariablesType eVariableType = (PeCoGraphDataBusinessLayer.VariablesType)intVarialbeType;
+					string strVariableA = "-";
+					string strVariableB = "-";
+					int intVariableType = Convert.ToInt32(drwVariable["IdTipoVariable"]);
+					PeCoGraphDataBusinessLayer.VariablesType eVariableType = (PeCoGraphDataBusinessLayer.VariablesType)intVariableType;
 					// A type not listed below keeps an empty import text.
 					switch (eVariableType)
 					{
@@ -403,7 +403,7 @@ namespace DrabeTo
 								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableA);
 								if (drwVAriable != null)
 								{
-									strVaribleA = drwVAriable["Nombre"].ToString();
+									strVariableA = drwVAriable["Nombre"].ToString();
 								}
 							}
 							if (drwVariable["VariableB"] != null && drwVariable["VariableB"] != DBNull.Value)
@@ -412,7 +412,7 @@ namespace DrabeTo
 								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableB);
 								if (drwVAriable != null)
 								{
-									strVaribleB = drwVAriable["Nombre"].ToString();
+									strVariableB = drwVAriable["Nombre"].ToString();
 								}
 							}
 							
@@ -439,8 +439,8 @@ namespace DrabeTo
 							strImport,
 							strMaximum, 
 							strMinimum,
-							strVaribleA, 
-							strVaribleB}
+							strVariableA, 
+							strVariableB}
 						);
 				}
 
@@ -534,13 +534,13 @@ namespace DrabeTo
 				for (int i = 0; i < arrayUnits.Length; i++) 
 				{
 					int idU = Convert.ToInt32(arrayUnits[i]["IdEquipo"]);
-					string userNAme = arrayUnits[i]["Usuario"].ToString();
+					string userName = arrayUnits[i]["Usuario"].ToString();
 					string password = Miscellaneous.DecodePassword(arrayUnits[i]["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 					string ipU = mdataBusiness.GetUnitIpDefault(idU);
 					CheckCounters cc = new CheckCounters();
 					cc.DataBusiness = mdataBusiness;
 					cc.Server = ipU;
-					cc.UserName = userNAme;
+					cc.UserName = userName;
 					cc.Password = password;
 					cc.IdUnit = idU;
 					// A positive newValue asks each unit to change its number of counters, and
@@ -1077,13 +1077,13 @@ namespace DrabeTo
 						else
 						{
 							DataRow drwU = mdataBusiness.GetUnit(intIdUnit);
-							string userNAme = drwU["Usuario"].ToString();
+							string userName = drwU["Usuario"].ToString();
 							string password = Miscellaneous.DecodePassword(drwU["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 							string ipU = mdataBusiness.GetUnitIpDefault(intIdUnit);
 							CheckCounters cc = new CheckCounters();
 							cc.DataBusiness = mdataBusiness;
 							cc.Server = ipU;
-							cc.UserName = userNAme;
+							cc.UserName = userName;
 							cc.Password = password;
 							cc.IdUnit = intIdUnit;
 							cc.IsAxClick = uT == UnitType.AxClick;

@@ -147,10 +147,10 @@ namespace DrabeTo
 
         /// <summary>
         /// Unit id and shop name of the last disk scan in ReadUnitData; GetCountFileName builds its
-        /// folder from lastShopReaded.
+        /// folder from lastShopRead.
         /// </summary>
-        private string lastUnitReaded = "";
-        private string lastShopReaded = "";
+        private string lastUnitRead = "";
+        private string lastShopRead = "";
 		#endregion
 
 		/// <summary>
@@ -1113,14 +1113,14 @@ namespace DrabeTo
                 // The disk scan is skipped while the shop name and unit id match the last scan.
                 // Callers that have just changed files on disk pass forceRead so the marked days
                 // are refreshed.
-                if (lastUnitReaded != unitId || lastShopReaded != shopName || forceRead)
+                if (lastUnitRead != unitId || lastShopRead != shopName || forceRead)
                 {
                     string oldDateMessage = "";
                     string recentDateMessage = "";
                     calUnitData.MarkDays = null;
                     calCloneTo.MarkDays = null;
-                    lastUnitReaded = unitId;
-                    lastShopReaded = shopName;
+                    lastUnitRead = unitId;
+                    lastShopRead = shopName;
 
                     List<DateTime> dates = new List<DateTime>();
                     General generals = new General();
@@ -1131,13 +1131,13 @@ namespace DrabeTo
                     // Count files are stored under FilesDirectory\<shop name>\<unit
                     // name>\<subfolder>. Shop and unit are matched by name, not by id, so a
                     // renamed shop or unit points to a different folder.
-                    string countFileDi = Path.Combine(generals.FilesDirectory, shopName);
-                    countFileDi = Path.Combine(countFileDi, unitName);
+                    string countFileDir = Path.Combine(generals.FilesDirectory, shopName);
+                    countFileDir = Path.Combine(countFileDir, unitName);
 
-                    if (Directory.Exists(countFileDi))
+                    if (Directory.Exists(countFileDir))
                     {
                         //Leemos los ficheros disponibles
-                        string[] dirs = Directory.GetDirectories(countFileDi);
+                        string[] dirs = Directory.GetDirectories(countFileDir);
                         if (dirs.Length > 0)
                         {
                             for (int i = 0; i < dirs.Length; i++)
@@ -1146,7 +1146,7 @@ namespace DrabeTo
                                 // dirs[i] unchanged. Only the first level of subfolders under the
                                 // unit folder is scanned, and csv files lying directly in the unit
                                 // folder are not read.
-                                string[] files = Directory.GetFiles(Path.Combine(countFileDi, dirs[i]), "*.csv");
+                                string[] files = Directory.GetFiles(Path.Combine(countFileDir, dirs[i]), "*.csv");
                                 foreach (string file in files)
                                 {
                                     string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
@@ -1205,8 +1205,8 @@ namespace DrabeTo
                 calCloneTo.MarkDays = null;
                 lblOldDate.Text = Language.Messages["LBL_NO_DATA"];
                 lblRecentDate.Text = Language.Messages["LBL_NO_DATA"];
-                lastUnitReaded = "";
-                lastShopReaded = "";
+                lastUnitRead = "";
+                lastShopRead = "";
             }
             // This is called directly so the delete/clone button is checked again against the new
             // marked days, even when the selected date did not change.
@@ -2312,21 +2312,21 @@ namespace DrabeTo
             // Ajustamos el idioma de los calendarios segun la configuracion
             calUnitData.Culture = calCloneTo.Culture = generals.Language;
 
-            // The folder comes from lastShopReaded, not from the current shop selection, so
+            // The folder comes from lastShopRead, not from the current shop selection, so
             // ReadUnitData must already have run for the current shop. The unit name, by contrast,
             // is read from the grid here.
-            string countFileDi = Path.Combine(generals.FilesDirectory, lastShopReaded);
-            countFileDi = Path.Combine(countFileDi, unitName);
+            string countFileDir = Path.Combine(generals.FilesDirectory, lastShopRead);
+            countFileDir = Path.Combine(countFileDir, unitName);
 
-            if (Directory.Exists(countFileDi))
+            if (Directory.Exists(countFileDir))
             {
                 //Leemos los ficheros disponibles
-                string[] dirs = Directory.GetDirectories(countFileDi);
+                string[] dirs = Directory.GetDirectories(countFileDir);
                 if (dirs.Length > 0)
                 {
                     for (int i = 0; i < dirs.Length; i++)
                     {
-                        string[] files = Directory.GetFiles(Path.Combine(countFileDi, dirs[i]), "*.csv");
+                        string[] files = Directory.GetFiles(Path.Combine(countFileDir, dirs[i]), "*.csv");
                         foreach (string file in files)
                         {
                             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);

@@ -756,7 +756,7 @@ namespace DrabeTo
         /// SelecciÃ³n del control a visualizar de entre GRAPHICS - DOWNLOAD
         ///              CONFIG.
         /// </summary>
-        public void MainButtonClick(MainDisplay mainDisplay, bool isInitalizing)
+        public void MainButtonClick(MainDisplay mainDisplay, bool isInitializing)
         {
             try
             {
@@ -788,7 +788,7 @@ namespace DrabeTo
                         case MainDisplay.Graphics:
                             mucMainGraphic.LoadControl();
                             // While initialising, the view is loaded but not refreshed.
-                            if (!isInitalizing)
+                            if (!isInitializing)
                             {
                                 mucMainGraphic.RefreshControl();
                             }
@@ -797,7 +797,7 @@ namespace DrabeTo
                             break;
                         case MainDisplay.Cluster:
                             mucMainClustering.LoadControl();
-                            if (!isInitalizing)
+                            if (!isInitializing)
                             {
                                 mucMainClustering.RefreshControl();
                             }

@@ -38,7 +38,7 @@ namespace ZensaNor
     private Color titleforecolor;
     private System.Windows.Forms.Button btnLeft;
     private System.Windows.Forms.Button btnRight;
-    private int weekDayLenght;
+    private int weekDayLength;
     private string culture = CultureInfo.CurrentCulture.Name;
     private int dayPaint;
     private bool ignoreFocus;
@@ -49,7 +49,7 @@ namespace ZensaNor
     /// </summary>
     public Calendar()
     {
-      weekDayLenght = 2;
+      weekDayLength = 2;
       InitializeComponent();
       InitializeProperties();
     }
@@ -75,9 +75,9 @@ namespace ZensaNor
         this.colors[i][0] = this.BackColor;
         this.colors[i][1] = Color.Black;
       }
-      // The cell width is measured while weekDayLenght is still 2 from the constructor; it becomes
+      // The cell width is measured while weekDayLength is still 2 from the constructor; it becomes
       // 3 only at the end of this method and letterSize is not measured again.
-      this.letterSize = new Size(GetLetterWidth(weekDayLenght), 16);
+      this.letterSize = new Size(GetLetterWidth(weekDayLength), 16);
       this.buttonWidth = 22;
       this.buttonHeight = 17;
       this.SetStyle(ControlStyles.ResizeRedraw, true);
@@ -98,7 +98,7 @@ namespace ZensaNor
       this.titleHeight = 25;
       // With 3 letters the title uses the full month name ("MMMM yyyy"); only a length of 2 gives
       // the short form.
-      this.weekDayLenght = 3;
+      this.weekDayLength = 3;
       this.dayPaint = -1;
       this.selectedDayWithBorder = 0;
     }
@@ -507,7 +507,7 @@ namespace ZensaNor
         using (Font font = new Font(this.Font.FontFamily, 7f, FontStyle.Bold))
         {
           CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(System.Convert.ToString(culture));
-          string dateFormat = (this.weekDayLenght == 2) ? "MMM yyyy" : "MMMM yyyy";
+          string dateFormat = (this.weekDayLength == 2) ? "MMM yyyy" : "MMMM yyyy";
           string day_name = new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1).ToString(dateFormat, ci);
           System.Drawing.SolidBrush brforecolor = new System.Drawing.SolidBrush(this.titleforecolor);
           try
@@ -636,10 +636,10 @@ namespace ZensaNor
           // AbbreviatedDayNames starts at Sunday (index 0), so i % 7 for i = 1..7 yields Monday
           // through Sunday, matching the Monday-first columns.
           string day = ci.DateTimeFormat.AbbreviatedDayNames[i % 7];
-          if (day.Length < this.weekDayLenght)
+          if (day.Length < this.weekDayLength)
             day = day.Substring(0, day.Length).ToLower();
           else
-            day = day.Substring(0, this.weekDayLenght).ToLower();
+            day = day.Substring(0, this.weekDayLength).ToLower();
           using (System.Drawing.SolidBrush sb = new SolidBrush(this.titlecolor))
             grphControl.DrawString(day, this.Font, sb, new Rectangle((i - 1) * this.letterSize.Width, this.titleHeight + 1, this.letterSize.Width, this.letterSize.Height - 1), sf);
         }
