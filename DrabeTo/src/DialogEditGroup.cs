@@ -118,14 +118,14 @@ namespace DrabeTo
 				// Items and the int[] Tag are built in the same loop, so both lists keep the
 				// index-to-id pairing that the move buttons depend on.
 				DataRow[] drData = this.mdataBusiness.GetShopsWithoutGroup(mintIdGroup);
-				int[] ia = new int[drData.Length];
+				int[] shopIds = new int[drData.Length];
 				for(int i=0; i<drData.Length; i++)
 				{
 					strItem = drData[i]["Nombre"].ToString();
 					lbxAllShops.Items.Add(strItem);
-					ia[i] = System.Convert.ToInt32(drData[i]["IdTienda"]);
+					shopIds[i] = System.Convert.ToInt32(drData[i]["IdTienda"]);
 				}
-				this.lbxAllShops.Tag = ia;
+				this.lbxAllShops.Tag = shopIds;
 				// The move button is enabled only when its source list has items. Selecting the
 				// first item also raises SelectedIndexChanged, which sets the tooltip.
 				if(lbxAllShops.Items.Count > 0) 
@@ -138,13 +138,13 @@ namespace DrabeTo
 	
 				lbxShopsGroup.Items.Clear();
 				drData = this.mdataBusiness.GetShopsGroup(mintIdGroup);
-				ia = new int[drData.Length];
+				shopIds = new int[drData.Length];
 				for(int i=0; i<drData.Length; i++)
 				{
 					lbxShopsGroup.Items.Add(drData[i]["Nombre"].ToString());
-					ia[i] = System.Convert.ToInt32(drData[i]["IdTienda"]);
+					shopIds[i] = System.Convert.ToInt32(drData[i]["IdTienda"]);
 				}
-				this.lbxShopsGroup.Tag = ia;
+				this.lbxShopsGroup.Tag = shopIds;
 				if(lbxShopsGroup.Items.Count > 0) 
 				{
 					this.lbxShopsGroup.SelectedIndex = 0;
@@ -193,18 +193,18 @@ namespace DrabeTo
 				// text.
 				if(count > 0)
 				{
-					string stritem = "";
+					string strTooltip = "";
 					// The selected items are joined with CRLF and no separator follows the last
 					// one, so ["A","B"] becomes "A\r\nB".
 					for(int i=0;i<count;i++)
 					{
-						stritem += ((ListBox)sender).SelectedItems[i].ToString();
+						strTooltip += ((ListBox)sender).SelectedItems[i].ToString();
 						if(i+1 < count)
 						{
-							stritem += "\r\n";
+							strTooltip += "\r\n";
 						}
 					}
-					toolTipControls.SetToolTip((ListBox)sender, stritem);
+					toolTipControls.SetToolTip((ListBox)sender, strTooltip);
 				}
 			}
 			catch(Exception ex)
@@ -220,16 +220,16 @@ namespace DrabeTo
 				int count = ((ListBox)sender).SelectedItems.Count;
 				if(count > 0)
 				{
-					string stritem = "";
+					string strTooltip = "";
 					for(int i=0;i<count;i++)
 					{
-						stritem += ((ListBox)sender).SelectedItems[i].ToString();
+						strTooltip += ((ListBox)sender).SelectedItems[i].ToString();
 						if(i+1 < count)
 						{
-							stritem += "\r\n";
+							strTooltip += "\r\n";
 						}
 					}
-					toolTipControls.SetToolTip((ListBox)sender, stritem);
+					toolTipControls.SetToolTip((ListBox)sender, strTooltip);
 				}
 			}
 			catch(Exception ex)
@@ -399,26 +399,26 @@ namespace DrabeTo
 					{
 						// The ids are collected before FillListBoxes, because the refill replaces
 						// both the Items and the Tag arrays and the old indices no longer apply.
-						ArrayList arl = new ArrayList();
+						ArrayList movedIds = new ArrayList();
 						// The Tag holds one IdTienda per list item, in the same order as Items, so
 						// a selected index maps straight to a shop id. For example, with Items
 						// ["A","B","C"] and Tag [7,3,9], selecting index 1 links shop 3.
-						int[] ia = (int[])this.lbxAllShops.Tag;
-						foreach(int item in this.lbxAllShops.SelectedIndices)
+						int[] shopIds = (int[])this.lbxAllShops.Tag;
+						foreach(int index in this.lbxAllShops.SelectedIndices)
 						{
-							mdataBusiness.AddShopGroup(mintIdGroup, ia[item]);
-							arl.Add(ia[item]);
+							mdataBusiness.AddShopGroup(mintIdGroup, shopIds[index]);
+							movedIds.Add(shopIds[index]);
 						}
 						FillListBoxes();
 						lbxShopsGroup.SelectedIndices.Clear();
 						// After the refill, the moved shops are selected again in the target list
 						// by looking up each id's new position.
-						ia = (int[])this.lbxShopsGroup.Tag;
-						foreach(int id in arl)
+						shopIds = (int[])this.lbxShopsGroup.Tag;
+						foreach(int id in movedIds)
 						{
-							for(int i=0; i<ia.Length; i++)
+							for(int i=0; i<shopIds.Length; i++)
 							{
-								if(ia[i] == id)
+								if(shopIds[i] == id)
 								{
 									this.lbxShopsGroup.SelectedIndices.Add(i);
 									break;
@@ -444,21 +444,21 @@ namespace DrabeTo
 				{
 					// The ids are kept before the refill for the same reason as in btnAdd_Click,
 					// so the removed shops can be selected again in the available list.
-					ArrayList arl = new ArrayList();
-					int[] ia = (int[])this.lbxShopsGroup.Tag;
-					foreach(int item in this.lbxShopsGroup.SelectedIndices)
+					ArrayList movedIds = new ArrayList();
+					int[] shopIds = (int[])this.lbxShopsGroup.Tag;
+					foreach(int index in this.lbxShopsGroup.SelectedIndices)
 					{
-						mdataBusiness.RemoveShopGroup(mintIdGroup, ia[item]);
-						arl.Add(ia[item]);
+						mdataBusiness.RemoveShopGroup(mintIdGroup, shopIds[index]);
+						movedIds.Add(shopIds[index]);
 					}
 					FillListBoxes();
 					lbxAllShops.SelectedIndices.Clear();
-					ia = (int[])this.lbxAllShops.Tag;
-					foreach(int id in arl)
+					shopIds = (int[])this.lbxAllShops.Tag;
+					foreach(int id in movedIds)
 					{
-						for(int i=0; i<ia.Length; i++)
+						for(int i=0; i<shopIds.Length; i++)
 						{
-							if(ia[i] == id)
+							if(shopIds[i] == id)
 							{
 								this.lbxAllShops.SelectedIndices.Add(i);
 								break;

@@ -101,12 +101,12 @@ namespace DrabeTo
 		{
 			try
 			{		
-				DataRow presult			= mdataBusiness.GetIPAddress(mintIdIPAddress);
-				txtIPAddress.Text			= presult["DireccionIP"].ToString();
-				txtIPPort.Text				= presult["Puerto"].ToString();
+				DataRow drIPAddress			= mdataBusiness.GetIPAddress(mintIdIPAddress);
+				txtIPAddress.Text			= drIPAddress["DireccionIP"].ToString();
+				txtIPPort.Text				= drIPAddress["Puerto"].ToString();
 				// A primary entry keeps its checkbox hidden, so it cannot be unmarked here and OK
 				// saves it as primary again.
-				if (Convert.ToBoolean(presult["Primaria"]) == false)
+				if (Convert.ToBoolean(drIPAddress["Primaria"]) == false)
 					chkDefault.Checked		= false;
 				else
 					chkDefault.Visible		= false;

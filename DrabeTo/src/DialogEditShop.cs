@@ -400,19 +400,19 @@ namespace DrabeTo
 							if (drwVariable["VariableA"] != null && drwVariable["VariableA"] != DBNull.Value)
 							{
 								int intVariableA = (int)drwVariable["VariableA"];
-								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableA);
-								if (drwVAriable != null)
+								DataRow drwOperand = mdataBusiness.GetVariable(intVariableA);
+								if (drwOperand != null)
 								{
-									strVariableA = drwVAriable["Nombre"].ToString();
+									strVariableA = drwOperand["Nombre"].ToString();
 								}
 							}
 							if (drwVariable["VariableB"] != null && drwVariable["VariableB"] != DBNull.Value)
 							{
 								int intVariableB = (int)drwVariable["VariableB"];
-								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableB);
-								if (drwVAriable != null)
+								DataRow drwOperand = mdataBusiness.GetVariable(intVariableB);
+								if (drwOperand != null)
 								{
-									strVariableB = drwVAriable["Nombre"].ToString();
+									strVariableB = drwOperand["Nombre"].ToString();
 								}
 							}
 							
@@ -1064,13 +1064,13 @@ namespace DrabeTo
 						blIsChanged = true;
 
 						// Check type of counter sensor
-						int numMoneyCounters = 0;
-						UnitType uT = deDialogEditUnit.GetUnitType(ref numMoneyCounters);
+						int numCounters = 0;
+						UnitType unitType = deDialogEditUnit.GetUnitType(ref numCounters);
 
 						// A unit of no type triggers a refresh of every unit's counters. Any other
-						// type sets its own counter count from numMoneyCounters, then rechecks the
+						// type sets its own counter count from numCounters, then rechecks the
 						// total variables against the shop's units.
-						if (uT == UnitType.None)
+						if (unitType == UnitType.None)
 						{
 							this.UpdateCounters(false, -1);
 						}
@@ -1086,8 +1086,8 @@ namespace DrabeTo
 							cc.UserName = userName;
 							cc.Password = password;
 							cc.IdUnit = intIdUnit;
-							cc.IsAxClick = uT == UnitType.AxClick;
-							cc.ChangeCountersNumber(numMoneyCounters);
+							cc.IsAxClick = unitType == UnitType.AxClick;
+							cc.ChangeCountersNumber(numCounters);
 
 							// Comprobamos si hay las variables de AxClick y correctas o no
 							this.CheckAxClickVariables(ShopHaveAxClick());

@@ -485,10 +485,10 @@ namespace DrabeTo
             {
                 // If nothing is selected, SelectedItem is null and ToString throws. The catch
                 // below reports it as an unexpected error.
-                string Accion = cbxUnitUsername.SelectedItem.ToString();
+                string userName = cbxUnitUsername.SelectedItem.ToString();
                 
                 // A user name not handled here leaves the password boxes unchanged.
-                switch (Accion)
+                switch (userName)
                 {
                     case UPECO:
                         {

@@ -927,7 +927,7 @@ namespace DrabeTo
                 // Otherwise the type falls back to index 0, which re-enters this handler.
                 if (this.cbxVariableImport.SelectedIndex >= 4)
                 {
-                    int converted = 0;
+                    int plainVariableCount = 0;
                     DataRow[] variables = mdataBusiness.GetVariablesShop(mintIdShop);
                     if (variables != null && variables.Length > 0)
                     {
@@ -936,11 +936,11 @@ namespace DrabeTo
                             if ((int)var["IdTipoVariable"] != (int)PeCoGraphDataBusinessLayer.VariablesType.Differential &&
                                 (int)var["IdTipoVariable"] != (int)PeCoGraphDataBusinessLayer.VariablesType.Ratio)
                             {
-                                converted++;
+                                plainVariableCount++;
                             }
                         }
                     }
-                    if (converted < 2)
+                    if (plainVariableCount < 2)
                     {
                         cbxVariableImport.SelectedIndex = 0;
                         MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_NEEDTWONONRATIOVARIABLES"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);

@@ -44,13 +44,13 @@ namespace DrabeTo
 
             if (continueExec)
             {
-                frmMain mdMai = new frmMain();
+                frmMain mainForm = new frmMain();
                 // The form may dispose itself during construction; running a disposed form would
                 // throw.
-                if (!(mdMai.IsDisposed))
+                if (!(mainForm.IsDisposed))
                 {
                     Application.EnableVisualStyles();
-                    Application.Run(mdMai);
+                    Application.Run(mainForm);
                 };
             }
             else
