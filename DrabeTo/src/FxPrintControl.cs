@@ -331,28 +331,28 @@ namespace DrabeTo
                 int titleHeight = (int)g.MeasureString(title, fontTitle).Height + incH;
                 foreach (FxPrintExportData fxData in dataToExport)
                 {
-                    Size szme= Size.Empty;
+                    Size dataSize= Size.Empty;
                     // Case 11, the yes/no default flag, is not measured. Its width comes from the
                     // title text alone.
                     switch (titleIndex)
                     {
-                        case 0:szme= g.MeasureString(fxData.GroupName, fontData, maxWidthGlobal).ToSize();break;
-                        case 1:szme=g.MeasureString(fxData.ShopName, fontData, maxWidthGlobal).ToSize();break;
-                        case 2:szme=g.MeasureString(fxData.ShopAddress, fontData, maxWidthGlobal).ToSize();break;
-                        case 3:szme=g.MeasureString(fxData.ShopCity, fontData, maxWidthGlobal).ToSize();break;
-                        case 4:szme=g.MeasureString(fxData.ShopPostalCode, fontData, maxWidthGlobal).ToSize();break;
-                        case 5:szme=g.MeasureString(fxData.ShopState, fontData, maxWidthGlobal).ToSize();break;
-                        case 6:szme=g.MeasureString(fxData.ShopCountry, fontData, maxWidthGlobal).ToSize();break;
-                        case 7:szme=g.MeasureString(fxData.ShopComment, fontData, maxWidthGlobal).ToSize();break;
-                        case 8:szme=g.MeasureString(fxData.UnitName, fontData, maxWidthGlobal).ToSize();break;
-                        case 9:szme=g.MeasureString(fxData.UserName, fontData, maxWidthGlobal).ToSize();break;
-                        case 10: szme = g.MeasureString(fxData.IpAddress, fontData, maxWidthGlobal).ToSize(); break;
-                        case 12: szme = g.MeasureString(fxData.Formula, fontData, maxWidthGlobal).ToSize(); break;
-                        case 13: szme = g.MeasureString(fxData.Location, fontData, maxWidthGlobal).ToSize(); break;
-                        case 14: szme = g.MeasureString(fxData.UnitType, fontData, maxWidthGlobal).ToSize(); break;
+                        case 0:dataSize= g.MeasureString(fxData.GroupName, fontData, maxWidthGlobal).ToSize();break;
+                        case 1:dataSize=g.MeasureString(fxData.ShopName, fontData, maxWidthGlobal).ToSize();break;
+                        case 2:dataSize=g.MeasureString(fxData.ShopAddress, fontData, maxWidthGlobal).ToSize();break;
+                        case 3:dataSize=g.MeasureString(fxData.ShopCity, fontData, maxWidthGlobal).ToSize();break;
+                        case 4:dataSize=g.MeasureString(fxData.ShopPostalCode, fontData, maxWidthGlobal).ToSize();break;
+                        case 5:dataSize=g.MeasureString(fxData.ShopState, fontData, maxWidthGlobal).ToSize();break;
+                        case 6:dataSize=g.MeasureString(fxData.ShopCountry, fontData, maxWidthGlobal).ToSize();break;
+                        case 7:dataSize=g.MeasureString(fxData.ShopComment, fontData, maxWidthGlobal).ToSize();break;
+                        case 8:dataSize=g.MeasureString(fxData.UnitName, fontData, maxWidthGlobal).ToSize();break;
+                        case 9:dataSize=g.MeasureString(fxData.UserName, fontData, maxWidthGlobal).ToSize();break;
+                        case 10: dataSize = g.MeasureString(fxData.IpAddress, fontData, maxWidthGlobal).ToSize(); break;
+                        case 12: dataSize = g.MeasureString(fxData.Formula, fontData, maxWidthGlobal).ToSize(); break;
+                        case 13: dataSize = g.MeasureString(fxData.Location, fontData, maxWidthGlobal).ToSize(); break;
+                        case 14: dataSize = g.MeasureString(fxData.UnitType, fontData, maxWidthGlobal).ToSize(); break;
                     }
-                    titleWidth = Math.Max(szme.Width + incW, titleWidth);
-                    titleHeight = Math.Max(szme.Height + incH, titleHeight);
+                    titleWidth = Math.Max(dataSize.Width + incW, titleWidth);
+                    titleHeight = Math.Max(dataSize.Height + incH, titleHeight);
                 }
                 // Columns are capped at 200 wide. Longer text is wrapped by the measuring, or
                 // trimmed with an ellipsis when drawn.
@@ -545,25 +545,25 @@ namespace DrabeTo
                 // The culture list separator is used instead of a fixed comma, so spreadsheet
                 // programs set to the same culture split the columns. Field values holding the
                 // separator, a quote or a line break are written in quotes.
-                string comma = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                 // The header always has the group column and ends with a trailing separator. Data
                 // rows have no trailing separator. Export does not depend on isGroup.
-                writer.WriteLine(Languages.Language.Messages["LBL_GROUP"] + comma + Languages.Language.Messages["LBL_SHOP"] + comma + Languages.Language.Messages["LBL_ADDRESS"] + comma + Languages.Language.Messages["LBL_CITY"] + comma + Languages.Language.Messages["LBL_ZIP"] + comma + Languages.Language.Messages["LBL_STATE"] + comma + Languages.Language.Messages["LBL_COUNTRY"] + comma + Languages.Language.Messages["LBL_COMMENTS"] + comma + Languages.Language.Messages["LBL_UNIT"] + comma + Languages.Language.Messages["LBL_USERNAME"] + comma +Languages.Language.Messages["LBL_SERVER"] + comma +Languages.Language.Messages["LBL_DEFAULT"] + comma +Languages.Language.Messages["LBL_FORMULA"] + comma +Languages.Language.Messages["LBL_LOCATION"] + comma +Languages.Language.Messages["LBL_UNITTYPE"] + comma);
+                writer.WriteLine(Languages.Language.Messages["LBL_GROUP"] + separator + Languages.Language.Messages["LBL_SHOP"] + separator + Languages.Language.Messages["LBL_ADDRESS"] + separator + Languages.Language.Messages["LBL_CITY"] + separator + Languages.Language.Messages["LBL_ZIP"] + separator + Languages.Language.Messages["LBL_STATE"] + separator + Languages.Language.Messages["LBL_COUNTRY"] + separator + Languages.Language.Messages["LBL_COMMENTS"] + separator + Languages.Language.Messages["LBL_UNIT"] + separator + Languages.Language.Messages["LBL_USERNAME"] + separator +Languages.Language.Messages["LBL_SERVER"] + separator +Languages.Language.Messages["LBL_DEFAULT"] + separator +Languages.Language.Messages["LBL_FORMULA"] + separator +Languages.Language.Messages["LBL_LOCATION"] + separator +Languages.Language.Messages["LBL_UNITTYPE"] + separator);
                 foreach (FxPrintExportData data in dataToExport)
                 {
-                    writer.WriteLine(CsvField(data.GroupName, comma) + comma +
-                                    CsvField(data.ShopName, comma) + comma +
-                                    CsvField(data.ShopAddress, comma) + comma +
-                                    CsvField(data.ShopCity, comma) + comma +
-                                    CsvField(data.ShopPostalCode, comma) + comma +
-                                    CsvField(data.ShopState, comma) + comma +
-                                    CsvField(data.ShopCountry, comma) + comma +
-                                    CsvField(data.ShopComment, comma) + comma +
-                                    CsvField(data.UnitName, comma) + comma +
-                                    CsvField(data.UserName, comma) + comma +
-                                    CsvField(data.IpAddress, comma) + comma +
+                    writer.WriteLine(CsvField(data.GroupName, separator) + separator +
+                                    CsvField(data.ShopName, separator) + separator +
+                                    CsvField(data.ShopAddress, separator) + separator +
+                                    CsvField(data.ShopCity, separator) + separator +
+                                    CsvField(data.ShopPostalCode, separator) + separator +
+                                    CsvField(data.ShopState, separator) + separator +
+                                    CsvField(data.ShopCountry, separator) + separator +
+                                    CsvField(data.ShopComment, separator) + separator +
+                                    CsvField(data.UnitName, separator) + separator +
+                                    CsvField(data.UserName, separator) + separator +
+                                    CsvField(data.IpAddress, separator) + separator +
                                     ((data.IsPrimaryAddress) ? Languages.Language.Messages["LBL_YES"] : Languages.Language.Messages["LBL_NO"])
-                                    + comma + CsvField(data.Formula, comma) + comma + CsvField(data.Location, comma) + comma + CsvField(data.UnitType, comma));
+                                    + separator + CsvField(data.Formula, separator) + separator + CsvField(data.Location, separator) + separator + CsvField(data.UnitType, separator));
                 }
             }
         }

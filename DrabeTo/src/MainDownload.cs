@@ -32,7 +32,7 @@ namespace DrabeTo
 		#region Variables
 
 		// Downloading data state
-		DownloadDataState mbldownloading = DownloadDataState.NoDownload;
+		DownloadDataState mDownloadState = DownloadDataState.NoDownload;
 
 		// Images for the comboboxes
 		ImageList imageCombobox;
@@ -318,20 +318,20 @@ namespace DrabeTo
 					
 					LastDownloadManual.DownloadDate = date;
 					
-					int iD;
+					int idItem;
 					string text;
 
-					iD = Convert.ToInt32(mdataBusiness.GetParameter("LastDownloadManualItem"));
+					idItem = Convert.ToInt32(mdataBusiness.GetParameter("LastDownloadManualItem"));
 
 					// An id of 0 or less leaves the previous labels unchanged.
-					if (iD > 0)
+					if (idItem > 0)
 					{
 						lblLastDownloadManual.Text = Language.Messages["LBL_LASTDOWNLOADMANUAL"];
 
 						if (eType == Configurations.eDownloadItemType.Shop)
 						{
 							text = Language.Messages["LBL_SHOP"];
-							DataRow row = mdataBusiness.GetShop(iD);
+							DataRow row = mdataBusiness.GetShop(idItem);
 							if (row != null)
 							{
 								lblLastDownloadManualItem.Text = text + CONST_SEP + row["Nombre"];
@@ -341,7 +341,7 @@ namespace DrabeTo
 						if (eType == Configurations.eDownloadItemType.Group)
 						{
 							text = Language.Messages["LBL_GROUP"];
-							DataRow row = mdataBusiness.GetGroup(iD);
+							DataRow row = mdataBusiness.GetGroup(idItem);
 							if (row != null)
 							{
 								lblLastDownloadManualItem.Text = text + CONST_SEP + row["Nombre"];
@@ -930,13 +930,13 @@ namespace DrabeTo
 			try
 			{
 				// A second click while a download or cancel is in progress does nothing.
-				if (mbldownloading == DownloadDataState.NoDownload)
+				if (mDownloadState == DownloadDataState.NoDownload)
 				{
 					btnDwnStop.Text = Language.Messages["BTN_CANCELDOWNLOADNOW"];
 					btnDwnStop.Enabled = true;
 					btnDwnStop.Visible = true;
 
-					mbldownloading = DownloadDataState.Downloading;
+					mDownloadState = DownloadDataState.Downloading;
 
 					Configurations.General conf = new Configurations.General();
 					conf.Load();
@@ -954,7 +954,7 @@ namespace DrabeTo
 
 					if (VerifyDownload(Convert.ToInt32(idItem), blShop))
 					{
-						if (mbldownloading != DownloadDataState.CancelDownload)
+						if (mDownloadState != DownloadDataState.CancelDownload)
 						{
 							this.pbrDownload.Visible = this.lblDownload.Visible = true;
 							pcbResultDM.Visible = false;
@@ -1084,7 +1084,7 @@ namespace DrabeTo
 									break;
 							}
 
-							if (mbldownloading != DownloadDataState.CancelDownload)
+							if (mDownloadState != DownloadDataState.CancelDownload)
 							{
 
 								// Create the final post commands file
@@ -1117,7 +1117,7 @@ namespace DrabeTo
 					}
 					else
 					{
-						mbldownloading = DownloadDataState.NoDownload;
+						mDownloadState = DownloadDataState.NoDownload;
 						btnDwnStop.Visible = false;
 					}
 
@@ -1127,7 +1127,7 @@ namespace DrabeTo
 			catch (Exception ex)
 			{
 				MsgError.UnexpectedError("MainDownload", "btnDwnRun_Click", ex);
-				mbldownloading = DownloadDataState.NoDownload;
+				mDownloadState = DownloadDataState.NoDownload;
 				pcbResultDM.Visible = true;
 				pbrDownload.Visible = lblDownload.Visible = false;
 				btnDwnRun.Enabled = true;
@@ -1166,7 +1166,7 @@ namespace DrabeTo
 		/// <returns>True if the data can be downloaded, otherwise false</returns>
 		public bool VerifyDownload(int id, bool blShop)
 		{
-			bool bl = false;
+			bool blCanDownload = false;
 			try
 			{
 				DataRow[] dr;
@@ -1184,12 +1184,12 @@ namespace DrabeTo
 
 				if (dr.Length >= 1)
 				{
-					bl = true;
+					blCanDownload = true;
 				}
 				else
 				{
 					MsgError.DisplayError(Language.Messages["ERR_SHOP_WITHOUT_UNIT"], Language.Messages["ERR_MSGBOXTITLE_ERROR"]);
-					bl = false;
+					blCanDownload = false;
 				}
 
 			}
@@ -1197,7 +1197,7 @@ namespace DrabeTo
 			{
 				MsgError.UnexpectedError("MainDownload", "VerifyDownload", ex);
 			}
-			return bl;
+			return blCanDownload;
 		}
 
 		/// <summary>
@@ -1210,7 +1210,7 @@ namespace DrabeTo
 				this.btnDwnStop.Text = Language.Messages["BTN_CANCELLINGDOWNLOADNOW"];
 				// DownloadDataCompleted checks this state to skip the scripts and result summary
 				// and show the cancel notice.
-				mbldownloading = DownloadDataState.CancelDownload;
+				mDownloadState = DownloadDataState.CancelDownload;
 				downloader.CancelDownload = true;
 				this.btnDwnStop.Enabled = false;
 				
@@ -1427,7 +1427,7 @@ namespace DrabeTo
 			}
 
 			// If there is not any error
-			if (mbldownloading != DownloadDataState.CancelDownload)
+			if (mDownloadState != DownloadDataState.CancelDownload)
 			{
 				btnDwnStop.Visible = false;
 
@@ -1490,8 +1490,8 @@ namespace DrabeTo
 					// log file
 					Configurations.General conf = new Configurations.General();
 					conf.Load();
-					string Path = "logfile_" + DateTime.Now.Year.ToString("0000") + DateTime.Now.Month.ToString("00") + ".log";
-					string FilePath = System.IO.Path.Combine(conf.LogFilesFolder, Path);
+					string logFileName = "logfile_" + DateTime.Now.Year.ToString("0000") + DateTime.Now.Month.ToString("00") + ".log";
+					string FilePath = System.IO.Path.Combine(conf.LogFilesFolder, logFileName);
 
 					if (File.Exists(FilePath))
 					{
@@ -1579,9 +1579,9 @@ namespace DrabeTo
 
 				}
 				// If canceled
-				if (mbldownloading == DownloadDataState.CancelDownload)
+				if (mDownloadState == DownloadDataState.CancelDownload)
 				{
-					mbldownloading = DownloadDataState.Downloading;
+					mDownloadState = DownloadDataState.Downloading;
 				}
 			}
 			else
@@ -1592,10 +1592,10 @@ namespace DrabeTo
 
 				Configurations.General conf = new Configurations.General();
 				conf.Load();
-				string Path = "logfile_" + DateTime.Now.Year.ToString("0000") + DateTime.Now.Month.ToString("00") + ".log";
-				Path = System.IO.Path.Combine(conf.LogFilesFolder, Path);
+				string logFile = "logfile_" + DateTime.Now.Year.ToString("0000") + DateTime.Now.Month.ToString("00") + ".log";
+				logFile = System.IO.Path.Combine(conf.LogFilesFolder, logFile);
 
-				if (File.Exists(Path))
+				if (File.Exists(logFile))
 				{
 					downloader.AddToLog(TypeLogData.Information, Language.Messages["ERR_MSGBOXTEXT_CANCELDOWNLOAD"], "", "");
 					ViewLog();
@@ -1607,7 +1607,7 @@ namespace DrabeTo
 
 			downloader = null;
 
-			mbldownloading = DownloadDataState.NoDownload;
+			mDownloadState = DownloadDataState.NoDownload;
 			pcbResultDM.Visible = true;
 			pbrDownload.Visible = lblDownload.Visible = false;
 			btnDwnRun.Enabled = true;
@@ -1642,7 +1642,7 @@ namespace DrabeTo
 			// This reads the combo's current selection, not the item the download started with.
 			// Changing the selection during a download changes which shop or group is validated
 			// here.
-			int idUnit = Convert.ToInt32(GetIdItem(cbxSpsAndGrps.SelectedIndex));
+			int idItem = Convert.ToInt32(GetIdItem(cbxSpsAndGrps.SelectedIndex));
 			ImageComboBoxItem selItem = (ImageComboBoxItem)this.cbxSpsAndGrps.SelectedItem;
 			bool blForGroup = false;
 			if (selItem.ImageIndex == 1)
@@ -1655,7 +1655,7 @@ namespace DrabeTo
 					downloader,
 					conf,
 					mdataBusiness,
-					idUnit,
+					idItem,
 					blForGroup);
 
 				// XML converter
@@ -1669,13 +1669,13 @@ namespace DrabeTo
 						if (unitDownloadInfo != null)
 						{
 							string id = (unitDownloadInfo.isLocalOrGroup == "1" ? unitDownloadInfo.localId : unitDownloadInfo.groupId);
-							idUnit = Convert.ToInt32(id);
+							idItem = Convert.ToInt32(id);
 						}
 						List<int> shopIdList = new List<int>();
 
 						if (blForGroup)
 						{
-							DataRow[] drShop = mdataBusiness.GetShopsGroup(idUnit);
+							DataRow[] drShop = mdataBusiness.GetShopsGroup(idItem);
 							if (drShop.Length > 0)
 							{
 								for (int i = 0; i < drShop.Length; i++)
@@ -1686,7 +1686,7 @@ namespace DrabeTo
 						}
 						else
 						{
-							shopIdList.Add(idUnit);
+							shopIdList.Add(idItem);
 						}
 
 						// Create the paths for the files
@@ -2135,10 +2135,10 @@ namespace DrabeTo
 
 								// Additional IPs
 								DataRow[] drIps = mdataBusiness.GetIpsUnit(Convert.ToInt32(row["IdEquipo"]));
-								foreach (DataRow dt in drIps)
+								foreach (DataRow drIp in drIps)
 								{
-									string strTIp = dt["DireccionIP"].ToString();
-									string strPort = dt["Puerto"].ToString();
+									string strTIp = drIp["DireccionIP"].ToString();
+									string strPort = drIp["Puerto"].ToString();
 									if (strPort.Length > 0)
 									{
 										strTIp = strTIp + ":" + strPort;
@@ -2194,10 +2194,10 @@ namespace DrabeTo
 
 								DataRow[] drIps = mdataBusiness.GetIpsUnit(Convert.ToInt32(row["IdEquipo"]));
 
-								foreach (DataRow dt in drIps)
+								foreach (DataRow drIp in drIps)
 								{
-									string strTIp = dt["DireccionIP"].ToString();
-									string strPort = dt["Puerto"].ToString();
+									string strTIp = drIp["DireccionIP"].ToString();
+									string strPort = drIp["Puerto"].ToString();
 									if (strPort.Length > 0)
 									{
 										strTIp = strTIp + ":" + strPort;
@@ -2273,16 +2273,16 @@ namespace DrabeTo
 					if (blShop == true)
 					{
 						int iShop = Convert.ToInt32(idItem);
-						DataRow[] drIp = mdataBusiness.GetUnitsShop(iShop);
+						DataRow[] drUnits = mdataBusiness.GetUnitsShop(iShop);
 
-						if (drIp.Length > 0)
+						if (drUnits.Length > 0)
 						{
 							string premisesName = mdataBusiness.GetShopName(iShop);
 							string pPath = Path.Combine(path, premisesName);
 							
-							for (int i = 0; i < drIp.Length; i++)
+							for (int i = 0; i < drUnits.Length; i++)
 							{
-								DataRow row = drIp[i];
+								DataRow row = drUnits[i];
 
 								string unitName = row["Nombre"].ToString();
 								string uPath = Path.Combine(pPath, unitName);

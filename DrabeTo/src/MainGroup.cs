@@ -277,7 +277,7 @@ namespace DrabeTo
             return sb.ToString();
         }
         
-        private bool FilterDataViewGroups(string[] strFields, string strVal, eCriteria intCriteria)
+        private bool FilterDataViewGroups(string[] strFields, string strVal, eCriteria criteria)
         {
             bool blnRes = false;
             DataView dvGroups = null;
@@ -285,7 +285,7 @@ namespace DrabeTo
             {
                 // Any missing argument means "show everything", which is how the filter is
                 // removed.
-                if (strFields == null || strVal == null || intCriteria == eCriteria.Unknown)
+                if (strFields == null || strVal == null || criteria == eCriteria.Unknown)
                 {
                     dvGroups = mdataBusiness.GetGroupsDataView();
                     // OriginalRows shows each row as it was before any unsaved change, so a group
@@ -304,7 +304,7 @@ namespace DrabeTo
                     string[] arrFilters = new string[strFields.Length];
                     for (int i = 0; i < strFields.Length; i++)
                     {
-                        switch (intCriteria)
+                        switch (criteria)
                         {
                             case eCriteria.Anywhere:
                                 arrFilters[i] = strFields[i] + " like '%" + strVal + "%'";
@@ -349,13 +349,13 @@ namespace DrabeTo
             return blnRes;
         }
 
-        private bool SearchRowsGroup(string[] strFields, string strVal, eCriteria intCriteria)
+        private bool SearchRowsGroup(string[] strFields, string strVal, eCriteria criteria)
         {
             bool blnRes = false;
             mdvSearch = null;
             try
             {
-                if (strFields != null && strVal != null && intCriteria != eCriteria.Unknown && strFields.Length > 0)
+                if (strFields != null && strVal != null && criteria != eCriteria.Unknown && strFields.Length > 0)
                 {
                     //Obtengo resultado
                     mdvSearch = mdataBusiness.GetGroupsDataView();
@@ -364,7 +364,7 @@ namespace DrabeTo
                     string[] arrFilters = new string[strFields.Length];
                     for (int i = 0; i < strFields.Length; i++)
                     {
-                        switch (intCriteria)
+                        switch (criteria)
                         {
                             case eCriteria.Anywhere:
                                 arrFilters[i] = strFields[i] + " like '%" + strVal + "%'";
@@ -415,15 +415,15 @@ namespace DrabeTo
             try
             {
                 string[] arrSearchFields = null;
-                eCriteria intCriteria = eCriteria.Anywhere;
+                eCriteria criteria = eCriteria.Anywhere;
                 // Indexes match the item order set in GroupsCriteriaCBox and GroupsFldsCBox. With
                 // no field selected the field list stays null, so Search does nothing and Filter
                 // shows the full list.
                 switch (cbxCriteria.SelectedIndex)
                 {
-                    case 0: intCriteria = eCriteria.Anywhere; break; //A cualquier parte
-                    case 1: intCriteria = eCriteria.End; break; //Al final
-                    case 2: intCriteria = eCriteria.Begin; break; //Al principio
+                    case 0: criteria = eCriteria.Anywhere; break; //A cualquier parte
+                    case 1: criteria = eCriteria.End; break; //Al final
+                    case 2: criteria = eCriteria.Begin; break; //Al principio
                 }
                 switch (cbxField.SelectedIndex)
                 {
@@ -438,10 +438,10 @@ namespace DrabeTo
                 switch (eSearch)
                 {
                     case eSearchAction.Search:  //Se presiona el botón Buscar
-                        this.SearchRowsGroup(arrSearchFields, txtkey.Text, intCriteria);
+                        this.SearchRowsGroup(arrSearchFields, txtkey.Text, criteria);
                         break;
                     case eSearchAction.Filter:  //Se presiona el botón Filtrar
-                        this.FilterDataViewGroups(arrSearchFields, txtkey.Text, intCriteria);
+                        this.FilterDataViewGroups(arrSearchFields, txtkey.Text, criteria);
                         // Remove filter is enabled even if the filter could not be applied.
                         btnNoFilter.Enabled = true;
                         this.CurrentCellChangedGroups();
@@ -558,8 +558,8 @@ namespace DrabeTo
                 //Si no hay filas seleccionadas no deseliminables
                 if (dgGroups.SelectedRows.Count > 0 && dgGroups.SelectedRows[0].Cells[1].Value != null)
                 {
-                    string strMdlRow = dgGroups.SelectedRows[0].Cells[1].Value.ToString();
-                    if (strMdlRow == Language.Messages["LBL_ALL"]) blnAllow = false;
+                    string strGroupName = dgGroups.SelectedRows[0].Cells[1].Value.ToString();
+                    if (strGroupName == Language.Messages["LBL_ALL"]) blnAllow = false;
                 }
                 //Refresh
                 if (dgGroups.SelectedRows.Count > 0) this.RefreshDisplayGroup();
@@ -700,13 +700,13 @@ namespace DrabeTo
                         // The name is taken before saving because, after the update, the grid row
                         // is found again by name. With duplicate names the first matching row is
                         // selected and its id is used for the batch check.
-                        string strField = drG["Nombre"].ToString();
+                        string strGroupName = drG["Nombre"].ToString();
 
                         mdataBusiness.UpdateDataBaseGroup();
                         blnRes = true;
                         foreach (DataGridViewRow dgvr in this.dgGroups.Rows)
                         {
-                            if (dgvr.Cells["Nombre"].Value.ToString() == strField)
+                            if (dgvr.Cells["Nombre"].Value.ToString() == strGroupName)
                             {
                                 intIdGroup = Convert.ToInt32(dgvr.Cells["IdGrupo"].Value.ToString());
                                 Miscellaneous.SelectRowDataGrid(dgGroups, dgvr.Index);

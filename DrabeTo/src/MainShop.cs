@@ -1876,8 +1876,8 @@ namespace DrabeTo
         /// </summary>
         /// <param name="strFields">Campos de busqueda</param>
         /// <param name="strVal">Valor a buscar</param>
-        /// <param name="intCriteria">Criterio de busqueda</param>
-        bool FilterDataViewShops(string[] strFields, string strVal, eCriteria intCriteria)
+        /// <param name="criteria">Criterio de busqueda</param>
+        bool FilterDataViewShops(string[] strFields, string strVal, eCriteria criteria)
         {
 			bool blnOk = false;
             DataView dvShop = null;
@@ -1885,7 +1885,7 @@ namespace DrabeTo
 			{
                 // Any null argument or an Unknown criterion shows every shop; this is the path
                 // used to remove the filter.
-                if (strFields == null || strVal == null || intCriteria == eCriteria.Unknown)
+                if (strFields == null || strVal == null || criteria == eCriteria.Unknown)
 				{
 					dvShop = mdataBusiness.GetShopsDataView();
 					dvShop.RowStateFilter = DataViewRowState.OriginalRows;
@@ -1898,7 +1898,7 @@ namespace DrabeTo
 					string[] strFilter = new string[strFields.Length];
 					for (int i = 0; i<strFields.Length; i++)
 					{
-						switch(intCriteria)
+						switch(criteria)
 						{
 							case eCriteria.Anywhere:
 								strFilter[i]=strFields[i]+" like '%"+strVal+"%'";
@@ -1945,14 +1945,14 @@ namespace DrabeTo
         /// </summary>
         /// <param name="strFields">Campos de busqueda</param>
         /// <param name="strVal">Valor a buscar</param>
-        /// <param name="intCriteria">Criterio de busqueda</param>
-        bool SearchRowsShop(string[] strFields, string strVal, eCriteria intCriteria)
+        /// <param name="criteria">Criterio de busqueda</param>
+        bool SearchRowsShop(string[] strFields, string strVal, eCriteria criteria)
         {
 			bool blnOk = false;
             mdvSearch = null;
 			try 
 			{
-				if (strFields != null && strVal != null && intCriteria != eCriteria.Unknown && strFields.Length > 0)
+				if (strFields != null && strVal != null && criteria != eCriteria.Unknown && strFields.Length > 0)
 				{
 					// Matches are kept in their own view, apart from the grid's view, so Next can
 					// walk through them while the grid keeps its own filter.
@@ -1962,7 +1962,7 @@ namespace DrabeTo
 				    string[] strFilter = new string[strFields.Length];
 					for (int i = 0; i<strFields.Length; i++)
 					{
-						switch(intCriteria)
+						switch(criteria)
 						{
 							case eCriteria.Anywhere:
 								strFilter[i]=strFields[i]+" like '%"+strVal+"%'";
@@ -2851,7 +2851,7 @@ namespace DrabeTo
                             List<Local> locals = new List<Local>();
                             // This holds the list separator of the current culture, for example
                             // ";" under es-ES.
-                            string culture = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                            string listSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                             using (StreamReader sr = new StreamReader(dlgOpenFile.FileName))
                             {
                                 // The first non-empty line is the header and is skipped. Empty
@@ -2868,7 +2868,7 @@ namespace DrabeTo
                                             skip = false;
                                         else
                                         {
-                                            string separator = culture;
+                                            string separator = listSeparator;
                                             // The separator is chosen per line: the culture's list
                                             // separator if the line contains it, otherwise ";",
                                             // otherwise ",". Fields are split on it; a field in
@@ -2910,7 +2910,7 @@ namespace DrabeTo
                             // Save the data readed
                             foreach (Local local in locals)
                             {
-                                int formula = mdataBusiness.AddShop(local.Name, local.Address, local.City, local.Zip, local.State, local.Country, local.Comment, local.Formula);
+                                int idShop = mdataBusiness.AddShop(local.Name, local.Address, local.City, local.Zip, local.State, local.Country, local.Comment, local.Formula);
                                 Dictionary<string, int> units = new Dictionary<string, int>();
                                 foreach (Shop shop in local.Shops)
                                 {
@@ -2920,7 +2920,7 @@ namespace DrabeTo
                                     // its primary address, the next ones secondary, each "ip[:port]".
                                     bool known = units.ContainsKey(shop.Name);
                                     if (!known)
-                                        units[shop.Name] = mdataBusiness.AddUnit(formula, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
+                                        units[shop.Name] = mdataBusiness.AddUnit(idShop, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
                                     string[] ipPort = shop.Ip.Split(':');
                                     mdataBusiness.AddIPAddress(units[shop.Name], ipPort[0], ipPort.Length > 1 ? ipPort[1] : null, !known);
                                 }

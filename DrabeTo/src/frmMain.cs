@@ -178,7 +178,7 @@ namespace DrabeTo
         /// <returns></returns>
         private bool InitializeApplication() 
         {
-            bool bAux = true;
+            bool bInitialized = true;
             try
             {
                 Application.EnableVisualStyles();
@@ -199,7 +199,7 @@ namespace DrabeTo
                     Options frmMainOptions = new Options();
                     frmMainOptions.BackColor = pnlBackGray.BackColor;
                     frmMainOptions.ShowDialog(this);
-                    if (!(bAux = (!frmMainOptions.Canceled)))
+                    if (!(bInitialized = (!frmMainOptions.Canceled)))
                     {
                         return false;
                     }
@@ -232,7 +232,7 @@ namespace DrabeTo
 
                 };
                  // Cargamos BBDD
-                if (bAux)
+                if (bInitialized)
                 {
                     mdataBusiness = new PeCoGraphDataBusiness();
                     
@@ -244,7 +244,7 @@ namespace DrabeTo
                     if (mConfg.WindowCaption.ToUpper() == "PeCo-Graph".ToUpper())
                         bResizeBD = true;
 
-                    if (!(bAux = mdataBusiness.ConnectDB(mConfg.DatabaseFile, mConfg.FilesDirectory, bResizeBD)))
+                    if (!(bInitialized = mdataBusiness.ConnectDB(mConfg.DatabaseFile, mConfg.FilesDirectory, bResizeBD)))
                     {
                         // "El fichero de base de datos '{0}' no existe"
                         MisarelMessages.MsgError.DisplayError(
@@ -279,7 +279,7 @@ namespace DrabeTo
 
                     }
                 }
-                if (bAux)
+                if (bInitialized)
                 {
                     // Without at least one shop and unit, the program opens on the configuration
                     // page. Graphics, trend analysis, downloads and groups then refuse with a
@@ -302,10 +302,10 @@ namespace DrabeTo
             }
             catch (Exception exception)
             {
-                bAux = false;
+                bInitialized = false;
                 MisarelMessages.MsgError.UnexpectedError("frmMain", "InitializeApplication", exception);
             }
-            return bAux;
+            return bInitialized;
         }
 
         /// <summary>
@@ -409,31 +409,31 @@ namespace DrabeTo
         {
             if (this.mdataBusiness.GetNumCharts() > 0)
             {
-                DataRow[] oRData = this.mdataBusiness.GetCharts(true);
+                DataRow[] drCharts = this.mdataBusiness.GetCharts(true);
                 // When any chart exists, GetCharts(true) must return at least six rows. Rows 0 to
                 // 5 are read without a length check, while rows 6 and 7 are optional. Each name is
                 // tied to its row position, so the row order decides which chart gets which
                 // caption.
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[0]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[0]["ID"]),
                     Language.Messages["LBL_CHART01"]);
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[1]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[1]["ID"]),
                     Language.Messages["LBL_CHART02"]);
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[2]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[2]["ID"]),
                     Language.Messages["LBL_CHART03"]);
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[3]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[3]["ID"]),
                     Language.Messages["LBL_CHART04"]);
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[4]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[4]["ID"]),
                     Language.Messages["LBL_CHART05"]);
-                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[5]["ID"]),
+                this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[5]["ID"]),
                     Language.Messages["LBL_CLUSTERINGLONG"]);
-                if (oRData.Length >= 7)
+                if (drCharts.Length >= 7)
                 {
-                    this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[6]["ID"]),
+                    this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[6]["ID"]),
                         Language.Messages["LBL_CHART06"]);
                 }
-                if (oRData.Length >= 8)
+                if (drCharts.Length >= 8)
                 {
-                    this.mdataBusiness.UpdateNameChart(Convert.ToInt32(oRData[7]["ID"]),
+                    this.mdataBusiness.UpdateNameChart(Convert.ToInt32(drCharts[7]["ID"]),
                         Language.Messages["LBL_CHART07"]);
                 }
                 this.mdataBusiness.UpdateDataBaseCharts();
@@ -455,7 +455,7 @@ namespace DrabeTo
         /// </summary>
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            bool bAux = true;
+            bool bCanClose = true;
             try
             {
                 if (this.mucMainDownload != null)
@@ -464,18 +464,18 @@ namespace DrabeTo
                     // skips saving and disposal.
                     if (!this.mucMainDownload.Closing())
                     {
-                        bAux = false;
+                        bCanClose = false;
                         e.Cancel = true;
                     }
                 }
                 else 
-                { bAux = false; }
+                { bCanClose = false; }
             }
             catch { }
 
             try
             {
-                if (bAux)
+                if (bCanClose)
                 {
                     // Settings are reloaded first, so only the window geometry is written over
                     // what is on disk. When the load fails, the geometry is not saved.
@@ -637,13 +637,13 @@ namespace DrabeTo
         public string CreateRtfText(string textNormal)
         {
             // The header selects Arial and a small colour table.
-            string colorText = "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang3082{\\fonttbl{\\f0\\fswiss\\fcharset0 Arial;}}" +
+            string rtfHeader = "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang3082{\\fonttbl{\\f0\\fswiss\\fcharset0 Arial;}}" +
                                 "{\\colortbl ;\\red0\\green0\\blue0; \\red0\\green0\\blue255;}";
 
             // \fs18 is in half-points, giving 9 pt text. textNormal is inserted as is, so any
             // backslashes or braces in it are read as RTF and must already be escaped by the
             // caller.
-            string richText = colorText + "\\viewkind4\\uc1\\pard\\f0\\fs18 " + textNormal + "}";
+            string richText = rtfHeader + "\\viewkind4\\uc1\\pard\\f0\\fs18 " + textNormal + "}";
             
             return richText;
         }
@@ -1308,9 +1308,9 @@ namespace DrabeTo
                 {
                     // Mono's shell execute opens no file on Linux: there xdg-open hands it on.
                     bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
-                    ProcessStartInfo import = unix ? new ProcessStartInfo("xdg-open", "\"" + file + "\"") : new ProcessStartInfo(file);
+                    ProcessStartInfo startInfo = unix ? new ProcessStartInfo("xdg-open", "\"" + file + "\"") : new ProcessStartInfo(file);
                     // The PDF opens in whatever program Windows has associated with the file type.
-                    Process.Start(import);
+                    Process.Start(startInfo);
                 }
                 else
                 {

@@ -508,12 +508,12 @@ namespace ZensaNor
         {
           CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(System.Convert.ToString(culture));
           string dateFormat = (this.weekDayLength == 2) ? "MMM yyyy" : "MMMM yyyy";
-          string day_name = new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1).ToString(dateFormat, ci);
+          string monthTitle = new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1).ToString(dateFormat, ci);
           System.Drawing.SolidBrush brforecolor = new System.Drawing.SolidBrush(this.titleforecolor);
           try
           {
             // The month text is centred in the space between the two buttons.
-            grphControl.DrawString(day_name, font, brforecolor, new Rectangle(this.btnLeft.Location.X + this.btnLeft.Width + 1, 7
+            grphControl.DrawString(monthTitle, font, brforecolor, new Rectangle(this.btnLeft.Location.X + this.btnLeft.Width + 1, 7
               , this.btnRight.Location.X - 1 - (this.btnLeft.Location.X + this.btnLeft.Width + 1), 16), sf);
           }
           finally
@@ -530,10 +530,10 @@ namespace ZensaNor
       System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(this.culture);
       int daysInMonth = DateTime.DaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
       // WeekDay maps Monday to 1 and Sunday to 7, so columns run Monday to Sunday. For a month
-      // starting on a Wednesday, line is 3, days 1 to 5 fill columns 2 to 6 of row 0, and row 1
+      // starting on a Wednesday, firstWeekDay is 3, days 1 to 5 fill columns 2 to 6 of row 0, and row 1
       // starts with day 6.
-      int line = WeekDay(ci.Calendar.GetDayOfWeek(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1)));
-      int firstMonthDay = line - 1;
+      int firstWeekDay = WeekDay(ci.Calendar.GetDayOfWeek(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1)));
+      int firstMonthDay = firstWeekDay - 1;
       int dayNum = 1;
       // Six rows are enough for any month, since a 31-day month starting on Sunday needs exactly
       // six in a Monday-first grid.
@@ -565,8 +565,8 @@ namespace ZensaNor
         this.CleanMatrixDays();
         System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture(this.culture);
         int daysInMonth = DateTime.DaysInMonth(this.selectedDate.Year, this.selectedDate.Month);
-        int line = WeekDay(ci.Calendar.GetDayOfWeek(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1)));
-        int firstMonthDay = line - 1;
+        int firstWeekDay = WeekDay(ci.Calendar.GetDayOfWeek(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1)));
+        int firstMonthDay = firstWeekDay - 1;
         int dayNum = 1;
         // Loop rows run from 1 so that row i is drawn at i * letterSize.Height + titleHeight, one
         // cell below the week-day header, while it is stored in matrixDays[i - 1].
@@ -735,21 +735,21 @@ namespace ZensaNor
       int ycell = this.titleHeight + 16;
       // The divisor 16 is the cell height set in InitializeProperties; changing letterSize.Height
       // needs this changed too.
-      int coluy = ((e.Y - ycell) / 16);
-      int colux = (e.X / this.letterSize.Width);
+      int row = ((e.Y - ycell) / 16);
+      int col = (e.X / this.letterSize.Width);
       // The check that e.Y - ycell is positive is needed because integer division truncates toward
       // zero: a click 5 px above the grid gives -5 / 16 = 0 and would otherwise hit row 0. With
-      // the fixed heights set in DrawBounds (135 or 110), the lowest pixel gives row 5, so coluy
+      // the fixed heights set in DrawBounds (135 or 110), the lowest pixel gives row 5, so row
       // stays inside the six rows.
-      if (((e.Y - ycell) > 0) && (coluy >= 0) && (colux >= 0) && (colux < 7) && (this.matrixDays[coluy][colux] > 0))
+      if (((e.Y - ycell) > 0) && (row >= 0) && (col >= 0) && (col < 7) && (this.matrixDays[row][col] > 0))
       {
-        this.selectedDay.X = colux * this.letterSize.Width;
-        this.selectedDay.Y = coluy * this.letterSize.Height + ycell;
+        this.selectedDay.X = col * this.letterSize.Width;
+        this.selectedDay.Y = row * this.letterSize.Height + ycell;
         this.selectedDay.Width = this.letterSize.Width - 1;
         this.selectedDay.Height = this.letterSize.Height - 2;
         // The day is taken from the grid of the month shown, so the year and month of the selected
         // date never change here.
-        this.SelectedDate = new DateTime(this.selectedDate.Year, this.selectedDate.Month, this.matrixDays[coluy][colux]);
+        this.SelectedDate = new DateTime(this.selectedDate.Year, this.selectedDate.Month, this.matrixDays[row][col]);
       }
     }
 
@@ -800,12 +800,12 @@ namespace ZensaNor
           {
             CultureInfo ci = CultureInfo.CreateSpecificCulture(this.culture);
             string day = ci.DateTimeFormat.AbbreviatedDayNames[i];
-            string adayday;
+            string dayAbbrev;
             if (day.Length < numLetters)
-              adayday = day.Substring(0, day.Length).ToLower();
+              dayAbbrev = day.Substring(0, day.Length).ToLower();
             else
-              adayday = day.Substring(0, numLetters).ToLower();
-            SizeF measure = gr.MeasureString(adayday, this.Font);
+              dayAbbrev = day.Substring(0, numLetters).ToLower();
+            SizeF measure = gr.MeasureString(dayAbbrev, this.Font);
             // The widest of the seven abbreviated names sets the cell width, rounded to the
             // nearest whole pixel, plus 1 on return.
             widthLetters = widthLetters < measure.Width ? Convert.ToInt32(measure.Width) : widthLetters;
