@@ -638,7 +638,7 @@ namespace DrabeTo
                     {
                         strMessage = ((ComboBoxToolTip)sender).SelectedItem.ToString();
                     }
-                    this.toolTipControls.Show(strMessage, (IWin32Window)(ComboBoxToolTip)sender);
+                    this.toolTipControls.Show(strMessage, (ComboBoxToolTip)sender);
                 }
             }
             catch (Exception ex)
@@ -662,7 +662,7 @@ namespace DrabeTo
                     {
                         strMessage = ((ComboBoxToolTip)sender).SelectedItem.ToString();
                     }
-                    this.toolTipControls.SetToolTip((Control)(ComboBoxToolTip)sender, strMessage);
+                    this.toolTipControls.SetToolTip((ComboBoxToolTip)sender, strMessage);
                 }
             }
             catch (Exception ex)

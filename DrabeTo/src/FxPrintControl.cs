@@ -525,19 +525,19 @@ namespace DrabeTo
                         finally
                         {
                             if (format != null)
-                                ((IDisposable)(format)).Dispose();
+                                format.Dispose();
                         }
                     }
                     finally
                     {
                         if (fontGrid != null)
-                            ((IDisposable)(fontGrid)).Dispose();
+                            fontGrid.Dispose();
                     }
                 }
                 finally
                 {
                     if (fontTitle != null)
-                        ((IDisposable)(fontTitle)).Dispose();
+                        fontTitle.Dispose();
                 }
             }
             else

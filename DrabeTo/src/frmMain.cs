@@ -1219,7 +1219,7 @@ namespace DrabeTo
                 // swapped only on a state change.
                 if ((int)(pcbHelBtn.Tag) != 1)
                 {
-                    pcbHelBtn.Tag = (Object)1;
+                    pcbHelBtn.Tag = 1;
                     pcbHelBtn.Image = pcbHB_Act.Image;
                 }
             }
