@@ -481,12 +481,7 @@ namespace DrabeTo
                                     {
                                         e.Graphics.DrawRectangle(Pens.Black, new Rectangle(title.XPos, y, title.Width, maxHeightInPage));
                                         string info = "";
-                                        // titlePos is worked out here but never read. The switch
-                                        // uses title.Index, which already carries the group
-                                        // offset.
-                                        int titlePos=title.Index;
-                                        if (!isGroup)
-                                            titlePos++;
+                                        // title.Index already carries the group offset.
                                         switch (title.Index)
                                         {
                                             case 0: info = data.GroupName; break;

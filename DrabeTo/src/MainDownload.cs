@@ -1089,8 +1089,6 @@ namespace DrabeTo
 
 								// Create the final post commands file
 
-								string srcFile = Path.Combine(Miscellaneous.DataPath(), "counterget_man.pgt");
-
 								string programDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
 
 								downloader = new PecoDataDownloader.PecoDataDownloaderObject(Path.Combine(programDataFolder, "PostCommandsFinal.bat"), conf.LogFilesFolder, unitDatas, null);

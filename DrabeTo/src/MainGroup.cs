@@ -878,9 +878,7 @@ namespace DrabeTo
 
         private void PrintOrExportData(PrintPageEventArgs e, TextWriter writer)
         {
-            List<FxPrintExportData> lstPrintExportData = this.ReadDataToPrintOrExport();
-
-            FxPrintControl.PrintOrExportData(e, writer, lstPrintExportData, true);
+            FxPrintControl.PrintOrExportData(e, writer, this.ReadDataToPrintOrExport(), true);
         }            
         private void btnNew_Click(object sender, EventArgs e)
         {
