@@ -299,9 +299,9 @@ namespace DrabeTo
 		{
 			try
 			{
-				// -1 matches neither Shop nor Group. A stored type other than "0" or "1" then sets
+				// None matches neither Shop nor Group. A stored type other than "0" or "1" then sets
 				// no item label.
-				Configurations.eDownloadItemType eType = (Configurations.eDownloadItemType)(-1);
+				Configurations.eDownloadItemType eType = Configurations.eDownloadItemType.None;
 				string itemType = mdataBusiness.GetParameter("LastDownloadManualItemType");
 				// An empty item type means no manual download was ever saved, so the labels are
 				// cleared.
@@ -709,7 +709,7 @@ namespace DrabeTo
                 // The texts returned here are the keys of the image map below. Both must use the
                 // same localized strings.
                 Result.AspectGetter = delegate(Object row) { 
-					return ((Download)row).Result == 0 ? Language.Messages["ERR_MSGBOXTITLE_ERROR"] : (((Download)row).Result == eDownloadResult.OK ? Language.Messages["OK"] : Language.Messages["WARNING"]); 
+					return ((Download)row).Result == eDownloadResult.Error ? Language.Messages["ERR_MSGBOXTITLE_ERROR"] : (((Download)row).Result == eDownloadResult.OK ? Language.Messages["OK"] : Language.Messages["WARNING"]); 
 				};
 				Result.Renderer = new MappedImageRenderer(new object[] { Language.Messages["ERR_MSGBOXTITLE_ERROR"], ResourceImages.Error, Language.Messages["OK"], ResourceImages.Information, Language.Messages["WARNING"], ResourceImages.Warning });
 
