@@ -372,10 +372,10 @@ namespace DrabeTo
 				foreach (DataRow drwVariable in arrayVariables)
 				{
 					string strImport = "";
-					string strVaribleA = "-";
-					string strVaribleB = "-";
-					int intVarialbeType = Convert.ToInt32(drwVariable["IdTipoVariable"]);
-					PeCoGraphDataBusinessLayer.VariablesType eVariableType = (PeCoGraphDataBusinessLayer.VariablesType)intVarialbeType;
+					string strVariableA = "-";
+					string strVariableB = "-";
+					int intVariableType = Convert.ToInt32(drwVariable["IdTipoVariable"]);
+					PeCoGraphDataBusinessLayer.VariablesType eVariableType = (PeCoGraphDataBusinessLayer.VariablesType)intVariableType;
 					// A type not listed below keeps an empty import text.
 					switch (eVariableType)
 					{
@@ -400,19 +400,19 @@ namespace DrabeTo
 							if (drwVariable["VariableA"] != null && drwVariable["VariableA"] != DBNull.Value)
 							{
 								int intVariableA = (int)drwVariable["VariableA"];
-								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableA);
-								if (drwVAriable != null)
+								DataRow drwOperand = mdataBusiness.GetVariable(intVariableA);
+								if (drwOperand != null)
 								{
-									strVaribleA = drwVAriable["Nombre"].ToString();
+									strVariableA = drwOperand["Nombre"].ToString();
 								}
 							}
 							if (drwVariable["VariableB"] != null && drwVariable["VariableB"] != DBNull.Value)
 							{
 								int intVariableB = (int)drwVariable["VariableB"];
-								DataRow drwVAriable = mdataBusiness.GetVariable(intVariableB);
-								if (drwVAriable != null)
+								DataRow drwOperand = mdataBusiness.GetVariable(intVariableB);
+								if (drwOperand != null)
 								{
-									strVaribleB = drwVAriable["Nombre"].ToString();
+									strVariableB = drwOperand["Nombre"].ToString();
 								}
 							}
 							
@@ -439,8 +439,8 @@ namespace DrabeTo
 							strImport,
 							strMaximum, 
 							strMinimum,
-							strVaribleA, 
-							strVaribleB}
+							strVariableA, 
+							strVariableB}
 						);
 				}
 
@@ -534,13 +534,13 @@ namespace DrabeTo
 				for (int i = 0; i < arrayUnits.Length; i++) 
 				{
 					int idU = Convert.ToInt32(arrayUnits[i]["IdEquipo"]);
-					string userNAme = arrayUnits[i]["Usuario"].ToString();
+					string userName = arrayUnits[i]["Usuario"].ToString();
 					string password = Miscellaneous.DecodePassword(arrayUnits[i]["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 					string ipU = mdataBusiness.GetUnitIpDefault(idU);
 					CheckCounters cc = new CheckCounters();
 					cc.DataBusiness = mdataBusiness;
 					cc.Server = ipU;
-					cc.UserName = userNAme;
+					cc.UserName = userName;
 					cc.Password = password;
 					cc.IdUnit = idU;
 					// A positive newValue asks each unit to change its number of counters, and
@@ -1064,30 +1064,30 @@ namespace DrabeTo
 						blIsChanged = true;
 
 						// Check type of counter sensor
-						int numMoneyCounters = 0;
-						UnitType uT = deDialogEditUnit.GetUnitType(ref numMoneyCounters);
+						int numCounters = 0;
+						UnitType unitType = deDialogEditUnit.GetUnitType(ref numCounters);
 
 						// A unit of no type triggers a refresh of every unit's counters. Any other
-						// type sets its own counter count from numMoneyCounters, then rechecks the
+						// type sets its own counter count from numCounters, then rechecks the
 						// total variables against the shop's units.
-						if (uT == UnitType.None)
+						if (unitType == UnitType.None)
 						{
 							this.UpdateCounters(false, -1);
 						}
 						else
 						{
 							DataRow drwU = mdataBusiness.GetUnit(intIdUnit);
-							string userNAme = drwU["Usuario"].ToString();
+							string userName = drwU["Usuario"].ToString();
 							string password = Miscellaneous.DecodePassword(drwU["Password"].ToString(), "PASSWORD_ENCODING_KEY");
 							string ipU = mdataBusiness.GetUnitIpDefault(intIdUnit);
 							CheckCounters cc = new CheckCounters();
 							cc.DataBusiness = mdataBusiness;
 							cc.Server = ipU;
-							cc.UserName = userNAme;
+							cc.UserName = userName;
 							cc.Password = password;
 							cc.IdUnit = intIdUnit;
-							cc.IsAxClick = uT == UnitType.AxClick;
-							cc.ChangeCountersNumber(numMoneyCounters);
+							cc.IsAxClick = unitType == UnitType.AxClick;
+							cc.ChangeCountersNumber(numCounters);
 
 							// Comprobamos si hay las variables de AxClick y correctas o no
 							this.CheckAxClickVariables(ShopHaveAxClick());

@@ -638,7 +638,7 @@ namespace DrabeTo
                     {
                         strMessage = ((ComboBoxToolTip)sender).SelectedItem.ToString();
                     }
-                    this.toolTipControls.Show(strMessage, (IWin32Window)(ComboBoxToolTip)sender);
+                    this.toolTipControls.Show(strMessage, (ComboBoxToolTip)sender);
                 }
             }
             catch (Exception ex)
@@ -662,7 +662,7 @@ namespace DrabeTo
                     {
                         strMessage = ((ComboBoxToolTip)sender).SelectedItem.ToString();
                     }
-                    this.toolTipControls.SetToolTip((Control)(ComboBoxToolTip)sender, strMessage);
+                    this.toolTipControls.SetToolTip((ComboBoxToolTip)sender, strMessage);
                 }
             }
             catch (Exception ex)
@@ -927,7 +927,7 @@ namespace DrabeTo
                 // Otherwise the type falls back to index 0, which re-enters this handler.
                 if (this.cbxVariableImport.SelectedIndex >= 4)
                 {
-                    int converted = 0;
+                    int plainVariableCount = 0;
                     DataRow[] variables = mdataBusiness.GetVariablesShop(mintIdShop);
                     if (variables != null && variables.Length > 0)
                     {
@@ -936,11 +936,11 @@ namespace DrabeTo
                             if ((int)var["IdTipoVariable"] != (int)PeCoGraphDataBusinessLayer.VariablesType.Differential &&
                                 (int)var["IdTipoVariable"] != (int)PeCoGraphDataBusinessLayer.VariablesType.Ratio)
                             {
-                                converted++;
+                                plainVariableCount++;
                             }
                         }
                     }
-                    if (converted < 2)
+                    if (plainVariableCount < 2)
                     {
                         cbxVariableImport.SelectedIndex = 0;
                         MisarelMessages.MsgError.DisplayExclamation(Languages.Language.Messages["ERR_MSGBOXTEXT_NEEDTWONONRATIOVARIABLES"], Languages.Language.Messages["ERR_MSGBOXTITLE_ERROR"]);

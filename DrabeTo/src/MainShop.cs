@@ -147,10 +147,10 @@ namespace DrabeTo
 
         /// <summary>
         /// Unit id and shop name of the last disk scan in ReadUnitData; GetCountFileName builds its
-        /// folder from lastShopReaded.
+        /// folder from lastShopRead.
         /// </summary>
-        private string lastUnitReaded = "";
-        private string lastShopReaded = "";
+        private string lastUnitRead = "";
+        private string lastShopRead = "";
 		#endregion
 
 		/// <summary>
@@ -1113,14 +1113,14 @@ namespace DrabeTo
                 // The disk scan is skipped while the shop name and unit id match the last scan.
                 // Callers that have just changed files on disk pass forceRead so the marked days
                 // are refreshed.
-                if (lastUnitReaded != unitId || lastShopReaded != shopName || forceRead)
+                if (lastUnitRead != unitId || lastShopRead != shopName || forceRead)
                 {
                     string oldDateMessage = "";
                     string recentDateMessage = "";
                     calUnitData.MarkDays = null;
                     calCloneTo.MarkDays = null;
-                    lastUnitReaded = unitId;
-                    lastShopReaded = shopName;
+                    lastUnitRead = unitId;
+                    lastShopRead = shopName;
 
                     List<DateTime> dates = new List<DateTime>();
                     General generals = new General();
@@ -1131,13 +1131,13 @@ namespace DrabeTo
                     // Count files are stored under FilesDirectory\<shop name>\<unit
                     // name>\<subfolder>. Shop and unit are matched by name, not by id, so a
                     // renamed shop or unit points to a different folder.
-                    string countFileDi = Path.Combine(generals.FilesDirectory, shopName);
-                    countFileDi = Path.Combine(countFileDi, unitName);
+                    string countFileDir = Path.Combine(generals.FilesDirectory, shopName);
+                    countFileDir = Path.Combine(countFileDir, unitName);
 
-                    if (Directory.Exists(countFileDi))
+                    if (Directory.Exists(countFileDir))
                     {
                         //Leemos los ficheros disponibles
-                        string[] dirs = Directory.GetDirectories(countFileDi);
+                        string[] dirs = Directory.GetDirectories(countFileDir);
                         if (dirs.Length > 0)
                         {
                             for (int i = 0; i < dirs.Length; i++)
@@ -1146,7 +1146,7 @@ namespace DrabeTo
                                 // dirs[i] unchanged. Only the first level of subfolders under the
                                 // unit folder is scanned, and csv files lying directly in the unit
                                 // folder are not read.
-                                string[] files = Directory.GetFiles(Path.Combine(countFileDi, dirs[i]), "*.csv");
+                                string[] files = Directory.GetFiles(Path.Combine(countFileDir, dirs[i]), "*.csv");
                                 foreach (string file in files)
                                 {
                                     string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
@@ -1205,8 +1205,8 @@ namespace DrabeTo
                 calCloneTo.MarkDays = null;
                 lblOldDate.Text = Language.Messages["LBL_NO_DATA"];
                 lblRecentDate.Text = Language.Messages["LBL_NO_DATA"];
-                lastUnitReaded = "";
-                lastShopReaded = "";
+                lastUnitRead = "";
+                lastShopRead = "";
             }
             // This is called directly so the delete/clone button is checked again against the new
             // marked days, even when the selected date did not change.
@@ -1876,8 +1876,8 @@ namespace DrabeTo
         /// </summary>
         /// <param name="strFields">Campos de busqueda</param>
         /// <param name="strVal">Valor a buscar</param>
-        /// <param name="intCriteria">Criterio de busqueda</param>
-        bool FilterDataViewShops(string[] strFields, string strVal, eCriteria intCriteria)
+        /// <param name="criteria">Criterio de busqueda</param>
+        bool FilterDataViewShops(string[] strFields, string strVal, eCriteria criteria)
         {
 			bool blnOk = false;
             DataView dvShop = null;
@@ -1885,7 +1885,7 @@ namespace DrabeTo
 			{
                 // Any null argument or an Unknown criterion shows every shop; this is the path
                 // used to remove the filter.
-                if (strFields == null || strVal == null || intCriteria == eCriteria.Unknown)
+                if (strFields == null || strVal == null || criteria == eCriteria.Unknown)
 				{
 					dvShop = mdataBusiness.GetShopsDataView();
 					dvShop.RowStateFilter = DataViewRowState.OriginalRows;
@@ -1898,7 +1898,7 @@ namespace DrabeTo
 					string[] strFilter = new string[strFields.Length];
 					for (int i = 0; i<strFields.Length; i++)
 					{
-						switch(intCriteria)
+						switch(criteria)
 						{
 							case eCriteria.Anywhere:
 								strFilter[i]=strFields[i]+" like '%"+strVal+"%'";
@@ -1945,14 +1945,14 @@ namespace DrabeTo
         /// </summary>
         /// <param name="strFields">Campos de busqueda</param>
         /// <param name="strVal">Valor a buscar</param>
-        /// <param name="intCriteria">Criterio de busqueda</param>
-        bool SearchRowsShop(string[] strFields, string strVal, eCriteria intCriteria)
+        /// <param name="criteria">Criterio de busqueda</param>
+        bool SearchRowsShop(string[] strFields, string strVal, eCriteria criteria)
         {
 			bool blnOk = false;
             mdvSearch = null;
 			try 
 			{
-				if (strFields != null && strVal != null && intCriteria != eCriteria.Unknown && strFields.Length > 0)
+				if (strFields != null && strVal != null && criteria != eCriteria.Unknown && strFields.Length > 0)
 				{
 					// Matches are kept in their own view, apart from the grid's view, so Next can
 					// walk through them while the grid keeps its own filter.
@@ -1962,7 +1962,7 @@ namespace DrabeTo
 				    string[] strFilter = new string[strFields.Length];
 					for (int i = 0; i<strFields.Length; i++)
 					{
-						switch(intCriteria)
+						switch(criteria)
 						{
 							case eCriteria.Anywhere:
 								strFilter[i]=strFields[i]+" like '%"+strVal+"%'";
@@ -2312,21 +2312,21 @@ namespace DrabeTo
             // Ajustamos el idioma de los calendarios segun la configuracion
             calUnitData.Culture = calCloneTo.Culture = generals.Language;
 
-            // The folder comes from lastShopReaded, not from the current shop selection, so
+            // The folder comes from lastShopRead, not from the current shop selection, so
             // ReadUnitData must already have run for the current shop. The unit name, by contrast,
             // is read from the grid here.
-            string countFileDi = Path.Combine(generals.FilesDirectory, lastShopReaded);
-            countFileDi = Path.Combine(countFileDi, unitName);
+            string countFileDir = Path.Combine(generals.FilesDirectory, lastShopRead);
+            countFileDir = Path.Combine(countFileDir, unitName);
 
-            if (Directory.Exists(countFileDi))
+            if (Directory.Exists(countFileDir))
             {
                 //Leemos los ficheros disponibles
-                string[] dirs = Directory.GetDirectories(countFileDi);
+                string[] dirs = Directory.GetDirectories(countFileDir);
                 if (dirs.Length > 0)
                 {
                     for (int i = 0; i < dirs.Length; i++)
                     {
-                        string[] files = Directory.GetFiles(Path.Combine(countFileDi, dirs[i]), "*.csv");
+                        string[] files = Directory.GetFiles(Path.Combine(countFileDir, dirs[i]), "*.csv");
                         foreach (string file in files)
                         {
                             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
@@ -2851,7 +2851,7 @@ namespace DrabeTo
                             List<Local> locals = new List<Local>();
                             // This holds the list separator of the current culture, for example
                             // ";" under es-ES.
-                            string culture = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                            string listSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                             using (StreamReader sr = new StreamReader(dlgOpenFile.FileName))
                             {
                                 // The first non-empty line is the header and is skipped. Empty
@@ -2868,7 +2868,7 @@ namespace DrabeTo
                                             skip = false;
                                         else
                                         {
-                                            string separator = culture;
+                                            string separator = listSeparator;
                                             // The separator is chosen per line: the culture's list
                                             // separator if the line contains it, otherwise ";",
                                             // otherwise ",". Fields are split on it; a field in
@@ -2910,7 +2910,7 @@ namespace DrabeTo
                             // Save the data readed
                             foreach (Local local in locals)
                             {
-                                int formula = mdataBusiness.AddShop(local.Name, local.Address, local.City, local.Zip, local.State, local.Country, local.Comment, local.Formula);
+                                int idShop = mdataBusiness.AddShop(local.Name, local.Address, local.City, local.Zip, local.State, local.Country, local.Comment, local.Formula);
                                 Dictionary<string, int> units = new Dictionary<string, int>();
                                 foreach (Shop shop in local.Shops)
                                 {
@@ -2920,7 +2920,7 @@ namespace DrabeTo
                                     // its primary address, the next ones secondary, each "ip[:port]".
                                     bool known = units.ContainsKey(shop.Name);
                                     if (!known)
-                                        units[shop.Name] = mdataBusiness.AddUnit(formula, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
+                                        units[shop.Name] = mdataBusiness.AddUnit(idShop, shop.Name, shop.User, pwd, false, shop.Location, shop.UnitType);
                                     string[] ipPort = shop.Ip.Split(':');
                                     mdataBusiness.AddIPAddress(units[shop.Name], ipPort[0], ipPort.Length > 1 ? ipPort[1] : null, !known);
                                 }
