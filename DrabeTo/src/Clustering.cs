@@ -3,21 +3,21 @@ using System;
 namespace DrabeTo
 {
     /// <summary>
-    /// Agglomerative clustering by group averages. Slots 0..lenght-1 hold the input vectors and
-    /// slots lenght..2*lenght-2 hold the merged groups, one per step.
+    /// Agglomerative clustering by group averages. Slots 0..length-1 hold the input vectors and
+    /// slots length..2*length-2 hold the merged groups, one per step.
     /// </summary>
     public class Clustering
     {
-        private int lenght;
+        private int length;
         private int dimension;
 
         /// <summary>
-        /// Row s marks which of the 2*lenght-1 slots are active groups after s merges. Row 0 marks
+        /// Row s marks which of the 2*length-1 slots are active groups after s merges. Row 0 marks
         /// every input vector.
         /// </summary>
         private bool[][] stepComposedBy;
         /// <summary>
-        /// Row k lists the original vectors that form the group in slot lenght+k.
+        /// Row k lists the original vectors that form the group in slot length+k.
         /// </summary>
         private bool[][] vectorComposedBy;
         private Double[][] vectorValues;  //Matrix D x (2*Length-1)
@@ -26,12 +26,12 @@ namespace DrabeTo
         /// <summary>
         /// Constructor
         /// </summary>
-        /// <param name="Lenght">The number of vectors to cluster</param>
+        /// <param name="Length">The number of vectors to cluster</param>
         /// <param name="Dimension">Dimension of the vectors</param>
         /// <param name="InitialValues">Table with the initial values of the vectors</param>
-        public Clustering(int Lenght, int Dimension, Double[][] InitialValues)
+        public Clustering(int Length, int Dimension, Double[][] InitialValues)
         {
-            lenght = Lenght;
+            length = Length;
             dimension = Dimension;
             CreateVectors();
             InitializeAttributes(InitialValues);
@@ -44,20 +44,20 @@ namespace DrabeTo
         {
             int i;
 
-            stepComposedBy = new bool[lenght][];
-            for (i = 0; i < lenght; i++)
+            stepComposedBy = new bool[length][];
+            for (i = 0; i < length; i++)
             {
-                stepComposedBy[i] = new bool[2 * lenght - 1];
+                stepComposedBy[i] = new bool[2 * length - 1];
             }
 
-            vectorComposedBy = new bool[lenght - 1][];
-            for (i = 0; i < (lenght - 1); i++)
+            vectorComposedBy = new bool[length - 1][];
+            for (i = 0; i < (length - 1); i++)
             {
-                vectorComposedBy[i] = new bool[lenght];
+                vectorComposedBy[i] = new bool[length];
             }
 
-            vectorValues = new Double[2 * lenght - 1][];
-            for (i = 0; i < 2 * lenght - 1; i++)
+            vectorValues = new Double[2 * length - 1][];
+            for (i = 0; i < 2 * length - 1; i++)
             {
                 vectorValues[i] = new Double[dimension];
             }
@@ -67,12 +67,12 @@ namespace DrabeTo
         {
             int i; int j;
 
-            for (i = 0; i < lenght; i++)
+            for (i = 0; i < length; i++)
             {
                 stepComposedBy[0][i] = true; //In the initial step all vectors are grouped separately	
             }
 
-            for (i = 0; i < lenght; i++)
+            for (i = 0; i < length; i++)
             {
                 for (j = 0; j < dimension; j++)
                 {
@@ -84,17 +84,17 @@ namespace DrabeTo
         private void Clusterize()
         {
             //La matriz ArrDist depende del metodo, ej: menor distancia entre centroides
-            float[][] ArrDist = new float[2 * lenght - 1][]; //Distancia entre cada par de grupos al crearse
+            float[][] ArrDist = new float[2 * length - 1][]; //Distancia entre cada par de grupos al crearse
             int i; int j; int step;
 
-            for (i = 0; i < 2 * lenght - 1; i++)
+            for (i = 0; i < 2 * length - 1; i++)
             {
-                ArrDist[i] = new float[2 * lenght - 1];
+                ArrDist[i] = new float[2 * length - 1];
             }
 
-            for (i = 0; i < lenght; i++) 
+            for (i = 0; i < length; i++) 
             {
-                for (j = i + 1; j < lenght; j++)
+                for (j = i + 1; j < length; j++)
                 {
                     // Only the upper triangle (i<j) is filled and read, which matches the j=i+1
                     // scan when the closest pair is chosen.
@@ -104,35 +104,35 @@ namespace DrabeTo
 
             int[] NearGroupsInd;
             NearGroupsInd = new int[2];
-            // After lenght-1 merges only one group is left, so the last row of the step matrix
+            // After length-1 merges only one group is left, so the last row of the step matrix
             // marks a single slot.
-            for (step = 1; step < lenght; step++)
+            for (step = 1; step < length; step++)
             {
                 NearGroupsInd = NearerVectors(step - 1, ArrDist);
 
-                for (i = 0; i < 2 * lenght - 1; i++)
+                for (i = 0; i < 2 * length - 1; i++)
                 {
                     stepComposedBy[step][i] = stepComposedBy[step - 1][i];
                 }
-                // The group created at step s takes slot lenght+s-1. With 4 vectors, steps 1..3
+                // The group created at step s takes slot length+s-1. With 4 vectors, steps 1..3
                 // fill slots 4, 5 and 6, and the two merged slots leave the active set.
-                stepComposedBy[step][lenght + step - 1] = true;
+                stepComposedBy[step][length + step - 1] = true;
                 stepComposedBy[step][NearGroupsInd[0]] = false;
                 stepComposedBy[step][NearGroupsInd[1]] = false;
 
                 for (i = 0; i < 2; i++)
                 {
-                    if (NearGroupsInd[i] < lenght)
+                    if (NearGroupsInd[i] < length)
                     {
                         vectorComposedBy[step - 1][NearGroupsInd[i]] = true;
                     }
                     else
                     {
-                        for (j = 0; j < lenght; j++)
+                        for (j = 0; j < length; j++)
                         {
                             // A merged source group adds all the original vectors it holds, so
                             // each row lists originals only and never group slots.
-                            if (vectorComposedBy[NearGroupsInd[i] - lenght][j] == true)
+                            if (vectorComposedBy[NearGroupsInd[i] - length][j] == true)
                             {
                                 vectorComposedBy[step - 1][j] = true;
                             }
@@ -140,15 +140,15 @@ namespace DrabeTo
                     }
                 }
 
-                CalcNewVector(lenght + step - 1);
-                for (i = 0; i < 2 * lenght - 1; i++)
+                CalcNewVector(length + step - 1);
+                for (i = 0; i < 2 * length - 1; i++)
                 {
                     if (stepComposedBy[step][i] == true)
                     {
                         // Only groups still present after this merge get a distance to the new
                         // group, so each merged group is compared once against every group that
                         // still remains.
-                        ArrDist[i][lenght + step - 1] = DistanceOfGroups(lenght + step - 1, i); //calculo de distancias entre el nuevo grupo y los grupos que continuan
+                        ArrDist[i][length + step - 1] = DistanceOfGroups(length + step - 1, i); //calculo de distancias entre el nuevo grupo y los grupos que continuan
                     }
                 }
             }
@@ -172,13 +172,13 @@ namespace DrabeTo
             float min = 0;
             int[] Nearest = { 0, 1 };
             min = float.MaxValue;
-            for (i = 0; i < 2 * lenght - 1; i++)
+            for (i = 0; i < 2 * length - 1; i++)
             {
                 // Only groups active at the previous step are candidates; the distance matrix
                 // holds stale values for merged slots.
                 if (stepComposedBy[Step][i])
                 {
-                    for (j = i + 1; j < 2 * lenght - 1; j++)
+                    for (j = i + 1; j < 2 * length - 1; j++)
                     {
                         // The strict less-than keeps the first pair found on a tie, scanning rows
                         // then columns in slot order.
@@ -199,14 +199,14 @@ namespace DrabeTo
             int i; int j;
             int NumVectors = 0;
             double[] Vector = new double[dimension];
-            // Index is always at least lenght when called, so this test passes.
+            // Index is always at least length when called, so this test passes.
             if (Index > 0)
             {
-                for (i = 0; i < lenght; i++)
+                for (i = 0; i < length; i++)
                 {
                     // The average is taken over the original vectors of the group, not the two
                     // merged averages. Groups of sizes 1 and 3 are weighted 1:3, not 1:1.
-                    if (vectorComposedBy[Index - lenght][i] == true)
+                    if (vectorComposedBy[Index - length][i] == true)
                     {
                         NumVectors++;
                         for (j = 0; j < dimension; j++)

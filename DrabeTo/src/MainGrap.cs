@@ -664,12 +664,12 @@ namespace DrabeTo
         {
             RefreshLabels();
 
-            Configurations.General configg = new General();
-            configg.Load();
+            Configurations.General config = new General();
+            config.Load();
 
             // Month names follow the configured interface language, not the system culture.
-            System.Globalization.CultureInfo cInfo = System.Globalization.CultureInfo.CreateSpecificCulture(configg.Language);
-            string[] filenames = System.IO.Directory.GetFiles(configg.LogFilesFolder, "logfile_*.log");
+            System.Globalization.CultureInfo cInfo = System.Globalization.CultureInfo.CreateSpecificCulture(config.Language);
+            string[] filenames = System.IO.Directory.GetFiles(config.LogFilesFolder, "logfile_*.log");
             foreach (string filename in filenames)
             {
                 try

@@ -547,7 +547,7 @@ namespace DrabeTo
         /// Sums all counters of one variable into a single double array of intTotalSeries slots,
         /// which is returned as element 0 of the list. The counter at indxImported is left out of
         /// the sum. For variable types other than Normal, Ratio or Average, that counter is instead
-        /// combined through RatioExtenalCounter. Errors are reported, not thrown, and whatever has
+        /// combined through RatioExternalCounter. Errors are reported, not thrown, and whatever has
         /// been summed so far is returned.
         /// </summary>
         ArrayList GetCalculateCountersVariable(int intTotalSeries, int offset, ArrayList pgSeries, int indxImported, Configurations.TypePieChartInterval typePieChartInterval, ref bool blError, ArrayList arrlCountersVariable, DateTime dtFrom, DateTime dtTo, int hFrom, int hTo, int intDayOfWeek, int intIdVariable)
@@ -679,7 +679,7 @@ namespace DrabeTo
                             default:
                                 // The imported counter is fetched in the same interval shape, but
                                 // for weeks and months its per-period results are appended into
-                                // aux instead of being summed. RatioExtenalCounter then combines
+                                // aux instead of being summed. RatioExternalCounter then combines
                                 // aux with the summed series and returns the error flag.
                                 if (indxImported >= 0)
                                 {
@@ -723,7 +723,7 @@ namespace DrabeTo
                                             }
                                             break;
                                     }
-                                    blError = RatioExtenalCounter((VariablesType)dr["IdTipoVariable"], intTotalSeries, aux, ref series);
+                                    blError = RatioExternalCounter((VariablesType)dr["IdTipoVariable"], intTotalSeries, aux, ref series);
                                 }
                                 break;
                         }

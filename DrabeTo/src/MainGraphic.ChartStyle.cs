@@ -91,7 +91,7 @@ namespace DrabeTo
 		{
 			try
 			{
-				// Names are reset on each call because VChartpplyAddSeries appends the total to
+				// Names are reset on each call because VChartApplyAddSeries appends the total to
 				// them, and repeated calls would otherwise keep growing the legend text.
 				dunChart.Series[0].Name = "S1";
 				dunChart.Series[1].Name = "S2";
@@ -301,7 +301,7 @@ namespace DrabeTo
 		/// <param name="arrlSeriesImportada">Datos de la serie RATIO</param>
 		/// <param name="arrlSeries1">Datos de las series de datos</param>
 		/// <returns></returns>
-		private bool RatioExtenalCounter(VariablesType vtRatio, int intTotalX, ArrayList arrlSeriesImportada, ref ArrayList arrlSeries1)
+		private bool RatioExternalCounter(VariablesType vtRatio, int intTotalX, ArrayList arrlSeriesImportada, ref ArrayList arrlSeries1)
 		{
 			bool blReturn = false;
 			try
@@ -310,7 +310,7 @@ namespace DrabeTo
 
 				double dbN1 = 0;
 				double dbN2 = 0;
-				// Sentinel written into a ratio point whose divisor is zero; VChartpplyAddSeries
+				// Sentinel written into a ratio point whose divisor is zero; VChartApplyAddSeries
 				// compares against this exact literal to draw the point as an error cross at zero,
 				// so both values must stay identical.
 				double dbERROR = 0.00000000000001;
@@ -436,7 +436,7 @@ namespace DrabeTo
 		///<param name="xvalues"> Array que contiene los datos sobre los que se pinta en el eje X</param>
 		///<param name="chrt"> Recibe la referencia del gráfico sobre el que se pintará.</param>
 		///<param name="Titles"> Array que contiene los títulos que se mostrarán en las lineas</param>
-		private void VChartpplyAddSeries(ref ArrayList series1, ref ArrayList series2, string strShopName1, string strVariableName1, string strShopName2, string strVariableName2, string[] xvalues, ref Dundas.Charting.WinControl.Chart chrt, bool blError, params object[] Titles)
+		private void VChartApplyAddSeries(ref ArrayList series1, ref ArrayList series2, string strShopName1, string strVariableName1, string strShopName2, string strVariableName2, string[] xvalues, ref Dundas.Charting.WinControl.Chart chrt, bool blError, params object[] Titles)
 		{
 			try
 			{
@@ -444,7 +444,7 @@ namespace DrabeTo
 				double dbTotalSerie2 = 0;
 				double maxY = 0;
 
-				#region VChartpplyAddSeries : Serie1
+				#region VChartApplyAddSeries : Serie1
 
 				// Totals and maxY take in every array in the list, but only the first array is
 				// bound and drawn.
@@ -465,7 +465,7 @@ namespace DrabeTo
 
 					for (int j = 0; j < ((double[])(series1[0])).Length; j++)
 					{
-						// Exact equality with the sentinel from RatioExtenalCounter. A point is
+						// Exact equality with the sentinel from RatioExternalCounter. A point is
 						// only shown as an error when blError is set; otherwise the tiny value is
 						// drawn with a normal tooltip.
 						if (((double[])(series1[0]))[j] == 0.00000000000001 && blError != false)
@@ -484,7 +484,7 @@ namespace DrabeTo
 				}
 				#endregion
 
-				#region VChartpplyAddSeries : Serie2
+				#region VChartApplyAddSeries : Serie2
 
 				if (series2 != null)
 				{

@@ -293,7 +293,7 @@ namespace DrabeTo
 
             // Both series are passed by reference together with the labels and the two titles; the
             // label array must have one entry per computed value.
-            VChartpplyAddSeries(ref arrlCountersSerieVariable1,
+            VChartApplyAddSeries(ref arrlCountersSerieVariable1,
                                    ref arrlCountersSerieVariable2,
                                    strShopName1,
                                    strVariableName1,

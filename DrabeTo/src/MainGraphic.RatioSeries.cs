@@ -396,7 +396,7 @@ namespace DrabeTo
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
             }
-            VChartpplyAddSeries(ref serie1, ref alXTableTexts, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
+            VChartApplyAddSeries(ref serie1, ref alXTableTexts, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
 			// Set after the series has been added, so the border takes whatever colour the series
 			// ended up with.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
@@ -428,7 +428,7 @@ namespace DrabeTo
             }
             string[] strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
             chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXDAYS"];
-            VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
+            VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
         }
         /// <summary>
@@ -455,7 +455,7 @@ namespace DrabeTo
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
                 chartMain.Series[0].YValueType = ChartValueTypes.Auto;
                 chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXHOURS"];
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
                 // Only the first 24 points, one day, get a date appended to their tooltip. Both
                 // series need at least 24 points, otherwise Points[i] throws.
                 for (int i = 0; i < intHours; i++)
@@ -482,7 +482,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
                 // Requires both series to have intTotalDays points. Each tooltip gets its own
                 // period's date for day i.
                 for (int i = 0; i < intTotalDays; i++)
@@ -507,7 +507,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
             }
             else if (PieChartInterval == Configurations.TypePieChartInterval.Months)
             {
@@ -521,7 +521,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
 
             }
 			// Done last, after both series exist, so each border matches its final series colour.

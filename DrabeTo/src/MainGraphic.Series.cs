@@ -64,7 +64,7 @@ namespace DrabeTo
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				chartMain.Series[0].YValueType = Dundas.Charting.WinControl.ChartValueTypes.Auto;
 				chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXHOURS"];
-				VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 				// Only the first 24 points, one day, get a date suffix, and each of them gets the
 				// start date of its period.
 				for (int i = 0; i < intMaxValueShop; i++)
@@ -96,7 +96,7 @@ namespace DrabeTo
 					arrTextTable.Add(arrDay);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 				// Point i of each series is tagged with its period start plus i days, so both
 				// series must hold at least intTotalDays points.
 				for (int i = 0; i < intTotalDays; i++)
@@ -125,7 +125,7 @@ namespace DrabeTo
 					arrTextTable.Add(dateToText);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 			}
 			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
@@ -145,10 +145,10 @@ namespace DrabeTo
 					arrTextTable.Add(dateToText);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 			}
 
-			// The border takes the fill colour assigned by VChartpplyAddSeries, so it must be set
+			// The border takes the fill colour assigned by VChartApplyAddSeries, so it must be set
 			// after that call.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
 			chartMain.Series[1].BorderColor = chartMain.Series[1].Color;
@@ -225,7 +225,7 @@ namespace DrabeTo
 			}
 			// Passing null for the second shop and variable and a single title plots only one
 			// series. arrFinalDate2 stays null.
-			VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
+			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
 		}
 
@@ -259,7 +259,7 @@ namespace DrabeTo
 			string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			// The axis title is set before the series is added.
 			chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXDAYS"];
-			VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
+			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
 		}
 
@@ -342,7 +342,7 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			VChartpplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName2, strVariableName2, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName2, strVariableName2, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
 
 			// Only series 0 gets its border matched to its colour.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;

@@ -123,7 +123,7 @@ namespace DrabeTo
 			tbtnZoom.Visible = false;
 		}
 
-		/// <summary>The roundings of ratios (formats of RatioExtenalCounter).</summary>
+		/// <summary>The roundings of ratios (formats of RatioExternalCounter).</summary>
 		private void FilltspcbxDecimals()
 		{
 			tcbxDecimals.Items.Clear();

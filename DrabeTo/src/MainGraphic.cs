@@ -329,17 +329,17 @@ namespace DrabeTo
             string sBackGroundColor = "Orange";
             string sHiddenBackColor = "White";
             string sBackGroundCmp = "Maroon";
-            string sRigthCmpColor = "Coral";
+            string sRightCmpColor = "Coral";
             string sLeftCmpColor = "Olive";
-            string sRigthCmpBackColor = "Khaki";
+            string sRightCmpBackColor = "Khaki";
             string sAssignMetaColor = "DarkOrange";
             string sAlarmMetaColor = "White";
             string sBackGroundColor2 = "RoyalBlue";
             string sHiddenBackColor2 = "White";
             string sBackGroundCmp2 = "Indigo";
-            string sRigthCmpColor2 = "Thistle";
+            string sRightCmpColor2 = "Thistle";
             string sLeftCmpColor2 = "DarkBlue";
-            string sRigthCmpBackColor2 = "LightSteelBlue";
+            string sRightCmpBackColor2 = "LightSteelBlue";
             string sAssignMetaColor2 = "MediumBlue";
             string sAlarmMetaColor2 = "White";
 
@@ -349,17 +349,17 @@ namespace DrabeTo
                 // user charts are never overwritten.
                 if (mdataBusiness.GetNumCharts() == 0)
                 {
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART01"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART01"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 2, 2, 0, -1, 52, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 2, 2, 0, -1, 52, 0, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, sLeftCmpColor, sRigthCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)Chart_IntervalType.DefineWeek, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, sLeftCmpColor, sRightCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)Chart_IntervalType.DefineWeek, 4, 0, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, sLeftCmpColor2, sRigthCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, 1, 1, 0, 1, -1, 0, 0, 2);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, sLeftCmpColor2, sRightCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, 1, 1, 0, 1, -1, 0, 0, 2);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART05"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 1, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART05"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 1, 3);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CLUSTERINGLONG"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRigthCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CLUSTERINGLONG"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
                     bAdd = true;
                 }
 
@@ -368,8 +368,8 @@ namespace DrabeTo
                 // alone produces eight charts.
                 if (mdataBusiness.GetNumCharts() == 6)
                 {
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART06"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART07"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRigthCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART06"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART07"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
                     bAdd = true;
                 }
 
