@@ -23,7 +23,7 @@ namespace DrabeTo {
                 double[] vy = new double[24];
                 string[] vx = new string[24];
                 string strSerieName = "";
-                int date = BuscaFecha(day, month);
+                int seriesIndex = BuscaFecha(day, month);
 
                 // Series are laid out as one per day (0 to totalDias-1), then one per merge step
                 // (totalDias to 2*totalDias-2), so a series at index 2*totalDias-1 can only be the
@@ -36,9 +36,9 @@ namespace DrabeTo {
 
                 // Marking works as a toggle. If the overlay just removed belongs to this same day,
                 // nothing is added and false is returned, so a second call on a marked day clears
-                // it. A date of -1 means the day is not in the loaded range.
-                if (strSerieName != "S" + date.ToString() + "_only" && date > -1) {
-                    chartMain.Series.Add("S" + date.ToString() + "_only");
+                // it. An index of -1 means the day is not in the loaded range.
+                if (strSerieName != "S" + seriesIndex.ToString() + "_only" && seriesIndex > -1) {
+                    chartMain.Series.Add("S" + seriesIndex.ToString() + "_only");
                     chartMain.Series[chartMain.Series.Count - 1].Type = SeriesChartType.Line;
                     chartMain.Series[chartMain.Series.Count - 1].BorderStyle = ChartDashStyle.Dash;
                     chartMain.Series[chartMain.Series.Count - 1].Color = Color.FromArgb(0, 0, 0);
@@ -49,7 +49,7 @@ namespace DrabeTo {
                     chartMain.Series[chartMain.Series.Count - 1].LabelFormat = "#";
                     chartMain.Series[chartMain.Series.Count - 1].Enabled = true;
 
-                    // Rows of the vector values are indexed like the day series, so row "date"
+                    // Rows of the vector values are indexed like the day series, so row seriesIndex
                     // holds that day's 24 hourly readings.
                     double[][] values = clustering.ObtainVectorValues();
 
@@ -57,7 +57,7 @@ namespace DrabeTo {
                         // The X labels are the hour numbers "0" to "23", so the overlay lines up
                         // with the day series on a shared category axis.
                         vx[i] = i.ToString();
-                        vy[i] = (double)values[date][i];
+                        vy[i] = (double)values[seriesIndex][i];
                     }
                     chartMain.Series[chartMain.Series.Count - 1].Points.DataBindXY(
                         vx, vy
@@ -94,8 +94,8 @@ namespace DrabeTo {
 
                 RestoreClusters();
 
-                int date = BuscaFecha(day, month);
-                if (date != -1) {
+                int seriesIndex = BuscaFecha(day, month);
+                if (seriesIndex != -1) {
                     int clusterLevel = Convert.ToInt32(nudClusterLevels.Value);
 
                     composedBy = clustering.ObtainStepComposedBy();
@@ -106,17 +106,17 @@ namespace DrabeTo {
                     // separate at this level. Level 1 uses row totalDias-1; a larger level uses an
                     // earlier row. A true entry for the day's own index means the day has not been
                     // merged into a group yet.
-                    if (composedBy[totalDias - clusterLevel][date] == true) {
-                        chartMain.Series[date].ShowLabelAsValue = true;
-                        chartMain.Series[date].LabelFormat = "00";
-                        chartMain.Series[date].Font = new Font(chartMain.Series[date].Font, FontStyle.Bold);
-                        chartMain.Series[date].MarkerStyle = MarkerStyle.Circle;
-                        chartMain.Series[date].MarkerSize = 3;
-                        chartMain.Series[date].BorderWidth = 2;
-                        chartMain.Series[date].LabelFormat = "#";
-                        chartMain.Series[date].MarkerColor = Color.Black;
+                    if (composedBy[totalDias - clusterLevel][seriesIndex] == true) {
+                        chartMain.Series[seriesIndex].ShowLabelAsValue = true;
+                        chartMain.Series[seriesIndex].LabelFormat = "00";
+                        chartMain.Series[seriesIndex].Font = new Font(chartMain.Series[seriesIndex].Font, FontStyle.Bold);
+                        chartMain.Series[seriesIndex].MarkerStyle = MarkerStyle.Circle;
+                        chartMain.Series[seriesIndex].MarkerSize = 3;
+                        chartMain.Series[seriesIndex].BorderWidth = 2;
+                        chartMain.Series[seriesIndex].LabelFormat = "#";
+                        chartMain.Series[seriesIndex].MarkerColor = Color.Black;
 
-                        sel = date;
+                        sel = seriesIndex;
                     }
                     else {
                         toSelect = 0;
@@ -126,7 +126,7 @@ namespace DrabeTo {
                         for (int i = totalDias; i < 2 * totalDias - 1; i++) {
                             if (composedBy[totalDias - clusterLevel][i] == true) {
                                 int j = (i < totalDias) ? i : i - totalDias;
-                                if (composedByVector[j][date] == true) {
+                                if (composedByVector[j][seriesIndex] == true) {
                                     for (int s = 0; s < composedByVector[j].Length; s++) {
                                         if (composedByVector[j][s] == true) {
                                             toSelect = i;
@@ -947,13 +947,13 @@ namespace DrabeTo {
                         // gives 12 + 2 - 11 = 3 months.
                         if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Months &&
                             gc.LastChart.StartDate1.Day == 1) {
-                                int nextMonth = (DateTime.Today.Year - gc.LastChart.StartDate1.Year) * 12 + (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
-                                if (nextMonth < 0) {
-                                    nextMonth = DateTime.Today.Month + 12 - gc.LastChart.StartDate1.Month;
+                                int monthsToMove = (DateTime.Today.Year - gc.LastChart.StartDate1.Year) * 12 + (DateTime.Today.Month - gc.LastChart.StartDate1.Month);
+                                if (monthsToMove < 0) {
+                                    monthsToMove = DateTime.Today.Month + 12 - gc.LastChart.StartDate1.Month;
                                 }
 
-                                gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddMonths(nextMonth);
-                                gc.LastChart.StartDate2 = gc.LastChart.StartDate2.AddMonths(nextMonth);
+                                gc.LastChart.StartDate1 = gc.LastChart.StartDate1.AddMonths(monthsToMove);
+                                gc.LastChart.StartDate2 = gc.LastChart.StartDate2.AddMonths(monthsToMove);
                         }
                         else if (gc.LastChart.PieChartInterval == Configurations.TypePieChartInterval.Hours) {
                             // Hourly ranges move one extra day. Each range moves by its own gap,

@@ -134,17 +134,17 @@ namespace DrabeTo
                     intNumWeeks++;
 
                 }
-                // intMonths starts at -1, so the first day always counts as a month. Each later
+                // intLastMonth starts at -1, so the first day always counts as a month. Each later
                 // change of Month counts once more. Example: 20 Jan to 5 Mar gives 3.
-                int intMonths = -1;
+                int intLastMonth = -1;
                 int intNumMonths = 0;
                 for (int x = 0; x < intTotalSeries; x++)
                 {
                     DateTime tmpDate = dtFrom1.AddDays(x);
-                    if (tmpDate.Month != intMonths)
+                    if (tmpDate.Month != intLastMonth)
                     {
                         intNumMonths++;
-                        intMonths = tmpDate.Month;
+                        intLastMonth = tmpDate.Month;
                     }
                 }
 
@@ -323,11 +323,11 @@ namespace DrabeTo
                 if (toc == Configurations.TypeOfChart.ManyShops && arrlCountersVariable1 != null &&  arrlCountersVariable1.Count > 0)
                 {
                     DictionaryEntry de1 = (DictionaryEntry)arrlCountersVariable1[0];
-                    DataRow dr3 = mdataBusiness.GetShop(Convert.ToInt32(de1.Key));
-                    int intVariableId = mdataBusiness.GetIdVariableShop((int)dr3["IdTienda"], strVariableName1);
-                    DataRow dr4 = mdataBusiness.GetVariable(intVariableId);
-                    bRatio1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Ratio;
-                    bAverage1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Differential;
+                    DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(de1.Key));
+                    int intVariableId = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
+                    DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
+                    bRatio1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio;
+                    bAverage1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential;
                 }
                 else if (toc == Configurations.TypeOfChart.ManyGroups && arrlCountersVariable1 != null && arrlCountersVariable1.Count > 0)
                 {
@@ -345,9 +345,9 @@ namespace DrabeTo
                             {
                                 DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(arrayParts[1]));
                                 int intVariableId = mdataBusiness.GetIdVariableShop((int) drShop["IdTienda"], strVariableName1);
-                                DataRow dr5 = mdataBusiness.GetVariable(intVariableId);
-                                bRatio1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Ratio;
-                                bAverage1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Differential;
+                                DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
+                                bRatio1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio;
+                                bAverage1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential;
                                 break;
                             }
                         }
@@ -358,11 +358,11 @@ namespace DrabeTo
                 // never add it twice.
                 if (chartMain.Titles != null && chartMain.Titles.Count > 0 && !String.IsNullOrEmpty(chartMain.Titles[0].Text))
                 {
-                    string sResidual = " (%)";
-                    if (bRatio1 && !chartMain.Titles[0].Text.EndsWith(sResidual))
-                        chartMain.Titles[0].Text += sResidual;
-                    else if (!bRatio1 && chartMain.Titles[0].Text.EndsWith(sResidual))
-                        chartMain.Titles[0].Text = chartMain.Titles[0].Text.Replace(sResidual,"");
+                    string sPercentSuffix = " (%)";
+                    if (bRatio1 && !chartMain.Titles[0].Text.EndsWith(sPercentSuffix))
+                        chartMain.Titles[0].Text += sPercentSuffix;
+                    else if (!bRatio1 && chartMain.Titles[0].Text.EndsWith(sPercentSuffix))
+                        chartMain.Titles[0].Text = chartMain.Titles[0].Text.Replace(sPercentSuffix,"");
                 }
 
                 switch (toc)

@@ -316,13 +316,13 @@ namespace DrabeTo
 				double dbERROR = 0.00000000000001;
 				// Read once before the loop; throws if no decimals entry is selected, which ends
 				// in the catch with a false result and the series only partly rewritten.
-				string cbxDecimals = tcbxDecimals.SelectedItem.ToString();
+				string decimalsFormat = tcbxDecimals.SelectedItem.ToString();
 				// intTotalX must not exceed the length of the first array in either list, or the
 				// indexing throws partway through and earlier points are already overwritten.
 				for (int x = 0; x < intTotalX; x++)
 				{
-					double dbSum = 0;
-					double dbRes = 0;
+					double dbNumerator = 0;
+					double dbDivisor = 0;
 					string ratio;
 					switch (vtRatio)
 					{
@@ -332,20 +332,20 @@ namespace DrabeTo
 						case VariablesType.ImportedDivCalculated:
 							// For ExternalCounterSub the external series is the numerator and the
 							// counts are the divisor; ExternalCounterMul uses the opposite order.
-							dbSum = ((double[])(arrlSeriesImportada[0]))[x];
-							dbRes = ((double[])(arrlSeries1[0]))[x];
+							dbNumerator = ((double[])(arrlSeriesImportada[0]))[x];
+							dbDivisor = ((double[])(arrlSeries1[0]))[x];
 							break;
 						case VariablesType.CalculatedDivImported:
-							dbSum = ((double[])(arrlSeries1[0]))[x];
-							dbRes = ((double[])(arrlSeriesImportada[0]))[x];
+							dbNumerator = ((double[])(arrlSeries1[0]))[x];
+							dbDivisor = ((double[])(arrlSeriesImportada[0]))[x];
 							break;
 					}
 					// dbN1 and dbN2 accumulate numerator and divisor totals but are not read after
 					// the loop.
-					dbN1 += dbSum;
-					dbN2 += dbRes;
+					dbN1 += dbNumerator;
+					dbN2 += dbDivisor;
 					// Only the Sub and Mul variants compute a ratio; Add has already summed into
-					// the series in place, so its dbSum and dbRes stay zero and no division
+					// the series in place, so its dbNumerator and dbDivisor stay zero and no division
 					// happens.
 					if (Convert.ToInt32(vtRatio) > (int)VariablesType.CalculatedSumImported)
 					{
@@ -353,7 +353,7 @@ namespace DrabeTo
 						tcbxDecimals.Visible = true;
 						// A zero divisor does not throw here: the point gets the sentinel and the
 						// method returns true so the caller can ask for error markers.
-						if (dbRes == 0)
+						if (dbDivisor == 0)
 						{
 							((double[])(arrlSeries1[0]))[x] = dbERROR;
 							blReturn = true;
@@ -363,7 +363,7 @@ namespace DrabeTo
 							// The ratio is rounded by formatting with the selected decimals and
 							// parsing back, e.g. 7/3 with "F2" gives "2.33", then 2.33. Parsing
 							// uses the current culture, matching the formatting culture.
-							ratio = (dbSum / dbRes).ToString(cbxDecimals);
+							ratio = (dbNumerator / dbDivisor).ToString(decimalsFormat);
 							((double[])(arrlSeries1[0]))[x] = Convert.ToDouble(ratio);
 						}
 					}

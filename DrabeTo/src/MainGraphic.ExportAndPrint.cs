@@ -829,7 +829,7 @@ namespace DrabeTo
                     }
 
                     // Calcular todos los días seleccionados en cada serie individual
-                    bool[][] ret = g.ObtainVectorComposedBy();
+                    bool[][] composedByVector = g.ObtainVectorComposedBy();
                     // Calcular el días incluidos en el Centroide concreto (a partir de la etapa actual)
                     bool[][] stepVector = g.ObtainStepComposedBy();
                     // Obtenenemos los vectores involucrados
@@ -917,8 +917,8 @@ namespace DrabeTo
                             if (stepVector[nSerUsed][i])
                             {
                                 // Series below NDIAS map one-to-one to a day in fechas. Higher
-                                // series are merged groups, and their member days come from ret[i
-                                // - NDIAS].
+                                // series are merged groups, and their member days come from
+                                // composedByVector[i - NDIAS].
                                 if (i < NDIAS)
                                 {
                                     // Each entry in fechas is read with the month at characters
@@ -931,9 +931,9 @@ namespace DrabeTo
                                 }
                                 else
                                 {
-                                    for (int j = i - NDIAS, k = 0; k < ret[j].Length; k++)
+                                    for (int j = i - NDIAS, k = 0; k < composedByVector[j].Length; k++)
                                     {
-                                        if (ret[j][k])
+                                        if (composedByVector[j][k])
                                         {
                                             int mes2 = System.Convert.ToInt32(fechas[k].Substring(4, 2));
                                             int dia2 = System.Convert.ToInt32(fechas[k].Substring(6, 2));

@@ -46,7 +46,7 @@ namespace DrabeTo
 
             ArrayList arrlCountersSerieVariable1 = null;
             ArrayList arrlCountersSerieVariable2 = null;
-            bool IsInteger = false;
+            bool blError = false;
             ArrayList arrlXSeries = null;
             string[] series = null;
 
@@ -60,7 +60,7 @@ namespace DrabeTo
                     pgSeries1, 
                     indxImported1, 
                     Configurations.TypePieChartInterval.Hours, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable1,
                     dtFrom1, 
                     dtTo1, 
@@ -87,7 +87,7 @@ namespace DrabeTo
                     pgSeries2,
                     indxImported2,
                     Configurations.TypePieChartInterval.Hours,
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable2,
                     dtFrom1,
                     dtTo1,
@@ -114,7 +114,7 @@ namespace DrabeTo
                     pgSeries1, 
                     indxImported1, 
                     Configurations.TypePieChartInterval.Days, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable1, 
                     dtFrom1, 
                     dtTo1, 
@@ -136,7 +136,7 @@ namespace DrabeTo
                     pgSeries2, 
                     indxImported2, 
                     Configurations.TypePieChartInterval.Days, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable2, 
                     dtFrom1,
                     dtTo1,
@@ -179,7 +179,7 @@ namespace DrabeTo
                     pgSeries1, 
                     indxImported1, 
                     Configurations.TypePieChartInterval.Weeks, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable1, 
                     dtFrom1, 
                     dtTo1, 
@@ -200,7 +200,7 @@ namespace DrabeTo
                     pgSeries2, 
                     indxImported2, 
                     Configurations.TypePieChartInterval.Weeks, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable2, 
                     dtFrom1, 
                     dtTo1, 
@@ -239,7 +239,7 @@ namespace DrabeTo
                     pgSeries1, 
                     indxImported1, 
                     Configurations.TypePieChartInterval.Months, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable1, 
                     dtFrom1, 
                     dtTo1, 
@@ -260,7 +260,7 @@ namespace DrabeTo
                     pgSeries2, 
                     indxImported2, 
                     Configurations.TypePieChartInterval.Months, 
-                    ref IsInteger,
+                    ref blError,
                     arrlCountersVariable2, 
                     dtFrom1, 
                     dtTo1, 
@@ -301,7 +301,7 @@ namespace DrabeTo
                                    strVariableName2,
                                             series,
                                                             ref chartMain,
-                                                            IsInteger, new object[] {TitSerie1, TitSerie2});
+                                                            blError, new object[] {TitSerie1, TitSerie2});
 
                         // The border takes the series colour so the bar outline matches its fill.
                         chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
@@ -333,12 +333,12 @@ namespace DrabeTo
                 {
                     // Each entry pairs a shop id (key) with that shop's counter list (value). The
                     // id must convert to an integer.
-                    DictionaryEntry o = (DictionaryEntry)arrlCountersVariable1[i];
-                    DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(o.Key));
+                    DictionaryEntry entry = (DictionaryEntry)arrlCountersVariable1[i];
+                    DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(entry.Key));
                     string strShopName = drShop["Nombre"].ToString();
                     series[i] = strShopName;
 
-                    ArrayList arrCountersVariable2 = (ArrayList)o.Value;
+                    ArrayList arrCountersVariable2 = (ArrayList)entry.Value;
                     // The variable id is looked up per shop by name, so each shop can use a
                     // different id for the same measure.
                     int idVariable = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
@@ -432,7 +432,7 @@ namespace DrabeTo
 
                 this.chartMain.Titles[1].Text = TitSerie1 + " (" + Language.Messages["LBL_TOTALLEGEND"] + ": " + intTotal.ToString() + ")";
 
-                int imOP = 0;
+                int pieTooltipIndex = 0;
                 // Asigno colores.
                 for (int i = 0; i < arrlCountersVariable1.Count; i++)
                 {
@@ -470,8 +470,8 @@ namespace DrabeTo
                     {
                         if (arrValues[i] > 0)
                         {
-                            chartMain.Series[0].Points[imOP].ToolTip = series[i];
-                            imOP++;
+                            chartMain.Series[0].Points[pieTooltipIndex].ToolTip = series[i];
+                            pieTooltipIndex++;
                         }
                     }
                     else
@@ -548,12 +548,12 @@ namespace DrabeTo
                 for (int i = 0; i < arrlCountersVariable1.Count; i++)
                 {
 
-                    DictionaryEntry o = (DictionaryEntry)arrlCountersVariable1[i];
+                    DictionaryEntry entry = (DictionaryEntry)arrlCountersVariable1[i];
 
                     // Desglosar los indices compuestos variable.tienda
-                    string[] ss = o.Key.ToString().Split('.');
-                    int intShopId = Convert.ToInt32(ss[0]);
-                    int intVariableId = Convert.ToInt32(ss[1]);
+                    string[] keyParts = entry.Key.ToString().Split('.');
+                    int intShopId = Convert.ToInt32(keyParts[0]);
+                    int intVariableId = Convert.ToInt32(keyParts[1]);
 
                     DataRow drShop = mdataBusiness.GetShop(intShopId);
                     DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
@@ -563,17 +563,17 @@ namespace DrabeTo
 
                     // Percent and automatic-block variables are not read from counter files here.
                     // They are built from their A and B component series instead.
-                    bool IsVariable0 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio));
-                    bool IsVariable1 = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential));
+                    bool IsRatioVariable = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio));
+                    bool IsDifferentialVariable = ((drVariable != null) && ((VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential));
 
-                    if (IsVariable0 || IsVariable1)
+                    if (IsRatioVariable || IsDifferentialVariable)
                     {
-                        bool Interger = false;
+                        bool blError = false;
                         strShopPath = System.IO.Path.Combine(config.FilesDirectory, drShop["Nombre"].ToString());
-                        // The first call returns the B component and the later call returns A.
+                        // The first call returns the A component and the later call returns B.
                         // Each result is a list of double arrays, and every element is added into
                         // one total.
-                        ArrayList slResult =  GetVariableAOrVariableBSeries(true, // true. variableB, false. variableA
+                        ArrayList slResult =  GetVariableAOrVariableBSeries(true, // true. variableA, false. variableB
                             intVariableId,
                             dtFrom1,
                             dtTo1,
@@ -583,55 +583,55 @@ namespace DrabeTo
                             PieChartInterval,
                             intTotalDays,
                             intTotalWeeks,
-                            intTotalMonths, 0, strShopPath,ref Interger);
+                            intTotalMonths, 0, strShopPath,ref blError);
 
-                        double variable_b = 0;
+                        double totalVariableA = 0;
                         for (int yy = 0; yy < slResult.Count; yy++)
                         {
                             double[] tmp = (double[])slResult[yy];
                             foreach (double dg in tmp)
                             {
                                 double d = (double)dg;
-                                variable_b += d;
+                                totalVariableA += d;
                             }
                         }
 
-                        slResult = GetVariableAOrVariableBSeries(false, // true. variableB, false. variableA
+                        slResult = GetVariableAOrVariableBSeries(false, // true. variableA, false. variableB
                             intVariableId,
                             dtFrom1,
                             dtTo1,
                             hFrom,
                             hTo,
-                            0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref Interger);
+                            0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref blError);
 
-                        double variable_a = 0;
+                        double totalVariableB = 0;
                         for (int yy = 0; yy < slResult.Count; yy++)
                         {
                             double[] tmp = (double[])slResult[yy];
                             foreach(double dg in tmp)
                             {
                                 double d = (double)dg;
-                                variable_a += d;
+                                totalVariableB += d;
                             }
                         }
 
-                        if (IsVariable0)
+                        if (IsRatioVariable)
                         {
                             // A percent needs both parts positive, otherwise it is 0. The quotient
                             // is scaled to a percentage and truncated to three decimals; for
-                            // example, B=1 and A=3 gives 33.333.
-                            if(variable_b > 0 && variable_a > 0)
+                            // example, A=1 and B=3 gives 33.333.
+                            if(totalVariableA > 0 && totalVariableB > 0)
                             {
-                                double dd = (variable_b / variable_a);
+                                double dd = (totalVariableA / totalVariableB);
 
-                                dd = Math.Truncate((variable_b / variable_a) * 100 * 1000) / 1000;
+                                dd = Math.Truncate((totalVariableA / totalVariableB) * 100 * 1000) / 1000;
                                 arrValues[i] = dd;
                             }
                             else
                                 arrValues[i] = 0;
                         }
                         else
-                            arrValues[i] = variable_b - variable_a;
+                            arrValues[i] = totalVariableA - totalVariableB;
 
 
                         // These variables are complete here, so the counter-file path below is
@@ -639,7 +639,7 @@ namespace DrabeTo
                         continue;
                     }
 
-                    ArrayList arrCountersVariable2 = (ArrayList)o.Value;
+                    ArrayList arrCountersVariable2 = (ArrayList)entry.Value;
 
                     // The same list and index are reused for every entry, so they are reset before
                     // each load; otherwise the previous entry's imported index could leak in.
@@ -654,9 +654,9 @@ namespace DrabeTo
                         if (j != indxImported1)
                         {
                             DictionaryEntry p = (DictionaryEntry)pgSeries1[j];
-                            DictionaryEntry pp = (DictionaryEntry)arrCountersVariable2[j];
+                            DictionaryEntry counterEntry = (DictionaryEntry)arrCountersVariable2[j];
                             ArrayList indexes = new ArrayList();
-                            indexes.Add((int[])pp.Value);
+                            indexes.Add((int[])counterEntry.Value);
                             ((Configurations.PGSeries)p.Value).TotalDate(dtFrom1, dtTo1, hFrom, hTo, ref arrValues[i], indexes);
                         }
                         
@@ -675,8 +675,8 @@ namespace DrabeTo
                             {
                                 DictionaryEntry p = (DictionaryEntry)pgSeries1[indxImported1];
                                 ArrayList indexes = new ArrayList();
-                                DictionaryEntry pp = (DictionaryEntry)arrCountersVariable2[indxImported1];
-                                indexes.Add((int[])pp.Value);
+                                DictionaryEntry counterEntry = (DictionaryEntry)arrCountersVariable2[indxImported1];
+                                indexes.Add((int[])counterEntry.Value);
                                 
                                
                                 double totalImported = 0;
@@ -797,18 +797,18 @@ namespace DrabeTo
                         // The total is reset for every key, so each key adds only its own shop's
                         // value to the group.
                         totalGroup = 0;
-                        DictionaryEntry o = (DictionaryEntry)arrlCountersVariable1[j];
+                        DictionaryEntry entry = (DictionaryEntry)arrlCountersVariable1[j];
 
                         // Desglosar los indices compuestos g.t.v
-                        string[] ss = o.Key.ToString().Split('.');
+                        string[] keyParts = entry.Key.ToString().Split('.');
 
-                            if (drGroup["IdGrupo"].ToString() == ss[0])
+                            if (drGroup["IdGrupo"].ToString() == keyParts[0])
                             {
-                                int intShopId = Convert.ToInt32(ss[1]);
+                                int intShopId = Convert.ToInt32(keyParts[1]);
                                 DataRow drShop = mdataBusiness.GetShop(intShopId);
                                 string strShopName = drShop["Nombre"].ToString();
 
-                                ArrayList arrCountersVariable2 = (ArrayList)o.Value;
+                                ArrayList arrCountersVariable2 = (ArrayList)entry.Value;
                                 int idVariable = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
 
                                 // The shared list and imported index are cleared before loading

@@ -204,10 +204,10 @@ namespace DrabeTo
                 // 0x17 is 23, so the inclusive loop runs 24 times per day.
                 for (int j = config.StartWorkingTime; j <= (config.StartWorkingTime + 0x17); j++)
                 {
-                    int num3 = j % intTotalHours;
+                    int hour = j % intTotalHours;
                     // With a single day, hour 0 stays a plain number and no date label is
                     // produced.
-                    if ((intTotalDays > 1) && (num3 == 0))
+                    if ((intTotalDays > 1) && (hour == 0))
                     {
                         DateTime time = dateStart.AddDays((double)i);
                         string str = weekdays[(int)time.DayOfWeek] + "-" + time.ToString("dd/MM");
@@ -215,7 +215,7 @@ namespace DrabeTo
                     }
                     else
                     {
-                        results.Add(num3.ToString("N0"));
+                        results.Add(hour.ToString("N0"));
                     }
                 }
             }
@@ -238,16 +238,16 @@ namespace DrabeTo
         private ArrayList GetVariableAOrVariableBSeries(bool isVariableA, int intIdVariable1, DateTime dtFrom1, DateTime dtTo1, int hFrom, int hTo, int intDayOfWeek, Configurations.TypePieChartInterval PieChartInterval, int intTotalDays, int intTotalWeeks, int intTotalMonths, int intNumDayWeekInterval, string strShopPath, ref bool blError)
         {
 
-            ArrayList _result = null;
+            ArrayList pgSeries = null;
             int intNumPeriods = -1;
             int intHours = 24;
-            int intNumOfTotalDays = -1;
-            DataRow var = mdataBusiness.GetVariable(intIdVariable1);
+            int intIndxImported = -1;
+            DataRow drVariable = mdataBusiness.GetVariable(intIdVariable1);
             // The column value is cast straight to int, so it has to be a non-null integer.
-            int intIdCounter = isVariableA ? (int)var["VariableA"] : (int)var["VariableB"];
+            int intIdCounter = isVariableA ? (int)drVariable["VariableA"] : (int)drVariable["VariableB"];
             ArrayList alCounters2 = mdataBusiness.GetCountersVariable(intIdCounter);
             // Preparamos las series
-            _result = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, alCounters2, intIdCounter, dtFrom1, dtTo1, ref intNumOfTotalDays);
+            pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, alCounters2, intIdCounter, dtFrom1, dtTo1, ref intIndxImported);
 
             // Period count per interval. Hourly is 24 per day, so 3 days give 72 periods. Daily,
             // weekly and monthly use the totals passed in, and Weekday uses intNumDayWeekInterval.
@@ -272,7 +272,7 @@ namespace DrabeTo
             {
                 intNumPeriods = intNumDayWeekInterval;
             }
-            ArrayList serie1 = GetCalculateCountersVariable(intNumPeriods, 0, _result, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
+            ArrayList serie1 = GetCalculateCountersVariable(intNumPeriods, 0, pgSeries, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
             return serie1;
         }
         /// <summary>
@@ -332,7 +332,7 @@ namespace DrabeTo
             int intTotalDays, int intTotalWeeks, int intTotalMonths, int offset, string strShopPath, Configurations.General config, VariablesType varType)
         {
             string[] weekdays = GetWeekdays();
-            ArrayList alXTableTexts = null;
+            ArrayList serie2 = null;
             ArrayList alXTableIdentifiers = null;
             string[] strXAxisLabels = null;
             int intHours = 24;
@@ -396,7 +396,7 @@ namespace DrabeTo
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
             }
-            VChartApplyAddSeries(ref serie1, ref alXTableTexts, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
+            VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
 			// Set after the series has been added, so the border takes whatever colour the series
 			// ended up with.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;

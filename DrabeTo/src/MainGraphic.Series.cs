@@ -42,15 +42,15 @@ namespace DrabeTo
 		{
 			string[] arrDays = GetWeekdays();
 
-			ArrayList arrFinalDate = null;
-			ArrayList arrFinalDate2 = null;
-			bool bParse2NumericsPartToDate = false;
+			ArrayList arrFinalData = null;
+			ArrayList arrFinalData2 = null;
+			bool blError = false;
 
 			//intMaxValueShop
 			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				int intMaxValueShop = 24;
-				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				// indxImported is passed by ref and set by GetCounterFiles, so it is reset before
 				// loading the files of the second period.
 				indxImported = -1;
@@ -58,13 +58,13 @@ namespace DrabeTo
 				// dtFrom2..dtTo2.
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData2 = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref blError, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
 				// ToArray with the string type is needed for the cast to string[] to succeed.
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				chartMain.Series[0].YValueType = Dundas.Charting.WinControl.ChartValueTypes.Auto;
 				chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXHOURS"];
-				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1, TitSerie2 });
 				// Only the first 24 points, one day, get a date suffix, and each of them gets the
 				// start date of its period.
 				for (int i = 0; i < intMaxValueShop; i++)
@@ -79,11 +79,11 @@ namespace DrabeTo
 			{
 				// Names are indexed by DayOfWeek, so Sunday must stay at index 0.
 				arrDays = new string[] { Language.Messages["LBL_SUNDAY"], Language.Messages["LBL_MONDAY"],Language.Messages["LBL_TUESDAY"],Language.Messages["LBL_WEDNESDAY"],Language.Messages["LBL_THURSDAY"], Language.Messages["LBL_FRIDAY"], Language.Messages["LBL_SATURDAY"] };
-				arrFinalDate = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData2 = GetCalculateCountersVariable(intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Days, ref blError, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				// When the hour range starts before the configured working start, the labels begin
 				// one day earlier. The data above was already computed with the unshifted dtFrom1,
@@ -92,11 +92,11 @@ namespace DrabeTo
 				for (int i = 0; i < intTotalDays; i++)
 				{
 					DateTime currDate = dtFrom1.AddDays(i);
-					string arrDay = arrDays[(int)currDate.DayOfWeek];
-					arrTextTable.Add(arrDay);
+					string dayName = arrDays[(int)currDate.DayOfWeek];
+					arrTextTable.Add(dayName);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1, TitSerie2 });
 				// Point i of each series is tagged with its period start plus i days, so both
 				// series must hold at least intTotalDays points.
 				for (int i = 0; i < intTotalDays; i++)
@@ -109,11 +109,11 @@ namespace DrabeTo
 			}
 			else if (PieChartInterval == TypePieChartInterval.Weeks)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData2 = GetCalculateCountersVariable(intTotalWeeks, offset, pgSeries, indxImported, TypePieChartInterval.Weeks, ref blError, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalWeeks; i++)
@@ -125,15 +125,15 @@ namespace DrabeTo
 					arrTextTable.Add(dateToText);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1, TitSerie2 });
 			}
 			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				indxImported = -1;
 				strShopPath = Path.Combine(config.FilesDirectory, strShopName1);
 				pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, arrlCountersVariable1, intIdVariable1, dtFrom2, dtTo2, ref indxImported);
-				arrFinalDate2 = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData2 = GetCalculateCountersVariable(intTotalMonths, offset, pgSeries, indxImported, TypePieChartInterval.Months, ref blError, arrlCountersVariable1, dtFrom2, dtTo2, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalMonths; i++)
@@ -145,7 +145,7 @@ namespace DrabeTo
 					arrTextTable.Add(dateToText);
 				}
 				string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
-				VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+				VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, strShopName1, strVariableName1, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1, TitSerie2 });
 			}
 
 			// The border takes the fill colour assigned by VChartApplyAddSeries, so it must be set
@@ -169,15 +169,15 @@ namespace DrabeTo
 		private void Apply_C_Evaluation_Counter_Series(string strShopName1, string strVariableName1, string TitSerie1, int intIdVariable1, DateTime dtFrom1, DateTime dtTo1, int hFrom, int hTo, ArrayList arrlCountersVariable1, TypePieChartInterval PieChartInterval, int intTotalDays, int intTotalWeeks, int intTotalMonths, int offset, ArrayList pgSeries, int indxImported, General config)
 		{
 			string[] arrDays = GetWeekdays();
-			ArrayList arrFinalDate = null;
-			ArrayList arrFinalDate2 = null;
-			bool bParse2NumericsPartToDate = false;
+			ArrayList arrFinalData = null;
+			ArrayList arrFinalData2 = null;
+			bool blError = false;
 			string[] arrXTableTexts = null;
 			//intMaxValueShop
 			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				int intMaxValueShop = 24;
-				arrFinalDate = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intMaxValueShop * intTotalDays, offset, pgSeries, indxImported, TypePieChartInterval.Hours, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 				chartMain.Series[0].YValueType = Dundas.Charting.WinControl.ChartValueTypes.Auto;
@@ -186,7 +186,7 @@ namespace DrabeTo
 			{
 				// The daily, weekly and monthly cases here pass offset 0, while the hourly case
 				// passes the caller's offset.
-				arrFinalDate = GetCalculateCountersVariable(intTotalDays, 0, pgSeries, indxImported, TypePieChartInterval.Days, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalDays, 0, pgSeries, indxImported, TypePieChartInterval.Days, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalDays; i++)
@@ -199,7 +199,7 @@ namespace DrabeTo
 			}
 			else if (PieChartInterval == TypePieChartInterval.Weeks)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalWeeks, 0, pgSeries, indxImported, TypePieChartInterval.Weeks, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalWeeks, 0, pgSeries, indxImported, TypePieChartInterval.Weeks, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalWeeks; i++)
@@ -212,7 +212,7 @@ namespace DrabeTo
 			}
 			else if (PieChartInterval == TypePieChartInterval.Months)
 			{
-				arrFinalDate = GetCalculateCountersVariable(intTotalMonths, 0, pgSeries, indxImported, TypePieChartInterval.Months, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
+				arrFinalData = GetCalculateCountersVariable(intTotalMonths, 0, pgSeries, indxImported, TypePieChartInterval.Months, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, intIdVariable1);
 				ArrayList arrTextTable = new ArrayList();
 				if (hFrom < config.StartWorkingTime) { dtFrom1 = dtFrom1.AddDays(-1); }
 				for (int i = 0; i < intTotalMonths; i++)
@@ -224,8 +224,8 @@ namespace DrabeTo
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
 			// Passing null for the second shop and variable and a single title plots only one
-			// series. arrFinalDate2 stays null.
-			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
+			// series. arrFinalData2 stays null.
+			VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1 });
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
 		}
 
@@ -242,13 +242,13 @@ namespace DrabeTo
 		/// <param name="intDayOfWeek">Int day of week to plot. If: 0=>Sunday,1=>Monday,2=>Tuesday,3=>Wednesday,4=>Thursday,5=>Friday,6=>Saturday</param>
 		private void Apply_C_Evaluation_DayOfWeek_Series(string strShopName1, string strVariableName1, string TitSerie1, int intIdVariable1, DateTime dtFrom1, DateTime dtTo1, int hFrom, int hTo, ArrayList arrlCountersVariable1, int intDayOfWeek, TypePieChartInterval PieChartInterval, ArrayList pgSeries, int indxImported)
 		{
-			ArrayList arrFinalDate = null;
-			ArrayList arrFinalDate2 = null;
-			bool bParse2NumericsPartToDate = false;
+			ArrayList arrFinalData = null;
+			ArrayList arrFinalData2 = null;
+			bool blError = false;
 			// dtFrom1 is passed by ref, so it may come back moved. The labels below step 7 days
 			// from the returned date, one per counted weekday.
 			int intCountDaysOfWeek = NumDayWeekOfInterval(ref dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek);
-			arrFinalDate = GetCalculateCountersVariable(intCountDaysOfWeek, 0, pgSeries, indxImported, TypePieChartInterval.Weekday, ref bParse2NumericsPartToDate, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdVariable1);
+			arrFinalData = GetCalculateCountersVariable(intCountDaysOfWeek, 0, pgSeries, indxImported, TypePieChartInterval.Weekday, ref blError, arrlCountersVariable1, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdVariable1);
 			ArrayList arrTextTable = new ArrayList();
 			for (int i = 0; i < intCountDaysOfWeek; i++)
 			{
@@ -259,7 +259,7 @@ namespace DrabeTo
 			string[] arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			// The axis title is set before the series is added.
 			chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXDAYS"];
-			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1 });
+			VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, null, null, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1 });
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
 		}
 
@@ -292,14 +292,14 @@ namespace DrabeTo
 			ArrayList arrTextTable = null;
 			string[] arrXTableTexts = null;
 			int intMaxValueShop = 24;
-			bool bParse2NumericsPartToDate = false;
+			bool blError = false;
 			// Both ratio series use the first period, dtFrom1..dtTo1. The first is read from the
 			// incoming strShopPath.
-			ArrayList arrFinalDate = GetRatioSeries(intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref bParse2NumericsPartToDate);
+			ArrayList arrFinalData = GetRatioSeries(intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref blError);
 			// The path is switched to the second shop only after the first series is read, so the
 			// order of these calls matters.
 			strShopPath = Path.Combine(config.FilesDirectory, strShopName2);
-			ArrayList arrFinalDate2 = GetRatioSeries(intIdVariable2, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref bParse2NumericsPartToDate);
+			ArrayList arrFinalData2 = GetRatioSeries(intIdVariable2, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, varType, ref blError);
 			if (PieChartInterval == TypePieChartInterval.Hours)
 			{
 				arrTextTable = FillXTableTexts(intTotalDays, intMaxValueShop, config, dtFrom1, arrDays);
@@ -313,8 +313,8 @@ namespace DrabeTo
 				for (int i = 0; i < intTotalDays; i++)
 				{
 					DateTime currDate = dtFrom1.AddDays(i);
-					string arrDay = arrDays[(int)currDate.DayOfWeek] + "-" + currDate.Day.ToString("00") + "/" + currDate.Month.ToString("00") + "/" + currDate.Year.ToString();
-					arrTextTable.Add(arrDay);
+					string dateToText = arrDays[(int)currDate.DayOfWeek] + "-" + currDate.Day.ToString("00") + "/" + currDate.Month.ToString("00") + "/" + currDate.Year.ToString();
+					arrTextTable.Add(dateToText);
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
@@ -342,7 +342,7 @@ namespace DrabeTo
 				}
 				arrXTableTexts = (string[])arrTextTable.ToArray("".GetType());
 			}
-			VChartApplyAddSeries(ref arrFinalDate, ref arrFinalDate2, strShopName1, strVariableName1, strShopName2, strVariableName2, arrXTableTexts, ref chartMain, bParse2NumericsPartToDate, new object[] { TitSerie1, TitSerie2 });
+			VChartApplyAddSeries(ref arrFinalData, ref arrFinalData2, strShopName1, strVariableName1, strShopName2, strVariableName2, arrXTableTexts, ref chartMain, blError, new object[] { TitSerie1, TitSerie2 });
 
 			// Only series 0 gets its border matched to its colour.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
@@ -382,17 +382,17 @@ namespace DrabeTo
 					// The variable id is looked up per shop by name, because each shop has its own
 					// id for the same variable.
 					int intIdVariable1 = mdataBusiness.GetIdVariableShop((int)shop["IdTienda"], strVariableName1);
-					bool xp = false;
+					bool blError = false;
 					strShopPath = Path.Combine(config.FilesDirectory, shopName);
-					// true reads variable A and false reads variable B. xp is returned but not
+					// true reads variable A and false reads variable B. blError is returned but not
 					// used afterwards.
-					ArrayList arrFinalDate1 = GetVariableAOrVariableBSeries(true, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref xp);
+					ArrayList arrFinalData1 = GetVariableAOrVariableBSeries(true, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref blError);
 					double vTotal1 = 0;
 					// All points of every array are summed into one total per shop, whatever the
 					// interval.
-					for (int j = 0; j < arrFinalDate1.Count; j++)
+					for (int j = 0; j < arrFinalData1.Count; j++)
 					{
-						double[] m = (double[])arrFinalDate1[j];
+						double[] m = (double[])arrFinalData1[j];
 						foreach (double v in m)
 						{
 							double value1 = (double)v;
@@ -400,11 +400,11 @@ namespace DrabeTo
 						}
 					}
 
-					ArrayList arrFinalDate2 = GetVariableAOrVariableBSeries(false, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref xp);
+					ArrayList arrFinalData2 = GetVariableAOrVariableBSeries(false, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref blError);
 					double vTotal2 = 0;
-					for (int j = 0; j < arrFinalDate2.Count; j++)
+					for (int j = 0; j < arrFinalData2.Count; j++)
 					{
-						double[] m = (double[])arrFinalDate2[j];
+						double[] m = (double[])arrFinalData2[j];
 						foreach (double v in m)
 						{
 							double value1 = (double)v;
@@ -532,12 +532,12 @@ namespace DrabeTo
 							string shopName = shop["Nombre"].ToString();
 							ArrayList arrValues = (ArrayList)pair.Value;
 							int intIdVariable1 = mdataBusiness.GetIdVariableShop((int)shop["IdTienda"], strVariableName1);
-							bool xp = false;
+							bool blError = false;
 							strShopPath = Path.Combine(config.FilesDirectory, shopName);
-							ArrayList arrFinalDate1 = GetVariableAOrVariableBSeries(true, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref xp);
-							for (int x = 0; x < arrFinalDate1.Count; x++)
+							ArrayList arrFinalData1 = GetVariableAOrVariableBSeries(true, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref blError);
+							for (int x = 0; x < arrFinalData1.Count; x++)
 							{
-								double[] numbArr = (double[])arrFinalDate1[x];
+								double[] numbArr = (double[])arrFinalData1[x];
 								foreach (double num in numbArr)
 								{
 									double value1 = (double)num;
@@ -545,10 +545,10 @@ namespace DrabeTo
 								}
 							}
 
-							ArrayList arrFinalDate2 = GetVariableAOrVariableBSeries(false, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref xp);
-							for (int x = 0; x < arrFinalDate2.Count; x++)
+							ArrayList arrFinalData2 = GetVariableAOrVariableBSeries(false, intIdVariable1, dtFrom1, dtTo1, hFrom, hTo, 0, PieChartInterval, intTotalDays, intTotalWeeks, intTotalMonths, 0, strShopPath, ref blError);
+							for (int x = 0; x < arrFinalData2.Count; x++)
 							{
-								double[] numbArr = (double[])arrFinalDate2[x];
+								double[] numbArr = (double[])arrFinalData2[x];
 								foreach (double num in numbArr)
 								{
 									double value1 = (double)num;

@@ -221,11 +221,11 @@ namespace DrabeTo
 							DataRow row = mdataBusiness.GetVariable(cnfg.LastClustering.Count1Variable);
 							if (row != null)
 							{
-								PeCoGraphDataBusinessLayer.VariablesType intVariable =
+								PeCoGraphDataBusinessLayer.VariablesType variableType =
 									(PeCoGraphDataBusinessLayer.VariablesType)row["IdTipoVariable"];
 								// Both plain counters and counters with errors can be clustered.
-								blnLast = intVariable == PeCoGraphDataBusinessLayer.VariablesType.Calculated ||
-									intVariable == PeCoGraphDataBusinessLayer.VariablesType.CalculatedSumImported;
+								blnLast = variableType == PeCoGraphDataBusinessLayer.VariablesType.Calculated ||
+									variableType == PeCoGraphDataBusinessLayer.VariablesType.CalculatedSumImported;
 							}
 						}
 					}
