@@ -57,7 +57,7 @@ namespace DrabeTo {
                         // The X labels are the hour numbers "0" to "23", so the overlay lines up
                         // with the day series on a shared category axis.
                         vx[i] = i.ToString();
-                        vy[i] = (double)values[seriesIndex][i];
+                        vy[i] = values[seriesIndex][i];
                     }
                     chartMain.Series[chartMain.Series.Count - 1].Points.DataBindXY(
                         vx, vy
@@ -843,7 +843,7 @@ namespace DrabeTo {
 
                 frmChartParams.Owner = this.ParentForm;
 
-                frmChartParams.Interval = (Configurations.TypePieChartInterval)GetSelectedInterval();
+                frmChartParams.Interval = GetSelectedInterval();
 
                 frmChartParams.LoadControl(false);
 
@@ -994,7 +994,7 @@ namespace DrabeTo {
 
                     frmChartParams.Owner = this.ParentForm;
 
-                    frmChartParams.Interval = (Configurations.TypePieChartInterval)GetSelectedInterval();
+                    frmChartParams.Interval = GetSelectedInterval();
 
                     frmChartParams.LoadControl(false);
 

@@ -427,7 +427,7 @@ namespace DrabeTo
                 // Each value is truncated to an integer before it is added, so a set of relation
                 // values such as 0.4 and 0.7 gives a total of 0.
                 int intTotal = 0;
-                for (int i = 0; i < (int)arrValues.Length; i++)
+                for (int i = 0; i < arrValues.Length; i++)
                     intTotal = intTotal + (int)arrValues[i];
 
                 this.chartMain.Titles[1].Text = TitSerie1 + " (" + Language.Messages["LBL_TOTALLEGEND"] + ": " + intTotal.ToString() + ")";
@@ -511,7 +511,7 @@ namespace DrabeTo
             
             // The configured start level is capped at the control's maximum, so a larger setting
             // cannot exceed the allowed range.
-            int clusterLevel = Convert.ToInt32(config.InitClusterLevel);
+            int clusterLevel = config.InitClusterLevel;
             if (clusterLevel > Convert.ToInt32(nudClusterLevels.Maximum))
                 clusterLevel = Convert.ToInt32(nudClusterLevels.Maximum);
             // Tag is false while the level is set in code and true again afterwards;
@@ -591,7 +591,7 @@ namespace DrabeTo
                             double[] tmp = (double[])slResult[yy];
                             foreach (double dg in tmp)
                             {
-                                double d = (double)dg;
+                                double d = dg;
                                 totalVariableA += d;
                             }
                         }
@@ -610,7 +610,7 @@ namespace DrabeTo
                             double[] tmp = (double[])slResult[yy];
                             foreach(double dg in tmp)
                             {
-                                double d = (double)dg;
+                                double d = dg;
                                 totalVariableB += d;
                             }
                         }
@@ -722,7 +722,7 @@ namespace DrabeTo
 
                 // Calculamos los cálculos del total a mostrar
                 int intTotal = 0;
-                for (int i = 0; i < (int)arrValues.Length; i++)
+                for (int i = 0; i < arrValues.Length; i++)
                     intTotal = intTotal + (int)arrValues[i];
 
                 this.chartMain.Titles[1].Text = TitSerie1 + " (" + Language.Messages["LBL_TOTALLEGEND"] + ": " + intTotal.ToString() + ")";

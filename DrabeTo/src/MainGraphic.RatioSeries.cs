@@ -362,7 +362,7 @@ namespace DrabeTo
                     DateTime date = dtFrom1.AddDays(i);
                     // Label is "weekday-dd/MM/yyyy", with day and month zero-padded by hand.
                     // Example: "Mon-05/03/2024" style.
-                    string s = weekdays[(int)date.DayOfWeek] + "-" + ((int)date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
+                    string s = weekdays[(int)date.DayOfWeek] + "-" + (date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
                     alXTableIdentifiers.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
@@ -423,7 +423,7 @@ namespace DrabeTo
             {
                 // Occurrences are exactly 7 days apart, labelled dd/MM/yyyy.
                 DateTime date = dtFrom1.AddDays(7 * i);
-                string s = ((int)date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
+                string s = (date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
                 alXTableTexts.Add(s);
             }
             string[] strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));

@@ -395,7 +395,7 @@ namespace DrabeTo
 						double[] m = (double[])arrFinalData1[j];
 						foreach (double v in m)
 						{
-							double value1 = (double)v;
+							double value1 = v;
 							vTotal1 += value1;
 						}
 					}
@@ -407,7 +407,7 @@ namespace DrabeTo
 						double[] m = (double[])arrFinalData2[j];
 						foreach (double v in m)
 						{
-							double value1 = (double)v;
+							double value1 = v;
 							vTotal2 += value1;
 						}
 					}
@@ -540,7 +540,7 @@ namespace DrabeTo
 								double[] numbArr = (double[])arrFinalData1[x];
 								foreach (double num in numbArr)
 								{
-									double value1 = (double)num;
+									double value1 = num;
 									valuesTotWhoHave += value1;
 								}
 							}
@@ -551,7 +551,7 @@ namespace DrabeTo
 								double[] numbArr = (double[])arrFinalData2[x];
 								foreach (double num in numbArr)
 								{
-									double value1 = (double)num;
+									double value1 = num;
 									valuesTotGenerals += value1;
 								}
 							}

@@ -624,24 +624,24 @@ namespace DrabeTo
                                         // Day and hour durations are inclusive of the first unit,
                                         // so a duration of 7 days starting on the 1st ends on the
                                         // 7th.
-                                        interval.dtTo1 = interval.dtFrom1.AddDays(Convert.ToInt32(general.LastChart.NumDuration) - 1);
+                                        interval.dtTo1 = interval.dtFrom1.AddDays(general.LastChart.NumDuration - 1);
                                         break;
 
                                     case TypePieChartInterval.Weeks:
                                         // Week durations are inclusive too (as the TODAY button
                                         // counts them): 2 weeks from the 1st end on the 14th.
-                                        interval.dtTo1 = interval.dtFrom1.AddDays((Convert.ToInt32(general.LastChart.NumDuration) * 7) - 1);
+                                        interval.dtTo1 = interval.dtFrom1.AddDays((general.LastChart.NumDuration * 7) - 1);
                                         break;
 
                                     case TypePieChartInterval.Hours:
-                                        interval.dtTo1 = interval.dtFrom1.AddHours(Convert.ToInt32(general.LastChart.NumDuration) - 1);
+                                        interval.dtTo1 = interval.dtFrom1.AddHours(general.LastChart.NumDuration - 1);
                                         break;
 
                                     case TypePieChartInterval.Months:
                                         // Month durations end on the day before the same date N
                                         // months later; for example 1 month from 10 January ends
                                         // on 9 February.
-                                        interval.dtTo1 = interval.dtFrom1.AddMonths(Convert.ToInt32(general.LastChart.NumDuration));
+                                        interval.dtTo1 = interval.dtFrom1.AddMonths(general.LastChart.NumDuration);
                                         interval.dtTo1 = interval.dtTo1.AddDays(-1);
                                         break;
                                 }                                
