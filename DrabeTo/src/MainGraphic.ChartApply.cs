@@ -581,8 +581,7 @@ namespace DrabeTo
                             for (int j = 0; j < 24; j++)
                             {
                                 int intIndx = x * 24 + j;
-                                double dAux = (((double[])series[0])[intIndx] + ((double[])aux[0])[j]);
-                                ((double[])series[0])[intIndx] = dAux;
+                                ((double[])series[0])[intIndx] += ((double[])aux[0])[j];
                             }
                         }
                         dtFromAux = dtFromAux.AddDays(1);
@@ -622,8 +621,7 @@ namespace DrabeTo
                                         ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out aux, idcounters);
                                         for (int j = 0; j < ((double[])aux[0]).Length; j++)
                                         {
-                                            double dAux = (((double[])series[0])[i] + ((double[])aux[0])[j]);
-                                            ((double[])series[0])[i] = dAux;
+                                            ((double[])series[0])[i] += ((double[])aux[0])[j];
                                         }
                                     }
                                     break;
@@ -642,8 +640,7 @@ namespace DrabeTo
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out aux, idcounters);
                                             for (int j = 0; j < ((double[])aux[0]).Length; j++)
                                             {
-                                                double dAux = (((double[])series[0])[i] + ((double[])aux[0])[j]);
-                                                ((double[])series[0])[i] = dAux;
+                                                ((double[])series[0])[i] += ((double[])aux[0])[j];
                                             }
                                         }
                                     }
@@ -656,8 +653,7 @@ namespace DrabeTo
                             {
                                 for (int j = 0; j < intTotalSeries; j++)
                                 {
-                                    double dAux = (((double[])series[0])[j] + ((double[])aux[0])[j]);
-                                    ((double[])series[0])[j] = dAux;
+                                    ((double[])series[0])[j] += ((double[])aux[0])[j];
                                 }
                             }
                         }

@@ -411,8 +411,7 @@ namespace DrabeTo
 				{
 					NumDayWeekOfInterval = 1;
 					TimeSpan dif = dtTo - dtFrom;
-					int x = dif.Days;
-					NumDayWeekOfInterval += (x / 7);
+					NumDayWeekOfInterval += (dif.Days / 7);
 				}
 			}
 			catch (Exception ex)

@@ -591,8 +591,7 @@ namespace DrabeTo
                             double[] tmp = (double[])slResult[yy];
                             foreach (double dg in tmp)
                             {
-                                double d = dg;
-                                totalVariableA += d;
+                                totalVariableA += dg;
                             }
                         }
 
@@ -610,8 +609,7 @@ namespace DrabeTo
                             double[] tmp = (double[])slResult[yy];
                             foreach(double dg in tmp)
                             {
-                                double d = dg;
-                                totalVariableB += d;
+                                totalVariableB += dg;
                             }
                         }
 

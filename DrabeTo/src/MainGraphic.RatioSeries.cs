@@ -272,8 +272,7 @@ namespace DrabeTo
             {
                 intNumPeriods = intNumDayWeekInterval;
             }
-            ArrayList serie1 = GetCalculateCountersVariable(intNumPeriods, 0, pgSeries, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
-            return serie1;
+            return GetCalculateCountersVariable(intNumPeriods, 0, pgSeries, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
         }
         /// <summary>
         /// Combines the A and B series of one variable, value by value. For a ratio it gives A / B

@@ -395,8 +395,7 @@ namespace DrabeTo
 						double[] m = (double[])arrFinalData1[j];
 						foreach (double v in m)
 						{
-							double value1 = v;
-							vTotal1 += value1;
+							vTotal1 += v;
 						}
 					}
 
@@ -407,8 +406,7 @@ namespace DrabeTo
 						double[] m = (double[])arrFinalData2[j];
 						foreach (double v in m)
 						{
-							double value1 = v;
-							vTotal2 += value1;
+							vTotal2 += v;
 						}
 					}
 
@@ -540,8 +538,7 @@ namespace DrabeTo
 								double[] numbArr = (double[])arrFinalData1[x];
 								foreach (double num in numbArr)
 								{
-									double value1 = num;
-									valuesTotWhoHave += value1;
+									valuesTotWhoHave += num;
 								}
 							}
 
@@ -551,8 +548,7 @@ namespace DrabeTo
 								double[] numbArr = (double[])arrFinalData2[x];
 								foreach (double num in numbArr)
 								{
-									double value1 = num;
-									valuesTotGenerals += value1;
+									valuesTotGenerals += num;
 								}
 							}
 						}
