@@ -406,7 +406,7 @@ namespace DrabeTo
                                 }
                                 // Type ids above 2 are the relation types, so only those replace
                                 // the sum with a quotient.
-                                if (Convert.ToInt32(vRow["IdTipoVariable"]) > 2)
+                                if (Convert.ToInt32(vRow["IdTipoVariable"]) > (int)VariablesType.CalculatedSumImported)
                                 {
                                     // A zero divisor gives 1e-14 instead of a division by zero.
                                     // The value is then nearly zero but not exactly zero.
@@ -699,7 +699,7 @@ namespace DrabeTo
                                 }
                                 // Type ids above 2 are relation types. A zero divisor gives 1e-14,
                                 // and otherwise the value is the quotient.
-                                if (Convert.ToInt32(drVariable["IdTipoVariable"]) > 2)
+                                if (Convert.ToInt32(drVariable["IdTipoVariable"]) > (int)VariablesType.CalculatedSumImported)
                                 {
                                     if (divisor == 0)
                                         arrValues[i] = ddefValue;
@@ -858,7 +858,7 @@ namespace DrabeTo
                                                     divisor = dTotalImported_;
                                                     break;
                                             }
-                                            if (Convert.ToInt32(vRow["IdTipoVariable"]) > 2)
+                                            if (Convert.ToInt32(vRow["IdTipoVariable"]) > (int)VariablesType.CalculatedSumImported)
                                             {
                                                 if (divisor == 0)
                                                     totalGroup = ddefValue;

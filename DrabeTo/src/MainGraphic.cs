@@ -349,17 +349,17 @@ namespace DrabeTo
                 // user charts are never overwritten.
                 if (mdataBusiness.GetNumCharts() == 0)
                 {
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART01"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART01"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, (int)Chart_XRangeType.WeekRange, (int)Chart_XTickType.TotalDay, (int)Chart_XTickDefinition.HourDefiniton, (int)Chart_IntervalType.DefineWeek, (int)Chart_IntervalType.None, 4, (int)Chart_YScale.Absolute, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 2, 2, 0, -1, 52, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART02"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, (int)Chart_XRangeType.WeekRange, (int)Chart_XTickType.TotalDayOfWeek, (int)Chart_XTickDefinition.DayOfWeekDefiniton, (int)Chart_IntervalType.DefineDate, (int)Chart_IntervalType.None, 52, (int)Chart_YScale.Absolute, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, sLeftCmpColor, sRightCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, (int)Chart_IntervalType.DefineWeek, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART03"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, sLeftCmpColor, sRightCmpBackColor, sAssignMetaColor, sAlarmMetaColor, 8, (int)Chart_XRangeType.WeekRange, (int)Chart_XTickType.TotalDay, (int)Chart_XTickDefinition.HourDefiniton, (int)Chart_IntervalType.DefineWeek, (int)Chart_IntervalType.DefineWeek, 4, (int)Chart_YScale.Absolute, 1);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, sLeftCmpColor2, sRightCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, 1, 1, 0, 1, -1, 0, 0, 2);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART04"], "", 0, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, sLeftCmpColor2, sRightCmpBackColor2, sAssignMetaColor2, sAlarmMetaColor2, 8, (int)Chart_XRangeType.Week, (int)Chart_XTickType.TotalDay, (int)Chart_XTickDefinition.HourDefiniton, (int)Chart_IntervalType.DefineWeek, (int)Chart_IntervalType.None, 0, (int)Chart_YScale.Absolute, 2);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART05"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 1, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART05"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, (int)Chart_XRangeType.Day, (int)Chart_XTickType.Hour, (int)Chart_XTickDefinition.None, (int)Chart_IntervalType.None, (int)Chart_IntervalType.None, 0, (int)Chart_YScale.TotalPercent, 3);
 
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CLUSTERINGLONG"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, 2, 1, 0, 1, -1, 4, 0, 1);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CLUSTERINGLONG"], "", 0, sBackGroundColor, sHiddenBackColor, sBackGroundCmp, sRightCmpColor, "", "", sAssignMetaColor, sAlarmMetaColor, 8, (int)Chart_XRangeType.WeekRange, (int)Chart_XTickType.TotalDay, (int)Chart_XTickDefinition.HourDefiniton, (int)Chart_IntervalType.DefineWeek, (int)Chart_IntervalType.None, 4, (int)Chart_YScale.Absolute, 1);
                     bAdd = true;
                 }
 
@@ -368,8 +368,8 @@ namespace DrabeTo
                 // alone produces eight charts.
                 if (mdataBusiness.GetNumCharts() == 6)
                 {
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART06"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
-                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART07"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, 0, 0, -1, -1, -1, 0, 0, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART06"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, (int)Chart_XRangeType.Day, (int)Chart_XTickType.Hour, (int)Chart_XTickDefinition.None, (int)Chart_IntervalType.None, (int)Chart_IntervalType.None, 0, (int)Chart_YScale.Absolute, 3);
+                    mdataBusiness.AddNewChart(Language.Messages["LBL_CHART07"], "", 1, sBackGroundColor2, sHiddenBackColor2, sBackGroundCmp2, sRightCmpColor2, "", "", "Transparent", "Transparent", 8, (int)Chart_XRangeType.Day, (int)Chart_XTickType.Hour, (int)Chart_XTickDefinition.None, (int)Chart_IntervalType.None, (int)Chart_IntervalType.None, 0, (int)Chart_YScale.Absolute, 3);
                     bAdd = true;
                 }
 
