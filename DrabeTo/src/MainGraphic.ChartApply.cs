@@ -134,17 +134,17 @@ namespace DrabeTo
                     intNumWeeks++;
 
                 }
-                // intMonths starts at -1, so the first day always counts as a month. Each later
+                // intLastMonth starts at -1, so the first day always counts as a month. Each later
                 // change of Month counts once more. Example: 20 Jan to 5 Mar gives 3.
-                int intMonths = -1;
+                int intLastMonth = -1;
                 int intNumMonths = 0;
                 for (int x = 0; x < intTotalSeries; x++)
                 {
                     DateTime tmpDate = dtFrom1.AddDays(x);
-                    if (tmpDate.Month != intMonths)
+                    if (tmpDate.Month != intLastMonth)
                     {
                         intNumMonths++;
-                        intMonths = tmpDate.Month;
+                        intLastMonth = tmpDate.Month;
                     }
                 }
 
@@ -323,11 +323,11 @@ namespace DrabeTo
                 if (toc == Configurations.TypeOfChart.ManyShops && arrlCountersVariable1 != null &&  arrlCountersVariable1.Count > 0)
                 {
                     DictionaryEntry de1 = (DictionaryEntry)arrlCountersVariable1[0];
-                    DataRow dr3 = mdataBusiness.GetShop(Convert.ToInt32(de1.Key));
-                    int intVariableId = mdataBusiness.GetIdVariableShop((int)dr3["IdTienda"], strVariableName1);
-                    DataRow dr4 = mdataBusiness.GetVariable(intVariableId);
-                    bRatio1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Ratio;
-                    bAverage1 = (VariablesType)dr4["IdTipoVariable"] == VariablesType.Differential;
+                    DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(de1.Key));
+                    int intVariableId = mdataBusiness.GetIdVariableShop((int)drShop["IdTienda"], strVariableName1);
+                    DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
+                    bRatio1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio;
+                    bAverage1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential;
                 }
                 else if (toc == Configurations.TypeOfChart.ManyGroups && arrlCountersVariable1 != null && arrlCountersVariable1.Count > 0)
                 {
@@ -345,9 +345,9 @@ namespace DrabeTo
                             {
                                 DataRow drShop = mdataBusiness.GetShop(Convert.ToInt32(arrayParts[1]));
                                 int intVariableId = mdataBusiness.GetIdVariableShop((int) drShop["IdTienda"], strVariableName1);
-                                DataRow dr5 = mdataBusiness.GetVariable(intVariableId);
-                                bRatio1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Ratio;
-                                bAverage1 = (VariablesType)dr5["IdTipoVariable"] == VariablesType.Differential;
+                                DataRow drVariable = mdataBusiness.GetVariable(intVariableId);
+                                bRatio1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Ratio;
+                                bAverage1 = (VariablesType)drVariable["IdTipoVariable"] == VariablesType.Differential;
                                 break;
                             }
                         }
@@ -358,11 +358,11 @@ namespace DrabeTo
                 // never add it twice.
                 if (chartMain.Titles != null && chartMain.Titles.Count > 0 && !String.IsNullOrEmpty(chartMain.Titles[0].Text))
                 {
-                    string sResidual = " (%)";
-                    if (bRatio1 && !chartMain.Titles[0].Text.EndsWith(sResidual))
-                        chartMain.Titles[0].Text += sResidual;
-                    else if (!bRatio1 && chartMain.Titles[0].Text.EndsWith(sResidual))
-                        chartMain.Titles[0].Text = chartMain.Titles[0].Text.Replace(sResidual,"");
+                    string sPercentSuffix = " (%)";
+                    if (bRatio1 && !chartMain.Titles[0].Text.EndsWith(sPercentSuffix))
+                        chartMain.Titles[0].Text += sPercentSuffix;
+                    else if (!bRatio1 && chartMain.Titles[0].Text.EndsWith(sPercentSuffix))
+                        chartMain.Titles[0].Text = chartMain.Titles[0].Text.Replace(sPercentSuffix,"");
                 }
 
                 switch (toc)
@@ -547,7 +547,7 @@ namespace DrabeTo
         /// Sums all counters of one variable into a single double array of intTotalSeries slots,
         /// which is returned as element 0 of the list. The counter at indxImported is left out of
         /// the sum. For variable types other than Normal, Ratio or Average, that counter is instead
-        /// combined through RatioExtenalCounter. Errors are reported, not thrown, and whatever has
+        /// combined through RatioExternalCounter. Errors are reported, not thrown, and whatever has
         /// been summed so far is returned.
         /// </summary>
         ArrayList GetCalculateCountersVariable(int intTotalSeries, int offset, ArrayList pgSeries, int indxImported, Configurations.TypePieChartInterval typePieChartInterval, ref bool blError, ArrayList arrlCountersVariable, DateTime dtFrom, DateTime dtTo, int hFrom, int hTo, int intDayOfWeek, int intIdVariable)
@@ -581,8 +581,7 @@ namespace DrabeTo
                             for (int j = 0; j < 24; j++)
                             {
                                 int intIndx = x * 24 + j;
-                                double dAux = (((double[])series[0])[intIndx] + ((double[])aux[0])[j]);
-                                ((double[])series[0])[intIndx] = dAux;
+                                ((double[])series[0])[intIndx] += ((double[])aux[0])[j];
                             }
                         }
                         dtFromAux = dtFromAux.AddDays(1);
@@ -622,8 +621,7 @@ namespace DrabeTo
                                         ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out aux, idcounters);
                                         for (int j = 0; j < ((double[])aux[0]).Length; j++)
                                         {
-                                            double dAux = (((double[])series[0])[i] + ((double[])aux[0])[j]);
-                                            ((double[])series[0])[i] = dAux;
+                                            ((double[])series[0])[i] += ((double[])aux[0])[j];
                                         }
                                     }
                                     break;
@@ -642,8 +640,7 @@ namespace DrabeTo
                                             ((Configurations.PGSeries)((DictionaryEntry)pgSeries[n]).Value).DailySeveralDays(dtFrom2, dtTo2, hFrom, hTo, out aux, idcounters);
                                             for (int j = 0; j < ((double[])aux[0]).Length; j++)
                                             {
-                                                double dAux = (((double[])series[0])[i] + ((double[])aux[0])[j]);
-                                                ((double[])series[0])[i] = dAux;
+                                                ((double[])series[0])[i] += ((double[])aux[0])[j];
                                             }
                                         }
                                     }
@@ -656,8 +653,7 @@ namespace DrabeTo
                             {
                                 for (int j = 0; j < intTotalSeries; j++)
                                 {
-                                    double dAux = (((double[])series[0])[j] + ((double[])aux[0])[j]);
-                                    ((double[])series[0])[j] = dAux;
+                                    ((double[])series[0])[j] += ((double[])aux[0])[j];
                                 }
                             }
                         }
@@ -679,7 +675,7 @@ namespace DrabeTo
                             default:
                                 // The imported counter is fetched in the same interval shape, but
                                 // for weeks and months its per-period results are appended into
-                                // aux instead of being summed. RatioExtenalCounter then combines
+                                // aux instead of being summed. RatioExternalCounter then combines
                                 // aux with the summed series and returns the error flag.
                                 if (indxImported >= 0)
                                 {
@@ -723,7 +719,7 @@ namespace DrabeTo
                                             }
                                             break;
                                     }
-                                    blError = RatioExtenalCounter((VariablesType)dr["IdTipoVariable"], intTotalSeries, aux, ref series);
+                                    blError = RatioExternalCounter((VariablesType)dr["IdTipoVariable"], intTotalSeries, aux, ref series);
                                 }
                                 break;
                         }

@@ -91,7 +91,7 @@ namespace DrabeTo
 		{
 			try
 			{
-				// Names are reset on each call because VChartpplyAddSeries appends the total to
+				// Names are reset on each call because VChartApplyAddSeries appends the total to
 				// them, and repeated calls would otherwise keep growing the legend text.
 				dunChart.Series[0].Name = "S1";
 				dunChart.Series[1].Name = "S2";
@@ -301,7 +301,7 @@ namespace DrabeTo
 		/// <param name="arrlSeriesImportada">Datos de la serie RATIO</param>
 		/// <param name="arrlSeries1">Datos de las series de datos</param>
 		/// <returns></returns>
-		private bool RatioExtenalCounter(VariablesType vtRatio, int intTotalX, ArrayList arrlSeriesImportada, ref ArrayList arrlSeries1)
+		private bool RatioExternalCounter(VariablesType vtRatio, int intTotalX, ArrayList arrlSeriesImportada, ref ArrayList arrlSeries1)
 		{
 			bool blReturn = false;
 			try
@@ -310,19 +310,19 @@ namespace DrabeTo
 
 				double dbN1 = 0;
 				double dbN2 = 0;
-				// Sentinel written into a ratio point whose divisor is zero; VChartpplyAddSeries
+				// Sentinel written into a ratio point whose divisor is zero; VChartApplyAddSeries
 				// compares against this exact literal to draw the point as an error cross at zero,
 				// so both values must stay identical.
 				double dbERROR = 0.00000000000001;
 				// Read once before the loop; throws if no decimals entry is selected, which ends
 				// in the catch with a false result and the series only partly rewritten.
-				string cbxDecimals = tcbxDecimals.SelectedItem.ToString();
+				string decimalsFormat = tcbxDecimals.SelectedItem.ToString();
 				// intTotalX must not exceed the length of the first array in either list, or the
 				// indexing throws partway through and earlier points are already overwritten.
 				for (int x = 0; x < intTotalX; x++)
 				{
-					double dbSum = 0;
-					double dbRes = 0;
+					double dbNumerator = 0;
+					double dbDivisor = 0;
 					string ratio;
 					switch (vtRatio)
 					{
@@ -332,20 +332,20 @@ namespace DrabeTo
 						case VariablesType.ImportedDivCalculated:
 							// For ExternalCounterSub the external series is the numerator and the
 							// counts are the divisor; ExternalCounterMul uses the opposite order.
-							dbSum = ((double[])(arrlSeriesImportada[0]))[x];
-							dbRes = ((double[])(arrlSeries1[0]))[x];
+							dbNumerator = ((double[])(arrlSeriesImportada[0]))[x];
+							dbDivisor = ((double[])(arrlSeries1[0]))[x];
 							break;
 						case VariablesType.CalculatedDivImported:
-							dbSum = ((double[])(arrlSeries1[0]))[x];
-							dbRes = ((double[])(arrlSeriesImportada[0]))[x];
+							dbNumerator = ((double[])(arrlSeries1[0]))[x];
+							dbDivisor = ((double[])(arrlSeriesImportada[0]))[x];
 							break;
 					}
 					// dbN1 and dbN2 accumulate numerator and divisor totals but are not read after
 					// the loop.
-					dbN1 += dbSum;
-					dbN2 += dbRes;
+					dbN1 += dbNumerator;
+					dbN2 += dbDivisor;
 					// Only the Sub and Mul variants compute a ratio; Add has already summed into
-					// the series in place, so its dbSum and dbRes stay zero and no division
+					// the series in place, so its dbNumerator and dbDivisor stay zero and no division
 					// happens.
 					if (Convert.ToInt32(vtRatio) > (int)VariablesType.CalculatedSumImported)
 					{
@@ -353,7 +353,7 @@ namespace DrabeTo
 						tcbxDecimals.Visible = true;
 						// A zero divisor does not throw here: the point gets the sentinel and the
 						// method returns true so the caller can ask for error markers.
-						if (dbRes == 0)
+						if (dbDivisor == 0)
 						{
 							((double[])(arrlSeries1[0]))[x] = dbERROR;
 							blReturn = true;
@@ -363,7 +363,7 @@ namespace DrabeTo
 							// The ratio is rounded by formatting with the selected decimals and
 							// parsing back, e.g. 7/3 with "F2" gives "2.33", then 2.33. Parsing
 							// uses the current culture, matching the formatting culture.
-							ratio = (dbSum / dbRes).ToString(cbxDecimals);
+							ratio = (dbNumerator / dbDivisor).ToString(decimalsFormat);
 							((double[])(arrlSeries1[0]))[x] = Convert.ToDouble(ratio);
 						}
 					}
@@ -411,8 +411,7 @@ namespace DrabeTo
 				{
 					NumDayWeekOfInterval = 1;
 					TimeSpan dif = dtTo - dtFrom;
-					int x = dif.Days;
-					NumDayWeekOfInterval += (x / 7);
+					NumDayWeekOfInterval += (dif.Days / 7);
 				}
 			}
 			catch (Exception ex)
@@ -436,7 +435,7 @@ namespace DrabeTo
 		///<param name="xvalues"> Array que contiene los datos sobre los que se pinta en el eje X</param>
 		///<param name="chrt"> Recibe la referencia del gráfico sobre el que se pintará.</param>
 		///<param name="Titles"> Array que contiene los títulos que se mostrarán en las lineas</param>
-		private void VChartpplyAddSeries(ref ArrayList series1, ref ArrayList series2, string strShopName1, string strVariableName1, string strShopName2, string strVariableName2, string[] xvalues, ref Dundas.Charting.WinControl.Chart chrt, bool blError, params object[] Titles)
+		private void VChartApplyAddSeries(ref ArrayList series1, ref ArrayList series2, string strShopName1, string strVariableName1, string strShopName2, string strVariableName2, string[] xvalues, ref Dundas.Charting.WinControl.Chart chrt, bool blError, params object[] Titles)
 		{
 			try
 			{
@@ -444,7 +443,7 @@ namespace DrabeTo
 				double dbTotalSerie2 = 0;
 				double maxY = 0;
 
-				#region VChartpplyAddSeries : Serie1
+				#region VChartApplyAddSeries : Serie1
 
 				// Totals and maxY take in every array in the list, but only the first array is
 				// bound and drawn.
@@ -465,7 +464,7 @@ namespace DrabeTo
 
 					for (int j = 0; j < ((double[])(series1[0])).Length; j++)
 					{
-						// Exact equality with the sentinel from RatioExtenalCounter. A point is
+						// Exact equality with the sentinel from RatioExternalCounter. A point is
 						// only shown as an error when blError is set; otherwise the tiny value is
 						// drawn with a normal tooltip.
 						if (((double[])(series1[0]))[j] == 0.00000000000001 && blError != false)
@@ -484,7 +483,7 @@ namespace DrabeTo
 				}
 				#endregion
 
-				#region VChartpplyAddSeries : Serie2
+				#region VChartApplyAddSeries : Serie2
 
 				if (series2 != null)
 				{

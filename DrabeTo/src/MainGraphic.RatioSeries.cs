@@ -204,10 +204,10 @@ namespace DrabeTo
                 // 0x17 is 23, so the inclusive loop runs 24 times per day.
                 for (int j = config.StartWorkingTime; j <= (config.StartWorkingTime + 0x17); j++)
                 {
-                    int num3 = j % intTotalHours;
+                    int hour = j % intTotalHours;
                     // With a single day, hour 0 stays a plain number and no date label is
                     // produced.
-                    if ((intTotalDays > 1) && (num3 == 0))
+                    if ((intTotalDays > 1) && (hour == 0))
                     {
                         DateTime time = dateStart.AddDays((double)i);
                         string str = weekdays[(int)time.DayOfWeek] + "-" + time.ToString("dd/MM");
@@ -215,7 +215,7 @@ namespace DrabeTo
                     }
                     else
                     {
-                        results.Add(num3.ToString("N0"));
+                        results.Add(hour.ToString("N0"));
                     }
                 }
             }
@@ -238,16 +238,16 @@ namespace DrabeTo
         private ArrayList GetVariableAOrVariableBSeries(bool isVariableA, int intIdVariable1, DateTime dtFrom1, DateTime dtTo1, int hFrom, int hTo, int intDayOfWeek, Configurations.TypePieChartInterval PieChartInterval, int intTotalDays, int intTotalWeeks, int intTotalMonths, int intNumDayWeekInterval, string strShopPath, ref bool blError)
         {
 
-            ArrayList _result = null;
+            ArrayList pgSeries = null;
             int intNumPeriods = -1;
             int intHours = 24;
-            int intNumOfTotalDays = -1;
-            DataRow var = mdataBusiness.GetVariable(intIdVariable1);
+            int intIndxImported = -1;
+            DataRow drVariable = mdataBusiness.GetVariable(intIdVariable1);
             // The column value is cast straight to int, so it has to be a non-null integer.
-            int intIdCounter = isVariableA ? (int)var["VariableA"] : (int)var["VariableB"];
+            int intIdCounter = isVariableA ? (int)drVariable["VariableA"] : (int)drVariable["VariableB"];
             ArrayList alCounters2 = mdataBusiness.GetCountersVariable(intIdCounter);
             // Preparamos las series
-            _result = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, alCounters2, intIdCounter, dtFrom1, dtTo1, ref intNumOfTotalDays);
+            pgSeries = CommonValidateData2.GetCounterFiles(mdataBusiness, strShopPath, alCounters2, intIdCounter, dtFrom1, dtTo1, ref intIndxImported);
 
             // Period count per interval. Hourly is 24 per day, so 3 days give 72 periods. Daily,
             // weekly and monthly use the totals passed in, and Weekday uses intNumDayWeekInterval.
@@ -272,8 +272,7 @@ namespace DrabeTo
             {
                 intNumPeriods = intNumDayWeekInterval;
             }
-            ArrayList serie1 = GetCalculateCountersVariable(intNumPeriods, 0, _result, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
-            return serie1;
+            return GetCalculateCountersVariable(intNumPeriods, 0, pgSeries, -1, PieChartInterval, ref blError, alCounters2, dtFrom1, dtTo1, hFrom, hTo, intDayOfWeek, intIdCounter);
         }
         /// <summary>
         /// Combines the A and B series of one variable, value by value. For a ratio it gives A / B
@@ -332,7 +331,7 @@ namespace DrabeTo
             int intTotalDays, int intTotalWeeks, int intTotalMonths, int offset, string strShopPath, Configurations.General config, VariablesType varType)
         {
             string[] weekdays = GetWeekdays();
-            ArrayList alXTableTexts = null;
+            ArrayList serie2 = null;
             ArrayList alXTableIdentifiers = null;
             string[] strXAxisLabels = null;
             int intHours = 24;
@@ -362,7 +361,7 @@ namespace DrabeTo
                     DateTime date = dtFrom1.AddDays(i);
                     // Label is "weekday-dd/MM/yyyy", with day and month zero-padded by hand.
                     // Example: "Mon-05/03/2024" style.
-                    string s = weekdays[(int)date.DayOfWeek] + "-" + ((int)date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
+                    string s = weekdays[(int)date.DayOfWeek] + "-" + (date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
                     alXTableIdentifiers.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
@@ -396,7 +395,7 @@ namespace DrabeTo
                 }
                 strXAxisLabels = (string[])alXTableIdentifiers.ToArray(("".GetType()));
             }
-            VChartpplyAddSeries(ref serie1, ref alXTableTexts, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
+            VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
 			// Set after the series has been added, so the border takes whatever colour the series
 			// ended up with.
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
@@ -423,12 +422,12 @@ namespace DrabeTo
             {
                 // Occurrences are exactly 7 days apart, labelled dd/MM/yyyy.
                 DateTime date = dtFrom1.AddDays(7 * i);
-                string s = ((int)date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
+                string s = (date.Day < 10 ? "0" + date.Day.ToString() : date.Day.ToString()) + "/" + (date.Month < 10 ? "0" + date.Month.ToString() : date.Month.ToString()) + "/" + date.Year.ToString();
                 alXTableTexts.Add(s);
             }
             string[] strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
             chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXDAYS"];
-            VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
+            VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, null, null, strXAxisLabels, ref chartMain, blError, TitSerie1);
 			chartMain.Series[0].BorderColor = chartMain.Series[0].Color;
         }
         /// <summary>
@@ -455,7 +454,7 @@ namespace DrabeTo
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
                 chartMain.Series[0].YValueType = ChartValueTypes.Auto;
                 chartMain.ChartAreas[0].AxisX.Title = Language.Messages["LBL_AXISXHOURS"];
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
                 // Only the first 24 points, one day, get a date appended to their tooltip. Both
                 // series need at least 24 points, otherwise Points[i] throws.
                 for (int i = 0; i < intHours; i++)
@@ -482,7 +481,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
                 // Requires both series to have intTotalDays points. Each tooltip gets its own
                 // period's date for day i.
                 for (int i = 0; i < intTotalDays; i++)
@@ -507,7 +506,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
             }
             else if (PieChartInterval == Configurations.TypePieChartInterval.Months)
             {
@@ -521,7 +520,7 @@ namespace DrabeTo
                     alXTableTexts.Add(s);
                 }
                 strXAxisLabels = (string[])alXTableTexts.ToArray(("".GetType()));
-                VChartpplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
+                VChartApplyAddSeries(ref serie1, ref serie2, strShopName1, strVariableName1, strShopName1, strVariableName1, strXAxisLabels, ref chartMain, blError, TitSerie1, TitSerie2);
 
             }
 			// Done last, after both series exist, so each border matches its final series colour.
