@@ -77,13 +77,13 @@ namespace DaldeNia
             fSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneSID, Rights, ControlType));
             fInfo.SetAccessControl(fSecurity);
         }
-        public static void AddDirectorySecurity(string FileName, System.Security.AccessControl.FileSystemRights Rights, System.Security.AccessControl.AccessControlType ControlType)
+        public static void AddDirectorySecurity(string FolderName, System.Security.AccessControl.FileSystemRights Rights, System.Security.AccessControl.AccessControlType ControlType)
         {
-            System.IO.DirectoryInfo fInfo = new System.IO.DirectoryInfo(FileName);
-            System.Security.AccessControl.DirectorySecurity fSecurity = fInfo.GetAccessControl();
+            System.IO.DirectoryInfo dInfo = new System.IO.DirectoryInfo(FolderName);
+            System.Security.AccessControl.DirectorySecurity dSecurity = dInfo.GetAccessControl();
             var everyoneSID = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-            fSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneSID, Rights, ControlType));
-            fInfo.SetAccessControl(fSecurity);
+            dSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(everyoneSID, Rights, ControlType));
+            dInfo.SetAccessControl(dSecurity);
         }
     }
 }

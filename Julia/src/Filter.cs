@@ -58,7 +58,7 @@ namespace Julia
 		private void ConvertFiles(string unitName, string targetPath, JuliaFiles juliaFiles)
 		{
 			string first = unitName;
-			string sufc = ".txt";
+			string suffix = ".txt";
 			foreach(DictionaryEntry de in juliaFiles.Files)
 			{
 				DateTime fecha = (DateTime)de.Key;
@@ -71,7 +71,7 @@ namespace Julia
 				
 				// Each day goes to unit name plus yyyyMMdd plus ".txt", replacing any existing
 				// file.
-				string target = Path.Combine(targetPath, first + fecha.ToString("yyyyMMdd") + sufc);
+				string target = Path.Combine(targetPath, first + fecha.ToString("yyyyMMdd") + suffix);
 
 				StreamReader sr = File.OpenText(source);
 				try

@@ -50,9 +50,9 @@ namespace Velnovo
 				DateTime dtTo = new DateTime(Convert.ToInt32(strDateTo.Substring(0, 4)), Convert.ToInt32(strDateTo.Substring(4, 2)), Convert.ToInt32(strDateTo.Substring(6, 2)));
 
 			
-				string strPremises = args[1];
-				string strPremisesPath = args[0];
-				ConvertFiles(strPremisesPath, strPremises, args[2], dtFrom, dtTo);
+				string strPremisesPath = args[1];
+				string strPremises = args[0];
+				ConvertFiles(strPremises, strPremisesPath, args[2], dtFrom, dtTo);
 			}
 			catch {ShowSintaxis();}
 		}
@@ -369,11 +369,11 @@ namespace Velnovo
 				// The whole file is read into one buffer, so memory use grows with the file size.
 				byte[] bytBuffer = new byte[input.Length];
 				input.Read(bytBuffer, 0, bytBuffer.Length);
-				System.IO.Compression.GZipStream gzipString = new System.IO.Compression.GZipStream(output, System.IO.Compression.CompressionMode.Compress);
-				gzipString.Write(bytBuffer, 0, bytBuffer.Length);
+				System.IO.Compression.GZipStream gzipStream = new System.IO.Compression.GZipStream(output, System.IO.Compression.CompressionMode.Compress);
+				gzipStream.Write(bytBuffer, 0, bytBuffer.Length);
 				// The gzip stream is closed before the output file so the gzip trailer is written
 				// before the file is released.
-				gzipString.Close();
+				gzipStream.Close();
 				input.Close();
 				output.Close();
 
