@@ -200,24 +200,24 @@ namespace PriraVia
                     {
                         conn.Open();
 
-                        using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM Tiendas WHERE Nombre = ?", conn))
+                        using (SqliteCommand tableCommand = new SqliteCommand("SELECT * FROM Tiendas WHERE Nombre = ?", conn))
                         {
                             SqliteParameter shopNameParam = new SqliteParameter("@CondUnit", DbType.String);
                             shopNameParam.Value = parameters.ShopName;
-                            tableCommandPending.Parameters.Add(shopNameParam);
+                            tableCommand.Parameters.Add(shopNameParam);
 
-                            using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                            using (SqliteDataReader tableReader = tableCommand.ExecuteReader())
                             {
                                 // Only the first shop row with this name is used; the loop breaks
                                 // after one read.
-                                while (tablePendingReader.Read())
+                                while (tableReader.Read())
                                 {
-                                    shopId = tablePendingReader["IdTienda"].ToString();
+                                    shopId = tableReader["IdTienda"].ToString();
 
-                                    parameters.City = tablePendingReader["Ciudad"] as String;
-                                    parameters.Zip = tablePendingReader["CP"] as String;
-                                    parameters.Country = tablePendingReader["Pais"] as String;
-                                    parameters.Formula = tablePendingReader["Formula"] as String;
+                                    parameters.City = tableReader["Ciudad"] as String;
+                                    parameters.Zip = tableReader["CP"] as String;
+                                    parameters.Country = tableReader["Pais"] as String;
+                                    parameters.Formula = tableReader["Formula"] as String;
 
                                     break;
                                 }
@@ -226,23 +226,23 @@ namespace PriraVia
 
                         if (!String.IsNullOrEmpty(shopId))
                         {
-                            using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM Equipos Where IdTienda = ?", conn))
+                            using (SqliteCommand tableCommand = new SqliteCommand("SELECT * FROM Equipos Where IdTienda = ?", conn))
                             {
                                 SqliteParameter premisesIdParam = new SqliteParameter("@CondUnit", DbType.Int32);
                                 premisesIdParam.Value = shopId;
-                                tableCommandPending.Parameters.Add(premisesIdParam);
+                                tableCommand.Parameters.Add(premisesIdParam);
 
-                                using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                                using (SqliteDataReader tableReader = tableCommand.ExecuteReader())
                                 {
-                                    while (tablePendingReader.Read())
+                                    while (tableReader.Read())
                                     {
-                                        String nombre = tablePendingReader["Nombre"].ToString();
+                                        String nombre = tableReader["Nombre"].ToString();
 
                                         if (nombre != null && nombre.ToLower() == parameters.UnitPecoGraphName.ToLower())
                                         {
-                                            unitId = tablePendingReader["IdEquipo"].ToString();                                            
-                                            parameters.CounterLocation = tablePendingReader["Location"] as String;
-                                            parameters.CounterType = tablePendingReader["UnitType"] as String;
+                                            unitId = tableReader["IdEquipo"].ToString();                                            
+                                            parameters.CounterLocation = tableReader["Location"] as String;
+                                            parameters.CounterType = tableReader["UnitType"] as String;
                                             break;
                                         }
                                     }
@@ -254,22 +254,22 @@ namespace PriraVia
 
                         if (!String.IsNullOrEmpty(unitId))
                         {
-                            using (SqliteCommand tableCommandPending = new SqliteCommand("SELECT * FROM DireccionesIP Where IdEquipo = ?", conn))
+                            using (SqliteCommand tableCommand = new SqliteCommand("SELECT * FROM DireccionesIP Where IdEquipo = ?", conn))
                             {
-                                SqliteParameter premisesIdParam = new SqliteParameter("@CondUnit", DbType.Int32);
-                                premisesIdParam.Value = unitId;
-                                tableCommandPending.Parameters.Add(premisesIdParam);
+                                SqliteParameter unitIdParam = new SqliteParameter("@CondUnit", DbType.Int32);
+                                unitIdParam.Value = unitId;
+                                tableCommand.Parameters.Add(unitIdParam);
 
-                                using (SqliteDataReader tablePendingReader = tableCommandPending.ExecuteReader())
+                                using (SqliteDataReader tableReader = tableCommand.ExecuteReader())
                                 {
-                                    while (tablePendingReader.Read())
+                                    while (tableReader.Read())
                                     {
-                                        string IP = tablePendingReader["DireccionIP"] as String;
-                                        string port = tablePendingReader["Puerto"].ToString();
+                                        string IP = tableReader["DireccionIP"] as String;
+                                        string port = tableReader["Puerto"].ToString();
                                         // The cast throws if Primaria is DBNull, aborting the rest
                                         // of the lookup via the outer catch. If several rows are
                                         // primary the last one read wins.
-                                        bool primary = (bool)tablePendingReader["Primaria"];
+                                        bool primary = (bool)tableReader["Primaria"];
 
                                         if (primary)
                                         {
@@ -315,7 +315,7 @@ namespace PriraVia
 
                 FireTrace("Converting " + parameters.Year);
 
-                bool serilNumberReaded = false;
+                bool serialNumberRead = false;
 
                 // Ordenar los ficheros por fecha
                 SortedDictionary<DateTime, DayCSVData> csvDataByDate = new SortedDictionary<DateTime, DayCSVData>();
@@ -339,7 +339,7 @@ namespace PriraVia
                                 csvDataByDate.Add(date, csvData);
 
                                 // Leer el numero de serie y el nombre de la unidad remoto 
-                                if (!serilNumberReaded)
+                                if (!serialNumberRead)
                                 {
                                     string fileName = Path.GetFileName(csvFile);
                                     // If the file name has no '-', index is -1 and Substring
@@ -354,15 +354,15 @@ namespace PriraVia
                                     // (26 chars, index 5) the length is 26-12-5-2 = 7, giving
                                     // "Front-1"; the bound check only catches names too short to
                                     // hold it.
-                                    int lenghtUnitRemoteName = fileName.Length - 12 - index - 2; // No quiero el -1-
-                                    if (index + lenghtUnitRemoteName > fileName.Length
-                                        || lenghtUnitRemoteName < 0)
+                                    int lengthUnitRemoteName = fileName.Length - 12 - index - 2; // No quiero el -1-
+                                    if (index + lengthUnitRemoteName > fileName.Length
+                                        || lengthUnitRemoteName < 0)
                                     {// No contiene el nombre de la unidad Remonto => No cogermos el numero de serie en vez del nombre;
                                         parameters.UnitRemoteName = parameters.SerialNumber;
                                     }
                                     else
                                     {
-                                        parameters.UnitRemoteName = fileName.Substring(index + 1, lenghtUnitRemoteName);
+                                        parameters.UnitRemoteName = fileName.Substring(index + 1, lengthUnitRemoteName);
                                     }
                                 }
                             }
@@ -434,31 +434,31 @@ namespace PriraVia
                     }
                     else
                     {
-                        HourCSVData dayData = new HourCSVData();
+                        HourCSVData hourData = new HourCSVData();
 
                         // Arrays are sized from the widest header so far; a row with more triples
                         // than that, or a trailing partial triple (row.Length not 1 + 3k),
                         // overruns an index and throws out of the whole year's parsing for that
                         // file.
-                        dayData.MisarelIn = new String[parameters.NumPecos];
-                        dayData.MisarelOut = new String[parameters.NumPecos];
-                        dayData.MisarelWorkingTime = new String[parameters.NumPecos];
+                        hourData.MisarelIn = new String[parameters.NumPecos];
+                        hourData.MisarelOut = new String[parameters.NumPecos];
+                        hourData.MisarelWorkingTime = new String[parameters.NumPecos];
 
                         string[] row = line.Split(new String[] { separator }, StringSplitOptions.None);
 
-                        dayData.Hour = row[0];
+                        hourData.Hour = row[0];
 
-                        int p = 0;
+                        int pecoIndex = 0;
                         for (int i = 1; i < row.Length; i+=3)
                         {
-                            dayData.MisarelIn[p] = row[i];
-                            dayData.MisarelOut[p] = row[i + 1];
-                            dayData.MisarelWorkingTime[p] = row[i + 2];
+                            hourData.MisarelIn[pecoIndex] = row[i];
+                            hourData.MisarelOut[pecoIndex] = row[i + 1];
+                            hourData.MisarelWorkingTime[pecoIndex] = row[i + 2];
                             
-                            ++p;
+                            ++pecoIndex;
                         }
 
-                        csvData.FileCSVData.Add(dayData);
+                        csvData.FileCSVData.Add(hourData);
                     }
                 }
             }
@@ -488,13 +488,13 @@ namespace PriraVia
                     // Daily output keeps the source file name, so rerunning overwrites the same
                     // day's file instead of merging.
                     String csvFile = Path.Combine(yearDir, Path.GetFileName(csvDataByDate[date].FileName));
-                    using (StreamWriter fileWritter = new StreamWriter((string)csvFile))
+                    using (StreamWriter fileWriter = new StreamWriter((string)csvFile))
                     {
-                        fileWritter.WriteLine(GetHeaderLine(parameters));
+                        fileWriter.WriteLine(GetHeaderLine(parameters));
 
                         foreach (HourCSVData rowData in csvDataByDate[date].FileCSVData)
                         {
-                            fileWritter.WriteLine(GetLineData(rowData, date, parameters));
+                            fileWriter.WriteLine(GetLineData(rowData, date, parameters));
                         }
                     }
                 }
@@ -503,7 +503,7 @@ namespace PriraVia
             {
                 // Generar un fichero por mes
                 int currentMonth = -1;
-                StreamWriter fileWritter = null;                
+                StreamWriter fileWriter = null;                
                 foreach (DateTime date in csvDataByDate.Keys)
                 {
                     string csvFileName = parameters.ShopName + "_" + parameters.UnitPecoGraphName + "_" + parameters.Year + "_" + date.Month.ToString("00") + ".csv";
@@ -516,11 +516,11 @@ namespace PriraVia
                         if (currentMonth != date.Month)
                         {
                             currentMonth = date.Month;
-                            if (fileWritter != null)
+                            if (fileWriter != null)
                             {
-                                fileWritter.Flush();                                
-                                fileWritter.Close();
-                                fileWritter.Dispose();
+                                fileWriter.Flush();                                
+                                fileWriter.Close();
+                                fileWriter.Dispose();
                             }
 
                             bool fileExists = File.Exists(csvFile);
@@ -580,29 +580,29 @@ namespace PriraVia
 
                             // The file is reread in full before being opened for overwrite,
                             // because opening with append false truncates it.
-                            fileWritter = new StreamWriter(csvFile, false); // Si existe sobreescribir
+                            fileWriter = new StreamWriter(csvFile, false); // Si existe sobreescribir
                             if (fileExists)
                             {
                                 for (int i = 0; i < currentRow; ++i)
-                                    fileWritter.WriteLine(readFileLines[i]);
+                                    fileWriter.WriteLine(readFileLines[i]);
                             }
-                            else fileWritter.WriteLine(GetHeaderLine(parameters));                            
+                            else fileWriter.WriteLine(GetHeaderLine(parameters));                            
                         }
                     }
 
                     foreach (HourCSVData rowData in csvDataByDate[date].FileCSVData)
                     {
-                        fileWritter.WriteLine(GetLineData(rowData, date, parameters));
+                        fileWriter.WriteLine(GetLineData(rowData, date, parameters));
                     }
 
 
 
                 }
-                if (fileWritter != null)
+                if (fileWriter != null)
                 {
-                    fileWritter.Flush();                    
-                    fileWritter.Close();
-                    fileWritter.Dispose();
+                    fileWriter.Flush();                    
+                    fileWriter.Close();
+                    fileWriter.Dispose();
                 }
             }
             else if (dataParser.Granularity == ConversionGranularity.year)
@@ -665,14 +665,14 @@ namespace PriraVia
                         }
                     }
                 }
-                using (StreamWriter fileWritter = new StreamWriter(yearCsvFile, false))
+                using (StreamWriter fileWriter = new StreamWriter(yearCsvFile, false))
                 {
                     if (fileExists)
                     {
                         for (int i = 0; i < currentRow; ++i)
-                            fileWritter.WriteLine(readFileLines[i]);
+                            fileWriter.WriteLine(readFileLines[i]);
                     }
-                    else fileWritter.WriteLine(GetHeaderLine(parameters));
+                    else fileWriter.WriteLine(GetHeaderLine(parameters));
 
                     foreach (DateTime d in csvDataByDate.Keys)
                     {
@@ -680,7 +680,7 @@ namespace PriraVia
 
                         foreach (HourCSVData rowData in csvDataByDate[date].FileCSVData)
                         {
-                            fileWritter.WriteLine(GetLineData(rowData, date, parameters));
+                            fileWriter.WriteLine(GetLineData(rowData, date, parameters));
                         }
                     }
                 }
@@ -731,7 +731,7 @@ namespace PriraVia
             return headerLine;
         }
         
-        private string GetLineData(HourCSVData dayData, DateTime date, ConversionParameters parameters)
+        private string GetLineData(HourCSVData hourData, DateTime date, ConversionParameters parameters)
         {
             String lineData = "";
             Boolean allPecosAdded = false;
@@ -750,14 +750,14 @@ namespace PriraVia
 
                             int columnComponent = Convert.ToInt32(row.ColumnComponent);
 
-                            for (int i = 0; i < dayData.MisarelIn.Length; ++i)
+                            for (int i = 0; i < hourData.MisarelIn.Length; ++i)
                             {
                                 if (parameters.HavePecoIn)
-                                    lineData += dayData.MisarelIn[i] + separator;
+                                    lineData += hourData.MisarelIn[i] + separator;
                                 if (parameters.HavePecoOut)
-                                    lineData += dayData.MisarelOut[i] + separator;
+                                    lineData += hourData.MisarelOut[i] + separator;
                                 if (parameters.HavePecoWorkingTime)
-                                    lineData += dayData.MisarelWorkingTime[i] + separator;
+                                    lineData += hourData.MisarelWorkingTime[i] + separator;
                             }
                         }
                         break;                    
@@ -771,7 +771,7 @@ namespace PriraVia
                             // Any date option other than Date writes the hour taken from the first
                             // source column.
                             default:
-                                lineData += dayData.Hour + separator;
+                                lineData += hourData.Hour + separator;
                                 break;
                         }
                         break;
@@ -823,7 +823,7 @@ namespace PriraVia
                             case UnitOptions.NumCounters:
                                 // This is the per-row counter array length, i.e. NumPecos at the
                                 // time that file was parsed.
-                                lineData += dayData.MisarelIn.Length + separator;
+                                lineData += hourData.MisarelIn.Length + separator;
                                 break;                            
                         }
                         break;

@@ -15,7 +15,7 @@ namespace PriraVia
         public event EventHandler GoBackFired;
         private General config;
         private ConverterObject converter = null;
-        private string dateParser = "dd-MM-yyyy";
+        private string dateFormat = "dd-MM-yyyy";
         private DateTime lastTimeDoEvents = DateTime.MinValue; //ultima vez que refrescamos los ficheros
 
         public XMLDataParser DataParser { get; set; }
@@ -39,13 +39,13 @@ namespace PriraVia
             lblSelShop.Text = Languages.Language.Messages["LBL_SELECTEDSHOP"];
             lblDestinationPath.Text = Languages.Language.Messages["LBL_CONVERTDATA_DESTINATION_PATH"];
             grxFilterByDate.Text = Languages.Language.Messages["LBL_DATE_FILTER"];
-            lblInitDate.Text = Languages.Language.Messages["LBL_INIT_DATE_FILTER"] + " (" + dateParser + ")";
-            lblEndDate.Text = Languages.Language.Messages["LBL_END_DATE_FILTER"] + " (" + dateParser + ")";
+            lblInitDate.Text = Languages.Language.Messages["LBL_INIT_DATE_FILTER"] + " (" + dateFormat + ")";
+            lblEndDate.Text = Languages.Language.Messages["LBL_END_DATE_FILTER"] + " (" + dateFormat + ")";
             btnCleanDestPath.Text = Languages.Language.Messages["CLEAR"];
 
             //Establecemos las fechas por defecto
-            txtInitDate.Text = DateTime.Now.AddDays(-1).ToString(dateParser);
-            txtEndDate.Text = DateTime.Now.ToString(dateParser);
+            txtInitDate.Text = DateTime.Now.AddDays(-1).ToString(dateFormat);
+            txtEndDate.Text = DateTime.Now.ToString(dateFormat);
 
             //Inicializamos los datos del control
             InitializeData();
@@ -67,8 +67,8 @@ namespace PriraVia
                 {
                     // A null format provider means the current culture; only the result of parsing
                     // matters here, the values are parsed again in StartConversion.
-                    DateTime.ParseExact(txtInitDate.Text, dateParser, null);
-                    DateTime.ParseExact(txtEndDate.Text, dateParser, null);
+                    DateTime.ParseExact(txtInitDate.Text, dateFormat, null);
+                    DateTime.ParseExact(txtEndDate.Text, dateFormat, null);
                 }
                 catch (Exception ex)
                 {
@@ -191,7 +191,7 @@ namespace PriraVia
         {
             // Only the last failure is kept; deletion goes on through every folder and a single
             // error box is shown at the end.
-            Exception exce = null;
+            Exception lastError = null;
             
             // The question is asked first, so the user is prompted even when the folder is empty
             // or missing; only subfolders are removed, files directly in the destination stay.
@@ -210,13 +210,13 @@ namespace PriraVia
                         }
                         catch (Exception ex)
                         {
-                            exce = ex;
+                            lastError = ex;
                         }
                     }
                 }
-                if (exce != null)
+                if (lastError != null)
                 {
-                    MisarelMessages.MsgError.DisplayError(Languages.Language.Messages["ERROR_DELETE_CONVERTED_DATA", exce.Message], Languages.Language.Messages["CLEAR"]);
+                    MisarelMessages.MsgError.DisplayError(Languages.Language.Messages["ERROR_DELETE_CONVERTED_DATA", lastError.Message], Languages.Language.Messages["CLEAR"]);
                 }
             }
         }
@@ -246,8 +246,8 @@ namespace PriraVia
             {
                 // These parses repeat the checks in ValidateData, which must run first or a bad
                 // date throws here on the UI thread.
-                dtInitDate = DateTime.ParseExact(txtInitDate.Text, dateParser, null);
-                dtEndDate = DateTime.ParseExact(txtEndDate.Text, dateParser, null);
+                dtInitDate = DateTime.ParseExact(txtInitDate.Text, dateFormat, null);
+                dtEndDate = DateTime.ParseExact(txtEndDate.Text, dateFormat, null);
             }
             //Inicializamos el proceso de conversión asíncronamente
             converter = new ConverterObject(shopsToConvert, txtDestPath.Text, DataParser, dtInitDate, dtEndDate, true);
