@@ -26,7 +26,7 @@ namespace ExportCounts
 		private static string fileDateFormat = "yyyyMMdd";
 		private static string misarelDataFolder = "";
 		private static string misarelConfigFileName = "countergraph.exe.config";
-		private static string defaultOuputFile = "counts.csv";
+		private static string defaultOutputFile = "counts.csv";
 		private static string defaultAccount = "misarel1In";
 		private static string defaultLogFile = "counts.log";
 		private static string specialFolderName = "externalunit";
@@ -48,7 +48,7 @@ namespace ExportCounts
 
 		public static string MisarelConfigFileName { get { return misarelConfigFileName; } set { misarelConfigFileName = value; } }
 
-		public static string DefaultOuputFile { get { return defaultOuputFile; } set { defaultOuputFile = value; } }
+		public static string DefaultOuputFile { get { return defaultOutputFile; } set { defaultOutputFile = value; } }
 
 		public static string DefaultAccount { get { return defaultAccount; } set { defaultAccount = value; } }
 
@@ -92,13 +92,13 @@ namespace ExportCounts
 			try
 			{
 				//Read Configuration Settings
-				string appSettings = Path.Combine(Environment.CurrentDirectory ,"Startup.config");
+				string appSettingsFile = Path.Combine(Environment.CurrentDirectory ,"Startup.config");
 
-				if (File.Exists(appSettings))
+				if (File.Exists(appSettingsFile))
 				{
 					XmlSerializer settingSerializer = new XmlSerializer(typeof(AppSettings));
 
-					using (FileStream fs = new FileStream(appSettings,
+					using (FileStream fs = new FileStream(appSettingsFile,
 						FileMode.Open,FileAccess.Read))
 					{
 						AppSettings tempSettings = (AppSettings)settingSerializer.Deserialize(fs);

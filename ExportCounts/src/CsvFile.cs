@@ -50,18 +50,18 @@ namespace ExportCounts
 				}
 			}
 
-			DateTime initDate = mainData.InitDate;
+			DateTime hour = mainData.InitDate;
 
 			ArrayList rowsDateTimeList = new ArrayList();
 
 			// The end bound is inclusive. InitDate 00:00 with EndDate 02:00 gives three rows.
-			while(initDate <= mainData.EndDate)
+			while(hour <= mainData.EndDate)
 			{
-				string sTime = CommonData.TimeToString(initDate);
+				string sTime = CommonData.TimeToString(hour);
 				
 				rowsDateTimeList.Add(sTime);
 				
-				initDate = initDate.AddHours(1);
+				hour = hour.AddHours(1);
 			}
 
 
@@ -102,10 +102,10 @@ namespace ExportCounts
 		#region ExtractDataFromFile
 		/// <summary>
 		/// Reads one hourly count file and adds a value per hour and wanted account to dataToWrite.
-		/// Accounts that are found are removed from accountsReaded.
+		/// Accounts that are found are removed from accountsNotFound.
 		/// </summary>
 		public static void ExtractDataFromFile
-            (string shop, string unit, ArrayList accounts, string fileName, ref TimeData dataToWrite, DateTime dateFile, ref ArrayList accountsReaded)
+            (string shop, string unit, ArrayList accounts, string fileName, ref TimeData dataToWrite, DateTime dateFile, ref ArrayList accountsNotFound)
 		{
 			using(StreamReader sr = new StreamReader(fileName))
 			{
@@ -194,9 +194,9 @@ namespace ExportCounts
 										
 									((ShopAccountData)dataToWrite.Data[dateToWrite]).ValueData.Add(shop + CommonData.KeySeparator + unit + CommonData.KeySeparator + account ,valueToWrite);						
 
-									if (accountsReaded != null && accountsReaded.Contains(account))
+									if (accountsNotFound != null && accountsNotFound.Contains(account))
 									{
-										accountsReaded.Remove(account);
+										accountsNotFound.Remove(account);
 									}
 								}
 							}

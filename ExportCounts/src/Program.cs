@@ -38,7 +38,7 @@ namespace ExportCounts
 				for (DateTime hour = mainData.InitDate; hour <= mainData.EndDate; hour = hour.AddHours(1))
 					timeData.Data[CommonData.TimeToString(hour)] = new ShopAccountData();
 
-				ArrayList accountsReaded = new ArrayList(mainData.CountListArray);
+				ArrayList accountsNotFound = new ArrayList(mainData.CountListArray);
 
 				foreach (string store in mainData.StoreListArray)
 				{
@@ -50,14 +50,14 @@ namespace ExportCounts
 							if (!Directory.Exists(yearFolder))
 								continue;
 							foreach (string file in Directory.GetFiles(yearFolder, "*" + day.ToString(CommonData.FileDateFormat) + ".csv"))
-								CsvFile.ExtractDataFromFile(store, new DirectoryInfo(unitFolder).Name, mainData.CountListArray, file, ref timeData, day, ref accountsReaded);
+								CsvFile.ExtractDataFromFile(store, new DirectoryInfo(unitFolder).Name, mainData.CountListArray, file, ref timeData, day, ref accountsNotFound);
 						}
 					}
 				}
 
 				CsvFile.WriteDataToFile(mainData, timeData, filesPath);
 
-				foreach (string account in accountsReaded)
+				foreach (string account in accountsNotFound)
 					Log(Translator.GetLocalizedString("!strAccountNotFound") + account);
 				Log(Translator.GetLocalizedString("!strFileWritten") + mainData.OutputFile);
 			}
