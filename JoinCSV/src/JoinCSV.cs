@@ -36,8 +36,8 @@ namespace JoinCSV
             {
                 // Only subfolders whose name parses as a positive integer are scanned; "0",
                 // negative and non-numeric names are skipped.
-                int izaty = ConvertStringToInt(subDir.Name, 0);
-                if (izaty > 0 )
+                int folderNumber = ConvertStringToInt(subDir.Name, 0);
+                if (folderNumber > 0 )
                 {
                     var files = subDir.GetFiles("*.csv");
                     foreach (FileInfo file in files)
@@ -47,8 +47,8 @@ namespace JoinCSV
                             // Names must end in yyyyMMdd plus ".csv": 8 digits and 4 characters,
                             // so the date starts 12 from the end. Shorter names throw in Substring
                             // and, like unparsable dates, are skipped by the empty catch.
-                            int strCount = file.Name.Length - 12;
-                            string sDate = file.Name.Substring(strCount, 8);
+                            int dateStart = file.Name.Length - 12;
+                            string sDate = file.Name.Substring(dateStart, 8);
                             DateTime date = ConvertStringdateFormatToDatetime(sDate, "yyyyMMdd", true);
                             allFiles.Add(new PecoFileData(date, file));
                         }
@@ -202,13 +202,13 @@ namespace JoinCSV
 
         private void btnSearchFolder_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog sfd = new FolderBrowserDialog())
+            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
-                sfd.SelectedPath = txtFolder.Text;
-                DialogResult dr = sfd.ShowDialog();
-                if (dr == DialogResult.OK && !string.IsNullOrEmpty(sfd.SelectedPath))
+                folderDialog.SelectedPath = txtFolder.Text;
+                DialogResult dr = folderDialog.ShowDialog();
+                if (dr == DialogResult.OK && !string.IsNullOrEmpty(folderDialog.SelectedPath))
                 {
-                    txtFolder.Text = sfd.SelectedPath;
+                    txtFolder.Text = folderDialog.SelectedPath;
                 }
             }
         }
@@ -227,49 +227,49 @@ namespace JoinCSV
                 {
                     string sdate = date;
                     int sepDateCount = 0;
-                    int lastpos = 0;
-                    int strlen = 0;
-                    // After an Insert, strlen++ keeps the index on the separator just found.
-                    for (strlen = 0; strlen < sdate.Length; strlen++)
+                    int componentLength = 0;
+                    int charIndex = 0;
+                    // After an Insert, charIndex++ keeps the index on the separator just found.
+                    for (charIndex = 0; charIndex < sdate.Length; charIndex++)
                     {
-                        if (sdate[strlen] == '-' || sdate[strlen] == ' ' ||
-                            sdate[strlen] == '/' ||
-                            sdate[strlen] == CultureInfo.CurrentUICulture.DateTimeFormat.DateSeparator[0] ||
-                            sdate[strlen] == CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator[0])
+                        if (sdate[charIndex] == '-' || sdate[charIndex] == ' ' ||
+                            sdate[charIndex] == '/' ||
+                            sdate[charIndex] == CultureInfo.CurrentUICulture.DateTimeFormat.DateSeparator[0] ||
+                            sdate[charIndex] == CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator[0])
                         {
                             // Before each of the first three date separators (space included), a
                             // one-character component gets a leading zero: "7/3" becomes "07/03".
                             switch (sepDateCount)
                             {
                                 case 0:
-                                    if (lastpos == 1)
+                                    if (componentLength == 1)
                                     {
-                                        sdate = sdate.Insert(strlen - 1, "0");
-                                        strlen++;
+                                        sdate = sdate.Insert(charIndex - 1, "0");
+                                        charIndex++;
                                     }
                                     break;
                                 case 1:
-                                    if (lastpos == 1)
+                                    if (componentLength == 1)
                                     {
-                                        sdate = sdate.Insert(strlen - 1, "0");
-                                        strlen++;
+                                        sdate = sdate.Insert(charIndex - 1, "0");
+                                        charIndex++;
                                     }
                                     break;
                                 case 2:
-                                    if (lastpos == 1)
+                                    if (componentLength == 1)
                                     {
-                                        sdate = sdate.Insert(strlen - 1, "0");
-                                        strlen++;
+                                        sdate = sdate.Insert(charIndex - 1, "0");
+                                        charIndex++;
                                     }
                                     break;
                             }
-                            lastpos = 0;
+                            componentLength = 0;
                             sepDateCount++;
                             continue;
                         }
-                        if (sdate[strlen] == ':' ||
-                            sdate[strlen] == CultureInfo.CurrentUICulture.DateTimeFormat.TimeSeparator[0] ||
-                            sdate[strlen] == CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator[0])
+                        if (sdate[charIndex] == ':' ||
+                            sdate[charIndex] == CultureInfo.CurrentUICulture.DateTimeFormat.TimeSeparator[0] ||
+                            sdate[charIndex] == CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator[0])
                         {
                             // Time separators pad at positions 0, 1, 3 and 4, so a one-digit hour
                             // after a date and a space becomes two digits.
@@ -279,21 +279,21 @@ namespace JoinCSV
                                 case 1:
                                 case 3:
                                 case 4:
-                                    if (lastpos == 1)
+                                    if (componentLength == 1)
                                     {
-                                        sdate = sdate.Insert(strlen - 1, "0");
-                                        strlen++;
+                                        sdate = sdate.Insert(charIndex - 1, "0");
+                                        charIndex++;
                                     }
                                     break;
                             }
-                            lastpos = 0;
+                            componentLength = 0;
                             sepDateCount++;
                             continue;
                         }
-                        lastpos++;
+                        componentLength++;
                     }
                     // Pads the final component, which has no separator after it.
-                    if (lastpos == 1) sdate = sdate.Insert(sdate.Length - 1, "0");
+                    if (componentLength == 1) sdate = sdate.Insert(sdate.Length - 1, "0");
                     date = sdate;
                 }
                 catch { if (throwException) throw; }
