@@ -126,12 +126,12 @@ namespace Julia
 					}
 					finally
 					{
-						((IDisposable)sw).Dispose();
+						sw.Dispose();
 					}
 				}
 				finally
 				{
-					((IDisposable)sr).Dispose();
+					sr.Dispose();
 				}
 			}
 		}

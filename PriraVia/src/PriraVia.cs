@@ -396,7 +396,7 @@ namespace PriraVia
                 separator = ";";                
             }
             
-            using (StreamReader fileReader = new StreamReader((string)csvFile))
+            using (StreamReader fileReader = new StreamReader(csvFile))
             {
                 String line;
                 while ((line = fileReader.ReadLine()) != null)
@@ -488,7 +488,7 @@ namespace PriraVia
                     // Daily output keeps the source file name, so rerunning overwrites the same
                     // day's file instead of merging.
                     String csvFile = Path.Combine(yearDir, Path.GetFileName(csvDataByDate[date].FileName));
-                    using (StreamWriter fileWriter = new StreamWriter((string)csvFile))
+                    using (StreamWriter fileWriter = new StreamWriter(csvFile))
                     {
                         fileWriter.WriteLine(GetHeaderLine(parameters));
 
