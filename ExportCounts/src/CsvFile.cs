@@ -57,9 +57,7 @@ namespace ExportCounts
 			// The end bound is inclusive. InitDate 00:00 with EndDate 02:00 gives three rows.
 			while(hour <= mainData.EndDate)
 			{
-				string sTime = CommonData.TimeToString(hour);
-				
-				rowsDateTimeList.Add(sTime);
+				rowsDateTimeList.Add(CommonData.TimeToString(hour));
 				
 				hour = hour.AddHours(1);
 			}
