@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The chart view (003 MainGraphic) drawn from sample count files of January 2024: shop S1's
+    /// The chart view (DrabeTo's MainGraphic) drawn from sample count files of January 2024: shop S1's
     /// unit counts d in at 9h and 10 in at 10h on day d, and one out at each; shop S2's counts 2 in
     /// at each; shop S3 has no unit; group G1 holds S1 and S2, G2 holds S2.
     /// </summary>

@@ -16,7 +16,7 @@ namespace Tests
         internal static string NewFile()
         {
             MisarelMessages.MsgError.DisplayMsgbox = false;
-            // The model as 005 installs it, where ConnectDB looks for it.
+            // The model as DatabaseRecover installs it, where ConnectDB looks for it.
             string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Counter-Graph");
             Directory.CreateDirectory(data);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin", "countergraph model_5_0.mdb"), Path.Combine(data, "countergraph model_5_0.mdb"), true);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>005 DatabaseRecover on the program's data folder (fixed: Counter-Graph in CommonApplicationData),
+    /// <summary>DatabaseRecover on the program's data folder (fixed: Counter-Graph in CommonApplicationData),
     /// which each test moves aside and puts back after.</summary>
     public class DatabaseRecoverTests : IDisposable
     {

@@ -24,7 +24,7 @@ namespace Tests
             return "127.0.0.1:" + port;
         }
 
-        // Runs cg_counterget.exe in dir as 016 starts it, and returns what it printed and its log.
+        // Runs cg_counterget.exe in dir as TaskCounterGet starts it, and returns what it printed and its log.
         static string CounterGet(string dir, string args)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cg_counterget.exe");
@@ -117,7 +117,7 @@ namespace Tests
             Assert.Contains("(120) is over the maximum 100", log);
         }
 
-        // 016's round: the batch file that 004 BatchFile writes for a shop, run by TaskCounterGet through cg_counterget.
+        // TaskCounterGet's round: the batch file that PeCoGraphDataBusinessLayer's BatchFile writes for a shop, run by TaskCounterGet through cg_counterget.
         [Fact]
         public void TaskCounterGetRunsARoundOnTheBatchFileOfAShop()
         {

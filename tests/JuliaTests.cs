@@ -12,7 +12,7 @@ namespace Tests
         [Fact]
         public void ConvertsEachDayOfAUnitFolderIntoItsOwnTextFile()
         {
-            // Count files as 012 writes them (one header line, the culture's list separator) and as the demo unit's are (';').
+            // Count files as garribex writes them (one header line, the culture's list separator) and as the demo unit's are (';').
             string root = TestFolder.Make(), s = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             string unit = Path.Combine(root, "unit");
             Directory.CreateDirectory(Path.Combine(unit, "2010"));

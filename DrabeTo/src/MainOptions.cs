@@ -314,7 +314,7 @@ namespace DrabeTo
         }
 
         /// <summary>
-        /// Opens the converter file named above in 006's editor: its Save writes the file, its Test shows the
+        /// Opens the converter file named above in PriraVia's editor: its Save writes the file, its Test shows the
         /// trial conversion with the columns as they stand, whose back button returns to the editor.
         /// </summary>
         private void btnConverter_Click(object sender, EventArgs e)

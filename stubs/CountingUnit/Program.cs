@@ -1,4 +1,4 @@
-// Stand-in for a counting unit: the device that 012 garribex (GetSessionID, GetFileFromBelmeVia, GetUrl) reaches
+// Stand-in for a counting unit: the device that garribex (GetSessionID, GetFileFromBelmeVia, GetUrl) reaches
 // over HTTP. A small console HTTP server on 127.0.0.1 that answers the challenge, the login (checking the reply
 // as GetSessionID.GetUserKey computes it), the count query (in the "peco,date,hour,in,out,worktime" form that
 // ConvertFile reads) and both logout paths.

@@ -1,4 +1,4 @@
-// Stand-in for xDirectory, the third-party folder copier that 004 (CopyOldDirectory, the import)
+// Stand-in for xDirectory, the third-party folder copier that PeCoGraphDataBusinessLayer (CopyOldDirectory, the import)
 // drives: it copies a folder tree for real on a worker thread and raises the copier's events on
 // the thread that started the copy, through its synchronization context.
 using System.Collections.Generic;
