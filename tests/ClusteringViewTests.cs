@@ -81,15 +81,24 @@ namespace Tests
             Assert.Equal(2, Enumerable.Range(1, 28).Select(colour).Distinct().Count());
             Assert.All(Enumerable.Range(1, 28), d => Assert.Equal(colour(d % 7 == 6 || d % 7 == 0 ? 6 : 1), colour(d)));
 
-            // Right-click on Wednesday the 3rd, then "exclude from the grouping".
-            january.SelectedDate = new DateTime(2024, 1, 3);
-            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(january, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
-            ((MenuItem)Field(view, "mnuItCalenDelDay")).PerformClick();
+            // Right-click on a day, then "exclude from the grouping".
+            Action<int> exclude = day =>
+            {
+                january.SelectedDate = new DateTime(2024, 1, day);
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(january, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                ((MenuItem)Field(view, "mnuItCalenDelDay")).PerformClick();
+            };
+            exclude(3);
             Assert.DoesNotContain("20240103", (string[])Field(view, "fechas"));
             Assert.Equal(27, Field(view, "totalDias"));
             Assert.Equal(Color.LightGray, colour(3));
             Assert.Equal(colour(1), colour(2));
             Assert.NotEqual(colour(1), colour(6));
+            // At level 1 an excluded day leaves the view at level 1.
+            var levels = (NumericUpDown)Field(view, "nudClusterLevels");
+            levels.Value = 1;
+            exclude(10);
+            Assert.Equal(1, levels.Value);
 
             // Previous (December, no counts), then next: the trend view draws January's two groups again.
             foreach (DateTime start in new[] { new DateTime(2023, 12, 1), new DateTime(2024, 1, 1) })
