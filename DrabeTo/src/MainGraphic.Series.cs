@@ -440,7 +440,6 @@ namespace DrabeTo
 				for (int i = 0; i < arrTotals.Length; i++)
 					intTotal += (int)arrTotals[i];
 				chartMain.Titles[1].Text = TitSerie1 + " (" + Language.Messages["LBL_TOTALLEGEND"] + ": " + intTotal.ToString() + ")";
-				int cntDataPoint = 0;
 				for (int i = 0; i < arrlCountersVariable1.Count; i++)
 				{
 					// Seeding with the point index gives each position the same colour on every
@@ -464,15 +463,14 @@ namespace DrabeTo
 					chartMain.Series[0].Points[i].BackGradientEndColor = Color.FromArgb(RGB[0], RGB[1], RGB[2]);
 					chartMain.Series[0].Points[i].BackGradientType = Dundas.Charting.WinControl.GradientType.VerticalCenter;
 
-					// In a pie only shops with a positive total get a tooltip. cntDataPoint counts
-					// only those shops, and each tooltip goes to the point of its own shop.
+					// In a pie only shops with a positive total get a tooltip, each on the point of
+					// its own shop.
 					if (mSChartType == Dundas.Charting.WinControl.SeriesChartType.Pie)
 					{
 						//Si estoy graficando Pie solo muestro las tienda con resultados positivos
 						if (arrTotals[i] > 0)
 						{
 							chartMain.Series[0].Points[i].ToolTip = arrShops[i];
-							cntDataPoint++;
 						}
 					}
 					else
