@@ -587,19 +587,11 @@ namespace pecoget
                             {
                                 if (GFFBelmeVia.LastError != ((int)TypeLastError.NotData).ToString())
                                 {
-                                    if (GFFBelmeVia.LastError == ((int)TypeLastError.TimeOut).ToString())
+                                    // A time-out is retried up to maxAttempts (3) times for the
+                                    // same chunk; the last one fails the unit as any other error.
+                                    if (GFFBelmeVia.LastError == ((int)TypeLastError.TimeOut).ToString() && iAttempts < maxAttempts)
                                     {
-                                        // A time-out is retried up to maxAttempts (3) times for
-                                        // the same chunk. After that the unit is marked as failed
-                                        // and the loop leaves.
-                                        if (iAttempts >= maxAttempts)
-                                        {
-                                            blnResult = false;
-                                            Result = TypeLogData.Error;
-                                            AddLog(TypeLogData.Warning, Language.Messages["LOG_SERVEREXCEPTION"], (serverName == "" ? server : serverName), StringLastError(GFFBelmeVia.LastError.Replace("\r\n", " ")), incremental ? Language.Messages["LBL_INCREMENT"] : Language.Messages["LBL_LAST2YEARS"]);
-                                            break;			//nos quedamos como estamos, fallamos
-                                        }
-                                        else mustExit = true;
+                                        mustExit = true;
                                         // mustExit stays true once set, so the flagged units log
                                         // in again before each later chunk as well.
                                         continue;
