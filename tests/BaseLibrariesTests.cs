@@ -40,7 +40,8 @@ namespace Tests
             string dir = TestFolder.Make(), s = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             var saved = new Dictionary<DateTime, Dictionary<string, string>>();
             var conv = new ConvertFile { PathName = dir, Prefix = "U" };
-            conv.ConvertData("peco,date,hour,in,out,worktime\r\nPeCo1,20100104,9,12,10,60\r\nPeCo2,20100104,9,5,4,60\r\nPeCo1,20100105,10,3,2,60\r\n", "7", ref saved);
+            // A record repeated, and a day whose first hour is the day before's last.
+            Assert.True(conv.ConvertData("peco,date,hour,in,out,worktime\r\nPeCo1,20100104,9,12,10,60\r\nPeCo1,20100104,9,12,10,60\r\nPeCo2,20100104,9,5,4,60\r\nPeCo1,20100105,10,3,2,60\r\nPeCo1,20100107,10,8,8,60\r\n", "7", ref saved));
             conv.ConvertData("door,NA,NA,exit,NA,NA\r\nnames\r\ndoor,20100106,8,7,6,60\r\nexit,20100106,8,1,2,60\r\n");
 
             string[] day1 = File.ReadAllLines(Path.Combine(dir, "2010", "U20100104.csv"));
@@ -49,8 +50,14 @@ namespace Tests
             Assert.Equal(string.Join(s, "10", "3", "2", "60"), File.ReadAllLines(Path.Combine(dir, "2010", "U20100105.csv"))[1]);
             Assert.Equal(new[] { string.Join(s, "Hour", "doorIn", "doorOut", "doorWorkTime", "exitIn", "exitOut", "exitWorkTime"), string.Join(s, "08", "7", "6", "60", "1", "2", "60") },
                 File.ReadAllLines(Path.Combine(dir, "2010", "U20100106.csv")));
-            Assert.Equal(new[] { new DateTime(2010, 1, 4), new DateTime(2010, 1, 5) }, saved.Keys.OrderBy(d => d));
+            Assert.Equal(string.Join(s, "10", "8", "8", "60"), File.ReadAllLines(Path.Combine(dir, "2010", "U20100107.csv"))[1]);
+            Assert.Equal(new[] { new DateTime(2010, 1, 4), new DateTime(2010, 1, 5), new DateTime(2010, 1, 7) }, saved.Keys.OrderBy(d => d));
             Assert.True(File.Exists(saved[new DateTime(2010, 1, 5)]["7"]));
+
+            // Blank lines alone, or a day file that can't be made (a folder stands in its place), convert nothing.
+            Assert.False(conv.ConvertData("\r\n \r\n"));
+            Directory.CreateDirectory(Path.Combine(dir, "2010", "U20100108.csv"));
+            Assert.False(conv.ConvertData("peco,date,hour,in,out,worktime\r\nPeCo1,20100108,9,1,1,60\r\n"));
         }
 
         [Fact]

@@ -85,13 +85,19 @@ namespace Tests
         {
             string dir = TestFolder.Make(), unit = StartUnit();
             var units = new[] { "1", "2" }.Select(id => new PecoDownloadData(new List<string> { unit }, "admin", "secret", "Shop", "U" + id, id, Path.Combine(dir, id), true, false, "")).ToList();
+            // Unit 2's file of yesterday can't be made: a folder stands in its place.
+            DateTime y = DateTime.Today.AddDays(-1);
+            Directory.CreateDirectory(Path.Combine(dir, "2", y.ToString("yyyy"), "00408C123456-Door-" + y.ToString("yyyyMMdd") + ".csv"));
             var downloader = new PecoDataDownloaderObject("", Path.Combine(dir, "log"), units, null);
             var finished = new ManualResetEvent(false);
             downloader.DownloadDataFinished += delegate { finished.Set(); };
             downloader.BeginStartDownloadData(null, null);
             Assert.True(finished.WaitOne(60000));
-            Assert.Equal(new[] { "1", "2" }, downloader.DatesSaved[DateTime.Today.AddDays(-1)].Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "1" }, downloader.DatesSaved[y].Keys);
             Assert.Equal(100, downloader.DownloadProgress);
+            string[] log = File.ReadAllLines(Directory.GetFiles(Path.Combine(dir, "log"))[0]);
+            Assert.Contains(log, l => l.Contains("\tWARNING\t") && l.Contains("\tShop\tU2\t"));
+            Assert.DoesNotContain(log, l => l.Contains("\tINFORMATION\t") && l.Contains("\tShop\tU2\t"));
         }
         [Fact]
         public void ADayOverAVariablesMaximumIsWarned()

@@ -234,8 +234,10 @@ using System.Collections.Generic;
 								correctEnd = true;
 								if (!this.cancelDownload) {
 									if (pstrbuffer != null && pstrbuffer != "") {
+										// A request that answers after a retry clears the retry's warning; a
+										// warning that ExtractDataToCsvs sets stays.
+										if (nTries > 1) result = garribex.TypeLogData.Information;
 										storedDataInfo = storedDataInfo | this.ExtractDataToCsvs(pstrbuffer, ref executePostCmds, piniDate, pendDate);
-										result = garribex.TypeLogData.Information;
 									} else {
 										// A no-data reply counts as a finished chunk and moves on.
 										// Any other error retries the same dates until maxTries is
@@ -568,12 +570,10 @@ using System.Collections.Generic;
 					classConvertFile.PathName = this.dataToDownload.Targetpath;
 				}
 				classConvertFile.Prefix = vprefix;
-				classConvertFile.ConvertData(buffer, this.dataToDownload.UnitId, ref this.datesSaved);
 				// date.pgh is moved forward only after a successful conversion, so the next
 				// incremental run starts at this chunk's end date.
-				if (this.datesSaved != null) {
+				if (classConvertFile.ConvertData(buffer, this.dataToDownload.UnitId, ref this.datesSaved) && this.datesSaved != null) {
 					executePostCmds = true;
-					this.result = garribex.TypeLogData.Information;
 					// An OR means a failed date-file write does not clear the result.
 					flagResult = flagResult | this.ActualizeDateFile(endDate);
 				} else {

@@ -50,7 +50,8 @@ namespace garribex
         {
             bool convert = false;
             string[] aBuffer = buffer.Split(new char[] { '\r', '\n' });
-            if (aBuffer.Length > 0)
+            // Blank lines are dropped below, so a buffer of blank lines alone has no header.
+            if (buffer.Trim() != "")
             {
                 StringCollection records = new StringCollection();
                 for (int i = 0; i < aBuffer.Length; i++)
@@ -99,8 +100,8 @@ namespace garribex
                     if (sRecord.Length >= 6)
                     {
                         sRecord[2] = sRecord[2].Length < 2 ? "0" + sRecord[2] : sRecord[2];
-                        slRecord.Add(sRecord[1] + sRecord[2] + lPecos[sRecord[0].ToLower()],
-                            sRecord[3] + sSeparator + sRecord[4] + sSeparator + sRecord[5]);
+                        slRecord[sRecord[1] + sRecord[2] + lPecos[sRecord[0].ToLower()]] =
+                            sRecord[3] + sSeparator + sRecord[4] + sSeparator + sRecord[5];
                     }
                 }
                 if (slRecord.Count == 0)
@@ -146,6 +147,8 @@ namespace garribex
                         }
 
                         currentDate = tempLine.Substring(0, 8);
+                        // A new file starts its own first hour line.
+                        currentHour = "";
                         filename = Path.Combine(PathName, tempLine.Substring(0, 4)) + "\\" + Prefix + currentDate + ".csv";
 
                         if (File.Exists(filename))
@@ -161,6 +164,7 @@ namespace garribex
                         }
                         try
                         {
+                            myStream = File.CreateText(filename);
                             if (datesSaved != null)
                             {
                                 DateTime dateConverted = DateTime.ParseExact(currentDate, "yyyyMMdd", new CultureInfo("en-US"));
@@ -169,11 +173,11 @@ namespace garribex
                                 if (!datesSaved[dateConverted].ContainsKey(unitId))
                                     datesSaved[dateConverted].Add(unitId, filename);
                             }
-                            myStream = File.CreateText(filename);
                         }
                         catch (Exception e4)
                         {
-                            if (logverbose) AddLog(TypeLogData.Error, Languages.Language.Messages["LOG_EXCEPTIONCREATINGFILE"], filename, e4.Message);
+                            AddLog(TypeLogData.Error, Languages.Language.Messages["LOG_EXCEPTIONCREATINGFILE"], filename, e4.Message);
+                            return false;
                         }
                         totalFiles++;
                         try

@@ -580,8 +580,10 @@ namespace pecoget
                             // this chunk. The code moves on to the next range as a normal result.
                             if (thisbuffer != "")
                             {
+                                // A request that answers after a retry clears the retry's error;
+                                // an error that ExtractDataToCsvs sets stays.
+                                if (iAttempts > 1) Result = TypeLogData.Information;
                                 blnResult |= ExtractDataToCsvs(thisbuffer, ref Result, ref executePostCmds, currentDate, currentDateLast);
-                                Result = TypeLogData.Information;
                             }
                             else
                             {
@@ -904,13 +906,11 @@ namespace pecoget
                     fconv.PathName = targetpath;
                 }
                 fconv.Prefix = prefixpath;
-                fconv.ConvertData(buffer, serverId, ref datesSaved);
-                // If the conversion left datesSaved set, the date file is advanced to endDate. The
-                // next incremental run then starts from this chunk's end date.
-                if (datesSaved != null)
+                // If the conversion succeeded, the date file is advanced to endDate. The next
+                // incremental run then starts from this chunk's end date.
+                if (fconv.ConvertData(buffer, serverId, ref datesSaved) && datesSaved != null)
                 {
                     executePostCmds = true;
-                    Result = TypeLogData.Information;
                     // OR-ed into a result that is already true, so a failed date-file write does
                     // not change the return value.
                     blnResult |= ActualizeDateFile(endDate);
