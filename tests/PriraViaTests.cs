@@ -74,6 +74,30 @@ namespace Tests
         }
 
         [Fact]
+        public void EachUnitGetsItsOwnCounterColumnsAndADayWithFewerGetsEmptyCells()
+        {
+            string dir = TestFolder.Make();
+            using (new DataFileGuard(General.FileName))
+            {
+                XMLDataConverter conv = Setup(dir, ConversionGranularity.year);
+                // Unit "Wide" (converted before Unit1 here) has one counter on 1 March and two on 2 March.
+                string year = Directory.CreateDirectory(Path.Combine(dir, "src", "Shop1", "Wide", "2024")).FullName;
+                File.WriteAllLines(Path.Combine(year, "SN8-Wide-1-20240301.csv"), new[] { "Hour;In;Out;WT", "10:00;5;4;60" });
+                File.WriteAllLines(Path.Combine(year, "SN8-Wide-1-20240302.csv"), new[] { "Hour;In;Out;WT;In;Out;WT", "10:00;1;1;60;2;2;60" });
+                using (SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(dir, "cg.mdb")))
+                {
+                    cn.Open();
+                    new SqliteCommand("INSERT INTO Equipos (IdTienda, Nombre, Location) VALUES (1, 'Wide', 'Door');", cn).ExecuteNonQuery();
+                }
+                Converter(dir, conv.DataParser, false).StartConversion();
+                Assert.Equal(new[] { Header, "20240301;10:00;Vigo;unit.example:8080;Door;5;4;", "20240301;11:00;Vigo;unit.example:8080;Door;7;6;" },
+                    File.ReadAllLines(Path.Combine(dir, "dst", "Shop1", "Unit1", "2024", "Shop1_Unit1_2024.csv")));
+                string[] wide = File.ReadAllLines(Path.Combine(dir, "dst", "Shop1", "Wide", "2024", "Shop1_Wide_2024.csv"));
+                Assert.Equal(new[] { "Peco2Out;", ";5;4;;;", ";1;1;2;2;" }, new[] { wide[0].Substring(wide[0].Length - 9), wide[1].Substring(wide[1].Length - 7), wide[2].Substring(wide[2].Length - 9) });
+            }
+        }
+
+        [Fact]
         public void AChangedHeaderCancelsTheTrialOrRenamesTheOldFile()
         {
             string dir = TestFolder.Make();

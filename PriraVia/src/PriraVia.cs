@@ -3,6 +3,7 @@ using System.IO;
 using System.Data;
 using System.Diagnostics;
 using System.Collections.Generic;
+using System.Linq;
 using Mono.Data.Sqlite;
 using System.Globalization;
 
@@ -132,6 +133,7 @@ namespace PriraVia
                         parameters.UnitPath = unitDir;
                         parameters.ShopName = shopPecoGraphName;
                         parameters.UnitPecoGraphName = Path.GetFileName(parameters.UnitPath);
+                        parameters.NumPecos = 0;
 
                         ReadDataFromDatabase(parameters);
 
@@ -427,9 +429,8 @@ namespace PriraVia
                         fields = line.Split(new String[]{separator}, StringSplitOptions.None);
                         // Each data column group is In, Out, WorkTime after the leading hour
                         // column, so a header with 1 + 3n fields yields n counters. NumPecos only
-                        // grows across files, so a unit keeps the widest count seen, and it is
-                        // never reset between units or shops because the same parameters object is
-                        // reused.
+                        // grows across the files of a unit, so the unit keeps the widest count
+                        // seen; it starts again at 0 for each unit.
                         parameters.NumPecos = Math.Max(parameters.NumPecos, (fields.Length - 1) / 3);
                     }
                     else
@@ -707,10 +708,8 @@ namespace PriraVia
                     if (allPecosAdded == false)
                     {
                         allPecosAdded = true;
-                        // Headers use NumPecos while data lines use each row's array length; both
-                        // come from NumPecos at parse time, but NumPecos can grow after earlier
-                        // files were parsed, so older rows may have fewer peco cells than the
-                        // header.
+                        // Headers and data lines both use NumPecos; rows parsed before it grew
+                        // get empty cells for the counters they lack.
                         for (int i = 1; i <= parameters.NumPecos; ++i)
                         {
                             if (parameters.HavePecoIn)
@@ -750,14 +749,14 @@ namespace PriraVia
 
                             int columnComponent = Convert.ToInt32(row.ColumnComponent);
 
-                            for (int i = 0; i < hourData.MisarelIn.Length; ++i)
+                            for (int i = 0; i < parameters.NumPecos; ++i)
                             {
                                 if (parameters.HavePecoIn)
-                                    lineData += hourData.MisarelIn[i] + separator;
+                                    lineData += hourData.MisarelIn.ElementAtOrDefault(i) + separator;
                                 if (parameters.HavePecoOut)
-                                    lineData += hourData.MisarelOut[i] + separator;
+                                    lineData += hourData.MisarelOut.ElementAtOrDefault(i) + separator;
                                 if (parameters.HavePecoWorkingTime)
-                                    lineData += hourData.MisarelWorkingTime[i] + separator;
+                                    lineData += hourData.MisarelWorkingTime.ElementAtOrDefault(i) + separator;
                             }
                         }
                         break;                    
