@@ -118,7 +118,8 @@ namespace Tests
                 string port;
                 CountingUnit.Unit stand = TestFolder.StartUnit(out port, "peco", "pecouser");
                 string boxes = Answering(() => shops.LoadDialogEdit(0), null,
-                    f => { C<TextBox>(f, "txtShopName").Text = "Shop1"; Click(f, "btnNewUnit"); Click(f, "btnNewVariable"); Click(f, "btnOK"); },
+                    // The shop is stored (with its folder) under a first name when its unit is added.
+                    f => { C<TextBox>(f, "txtShopName").Text = "Shop0"; Click(f, "btnNewUnit"); C<TextBox>(f, "txtShopName").Text = "Shop1"; Click(f, "btnNewVariable"); Click(f, "btnOK"); },
                     Unit("Door", "127.0.0.1:" + port, 0, 1),
                     f => { C<TextBox>(f, "txtVariableName").Text = "Entries"; C<CheckBox>(f, "chkInCounters").Checked = true; Click(f, "btnOK"); });
                 int shop = Id(db.GetShopsDataView().Table, "Shop1");
@@ -143,6 +144,38 @@ namespace Tests
 
                 Answering(() => Click(shops, "btnDelete"), null);
                 Assert.Equal(new[] { "Shop2" }, Names(db.GetShopsDataView().Table.Select()));
+            }
+        }
+
+        [Fact]
+        public void ACounterOfAnotherUnitIsDeletedFromTheVariable()
+        {
+            using (new DataFileGuard(General.FileName))
+            {
+                General g = new General();
+                PeCoGraphDataBusiness db = Page(new MainShop(), g, d =>
+                {
+                    TwoShops(g)(d);
+                    int shop1 = Id(d.GetShopsDataView().Table, "Shop1");
+                    d.AddCountersNum(d.AddUnit(shop1, "Gate", "peco", "", false, "", ""), 2, false);
+                    d.AddVariable(shop1, "Entries", 1, 0, 0, false, false, false, false, false, false, false, -1, -1);
+                    d.UpdateDataBaseShop();
+                });
+                int shop = Id(db.GetShopsDataView().Table, "Shop1"), variable = Id(db.GetVariablesShop(shop)[0].Table, "Entries");
+                using (DialogEditVariable dialog = new DialogEditVariable { DataBusiness = db, IdVariable = variable, IdShop = shop })
+                {
+                    dialog.Show();
+                    ComboBox units = C<ComboBox>(dialog, "cbxUnit");
+                    Action<string> select = name => units.SelectedIndex = Enumerable.Range(0, units.Items.Count).First(i => units.GetItemText(units.Items[i]) == name);
+                    select("Gate");
+                    C<CheckBox>(dialog, "chkPeCo02In").Checked = true;
+                    select("Door");
+                    DataGridView grid = C<DataGridView>(dialog, "dgVariableCounters");
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    Click(dialog, "btnDelete");
+                }
+                Assert.Empty(db.GetStringCountersVariable(variable));
             }
         }
 

@@ -755,10 +755,10 @@ namespace DrabeTo
 
 					string newDir = Path.Combine(conf.FilesDirectory, strName);
 
-					// mstrNameShop is only set by LoadDataShop. An empty value means the shop had
-					// no stored name when the dialog opened, so the folder is created instead of
-					// renamed. This stays true for every save in the session, including after
-					// SaveShop(string) has inserted the shop as "Shop_Temp".
+					// mstrNameShop is set by LoadDataShop, and here once the folder of a new shop
+					// is created. An empty value means the shop has no folder yet, so it is created
+					// instead of renamed; a later save (after SaveShop(string) has inserted the
+					// shop for its first unit) renames it.
 					if (mstrNameShop.Length == 0) 
 					{
 						// Create unit directory
@@ -766,6 +766,7 @@ namespace DrabeTo
 						{
 							Directory.CreateDirectory(newDir);
 						}
+						mstrNameShop = strName;
 					} 
 					else 
 					{

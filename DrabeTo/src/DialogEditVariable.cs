@@ -1095,9 +1095,10 @@ namespace DrabeTo
                             if (ctrl is CheckBox)
                             {
                                 // A counter that belongs to the loaded unit is removed by
-                                // unchecking its checkbox. The checkbox handler then calls
-                                // RemovePeco. Deleting it here as well would remove it twice.
-                                if (lastUnit >= 0 && ctrl.Tag != null && ctrl.Tag.ToString() == intIdCounter.ToString())
+                                // unchecking its ticked checkbox. The checkbox handler then calls
+                                // RemovePeco. Deleting it here as well would remove it twice. An
+                                // unticked box may still carry the tag of an earlier unit's counter.
+                                if (lastUnit >= 0 && ctrl.Tag != null && ctrl.Tag.ToString() == intIdCounter.ToString() && (ctrl as CheckBox).Checked)
                                 {
                                     (ctrl as CheckBox).Checked = false;
                                     found = true;
