@@ -39,10 +39,13 @@ namespace Tests
             using (new DataFileGuard("PostCommandsByUnit.bat"))
             using (Form form = new Form())
             {
+                // The screen installs a missing post command where the downloads start it.
+                string bat = Path.Combine(LogMessages.Miscellaneous.DataPath(), "PostCommandsByUnit.bat");
+                File.Delete(bat);
                 MainDownload md = Screen(form, g);
+                Assert.True(File.Exists(bat));
                 // The unit's post command writes down the unit folder it is given.
-                string bat = Path.Combine(LogMessages.Miscellaneous.DataPath(), "PostCommandsByUnit.bat"), arg = Path.Combine(g.LogFilesFolder, "arg");
-                DatabaseRecover.FactorySettings.VerifyPostCommandsFiles();
+                string arg = Path.Combine(g.LogFilesFolder, "arg");
                 File.WriteAllText(bat, "#!/bin/sh\necho \"$2\" > \"" + arg + ".tmp\" && mv \"" + arg + ".tmp\" \"" + arg + "\"\n");
                 md.btnDwnRun_Click(null, null);
                 for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)

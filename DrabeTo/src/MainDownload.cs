@@ -253,7 +253,7 @@ namespace DrabeTo
 					str.Read(buf, 0, (int)str.Length);
 
 					// Open the destination file
-					using (StreamWriter OutputFile = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PostCommandsByUnit.bat")))
+					using (StreamWriter OutputFile = new StreamWriter(destFile))
 					{
 						// Binary writer for the destination file
 						BinaryWriter BinOutputFile = new BinaryWriter(OutputFile.BaseStream);
@@ -261,6 +261,8 @@ namespace DrabeTo
 						// Write the whole file to the new file
 						BinOutputFile.Write(buf);
 					}
+					// The downloads start it as a program, which it can be only when executable.
+					Mono.Unix.Native.Syscall.chmod(destFile, (Mono.Unix.Native.FilePermissions)Convert.ToUInt32("755", 8));
 
 					// Close the streams.
 					str.Close();
@@ -275,7 +277,7 @@ namespace DrabeTo
 					str.Read(buf, 0, (int)str.Length);
 
 					// Open the destination file
-					using (StreamWriter OutputFile = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PostCommandsFinal.bat")))
+					using (StreamWriter OutputFile = new StreamWriter(destFile))
 					{
 						// Binary writer for the destination file
 						BinaryWriter BinOutputFile = new BinaryWriter(OutputFile.BaseStream);
@@ -283,6 +285,8 @@ namespace DrabeTo
 						// Write the whole file to the new file
 						BinOutputFile.Write(buf);
 					}
+					// The downloads start it as a program, which it can be only when executable.
+					Mono.Unix.Native.Syscall.chmod(destFile, (Mono.Unix.Native.FilePermissions)Convert.ToUInt32("755", 8));
 
 					// Close the streams.
 					str.Close();
@@ -1034,9 +1038,9 @@ namespace DrabeTo
 							// Premises list
 							List<string> lPremises = new List<string>();
 
-							// dateFrom is indexed by the order in which each premises first
-							// appears in the sorted unit list. sPremisesFilter keeps the order the
-							// database returned, and DownloadDataCompleted pairs the two by index.
+							// dateFrom is indexed like sPremisesFilter, which DownloadDataCompleted
+							// pairs with it by index.
+							lPremises.AddRange(sPremisesFilter);
 							for (int i = 0; i < unitsList.Count; ++i)
 							{
 								if (!lPremises.Contains(premisesList[i]))
