@@ -193,6 +193,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AnIntervalThatTheSpanDoesNotOfferIsDrawnByDays()
+        {
+            LogMessages.MisarelMessages.MsgError.DisplayMsgbox = true;
+            foreach (var span in new[] { Tuple.Create(TypePieChartInterval.Months, 10), Tuple.Create(TypePieChartInterval.Weeks, 3), Tuple.Create(TypePieChartInterval.Hours, 20) })
+            {
+                Assert.Equal("", ConfigScreensTests.Answering(() => mg.VChartApply("S1", "S1", "TotalIn", 1, "TotalIn", 1, Jan1, Jan1.AddDays(span.Item2 - 1), Jan1, Jan1.AddDays(span.Item2 - 1), 0, 23,
+                    db.GetCountersVariable(1), null, "t1", "t2", 0, "", TypeOfChart.Counter_Evaluation, span.Item1, false), null));
+                Assert.Equal(Enumerable.Range(11, span.Item2).Select(v => (double)v), Values(0));
+            }
+        }
+
+        [Fact]
         public void AGroupsLastDownloadGivesTheDefaultChart()
         {
             General g = new General();
@@ -205,6 +217,12 @@ namespace Tests
             db.UpdateParameter("LastDownloadManualDate", Jan1.AddMonths(1).ToString());
             typeof(MainGraphic).GetMethod("LoadLastChart", Private).Invoke(mg, null);
             Assert.Equal(new double[] { 15, 16, 17, 18, 19, 20, 21 }, Values(0));
+
+            // A group deleted since its download gives no error.
+            g.Save();
+            LogMessages.MisarelMessages.MsgError.DisplayMsgbox = true;
+            db.UpdateParameter("LastDownloadManualItem", "99");
+            Assert.Equal("", ConfigScreensTests.Answering(() => typeof(MainGraphic).GetMethod("LoadLastChart", Private).Invoke(mg, null), null));
         }
 
         [Fact]
@@ -258,13 +276,27 @@ namespace Tests
                 db.GetCountersVariable(1), null, "S1; TotalIn; 3 days", "", 0, "", TypeOfChart.Counter_Evaluation, TypePieChartInterval.Days, false);
             CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US"); // list separator ','
-            mg.ExportToFile("chart.csv");
+            General g = new General();
+            g.Load();
+            foreach (TypePieChartInterval interval in new[] { TypePieChartInterval.Days, TypePieChartInterval.Cont_Days })
+            {
+                g.LastChart.PieChartInterval = interval;
+                g.Save();
+                mg.ExportToFile("chart.csv");
+                string file = Path.Combine(new General().FileDataPath, "chart.csv");
+                string[] rows = File.ReadAllLines(file);
+                File.Delete(file);
+                Assert.StartsWith(Languages.Language.Messages["LBL_DATE"] + ";S1- TotalIn", rows[rows.Length - 4]);
+                Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
+            }
+
+            // A file that can't be written (a folder of that name) is reported.
+            LogMessages.MisarelMessages.MsgError.DisplayMsgbox = true;
+            string folder = Path.Combine(g.FileDataPath, "folder.csv");
+            Directory.CreateDirectory(folder);
+            Assert.Equal("Error;", ConfigScreensTests.Answering(() => mg.ExportToFile("folder.csv"), null));
+            Directory.Delete(folder);
             Thread.CurrentThread.CurrentUICulture = culture;
-            string file = Path.Combine(new General().FileDataPath, "chart.csv");
-            string[] rows = File.ReadAllLines(file);
-            File.Delete(file);
-            Assert.StartsWith(Languages.Language.Messages["LBL_DATE"] + ";S1- TotalIn", rows[rows.Length - 4]);
-            Assert.Equal(new[] { Jan1.ToShortDateString() + ";11", Jan1.AddDays(1).ToShortDateString() + ";12", Jan1.AddDays(2).ToShortDateString() + ";13" }, rows.Skip(rows.Length - 3));
         }
     }
 }

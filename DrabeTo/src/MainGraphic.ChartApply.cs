@@ -148,6 +148,15 @@ namespace DrabeTo
                     }
                 }
 
+                // An interval that the combo below does not offer for the span is drawn by days,
+                // as ChartParams' zoom does.
+                if (intTotalSeries > 1 && ((PieChartInterval == Configurations.TypePieChartInterval.Hours && intTotalSeries > 15)
+                    || (PieChartInterval == Configurations.TypePieChartInterval.Weeks && intTotalSeries < 7)
+                    || (PieChartInterval == Configurations.TypePieChartInterval.Months && intTotalSeries < 28)))
+                {
+                    PieChartInterval = Configurations.TypePieChartInterval.Days;
+                }
+
                 // Agregando combo de niveles de detalles
                 cmbDetailLevel.Items.Clear();
                 // The flag is cleared while items are added and SelectedItem is set, so the
@@ -169,8 +178,7 @@ namespace DrabeTo
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXHOURS"], Configurations.TypePieChartInterval.Hours));
                         // The Weeks entry appears only from 7 days up, so Items[2] exists only
-                        // then. The ByPeriodsOfMonth case reads Items[3], which this branch never
-                        // adds.
+                        // then; Months is not offered here (drawn by days above).
                         if (intTotalSeries >= 7)
                         {
                             cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.Weeks));
@@ -196,8 +204,7 @@ namespace DrabeTo
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.Weeks));
                         // Months is offered only from 28 days. Any interval other than Weeks or
-                        // Days falls to Items[2] in the selection below, and that item exists only
-                        // in this case.
+                        // Days is Months here (Hours is drawn by days above) and takes Items[2].
                         if (intTotalSeries >= 28)
                         {
                             cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_MONTHS"], Configurations.TypePieChartInterval.Months));

@@ -78,7 +78,10 @@ namespace DrabeTo
                         }
 
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        MisarelMessages.MsgError.UnexpectedError("MainGraphic", "ExportToFile", ex);
+                    }
                 }
             }
             catch (Exception ex)
@@ -363,6 +366,9 @@ namespace DrabeTo
                         {
                             switch (general.LastChart.PieChartInterval)
                             {
+                                // Cont_Days shares the daily stepping: row n is n - 1 days after
+                                // the start.
+                                case TypePieChartInterval.Cont_Days:
                                 case TypePieChartInterval.Days:
                                     if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();
@@ -371,9 +377,6 @@ namespace DrabeTo
                                     else
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays(index - 1).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString();
                                     break;
-                                case TypePieChartInterval.Cont_Days:
-                                // Cont_Days shares the weekly stepping, so row n is dated 7 × (n -
-                                // 1) days after the start. Row 3 falls 14 days after dtFrom1.
                                 case TypePieChartInterval.Weeks:
                                     if (mActualTypeGraphic == TypeOfChart.Counter_Comparison2Periods)
                                         lineasCab[index] = this.mactualViewInterval.dtFrom1.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[0].Points[index - 1].YValues[0].ToString() + ";" + this.mactualViewInterval.dtFrom2.AddDays((index - 1) * 7).ToShortDateString() + ";" + this.chartMain.Series[1].Points[index - 1].YValues[0].ToString();

@@ -516,32 +516,36 @@ namespace DrabeTo
                                     else if (aux == "1")
                                     {
                                         drAux = mdataBusiness.GetGroup(iIdAux);
-                                        iShop = Convert.ToInt32(drAux["IdGrupo"]);
-                                        general.LastChart.Count1Shop = iShop;
-                                        general.LastChart.Count1Variable = -1;
-                                        general.LastChart.Group1Variable = "TotalIn";
 
-                                        DataRow[] drGroupShops = mdataBusiness.GetShopsGroup(iShop);
-                                        ArrayList arrlCounter = new ArrayList();
-
-                                        // For each shop in the group, the counters of only the
-                                        // first variable named TotalIn are taken.
-                                        foreach (DataRow drGroupShop in drGroupShops)
+                                        if (drAux != null)
                                         {
-                                            foreach (DataRow drGroupVariable in mdataBusiness.GetVariablesShop(Convert.ToInt32(drGroupShop["IdTienda"])))
+                                            iShop = Convert.ToInt32(drAux["IdGrupo"]);
+                                            general.LastChart.Count1Shop = iShop;
+                                            general.LastChart.Count1Variable = -1;
+                                            general.LastChart.Group1Variable = "TotalIn";
+
+                                            DataRow[] drGroupShops = mdataBusiness.GetShopsGroup(iShop);
+                                            ArrayList arrlCounter = new ArrayList();
+
+                                            // For each shop in the group, the counters of only the
+                                            // first variable named TotalIn are taken.
+                                            foreach (DataRow drGroupShop in drGroupShops)
                                             {
-                                                if (drGroupVariable["Nombre"].ToString()=="TotalIn")
+                                                foreach (DataRow drGroupVariable in mdataBusiness.GetVariablesShop(Convert.ToInt32(drGroupShop["IdTienda"])))
                                                 {
-                                                    ArrayList arrlCounterVariable = mdataBusiness.GetCountersVariable(Convert.ToInt32(drGroupVariable["IdVariable"]));
+                                                    if (drGroupVariable["Nombre"].ToString()=="TotalIn")
+                                                    {
+                                                        ArrayList arrlCounterVariable = mdataBusiness.GetCountersVariable(Convert.ToInt32(drGroupVariable["IdVariable"]));
 
-                                                    arrlCounter.AddRange(arrlCounterVariable);
+                                                        arrlCounter.AddRange(arrlCounterVariable);
 
-                                                    break;
+                                                        break;
+                                                    }
                                                 }
-                                            }
-                                        }//foreach
+                                            }//foreach
 
-                                        general.LastChart.arrlCountersVariable1 = arrlCounter;
+                                            general.LastChart.arrlCountersVariable1 = arrlCounter;
+                                        }
 
                                     }
                                 }
