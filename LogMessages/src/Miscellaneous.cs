@@ -515,9 +515,9 @@ namespace LogMessages
 				// check undef
 				if(L >= 1 - EPS2)
 				{
-					R = 1; 
-					G = 1; 
-					B = 1;
+					R = 255; 
+					G = 255; 
+					B = 255;
 					return;
 				}
 				if(L <= EPS2) 
@@ -535,13 +535,14 @@ namespace LogMessages
 
 				if(m2 <= EPS)
 				{
-					R = Convert.ToInt32(L);
-					G = Convert.ToInt32(L); 
-					B = Convert.ToInt32(L);
+					R = Convert.ToInt32(L * 255);
+					G = Convert.ToInt32(L * 255); 
+					B = Convert.ToInt32(L * 255);
 				}
 				else
 				{
-					HuetoRGB(L - m2, L + m2, H, out R, out G, out B);
+					// The channels, 0 to 1 here, are given as 0 to 255.
+					HuetoRGB((L - m2) * 255, (L + m2) * 255, H, out R, out G, out B);
 				} 
 			}
 		}
@@ -570,13 +571,13 @@ namespace LogMessages
 				float m2 = V;
 				if(Math.Abs(m2 - m0) <= EPS2)
 				{
-					R = Convert.ToInt32(V); 
-					G = Convert.ToInt32(V); 
-					B = Convert.ToInt32(V);
+					R = Convert.ToInt32(V * 255); 
+					G = Convert.ToInt32(V * 255); 
+					B = Convert.ToInt32(V * 255);
 				}
 				else
 				{
-					HuetoRGB(m0, m2, H, out R, out G, out B);
+					HuetoRGB(m0 * 255, m2 * 255, H, out R, out G, out B);
 				} 
 			}
 		}
