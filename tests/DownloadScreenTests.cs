@@ -12,7 +12,7 @@ namespace Tests
     public class DownloadScreenTests
     {
         // The download screen on new settings and database, with shop "Shop" and its unit "Door" at a counting-unit stand-in.
-        static MainDownload Screen(Form form, General g)
+        static MainDownload Screen(Form form, General g, Action<PeCoGraphDataBusiness> seed = null)
         {
             string port;
             TestFolder.StartUnit(out port, "admin", "secret");
@@ -24,6 +24,7 @@ namespace Tests
             int unit = db.AddUnit(db.AddShop("Shop", "", "", "", "", "", "", ""), "Door", "admin", LogMessages.Miscellaneous.EncodePassword("secret", "PASSWORD_ENCODING_KEY"), false, "", "0");
             db.AddIPAddress(unit, "127.0.0.1", port, true);
             db.UpdateDataBaseShop();
+            if (seed != null) seed(db);
             MainDownload md = new MainDownload { DataBusiness = db };
             form.Controls.Add(md);
             md.InitializeDownload();
@@ -61,6 +62,40 @@ namespace Tests
                 for (int i = 0; i < 100 && !File.Exists(arg); i++)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal(Path.Combine(g.FilesDirectory, "Shop", "Door"), File.ReadAllText(arg).Trim());
+            }
+        }
+
+        [Fact]
+        public void AGroupsDownloadHandsEachPremisesScriptItsOwnStartDate()
+        {
+            General g = new General();
+            using (new DataFileGuard(General.FileName))
+            using (new DataFileGuard("PostCommandsByPremises.bat"))
+            using (Form form = new Form())
+            {
+                // Group G holds "Abe", first by name and with no unit, and "Shop", whose unit was last downloaded up to 1 December 2024.
+                MainDownload md = Screen(form, g, db =>
+                {
+                    db.AddShop("Abe", "", "", "", "", "", "", "");
+                    db.UpdateDataBaseShop();
+                    int group = db.AddGroup("G", "");
+                    foreach (string shop in new[] { "Abe", "Shop" })
+                        db.AddShopGroup(group, (int)db.GetShop(shop)["IdTienda"]);
+                    db.UpdateDataBaseGroup();
+                });
+                string bat = Path.Combine(LogMessages.Miscellaneous.DataPath(), "PostCommandsByPremises.bat"), args = Path.Combine(g.LogFilesFolder, "premises");
+                DatabaseRecover.FactorySettings.VerifyPostCommandsFiles();
+                File.WriteAllText(bat, "#!/bin/sh\necho \"$1 $3\" >> \"" + args + "\"\n");
+                Directory.CreateDirectory(Path.Combine(g.FilesDirectory, "Shop", "Door"));
+                File.WriteAllText(Path.Combine(g.FilesDirectory, "Shop", "Door", "date.pgh"), "20241201");
+                md.cbxSpsAndGrps.SelectedItem = md.cbxSpsAndGrps.Items.Cast<CustomUIControls.ImageComboBoxItem>().First(i => i.Text == "G");
+                md.btnDwnRun_Click(null, null);
+                for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Contains("Shop 20241201", File.ReadAllLines(args));
             }
         }
 
