@@ -150,9 +150,9 @@ namespace DrabeTo
 
                 // An interval that the combo below does not offer for the span is drawn by days,
                 // as ChartParams' zoom does.
-                if (intTotalSeries > 1 && ((PieChartInterval == Configurations.TypePieChartInterval.Hours && intTotalSeries > 15)
-                    || (PieChartInterval == Configurations.TypePieChartInterval.Weeks && intTotalSeries < 7)
-                    || (PieChartInterval == Configurations.TypePieChartInterval.Months && intTotalSeries < 28)))
+                if (intTotalSeries > 1 && ((PieChartInterval == Configurations.TypePieChartInterval.Weeks && intTotalSeries < 7)
+                    || (intTotalSeries < 28 && (PieChartInterval == Configurations.TypePieChartInterval.Months
+                        || (PieChartInterval == Configurations.TypePieChartInterval.Hours && intTotalSeries > 15)))))
                 {
                     PieChartInterval = Configurations.TypePieChartInterval.Days;
                 }
@@ -204,7 +204,8 @@ namespace DrabeTo
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_AXISXDAYS"], Configurations.TypePieChartInterval.Days));
                         cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_WEEKS"], Configurations.TypePieChartInterval.Weeks));
                         // Months is offered only from 28 days. Any interval other than Weeks or
-                        // Days is Months here (Hours is drawn by days above) and takes Items[2].
+                        // Days falls to Items[2] in the selection below, and that item exists only
+                        // in this case.
                         if (intTotalSeries >= 28)
                         {
                             cmbDetailLevel.Items.Add(new DetailLevelItems(Languages.Language.Messages["LBL_MONTHS"], Configurations.TypePieChartInterval.Months));
