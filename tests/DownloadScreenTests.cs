@@ -32,6 +32,17 @@ namespace Tests
             return md;
         }
 
+        // Download now, and the screen's events handled until it has ended.
+        static void Download(MainDownload md)
+        {
+            md.btnDwnRun_Click(null, null);
+            for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
         [Fact]
         public void AShopsDownloadWritesItsUnitsCountFilesAndLogLines()
         {
@@ -48,12 +59,7 @@ namespace Tests
                 // The unit's post command writes down the unit folder it is given.
                 string arg = Path.Combine(g.LogFilesFolder, "arg");
                 File.WriteAllText(bat, "#!/bin/sh\necho \"$2\" > \"" + arg + ".tmp\" && mv \"" + arg + ".tmp\" \"" + arg + "\"\n");
-                md.btnDwnRun_Click(null, null);
-                for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                Download(md);
                 Assert.Equal(eDownloadResult.OK, md.LastDownload.ResultDownload);
                 Assert.Equal("Shop", md.LastDownload.ItemName);
                 DateTime y = DateTime.Today.AddDays(-1);
@@ -89,12 +95,7 @@ namespace Tests
                 Directory.CreateDirectory(Path.Combine(g.FilesDirectory, "Shop", "Door"));
                 File.WriteAllText(Path.Combine(g.FilesDirectory, "Shop", "Door", "date.pgh"), "20241201");
                 md.cbxSpsAndGrps.SelectedItem = md.cbxSpsAndGrps.Items.Cast<CustomUIControls.ImageComboBoxItem>().First(i => i.Text == "G");
-                md.btnDwnRun_Click(null, null);
-                for (int i = 0; i < 1200 && md.LastDownload.isDownloading; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                Download(md);
                 Assert.Contains("Shop 20241201", File.ReadAllLines(args));
             }
         }
